@@ -1,0 +1,644 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+public sealed partial class AppWindow : Form
+{
+    private readonly List<TextBox> textBoxes = new List<TextBox>();
+    private readonly List<Label> captionLabels = new List<Label>();
+    private readonly List<Label> rowLabels = new List<Label>();
+    private readonly ComboBox comboBox = new ComboBox();
+    private string savedPath = BoothScreens.bmh + StringResolver.LookupString(1204643478);
+
+    public AppWindow()
+    {
+        this.hvy();
+        ThemeManager.ApplyDarkTheme(this);
+
+        if (ThemeManager.IsDarkTheme)
+        {
+            this.hqw.BackColor = this.hrb.BackColor = this.hrc.BackColor = this.hrd.BackColor = this.hre.BackColor = System.Drawing.Color.White;
+        }
+        BoothScreens.cby(BoothScreens.bnu);
+        this.hfm.TabPages[0].Text = ThemeManager.GetLocalizedString(5000);
+        this.hfm.TabPages[1].Text = ThemeManager.GetLocalizedString(5100);
+        this.hfm.TabPages[2].Text = ThemeManager.GetLocalizedString(5850);
+        this.hfm.TabPages[3].Text = ThemeManager.GetLocalizedString(5900);
+        this.hfm.TabPages[4].Text = ThemeManager.GetLocalizedString(5950);
+        this.hfm.TabPages[5].Text = ThemeManager.GetLocalizedString(6000);
+        this.hfm.TabPages[6].Text = ThemeManager.GetLocalizedString(6250);
+        this.hfm.TabPages[7].Text = ThemeManager.GetLocalizedString(6300);
+        if (Editor.MainWindow.AllowAll)
+        {
+            this.hqs.Checked = true;
+        }
+        else
+        {
+            this.hqt.Checked = true;
+        }
+        this.hvo();
+        this.hqv.Checked = BoothScreens.brh;
+        switch (BoothScreens.bri)
+        {
+            case 0:
+                this.hri.Checked = true;
+                break;
+            case 1:
+                this.hrg.Checked = true;
+                break;
+            case 2:
+                this.hrh.Checked = true;
+                break;
+        }
+        switch (BoothScreens.cbj)
+        {
+            case 0:
+                this.hqi.Checked = true;
+                break;
+            case 1:
+                this.hqh.Checked = true;
+                break;
+            case 2:
+                this.hqg.Checked = true;
+                break;
+        }
+        switch (Editor.MainWindow.kdz)
+        {
+            case 0:
+                this.hpt.Checked = true;
+                break;
+            case 1:
+                this.hps.Checked = true;
+                break;
+            case 2:
+                this.hpr.Checked = true;
+                break;
+        }
+        switch (Editor.MainWindow.kea)
+        {
+            case 0:
+                this.hpp.Checked = true;
+                break;
+            case 1:
+                this.hpo.Checked = true;
+                break;
+            case 2:
+                this.hpn.Checked = true;
+                break;
+        }
+        this.hrp.Checked = Editor.MainWindow.keb;
+        this.hrs.Text = Editor.MainWindow.kec.ToString();
+        this.hrr.Text = Editor.MainWindow.ked.ToString();
+        this.hrk.Checked = Editor.MainWindow.kee;
+        this.hrn.Text = Editor.MainWindow.kef.ToString();
+        this.hrm.Text = Editor.MainWindow.keg.ToString();
+        this.hpl.Checked = Editor.MainWindow.keh;
+        this.hpk.Text = Editor.MainWindow.kei.ToString();
+        this.hpj.Text = Editor.MainWindow.kej.ToString();
+        this.hpz.Checked = Editor.MainWindow.kek;
+        this.hqc.Text = Editor.MainWindow.kel.ToString();
+        this.hqb.Text = Editor.MainWindow.kem.ToString();
+        if (BoothScreens.cbs(3, false, true))
+        {
+            this.hpg.Checked = BoothScreens.bkj;
+        }
+        else
+        {
+            this.hpg.ForeColor = System.Drawing.Color.DimGray;
+            this.hpb.Hide();
+        }
+
+        for (int lup = 0; lup < this.hpc.ColumnCount - 1; lup++)
+        {
+            this.hpc.Columns[lup].HeaderText = ThemeManager.GetLocalizedString(4577 + lup);
+        }
+        this.hpc.Rows.Clear();
+        for (int lup = 0; lup < BoothScreens.bkk.Count; lup++)
+        {
+            string[] split = BoothScreens.bkk[lup].Split('ÿ');
+            this.hpc.Rows.Add();
+            for (int for2 = 1; for2 < this.hpc.Columns.Count; for2++)
+            {
+                this.hpc.Rows[this.hpc.Rows.Count - 1].Cells[for2].Value = "?";
+            }
+            this.hpc.Rows[this.hpc.Rows.Count - 1].Cells[this.hpc.Columns.Count - 2].Value = string.Empty;
+
+            try
+            {
+                for (int for1 = 0; for1 < split.Length; for1++)
+                {
+                    this.hpc.Rows[this.hpc.Rows.Count - 1].Cells[for1].Value = split[for1];
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        this.hsp.Items.Add(ThemeManager.GetLocalizedString(5915));
+        this.hsp.Items.Add(ThemeManager.GetLocalizedString(5916));
+        this.hsp.Items.Add(ThemeManager.GetLocalizedString(5917));
+        this.hsq.Items.Add(ThemeManager.GetLocalizedString(5915));
+        this.hsq.Items.Add(ThemeManager.GetLocalizedString(5916));
+        this.hsq.Items.Add(ThemeManager.GetLocalizedString(5918));
+        this.hsq.Items.Add(ThemeManager.GetLocalizedString(5919));
+
+        this.hgx.Columns[0].Width = (int)(25 * BoothScreens.bxk);
+        this.hgx.Columns[1].Width = (int)(140 * BoothScreens.bxk);
+        this.hgx.Columns[2].Width = (int)(140 * BoothScreens.bxk);
+        this.hgx.Columns[3].Width = (int)(50 * BoothScreens.bxk);
+        this.hgx.Columns[4].Width = (int)(50 * BoothScreens.bxk);
+        this.hgx.Columns[5].Width = (int)(120 * BoothScreens.bxk);
+        this.hgx.Columns[6].Width = (int)(100 * BoothScreens.bxk);
+        this.hgx.Columns[7].Width = (int)(30 * BoothScreens.bxk);
+        this.hgx.Columns[8].Width = (int)(70 * BoothScreens.bxk);
+        for (int lup = 0; lup < 8; lup++)
+        {
+            this.hgx.Columns[lup].HeaderText = ThemeManager.GetLocalizedString(5905 + lup);
+        }
+
+        for (int lup = 5380; lup < 5389; lup++)
+        {
+            this.hme.Items.Add(ThemeManager.GetLocalizedString(lup));
+        }
+        this.sourceComboBox.Items.Add(ThemeManager.GetLocalizedString(1505));
+        this.sourceComboBox.Items.Add(ThemeManager.GetLocalizedString(6066));
+        this.hvl();
+        
+        this.hkm.Appearance = TabAppearance.FlatButtons;
+        this.hkm.ItemSize = new Size(0, 1);
+        this.hkm.SizeMode = TabSizeMode.Fixed;
+        for (int lup = 0; lup < 18; lup++)
+        {
+            Label label = new Label();
+            this.rowLabels.Add(label);
+            label.Tag = lup;
+            label.AutoSize = false;
+            label.Height = (int)(20 * BoothScreens.bxk);
+            label.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            if (ThemeManager.IsDarkTheme)
+            {
+                label.ForeColor = System.Drawing.Color.White;
+            }
+            else
+            {
+                label.ForeColor = System.Drawing.Color.Black;
+            }
+            this.Controls.Add(label);
+            label.Parent = this.hfn;
+            label.Location = new System.Drawing.Point(2, this.hkm.Top + (int)(lup * 23 * BoothScreens.bxk));
+            label.Width = this.hkm.Left - 2;
+            label.Click += this.hvn;
+            switch (lup)
+            {
+                case 0:
+                    label.Text = ThemeManager.GetLocalizedString(5150);
+                    break;
+                case 1:
+                    label.Text = ThemeManager.GetLocalizedString(5200);
+                    break;
+                case 2:
+                    label.Text = ThemeManager.GetLocalizedString(5250);
+                    break;
+                case 3:
+                    label.Text = ThemeManager.GetLocalizedString(11004);
+                    break;
+                case 4:
+                    label.Text = ThemeManager.GetLocalizedString(5300);
+                    break;
+                case 5:
+                    label.Text = ThemeManager.GetLocalizedString(5350);
+                    break;
+                case 6:
+                    label.Text = ThemeManager.GetLocalizedString(5400);
+                    break;
+                case 7:
+                    label.Text = ThemeManager.GetLocalizedString(5450);
+                    break;
+                case 8:
+                    label.Text = ThemeManager.GetLocalizedString(11014);
+                    break;
+                case 9:
+                    label.Text = ThemeManager.GetLocalizedString(5500);
+                    break;
+                case 10:
+                    label.Text = ThemeManager.GetLocalizedString(6050);
+                    break;
+                case 11:
+                    label.Text = ThemeManager.GetLocalizedString(5550);
+                    break;
+                case 12:
+                    label.Text = ThemeManager.GetLocalizedString(5600);
+                    break;
+                case 13:
+                    label.Text = ThemeManager.GetLocalizedString(5630);
+                    break;
+                case 14:
+                    label.Text = ThemeManager.GetLocalizedString(5650);
+                    break;
+                case 15:
+                    label.Text = ThemeManager.GetLocalizedString(5700);
+                    break;
+                case 16:
+                    label.Text = ThemeManager.GetLocalizedString(5750);
+                    break;
+                case 17:
+                    label.Text = ThemeManager.GetLocalizedString(5800);
+                    break;
+            }
+        }
+        if (BoothScreens.bkf > 0)
+        {
+            this.Width = BoothScreens.bkf;
+            this.hzm(null, null);
+        }
+        this.Text = ThemeManager.GetLocalizedString(4999) + ":  " + Path.GetFileNameWithoutExtension(BoothScreens.bxu);
+        if (!BoothScreens.cbs(2, false, true))
+        {
+            this.hmk.ForeColor = this.hmj.ForeColor = this.hnw.ForeColor = this.hsj.ForeColor = this.hnv.ForeColor = this.hod.ForeColor =
+                this.hjw.ForeColor = this.hjy.ForeColor = this.hln.ForeColor = this.hka.ForeColor = this.hix.ForeColor = this.hiz.ForeColor =
+                this.hiy.ForeColor = this.hjx.ForeColor = this.hhn.ForeColor = this.hkf.ForeColor = this.hkh.ForeColor = this.hqh.ForeColor =
+                this.hqg.ForeColor = this.hjs.ForeColor = this.hjt.ForeColor = this.hjn.ForeColor = this.hjo.ForeColor = this.hlt.ForeColor =
+                this.hlu.ForeColor = this.hlw.ForeColor = this.hlx.ForeColor = this.hjd.ForeColor = this.hmv.ForeColor = this.hjh.ForeColor =
+                this.hmx.ForeColor = this.hjf.ForeColor = this.hmw.ForeColor = this.hmp.ForeColor = this.hmo.ForeColor = this.hmn.ForeColor =
+                this.hiv.ForeColor = this.hiu.ForeColor = this.his.ForeColor = this.him.ForeColor = this.hio.ForeColor = this.hip.ForeColor =
+                this.hig.ForeColor = this.hii.ForeColor = this.hij.ForeColor =
+                this.hnh.ForeColor = this.hob.ForeColor = System.Drawing.Color.DimGray;
+        }
+        if (!BoothScreens.cbs(3, false, true))
+        {
+            this.hps.ForeColor = this.hpr.ForeColor = this.hpo.ForeColor = this.hpn.ForeColor = this.hrk.ForeColor = this.hrp.ForeColor =
+                this.hpz.ForeColor = this.hpl.ForeColor = this.hqs.ForeColor = this.hqv.ForeColor = this.hor.ForeColor = this.hpu.ForeColor =
+                this.hmd.ForeColor = this.hpw.ForeColor = this.hou.ForeColor = this.hov.ForeColor = this.hoz.ForeColor = this.hnk.ForeColor =
+                this.hnl.ForeColor = this.hnn.ForeColor = this.hno.ForeColor = this.hnq.ForeColor = this.hnr.ForeColor = this.hnt.ForeColor =
+                this.hnu.ForeColor = this.hra.ForeColor = this.hoa.ForeColor = this.hok.ForeColor = System.Drawing.Color.DimGray;
+            this.hpx.ForeColor = ThemeManager.GetTextColor();
+        }
+        this.hor.Checked = ImageAnimator.ReservedFlag;
+        this.hpu.Checked = ImageAnimator.AddReverseFrames;
+        this.hvq();
+        this.hfv.Checked = BoothScreens.bxz;
+        this.hnw.Checked = BoothScreens.bya;
+        this.hfu.Checked = BoothScreens.byb;
+        this.hsj.Checked = BoothScreens.byh;
+        this.hft.Checked = BoothScreens.byc;
+        this.hfr.Checked = BoothScreens.byd;
+        this.hjw.Checked = BoothScreens.bye;
+        this.hnv.Checked = BoothScreens.byf;
+        this.hfs.Text = BoothScreens.byi.ToString();
+        this.hgn.Text = BoothScreens.bxl.ToString();
+        this.hoi.Text = BoothScreens.bxm.ToString();
+        this.hmu.Text = BoothScreens.byj.ToString();
+        this.hmt.Text = BoothScreens.byk.ToString();
+        this.how.Text = BoothScreens.byl.ToString();
+        this.hgj.Checked = BoothScreens.bzo;
+        this.hgi.Checked = BoothScreens.bzp;
+        this.hgf.Checked = BoothScreens.bzq;
+        this.hhj.Checked = BoothScreens.bzr;
+        this.hln.Checked = BoothScreens.bzs;
+        this.hhd.Checked = BoothScreens.bzt;
+        this.hhy.Checked = BoothScreens.bzu;
+        this.hfx.Checked = BoothScreens.bww;
+        this.hhl.Checked = BoothScreens.bwv;
+        this.hfy.Checked = BoothScreens.bjz;
+        this.hpw.Checked = BoothScreens.caf;
+        this.hpv.Text = BoothScreens.cag;
+        this.hnf.Text = BoothScreens.bsh.ToString();
+        this.hne.Text = BoothScreens.bsi.ToString();
+        this.hnj.Text = BoothScreens.bsj.ToString();
+        this.hnp.Text = BoothScreens.bsk.ToString();
+        this.hnh.Checked = BoothScreens.bsl;
+        this.hhn.Checked = BoothScreens.bsm;
+        this.hkf.Checked = BoothScreens.bsn;
+        this.hkh.Checked = BoothScreens.bso;
+        this.hnk.Checked = BoothScreens.bsp;
+        this.hno.Checked = BoothScreens.bsq;
+        this.hnn.Checked = BoothScreens.bsr;
+        this.hnl.Checked = BoothScreens.bss;
+        this.hnq.Checked = BoothScreens.bst;
+        this.hnu.Checked = BoothScreens.bsu;
+        this.hnt.Checked = BoothScreens.bsy;
+        this.hnr.Checked = BoothScreens.bsz;
+        this.hop.Checked = BoothScreens.btm;
+        this.enableCheckBox.Checked = BoothScreens.btn;
+        this.hmd.Checked = BoothScreens.bto;
+        this.hmc.Text = BoothScreens.btp.ToString();
+        this.hou.Checked = BoothScreens.btq;
+        this.hoz.Checked = BoothScreens.bho;
+        this.hot.Text = BoothScreens.btr;
+        this.hgh.Checked = BoothScreens.cak;
+        this.hgg.Checked = BoothScreens.cal;
+        this.hge.Checked = BoothScreens.cam;
+        this.hhi.Checked = BoothScreens.can;
+        this.hjy.Checked = BoothScreens.cao;
+        this.hhh.Text = BoothScreens.cap.ToString();
+        this.hhg.Text = BoothScreens.caq.ToString();
+        this.hhf.Text = BoothScreens.car.ToString();
+        this.hhe.Text = BoothScreens.cas.ToString();
+        this.hjx.Text = BoothScreens.cat.ToString();
+        this.hke.Checked = BoothScreens.byn;
+        this.hga.Checked = BoothScreens.bxc;
+        this.hgd.Checked = BoothScreens.boa;
+        this.hia.Checked = BoothScreens.bob;
+        this.hgc.Checked = BoothScreens.boc;
+        this.hov.Checked = BoothScreens.bod;
+        this.hlh.Checked = !BoothScreens.bof;
+        this.hlg.Checked = !BoothScreens.bog;
+        this.hlf.Checked = !BoothScreens.boh;
+        this.hfz.Checked = BoothScreens.bxe;
+        this.hkl.Checked = BoothScreens.bxf;
+        this.hqn.Text = BoothScreens.bxd;
+        this.hic.Text = BoothScreens.boi.ToString();
+        this.hmz.Text = BoothScreens.bon.ToString();
+        switch (BoothScreens.buj)
+        {
+            case 0:
+                this.hjg.Checked = true;
+                break;
+            case 1:
+                this.hjh.Checked = true;
+                break;
+            case 3:
+                this.hmn.Checked = true;
+                break;
+        }
+        switch (BoothScreens.buk)
+        {
+            case 0:
+                this.hje.Checked = true;
+                break;
+            case 1:
+                this.hjf.Checked = true;
+                break;
+            case 3:
+                this.hmp.Checked = true;
+                break;
+        }
+        switch (BoothScreens.bul)
+        {
+            case 0:
+                this.hjc.Checked = true;
+                break;
+            case 1:
+                this.hjd.Checked = true;
+                break;
+            case 3:
+                this.hmo.Checked = true;
+                break;
+        }
+        this.hmv.Checked = BoothScreens.bum;
+        this.hmx.Checked = BoothScreens.bun;
+        this.hmw.Checked = BoothScreens.buo;
+        this.hos.Checked = BoothScreens.buq;
+        this.hnx.Checked = BoothScreens.bup;
+        this.hoa.Checked = BoothScreens.bur;
+        this.hmq.Text = BoothScreens.buu.ToString();
+        this.hms.Text = BoothScreens.bus.ToString();
+        this.hmr.Text = BoothScreens.but.ToString();
+        switch (BoothScreens.buv)
+        {
+            case 0:
+                this.htq.Checked = true;
+                break;
+            case 1:
+                this.hts.Checked = true;
+                break;
+            case 3:
+                this.htt.Checked = true;
+                break;
+        }
+        switch (BoothScreens.buw)
+        {
+            case 0:
+                this.hti.Checked = true;
+                break;
+            case 1:
+                this.htk.Checked = true;
+                break;
+            case 3:
+                this.htm.Checked = true;
+                break;
+        }
+        switch (BoothScreens.bux)
+        {
+            case 0:
+                this.htb.Checked = true;
+                break;
+            case 1:
+                this.htd.Checked = true;
+                break;
+            case 3:
+                this.hte.Checked = true;
+                break;
+        }
+        this.htp.Checked = BoothScreens.buy;
+        this.htl.Checked = BoothScreens.buz;
+        this.hta.Checked = BoothScreens.bva;
+        this.htg.Checked = BoothScreens.bvc;
+        this.htj.Checked = BoothScreens.bvb;
+        this.hth.Checked = BoothScreens.bvd;
+        this.htr.Text = BoothScreens.bvg.ToString();
+        this.htn.Text = BoothScreens.bve.ToString();
+        this.htc.Text = BoothScreens.bvf.ToString();
+        switch (BoothScreens.bwy)
+        {
+            case 0:
+                this.hgk.Checked = true;
+                break;
+            case 1:
+                this.hgl.Checked = true;
+                break;
+        }
+        this.hmy.Checked = BoothScreens.bwz;
+        this.hhc.Checked = BoothScreens.bxg;
+        this.hka.Checked = BoothScreens.bxb;
+        this.hvm();
+        this.hsv.Checked = RecordNavigator.ShuffleEnabled;
+        this.hsx.Text = RecordNavigator.ShuffleIndex.ToString();
+        switch (BoothScreens.bts)
+        {
+            case 0:
+                this.hjr.Checked = true;
+                break;
+            case 1:
+                this.hjs.Checked = true;
+                break;
+            case 2:
+                this.hjt.Checked = true;
+                break;
+        }
+        switch (BoothScreens.btt)
+        {
+            case 0:
+                this.hjm.Checked = true;
+                break;
+            case 1:
+                this.hjn.Checked = true;
+                break;
+            case 2:
+                this.hjo.Checked = true;
+                break;
+        }
+        switch (BoothScreens.btv)
+        {
+            case 0:
+                this.hlv.Checked = true;
+                break;
+            case 1:
+                this.hlw.Checked = true;
+                break;
+            case 2:
+                this.hlx.Checked = true;
+                break;
+        }
+        switch (BoothScreens.btw)
+        {
+            case 0:
+                this.hls.Checked = true;
+                break;
+            case 1:
+                this.hlt.Checked = true;
+                break;
+            case 2:
+                this.hlu.Checked = true;
+                break;
+        }
+        this.hht.Text = ReportMailer.DefaultRecipient;
+        this.hhv.Text = ReportMailer.ExtraRecipients;
+        this.hhw.Checked = ReportMailer.IncludeDefaultRecipient;
+        this.hhm.Checked = BoothScreens.caj;
+        this.hvt();
+        switch (Editor.MainWindow.Mode)
+        {
+            case 0:
+                this.secondaryRadio.Checked = true;
+                break;
+            case 1:
+                this.hiz.Checked = true;
+                break;
+            case 2:
+                this.hiy.Checked = true;
+                break;
+            case 3:
+                this.primaryRadio.Checked = true;
+                break;
+        }
+        this.hix.Checked = BoothScreens.bmy;
+        switch (BoothScreens.bmz)
+        {
+            case 0:
+                this.hiw.Checked = true;
+                break;
+            case 1:
+                this.his.Checked = true;
+                break;
+            case 2:
+                this.hiv.Checked = true;
+                break;
+            case 3:
+                this.hiu.Checked = true;
+                break;
+        }
+        switch (BoothScreens.bnb)
+        {
+            case 0:
+                this.hiq.Checked = true;
+                break;
+            case 1:
+                this.him.Checked = true;
+                break;
+            case 2:
+                this.hip.Checked = true;
+                break;
+            case 3:
+                this.hio.Checked = true;
+                break;
+        }
+        switch (BoothScreens.bnd)
+        {
+            case 0:
+                this.hik.Checked = true;
+                break;
+            case 1:
+                this.hig.Checked = true;
+                break;
+            case 2:
+                this.hij.Checked = true;
+                break;
+            case 3:
+                this.hii.Checked = true;
+                break;
+        }
+        this.hqm.Text = BoothScreens.bna;
+        this.hql.Text = BoothScreens.bnc;
+        this.hqk.Text = BoothScreens.bne;
+        this.hnb.Checked = BoothScreens.bom;
+        this.hvs();
+        foreach (string item in BoothScreens.bkw)
+        {
+            this.hlr.Items.Add(item);
+        }
+        this.flagCheckBox.Checked = BoothScreens.btx != 0;
+        try
+        {
+            for (int lup = 0; lup < BoothScreens.blo.Length; lup++)
+            {
+                if (BoothScreens.blo.Substring(lup, 1) == "1")
+                {
+                    this.hlr.SetItemChecked(lup, true);
+                }
+            }
+        }
+        catch
+        {
+        }
+        this.hmg.Text = BoothScreens.cbd.ToString();
+        this.hme.SelectedIndex = BoothScreens.cbe;
+        this.hmk.Checked = BoothScreens.cbf;
+        this.hmj.Checked = BoothScreens.cbg;
+        this.hra.Checked = BoothScreens.cbk;
+        this.hob.Checked = BoothScreens.cbi;
+        this.hod.Checked = BoothScreens.byg;
+        this.hvu();
+        this.hvw();
+        this.hny.Items.Add(ThemeManager.GetLocalizedString(30100) + ":  " + BoothScreens.lnn(BoothScreens.bnt));
+        if (BoothScreens.bnu == -1)
+        {
+            this.hny.SelectedIndex = 0;
+        }
+        for (int lup = 0; lup < BoothScreens.bnr.Count; lup++)
+        {
+            this.hny.Items.Add(BoothScreens.bnr[lup]);
+            if (BoothScreens.bnu == BoothScreens.bnr[lup].cds)
+            {
+                this.hny.SelectedIndex = lup + 1;
+            }
+        }
+        this.hok.Checked = BoothScreens.bia;
+        this.hqe.Value = (int)(BoothScreens.bir * 100);
+        this.hvx();
+        this.hvr();
+        this.hug.Checked = BoothScreens.bgd;
+        this.huf.Checked = BoothScreens.bge;
+        this.huo.Checked = BoothScreens.bgf;
+        this.hup.Checked = BoothScreens.bgg;
+        this.hun.Checked = BoothScreens.bgi;
+        this.hut.Checked = BoothScreens.bgh;
+        this.optionCheckBox.Checked = BoothScreens.bgj;
+        this.hud.Text = BoothScreens.bgk;
+        this.hub.Text = BoothScreens.bgl;
+        this.hul.Text = BoothScreens.bgm;
+        this.huj.Text = BoothScreens.bgn;
+        this.huw.Text = ThemeManager.GetLocalizedString(6063) + ":  " + BoothScreens.bgr;
+        this.sourceComboBox.SelectedIndex = BoothScreens.bgs;
+        this.hvl(false);
+        this.hvl(true);
+        this.hur.Text = BoothScreens.bgo;
+        this.huh.Text = BoothScreens.bgp;
+        this.huq.Text = BoothScreens.bgq;
+        this.pathTextBox.Text = BoothScreens.bgc;
+        this.hfa = true;
+    }
+}

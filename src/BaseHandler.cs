@@ -1,0 +1,6 @@
+public class BaseHandler
+{
+	public virtual void Visit(Commands x)
+	{
+	}
+}

@@ -1,0 +1,230 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Diagnostics.Eventing;
+using System.Diagnostics.Eventing.Reader;
+using System.Diagnostics.Tracing;
+using System.Drawing;
+using System.IO;
+using System.IO.Compression;
+using System.IO.IsolatedStorage;
+using System.Media;
+using System.Net.NetworkInformation;
+using System.Net.Security;
+using System.Resources;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.Serialization.Json;
+using System.Runtime.Versioning;
+using System.Security;
+using System.Security.Cryptography;
+using System.Security.Permissions;
+using System.Security.Policy;
+using System.Speech.Recognition;
+using System.Timers;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Forms;
+using System.Windows.Interop;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.Windows.Media.Effects;
+using System.Windows.Media.Media3D;
+using System.Windows.Ink;
+using System.Windows.Media.TextFormatting;
+using System.Windows.Threading;
+using System.Xml.Serialization;
+using Ionic;
+using Ionic.Zip;
+using Microsoft;
+using WindowsInput;
+
+public sealed class DualBufferSelector : ItemEntry
+{
+    private readonly BrowserPanel firstPanel;
+
+    private readonly BrowserPanel secondPanel;
+
+    public DualBufferSelector(bool x)
+    {
+        fkw = LayoutMode.WebPageSlideshow;
+        firstPanel = new BrowserPanel(x);
+        secondPanel = new BrowserPanel(x);
+        this.ayo(firstPanel, secondPanel, true);
+        __nd8f83c7f9129a99c2d04649d(true);
+    }
+
+    public void ReleaseBoth()
+    {
+        firstPanel.NavigateHome();
+        secondPanel.NavigateHome();
+    }
+
+    public void ResetBoth()
+    {
+        firstPanel.NavigateToLocalPage();
+        secondPanel.NavigateToLocalPage();
+    }
+
+    public override int __n7f8079d0be91c11296a419de()
+    {
+        return firstPanel.__n7f8079d0be91c11296a419de();
+    }
+
+    public override void __n10e5c56dd2d32abb7c329923(int x)
+    {
+        secondPanel.__n10e5c56dd2d32abb7c329923(x);
+        firstPanel.__n10e5c56dd2d32abb7c329923(x);
+    }
+
+    public override bool __n2ac3f1f5c446f42eaf355400()
+    {
+        return firstPanel.__n2ac3f1f5c446f42eaf355400();
+    }
+
+    public override void ApplyEdgeVisibility(bool x)
+    {
+        secondPanel.ApplyEdgeVisibility(x);
+        firstPanel.ApplyEdgeVisibility(x);
+    }
+
+    public override bool __nc14660d64d4c503106be5868()
+    {
+        return firstPanel.__nc14660d64d4c503106be5868();
+    }
+
+    public override void SetInteractive(bool x)
+    {
+        secondPanel.SetInteractive(x);
+        firstPanel.SetInteractive(x);
+    }
+
+    public override bool __nd1875c54ef3415d26aa983bb()
+    {
+        return firstPanel.__nd1875c54ef3415d26aa983bb();
+    }
+
+    public override void ApplyNavVisibility(bool x)
+    {
+        secondPanel.ApplyNavVisibility(x);
+        firstPanel.ApplyNavVisibility(x);
+    }
+
+    public override bool __na610d280d969361a65018b57()
+    {
+        return firstPanel.__na610d280d969361a65018b57();
+    }
+
+    public override void ApplyClip(bool x)
+    {
+        secondPanel.ApplyClip(x);
+        firstPanel.ApplyClip(x);
+    }
+
+    public override System.Windows.Media.Color __neb49aa172805841027d04421()
+    {
+        return firstPanel.__neb49aa172805841027d04421();
+    }
+
+    public override void ApplyAccentColor(System.Windows.Media.Color x)
+    {
+        secondPanel.ApplyAccentColor(x);
+        firstPanel.ApplyAccentColor(x);
+    }
+
+    public override bool __nb8b0659c6039b7cf6dd76d58()
+    {
+        return firstPanel.__nb8b0659c6039b7cf6dd76d58();
+    }
+
+    public override void __na610d280d969361a65018b57(bool x)
+    {
+        secondPanel.__na610d280d969361a65018b57(x);
+        firstPanel.__na610d280d969361a65018b57(x);
+    }
+
+    public override void __n9effd7ac62987af3ee3be4cd()
+    {
+        if (BoothScreens.bqy)
+        {
+            return;
+        }
+        fir.lpx();
+        ayi.Clear();
+        if (ayc == 3)
+        {
+            string[] array = BoothScreens.GetFilePaths(ayd, StringResolver.LookupString(1204601499), SearchOption.TopDirectoryOnly, 0);
+            for (int i = 0; i < array.Length; i++)
+            {
+                ayi.Add(array[i]);
+            }
+        }
+        else
+        {
+            for (int j = 0; j < ayj.Count; j++)
+            {
+                ayi.Add(ayj[j]);
+            }
+        }
+        ayl = false;
+        this.ayo(firstPanel, secondPanel, false);
+        if (ayi.Count == 0)
+        {
+            ResetBoth();
+        }
+        else if (ayi.Count == 1)
+        {
+            firstPanel.NavigateHome();
+            secondPanel.NavigateTo(ayi[0]);
+        }
+        else
+        {
+            ayq();
+            if (ayh || aye)
+            {
+                secondPanel.NavigateTo(ayi[ayk]);
+            }
+            else
+            {
+                firstPanel.NavigateTo(ayi[ayk]);
+            }
+        }
+        base.__n9effd7ac62987af3ee3be4cd();
+    }
+
+    public override void __nff659efcdf3079a89cbd6656(double x)
+    {
+        base.__nff659efcdf3079a89cbd6656(x);
+        firstPanel.fmn = secondPanel.fmn = x;
+    }
+
+    public override string DescribeState()
+    {
+        return string.Concat(base.DescribeState(), lqz());
+    }
+
+    public override void ApplySetting(string x, string y)
+    {
+        if (!this.fnb(x, y))
+        {
+            base.ApplySetting(x, y);
+        }
+    }
+
+    public override void __n2a6680019061c18ad239de21(object x, System.EventArgs y)
+    {
+        base.__n2a6680019061c18ad239de21(x, y);
+        ayr();
+        if (ayi.Count > 0)
+        {
+            if (ayl)
+            {
+                firstPanel.NavigateTo(ayi[ayk]);
+            }
+            else
+            {
+                secondPanel.NavigateTo(ayi[ayk]);
+            }
+        }
+        ayt();
+    }
+}

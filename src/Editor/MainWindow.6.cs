@@ -1,0 +1,1065 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+
+namespace Editor
+{
+    public sealed partial class MainWindow : Window
+    {
+        public void ApplyDisplayMode(bool editorMode, bool customBounds, int left, int top, int width, int height)
+        {
+            BoothScreens.UseCustomBounds = customBounds;
+            ViewportLeft = left;
+            ViewportTop = top;
+            ViewportWidth = width;
+            ViewportHeight = height;
+            IsFirstPlacement = true;
+            ClearLists();
+            KeyIndex = 0;
+            BoothScreens.IsEditorMode = editorMode;
+            ApplyHandleBrushes();
+            if (editorMode)
+            {
+                Topmost = false;
+                ApplyOptionStates();
+                ShowEditPanels();
+                ShowOverlay();
+                ElementExtensions.SetBounds(ModeList, ElementExtensions.GetLeft(FirstList), ElementExtensions.GetTop(FirstList), FirstList.Width, FirstList.Height);
+                ElementExtensions.SetBounds(LayerList, ElementExtensions.GetLeft(FirstList), ElementExtensions.GetTop(FirstList), FirstList.Width, FirstList.Height);
+                ElementExtensions.SetBounds(FourthList, ElementExtensions.GetLeft(FirstList), ElementExtensions.GetTop(FirstList), FirstList.Width, FirstList.Height);
+                ListSelector.SelectedIndex = 0;
+                this.Cursor = System.Windows.Input.Cursors.Arrow;
+            }
+            else
+            {
+                Topmost = BoothScreens.AlwaysOnTop;
+                hasPendingFailure = true;
+                ShowEditPanels();
+                ShowOverlay();
+                RemoveTransientControls();
+                if (BoothScreens.CursorMode == 4)
+                {
+                    this.Cursor = System.Windows.Input.Cursors.Arrow;
+                }
+
+                else
+                {
+                    this.Cursor = System.Windows.Input.Cursors.None;
+                }
+
+                BoothScreens.IdleTicks = 0;
+                HoldCounter = 0;
+                ProbeTimer.Start();
+                BoothScreens.ZoomFactor = 1;
+                ApplyZoom();
+            }
+
+            ItemEntry.ResetAll();
+            for (int index = 0; index < Elements.Length; index++)
+            {
+                if (Elements[index] != null)
+                {
+                    ItemEntry entry = Elements[index] as ItemEntry;
+                    if (entry != null)
+                    {
+                        if (entry is Arrow2)
+                        {
+                            entry.OrderIndex = 0;
+                        }
+                        else
+                        {
+                            entry.OrderIndex = -1;
+                        }
+                    }
+                }
+            }
+
+            RebuildOptionLists(string.Empty);
+            if (!editorMode)
+            {
+                OnStopMonitorTick(null, null);
+            }
+
+            if (BoothScreens.ScreenNumber <= System.Linq.Enumerable.Count(System.Windows.Forms.Screen.AllScreens))
+            {
+                this.PositionOnScreen(BoothScreens.ScreenNumber);
+            }
+            else
+            {
+                this.PositionOnScreen(1);
+            }
+
+            if (BoothScreens.UseCustomBounds)
+            {
+                RemoveTransientControls();
+                if (!BoothScreens.UseCustomBackground)
+                {
+                    if (ThemeManager.IsDarkTheme)
+                    {
+                        this.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(26, 26, 26));
+                        DragArea.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(26, 26, 26));
+                    }
+                    else
+                    {
+                        this.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Silver);
+                        DragArea.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Silver);
+                    }
+                }
+
+                Show();
+                return;
+            }
+
+            if (BoothScreens.IsEditorMode)
+            {
+                if (!BoothScreens.UseCustomBackground)
+                {
+                    this.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.DarkSlateGray);
+                    DragArea.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.DarkSlateGray);
+                }
+            }
+            else if (!BoothScreens.UseCustomBackground)
+            {
+                this.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Black);
+                DragArea.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Black);
+            }
+
+            KeySequence = BoothScreens.KeySequenceText.ToCharArray();
+            Show();
+            if (BoothScreens.StartupAction == 1)
+            {
+                PackProject();
+                return;
+            }
+
+            if (BoothScreens.StartupAction == 2)
+            {
+                ExtractArchive();
+                return;
+            }
+
+            if (BoothScreens.ImportOnStartup)
+            {
+                ImportProject();
+            }
+        }
+
+        void PositionOnScreen(int screenNumber)
+        {
+            System.Drawing.Rectangle area = System.Windows.Forms.Screen.AllScreens[screenNumber - 1].WorkingArea;
+            WindowStartupLocation = System.Windows.WindowStartupLocation.Manual;
+            if (IsFirstPlacement)
+            {
+                BaseLeft = area.Left;
+                BaseTop = area.Top;
+                BaseWidth = area.Width;
+                BaseHeight = area.Height;
+            }
+
+            BoothScreens.ScreenWidth = area.Width;
+            BoothScreens.ScreenHeight = area.Height;
+            if (BoothScreens.UseCustomBounds)
+            {
+                this.Left = ViewportLeft;
+                this.Top = ViewportTop;
+                this.Width = ViewportWidth;
+                this.Height = ViewportHeight;
+            }
+            else
+            {
+                this.Left = BaseLeft;
+                this.Top = BaseTop;
+                this.Width = BaseWidth;
+                this.Height = BaseHeight;
+            }
+
+            LayoutCanvases();
+            if (IsFirstPlacement && BoothScreens.ScreenNumber > 1)
+            {
+                ResetSelection();
+                IsFirstPlacement = false;
+            }
+
+            if (BoothScreens.IsEditorMode)
+            {
+                this.PositionWithinCanvas(FramePanel, BoothScreens.FramePanelPosition.X, BoothScreens.FramePanelPosition.Y);
+                this.PositionWithinCanvas(ActionBar, BoothScreens.ActionBarPosition.X, BoothScreens.ActionBarPosition.Y);
+                this.PositionWithinCanvas(Board, BoothScreens.BoardPosition.X, BoothScreens.BoardPosition.Y);
+                this.PositionWithinCanvas(GridCanvas, BoothScreens.GridPosition.X, BoothScreens.GridPosition.Y);
+                this.PositionWithinCanvas(FirstCanvas, BoothScreens.GridPosition.X, BoothScreens.GridPosition.Y);
+                this.PositionWithinCanvas(BottomPanel, BoothScreens.BottomPanelPosition.X, BoothScreens.BottomPanelPosition.Y);
+                this.PositionWithinCanvas(rulerControl, BoothScreens.RulerPosition.X, BoothScreens.RulerPosition.Y);
+                ElementExtensions.SetVisible(SelectButton, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(ApplyButton, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(ToolButtonI, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(ToolIconI, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(ToolButtonJ, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(ToolIconJ, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(ToolButtonK, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(ToolIconK, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(StretchButton, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(MoveButton, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(AlignButton, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(ScaleButton, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(GroupButton, BoothScreens.ShowAdvancedTools && BoothScreens.AllowGrouping);
+                ElementExtensions.SetVisible(FlipButton, BoothScreens.ShowAdvancedTools && BoothScreens.AllowGrouping);
+                ElementExtensions.SetVisible(ToolButtonL, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(ToolIconL, BoothScreens.ShowAdvancedTools);
+            }
+        }
+
+        void UpdateControlVisibility()
+        {
+            if (!BoothScreens.IsEditorMode)
+            {
+                return;
+            }
+
+            if (ActiveList.SelectedIndex == -1)
+            {
+                ElementExtensions.DimAndDisable(ConfirmButton2);
+                ElementExtensions.DimAndDisable(PopupCheck);
+                ElementExtensions.Hide(PageLabel);
+                ElementExtensions.Hide(PageSpinner);
+                ElementExtensions.Hide(OptionPanel);
+                ElementExtensions.Hide(SkipButton);
+                ElementExtensions.Hide(EmailCheck);
+                ElementExtensions.Hide(PhoneCheck);
+                ElementExtensions.Hide(Board);
+                ElementExtensions.Hide(rulerControl);
+                ElementExtensions.DimAndDisable(ToolButtonA);
+                ElementExtensions.DimAndDisable(ToolIconA);
+                ElementExtensions.DimAndDisable(ToolButtonB);
+                ElementExtensions.DimAndDisable(ToolIconB);
+                ElementExtensions.DimAndDisable(ToolButtonC);
+                ElementExtensions.DimAndDisable(ToolIconC);
+                ElementExtensions.DimAndDisable(ToolButtonD);
+                ElementExtensions.DimAndDisable(ToolIconD);
+                ElementExtensions.DimAndDisable(StretchButton);
+                ElementExtensions.DimAndDisable(MoveButton);
+                ElementExtensions.DimAndDisable(AlignButton);
+                ElementExtensions.DimAndDisable(ScaleButton);
+                if (BoothScreens.IsLicensedFor(2, false, true))
+                {
+                    ElementExtensions.DimAndDisable(ToolButtonE);
+                    ElementExtensions.DimAndDisable(ToolIconE);
+                    ElementExtensions.DimAndDisable(ToolButtonF);
+                    ElementExtensions.DimAndDisable(ToolIconF);
+                    ElementExtensions.DimAndDisable(ToolButtonG);
+                    ElementExtensions.DimAndDisable(ToolIconG);
+                    ElementExtensions.DimAndDisable(CloseButton);
+                    ElementExtensions.DimAndDisable(ConfirmButton3);
+                    ElementExtensions.DimAndDisable(SelectButton);
+                    ElementExtensions.DimAndDisable(ApplyButton);
+                }
+
+                if (BoothScreens.IsLicensedFor(3, false, true))
+                {
+                    ElementExtensions.DimAndDisable(FillButton);
+                    ElementExtensions.DimAndDisable(RotateButton);
+                    ElementExtensions.DimAndDisable(ToolButtonH);
+                    ElementExtensions.DimAndDisable(ToolIconH);
+                    ElementExtensions.DimAndDisable(OutlineButton);
+                    ElementExtensions.DimAndDisable(MirrorButton);
+                    ElementExtensions.DimAndDisable(ToolButtonI);
+                    ElementExtensions.DimAndDisable(ToolIconI);
+                    ElementExtensions.DimAndDisable(ToolButtonJ);
+                    ElementExtensions.DimAndDisable(ToolIconJ);
+                    ElementExtensions.DimAndDisable(ToolButtonK);
+                    ElementExtensions.DimAndDisable(ToolIconK);
+                    ElementExtensions.DimAndDisable(GroupButton);
+                    ElementExtensions.DimAndDisable(FlipButton);
+                    ElementExtensions.DimAndDisable(ToolButtonL);
+                    ElementExtensions.DimAndDisable(ToolIconL);
+                }
+
+                ElementExtensions.DimAndDisable(ToolButtonM);
+                ElementExtensions.DimAndDisable(ToolIconM);
+                ElementExtensions.DimAndDisable(AddItemButton);
+                ElementExtensions.DimAndDisable(RemoveItemButton);
+                ResetCanvas();
+                return;
+            }
+
+            ElementExtensions.ShowFully(ConfirmButton2);
+            ElementExtensions.ShowFully(PopupCheck);
+        }
+
+        void ResetSelection()
+        {
+            if (isResetting)
+            {
+                return;
+            }
+
+            isResetting = true;
+            ResetState();
+            for (int index = 0; index < ActiveList.Items.Count; index++)
+            {
+                if (((System.Windows.Controls.ListBoxItem)ActiveList.Items[index]).IsEnabled)
+                {
+                    ActiveList.SelectedIndex = -1;
+                    ActiveList.SelectedIndex = index;
+                    break;
+                }
+            }
+
+            UpdateControlVisibility();
+            if (LicenseManager.IsRestricted() && (!BoothScreens.IsEditorMode || BoothScreens.IsEditorMode && BoothScreens.UseCustomBounds))
+            {
+                overlayHidden = false;
+                ImageLoader.Place(guideRect, ((DrawableElement)Diagram).ResetState(), ((DrawableElement)Diagram).Release());
+            }
+            else if (LicenseManager.licenseCount > 1)
+            {
+                overlayHidden = false;
+                BoothScreens.StatusMessage = ThemeManager.GetLocalizedString(10008);
+                ImageLoader.Place(guideRect, ((DrawableElement)Diagram).ResetState(), ((DrawableElement)Diagram).Release());
+            }
+            else
+            {
+                ElementExtensions.Hide(guideRect);
+            }
+
+            BoothScreens.UpdateStatusBar(false, false, false, 0, 0);
+            isResetting = false;
+        }
+
+        void OnSelectionToggled(object sender, System.Windows.RoutedEventArgs e)
+        {
+            if (PopupCheck.IsChecked.Value)
+            {
+                if (Board.Entries.Count == 0)
+                {
+                    Board.Populate(Diagram);
+                }
+
+                ElementVisibility.Refresh(Board);
+            }
+            else
+            {
+                ElementExtensions.Hide(Board);
+            }
+        }
+
+        void BeginDrag(System.Windows.Controls.Label label, System.Windows.Controls.Canvas canvas, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            ElementVisibility.Show(canvas);
+            System.Windows.Input.Mouse.Capture(label);
+            DragState = 3;
+            savedLeft = ElementExtensions.GetLeft(canvas);
+            savedTop = ElementExtensions.GetTop(canvas);
+            dragStartX = e.GetPosition(DragArea).X;
+            dragStartY = e.GetPosition(DragArea).Y;
+            e.Handled = true;
+        }
+
+        void ContinueDrag(System.Windows.Controls.Canvas canvas, System.Windows.Input.MouseEventArgs e)
+        {
+            if (DragState == 3)
+            {
+                double currentX = e.GetPosition(DragArea).X;
+                double currentY = e.GetPosition(DragArea).Y;
+                savedLeft += currentX - dragStartX;
+                savedTop += currentY - dragStartY;
+                ElementExtensions.SetPosition(canvas, savedLeft, savedTop);
+                dragStartX = currentX;
+                dragStartY = currentY;
+                e.Handled = true;
+            }
+        }
+
+        void EndDrag(System.Windows.Input.MouseButtonEventArgs e)
+        {
+            ReleaseDragCapture();
+            e.Handled = true;
+        }
+
+        void OnLabelMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            this.BeginDrag(FrameLabel, FramePanel, e);
+        }
+
+        void OnCanvasMouseMove(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            this.ContinueDrag(FramePanel, e);
+        }
+
+        void OnMouseUpSavePosition(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            this.EndDrag(e);
+            BoothScreens.FramePanelPosition.X = savedLeft;
+            BoothScreens.FramePanelPosition.Y = savedTop;
+        }
+
+        public void ShowItem(string category, AnimationKind animation, ViewState view, string background, double horizontal, double vertical, bool horizontalEnabled, bool verticalEnabled, bool option)
+        {
+            ElementExtensions.Hide(BusyIndicator);
+            NavigateTo(category);
+            if (BoothScreens.UseFixedBackground)
+            {
+                Diagram.SetBackgroundMode(0);
+                Diagram.SetBackground(BoothScreens.FixedBackgroundColor);
+            }
+            else if (background == "")
+            {
+                if (ChoiceForm.CurrentState == AppMode.Kiosk)
+                {
+                    Diagram.SetBackgroundMode(0);
+                    Diagram.SetBackground(System.Windows.Media.Colors.Black);
+                }
+                else
+                {
+                    Diagram.SetBackgroundMode(1);
+                }
+            }
+            else
+            {
+                if (BoothScreens.LeftPart(background, 1) == StringResolver.LookupString(1204582061))
+                {
+                    Diagram.SetBackgroundMode(0);
+                    Diagram.SetBackgroundImage(background.Substring(1));
+                }
+                else
+                {
+                    Diagram.SetBackgroundMode(2);
+                    Diagram.SetBackgroundImage(background);
+                }
+
+                Diagram.SetBackground(BoothScreens.FixedBackgroundColor);
+            }
+
+            Diagram.ActiveKind = MediaKind.Nothing;
+            Diagram.ApplyHorizontal(horizontalEnabled);
+            Diagram.ApplyVertical(verticalEnabled);
+            Diagram.ApplyOption(option);
+            Diagram.Apply(view);
+            Diagram.Apply(animation);
+            Diagram.ApplyHorizontal(horizontal);
+            Diagram.ApplyVertical(vertical);
+            Diagram.IsReady = true;
+            StrokeRecorder.IsEnabled = false;
+        }
+
+        public void DisposeItems()
+        {
+            StopCaptureTimer();
+            ((DrawableElement)Diagram).Release();
+            for (int index = 0; index < 199; index++)
+            {
+                if (Elements[index] != null)
+                {
+                    Elements[index].Release();
+                    BrowserPanel browser = Elements[index] as BrowserPanel;
+                    if (browser != null)
+                    {
+                        browser.NavigateHome();
+                    }
+                    else
+                    {
+                        DualBufferSelector selector = Elements[index] as DualBufferSelector;
+                        if (selector != null)
+                        {
+                            selector.ReleaseBoth();
+                        }
+                    }
+                }
+            }
+        }
+
+        public void ResetCanvas()
+        {
+            if (!BoothScreens.IsPreviewOnly)
+            {
+                StopCaptureTimer();
+                RefreshHandleVisibility();
+                DisposeItems();
+            }
+
+            Diagram.Surface.Children.Clear();
+            Diagram.SetBackground(0);
+            int zero = 0;
+            ChannelCount = zero;
+            PortCount = zero;
+            ViewMode = zero;
+            RetryCount = zero;
+            ScoreCount = zero;
+            RankCount = zero;
+            BucketCount = zero;
+            KindCount = zero;
+            ZoneCount = zero;
+            GroupCount = zero;
+            TimerCount = zero;
+            LaneCount = zero;
+            SlotCount = zero;
+            MaxItems = zero;
+            ItemCount = zero;
+            DisplayTarget.ClearAllTargets();
+        }
+
+        string SerializeLayout(bool selectedOnly)
+        {
+            int elementIndex;
+            string result = string.Empty;
+            foreach (object child in Diagram.Surface.Children)
+            {
+                ((System.Windows.FrameworkElement)child).Tag = 0;
+            }
+
+            {
+                int entryIndex, orderIndex;
+                System.Collections.Generic.List<System.Windows.FrameworkElement> ordered = new System.Collections.Generic.List<System.Windows.FrameworkElement>();
+                {
+                    System.Windows.FrameworkElement lowest = null;
+                    while (true)
+                    {
+                        bool found;
+                        int lowestZ = 10000000;
+                        found = false;
+                        foreach (System.Windows.FrameworkElement element in Diagram.Surface.Children)
+                        {
+                            if (System.Convert.ToInt32(element.Tag) == 0 && System.Windows.Controls.Panel.GetZIndex((System.Windows.UIElement)element) < lowestZ)
+                            {
+                                lowestZ = System.Windows.Controls.Panel.GetZIndex((System.Windows.UIElement)element);
+                                lowest = element;
+                                found = true;
+                            }
+                        }
+
+                        if (!found)
+                        {
+                            break;
+                        }
+
+                        ordered.Add(lowest);
+                        lowest.Tag = 1;
+                    }
+
+                    if (!selectedOnly)
+                    {
+                        result = StringResolver.LookupString(1204582069);
+                        result += ((DrawableElement)Diagram).DescribeState() + StringResolver.LookupString(1204576752);
+                    }
+
+                    for (orderIndex = 0; orderIndex < ordered.Count; orderIndex++)
+                    {
+                        for (elementIndex = 0; elementIndex < ItemCount; elementIndex++)
+                        {
+                            if (Elements[elementIndex] == ordered[orderIndex])
+                            {
+                                if (selectedOnly)
+                                {
+                                    for (entryIndex = 0; entryIndex < Board.Entries.Count; entryIndex++)
+                                    {
+                                        if (Board.Entries[entryIndex].Command == CommandId.None && Elements[elementIndex] == Board.Entries[entryIndex])
+                                        {
+                                            result += Elements[elementIndex].DescribeState();
+                                        }
+                                    }
+                                }
+                                else if (!Elements[elementIndex].ExcludeOnce)
+                                {
+                                    result += Elements[elementIndex].DescribeState();
+                                }
+
+                                Elements[elementIndex].ExcludeOnce = false;
+                            }
+                        }
+                    }
+
+                    return result;
+                }
+            }
+        }
+
+        void OnListSelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            if (isRefreshing)
+            {
+                return;
+            }
+
+            System.Windows.Controls.ListBox list = sender as System.Windows.Controls.ListBox;
+            if (list.SelectedItem == null)
+            {
+                ResetSelection();
+                return;
+            }
+
+            string name = ThemeManager.GetDisplayName(((System.Windows.Controls.ListBoxItem)list.SelectedItem).Content.ToString());
+            if (name == StringResolver.LookupString(1204578051))
+            {
+                list.SelectedIndex = lastSelectedIndex;
+                return;
+            }
+
+            SkipHistory = true;
+            NavigateTo(name);
+            lastSelectedIndex = list.SelectedIndex;
+            if (BoothScreens.IsEditorMode)
+            {
+                if (Diagram.IsEditable)
+                {
+                    ElementExtensions.ShowFully(AddItemButton);
+                    ElementExtensions.ShowFully(RemoveItemButton);
+                    return;
+                }
+
+                ElementExtensions.DimAndDisable(AddItemButton);
+                ElementExtensions.DimAndDisable(RemoveItemButton);
+            }
+        }
+
+        public void SaveSnapshot(string path, int format, int quality)
+        {
+            System.Windows.Media.Imaging.RenderTargetBitmap bitmap = new System.Windows.Media.Imaging.RenderTargetBitmap((int)Diagram.ActualWidth, (int)Diagram.ActualHeight, 96, 96, System.Windows.Media.PixelFormats.Pbgra32);
+            bitmap.Render(Diagram);
+            System.Windows.Media.Imaging.BitmapEncoder encoder;
+            if (format == 0)
+            {
+                encoder = new System.Windows.Media.Imaging.JpegBitmapEncoder();
+                ((System.Windows.Media.Imaging.JpegBitmapEncoder)encoder).QualityLevel = quality;
+            }
+            else
+            {
+                encoder = new System.Windows.Media.Imaging.PngBitmapEncoder();
+            }
+
+            encoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(System.Windows.Media.Imaging.BitmapFrame.Create(bitmap)));
+            using (System.IO.FileStream stream = System.IO.File.Create(path))
+            {
+                encoder.Save(stream);
+            }
+        }
+
+        public void RenderToImage(System.Windows.Controls.Image target)
+        {
+            Diagram.Measure(new System.Windows.Size(double.PositiveInfinity, double.PositiveInfinity));
+            Diagram.Arrange(new System.Windows.Rect(new System.Windows.Size(BoothScreens.ScreenWidth, BoothScreens.ScreenHeight)));
+            System.Windows.Media.DrawingContext context;
+            double dpi;
+            System.Windows.Media.Imaging.RenderTargetBitmap bitmap;
+            System.Windows.Media.DrawingVisual visual;
+            System.Windows.Media.VisualBrush brush;
+            System.Windows.Rect bounds = System.Windows.Media.VisualTreeHelper.GetDescendantBounds(Diagram);
+            dpi = 96;
+            bitmap = new System.Windows.Media.Imaging.RenderTargetBitmap((int)bounds.Width, (int)bounds.Height, dpi, dpi, System.Windows.Media.PixelFormats.Default);
+            visual = new System.Windows.Media.DrawingVisual();
+            context = visual.RenderOpen();
+            try
+            {
+                brush = new System.Windows.Media.VisualBrush(Diagram);
+                context.DrawRectangle(brush, null, new System.Windows.Rect(default(System.Windows.Point), bounds.Size));
+            }
+            finally
+            {
+                if (context != null)
+                {
+                    ((IDisposable)context).Dispose();
+                }
+            }
+
+            bitmap.Render(visual);
+            target.Source = bitmap;
+        }
+
+        void HideAllElements()
+        {
+            ElementExtensions.ShowFully(ToolButtonA);
+            ElementExtensions.ShowFully(ToolIconA);
+            ElementExtensions.ShowFully(ToolButtonB);
+            ElementExtensions.ShowFully(ToolIconB);
+            ElementExtensions.ShowFully(ToolButtonC);
+            ElementExtensions.ShowFully(ToolIconC);
+            ElementExtensions.ShowFully(ToolButtonD);
+            ElementExtensions.ShowFully(ToolIconD);
+            ElementExtensions.ShowFully(StretchButton);
+            ElementExtensions.ShowFully(MoveButton);
+            ElementExtensions.ShowFully(AlignButton);
+            ElementExtensions.ShowFully(ScaleButton);
+            if (BoothScreens.IsLicensedFor(2, false, true))
+            {
+                ElementExtensions.ShowFully(ToolButtonE);
+                ElementExtensions.ShowFully(ToolIconE);
+                ElementExtensions.ShowFully(ToolButtonF);
+                ElementExtensions.ShowFully(ToolIconF);
+                ElementExtensions.ShowFully(ToolButtonG);
+                ElementExtensions.ShowFully(ToolIconG);
+                ElementExtensions.ShowFully(CloseButton);
+                ElementExtensions.ShowFully(ConfirmButton3);
+                ElementExtensions.ShowFully(SelectButton);
+                ElementExtensions.ShowFully(ApplyButton);
+            }
+
+            if (BoothScreens.IsLicensedFor(3, false, true))
+            {
+                ElementExtensions.ShowFully(FillButton);
+                ElementExtensions.ShowFully(RotateButton);
+                ElementExtensions.ShowFully(ToolButtonH);
+                ElementExtensions.ShowFully(ToolIconH);
+                ElementExtensions.ShowFully(OutlineButton);
+                ElementExtensions.ShowFully(MirrorButton);
+                ElementExtensions.ShowFully(ToolButtonI);
+                ElementExtensions.ShowFully(ToolIconI);
+                ElementExtensions.ShowFully(ToolButtonJ);
+                ElementExtensions.ShowFully(ToolIconJ);
+                ElementExtensions.ShowFully(ToolButtonK);
+                ElementExtensions.ShowFully(ToolIconK);
+                ElementExtensions.ShowFully(GroupButton);
+                ElementExtensions.ShowFully(FlipButton);
+                ElementExtensions.ShowFully(ToolButtonL);
+                ElementExtensions.ShowFully(ToolIconL);
+            }
+
+            ElementExtensions.ShowFully(ToolButtonM);
+            ElementExtensions.ShowFully(ToolIconM);
+        }
+
+        public void ReloadState(bool release)
+        {
+            ResetCanvas();
+            ((DrawableElement)Diagram).ResetState();
+            StoredIndex = System.Convert.ToInt32(System.IO.File.ReadAllText(string.Concat(BoothScreens.PagesFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582229))));
+            OpenDocument(string.Concat(BoothScreens.PagesFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582051), StoredIndex.ToString()));
+            if (release)
+            {
+                SaveAndRelease();
+            }
+        }
+
+        public void ExportPage(string category, string fileName, int quality, bool restore)
+        {
+            Initialized = true;
+            string previousCategory = Category;
+            if (category != Category)
+            {
+                Category = category;
+                ReloadState(true);
+            }
+
+            this.CaptureSnapshot(fileName, quality);
+            if (!BoothScreens.IsEditorMode && BoothScreens.AutoExportPages)
+            {
+                string exportPath = BoothScreens.GetOutputFolder() + this.BuildLogName(ThemeManager.GetLocalizedString(852), 0) + StringResolver.LookupString(1204582023);
+                LogEntry(exportPath);
+                int columns = DisplayTarget.Current.Columns;
+                DisplayTarget.Current.Columns = 1;
+                this.CaptureSnapshot(exportPath + StringResolver.LookupString(1204582034), 24);
+                BoothScreens.StartWorkerThread(exportPath + StringResolver.LookupString(1204582034), 3, 1);
+                DisplayTarget.Current.Columns = columns;
+                BoothScreens.IsExporting = true;
+                System.IO.File.WriteAllText(exportPath, SerializeLayout(false));
+                BoothScreens.StartWorkerThread(exportPath, 3, 1);
+                BoothScreens.IsExporting = false;
+            }
+
+            if (restore && Category != previousCategory)
+            {
+                Category = previousCategory;
+                ReloadState(BoothScreens.IsEditorMode);
+            }
+
+            Initialized = false;
+        }
+
+        void RecordHistory()
+        {
+            if (!BoothScreens.IsEditorMode && !SkipHistory && Category != StringResolver.LookupString(1204564441) && Category != StringResolver.LookupString(1204576417) && Category != StringResolver.LookupString(1204576593) && Category != StringResolver.LookupString(1204576374) && Category != StringResolver.LookupString(1204578301) && Category != StringResolver.LookupString(1204578271) && Category != StringResolver.LookupString(1204576325))
+            {
+                HistoryCategories.Add(Category);
+                HistoryItems.Add(BoothScreens.CurrentItemName);
+                HistoryPages.Add(GetPageIndex());
+                HistoryRecords.Add(RecordNavigator.PreviousIndex);
+                HistoryKinds.Add(LastKind);
+            }
+        }
+
+        public bool StopAnimations()
+        {
+            bool stopped = false;
+            for (int index = 0; index < ItemCount; index++)
+            {
+                BrowserPanel browser = Elements[index] as BrowserPanel;
+                if (browser != null)
+                {
+                    stopped = true;
+                    browser.ResetSession();
+                }
+            }
+
+            return stopped;
+        }
+
+        public void NavigateTo(String category)
+        {
+            if (BoothScreens.IsEditorMode)
+            {
+                StopAnimations();
+                LoadPage(category, true);
+                return;
+            }
+
+            if (StopAnimations())
+            {
+                Category = category;
+                refreshTimer.Start();
+                return;
+            }
+
+            if (BoothScreens.InstantNavigation)
+            {
+                LoadPage(category, true);
+                return;
+            }
+
+            Category = category;
+            navigateTimer.Start();
+        }
+
+        public void LoadPage(string category, bool record)
+        {
+            if (!BoothScreens.IsEditorMode && BoothScreens.IsLicensedFor(3, false, true))
+            {
+                BoothScreens.StatusBox.Text = string.Concat(LicenseManager.GetKeyTypeLabel(), StringResolver.LookupString(1204564566), category);
+                Title = string.Concat(StringResolver.LookupString(1204582045), category);
+            }
+
+            StopCaptureTimer();
+            if (!Initialized)
+            {
+                if (record)
+                {
+                    RecordHistory();
+                }
+
+                SkipHistory = false;
+                TransitionType = ((DrawableElement)Diagram).GetTransitionType();
+                TransitionSpeed = ((DrawableElement)Diagram).GetTransitionSpeed();
+                TransitionDirection = ((DrawableElement)Diagram).GetTransitionDirection();
+                TransitionX = Diagram.TransitionX;
+                TransitionY = Diagram.TransitionY;
+                TransitionEasing = Diagram.GetTransitionEasing();
+                if (!BoothScreens.IsPreviewOnly)
+                {
+                    if (ActionBar != null)
+                    {
+                        ActionBar.Clear();
+                    }
+
+                    if (TransitionType > 0)
+                    {
+                        if (!BoothScreens.IsEditorMode || BoothScreens.IsEditorMode && BoothScreens.PreviewTransitions)
+                        {
+                            if (BoothScreens.IsEditorMode)
+                            {
+                                ElementExtensions.SetLeft(FramePanel, 20000);
+                                ElementExtensions.SetLeft(Board, 20000);
+                                ElementExtensions.SetLeft(GridCanvas, 20000);
+                                ElementExtensions.SetLeft(FirstCanvas, 20000);
+                                ElementExtensions.SetLeft(BottomPanel, 20000);
+                            }
+
+                            this.RenderToImage(PageImage);
+                            if (Diagram.Transition == null)
+                            {
+                                Diagram.Transition = new PageTransition(PageImage, ContentCanvas, DragArea.Width, DragArea.Height);
+                                Diagram.Transition.Begin(new System.EventHandler(OnImageLoaded));
+                            }
+                        }
+                    }
+                }
+            }
+
+            Category = category;
+            if (Board != null)
+            {
+                Board.PageName = category;
+            }
+
+            MatchCount = System.IO.Directory.GetFiles(BoothScreens.PagesFolder, string.Concat(ResolveFileKey(Category), StringResolver.LookupString(1204582125)), System.IO.SearchOption.TopDirectoryOnly).Length;
+            if (MatchCount == 0)
+            {
+                if (!BoothScreens.IsEditorMode)
+                {
+                    Dialogs2.ShowMessage(string.Concat(ThemeManager.GetLocalizedString(740), StringResolver.LookupString(1204579411), category), false, false, false);
+                }
+
+                StoredIndex = 0;
+                ResetCanvas();
+                ((DrawableElement)Diagram).ResetState();
+                SaveStepCounter();
+                SaveModeFile(string.Concat(BoothScreens.PagesFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582218)));
+            }
+            else
+            {
+                StoredIndex = System.Convert.ToInt32(System.IO.File.ReadAllText(string.Concat(BoothScreens.PagesFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582229))));
+                MatchCount--;
+            }
+
+            OpenNumberedFile(StoredIndex);
+            if (BoothScreens.LoadOnly)
+            {
+                return;
+            }
+
+            for (int index = 0; index < ItemCount; index++)
+            {
+                Elements[index].Prepare();
+            }
+
+            if (!BoothScreens.SkipTransitions)
+            {
+                if (BoothScreens.IsPreviewOnly || TransitionType == 0 || BoothScreens.IsEditorMode && !BoothScreens.PreviewTransitions)
+                {
+                    RefreshItems();
+                    ShowFallbackPage();
+                    return;
+                }
+
+                if (!BoothScreens.IsPreviewOnly && TransitionType > 0)
+                {
+                    Diagram.Transition.Begin(TransitionType, TransitionDirection, TransitionSpeed, TransitionX, TransitionY, TransitionEasing, 0, 2);
+                }
+            }
+        }
+
+        String ResolveFileKey(String key)
+        {
+            key = key.ToLower();
+            if (key == StringResolver.LookupString(1204582136) || key == StringResolver.LookupString(1204582087))
+            {
+                return key + RecordNavigator.CurrentId;
+            }
+
+            return key;
+        }
+
+        void ShowErrorPage()
+        {
+            int columns = DisplayTarget.Current.Columns;
+            DisplayTarget.Current.Columns = 1;
+            this.ExportPage(StringResolver.LookupString(1204576325), BoothScreens.ErrorImagePath, 96, true);
+            DisplayTarget.Current.Columns = columns;
+        }
+
+        void ShowFallbackPage()
+        {
+            if (BoothScreens.IsPreviewOnly)
+            {
+                return;
+            }
+
+            if (BoothScreens.IsEditorMode)
+            {
+                if (Category == StringResolver.LookupString(1204576325))
+                {
+                    SaveAndRelease();
+                    ShowErrorPage();
+                    PositionHandles();
+                    return;
+                }
+
+                if (Category == StringResolver.LookupString(1204578239))
+                {
+                    if (!System.IO.File.Exists(BoothScreens.ErrorImagePath))
+                    {
+                        ShowErrorPage();
+                        return;
+                    }
+                }
+                else
+                {
+                    for (int index = 0; index < ItemCount; index++)
+                    {
+                        BannerItem banner = Elements[index] as BannerItem;
+                        if (banner != null && banner.ButtonAction == 12)
+                        {
+                            if (System.IO.File.Exists(BoothScreens.ErrorImagePath))
+                            {
+                                break;
+                            }
+
+                            ShowErrorPage();
+                            return;
+                        }
+                    }
+                }
+            }
+        }
+
+        void SaveAndRelease()
+        {
+            for (int index = 0; index < ItemCount; index++)
+            {
+                Elements[index].Prepare();
+            }
+
+            RefreshItems();
+        }
+
+        void OnImageLoaded(object sender, System.EventArgs e)
+        {
+            Diagram.Transition.Finish();
+            ElementExtensions.Hide(PageImage);
+            PageImage.Source = null;
+            RefreshItems();
+            ShowFallbackPage();
+        }
+
+        public void UpdateAnimatedItems()
+        {
+            for (int index = 0; index < ItemCount; index++)
+            {
+                if (Elements[index].IsAnimated)
+                {
+                    MediaPreviewControl preview = Elements[index] as MediaPreviewControl;
+                    if (preview != null)
+                    {
+                        preview.LoadSource(preview.SourcePath);
+                    }
+                    else
+                    {
+                        Elements[index].OnActivated();
+                    }
+
+                    ElementExtensions.Show(Elements[index]);
+                }
+            }
+        }
+
+        public static int GetColumnCount()
+        {
+            if (BoothScreens.IsLicensedFor(3, false, true))
+            {
+                return 4;
+            }
+
+            return 1;
+        }
+
+        void BeginPlayback()
+        {
+            if (BoothScreens.ControlPanelMode == 1 && CaptureSettings.ClearOnStart)
+            {
+                if (BoothScreens.IsFirstModeOnly() || BoothScreens.IsFifthModeOnly() || CurrentKind == MediaKind.Video || (CurrentKind == MediaKind.Question && IsAnswerShown || CurrentKind == MediaKind.Karaoke))
+                {
+                    DisplayTarget.Extra.IsPrimary = true;
+                    ControlPanelForm.ApplyInactiveState();
+                }
+            }
+        }
+
+        void EndPlayback()
+        {
+            if (BoothScreens.ControlPanelMode == 1 && CaptureSettings.ClearOnExit)
+            {
+                if (BoothScreens.IsPhotoSession || CurrentKind == MediaKind.Photo)
+                {
+                    ControlPanelForm.ApplyActiveState();
+                    DisplayTarget.Extra.IsPrimary = false;
+                }
+            }
+        }
+    }
+}

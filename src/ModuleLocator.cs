@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+
+internal sealed class ModuleLocator : CommandAction
+{
+    private readonly IntPtr deviceHandle;
+
+    public ModuleLocator(ref CameraProperties properties, ref IntPtr handle)
+        : base(ref properties)
+    {
+        this.deviceHandle = handle;
+    }
+
+    public uint LocateModule(IntPtr parent, ref IntPtr module, out int count)
+    {
+        count = 0;
+        NativeApi.ModuleInfo info = new NativeApi.ModuleInfo();
+        info.ldn = string.Empty;
+        info.ldj = 0UL;
+        int moduleCount;
+        uint status = NativeApi.lcq(this.deviceHandle, out moduleCount);
+        if (status != 0u)
+        {
+            return status;
+        }
+        for (int i = 0; i < moduleCount; i++)
+        {
+            IntPtr candidate;
+            status = NativeApi.lcq(this.deviceHandle, i, out candidate);
+            if (status == 0u)
+            {
+                status = NativeApi.lcq(candidate, out info);
+                if (status != 0u)
+                {
+                    return status;
+                }
+                if (info.ldn == StringResolver.LookupString(1204565338) && info.ldk == 1)
+                {
+                    module = candidate;
+                    break;
+                }
+                if (candidate != IntPtr.Zero)
+                {
+                    NativeApi.lcr(candidate);
+                }
+            }
+        }
+        return NativeApi.lcq(module, out count);
+    }
+
+    public uint CollectModules(ref IntPtr device, ref int moduleCount, ref int total, ref HandleBuffer buffer, ref List<IntPtr> handles)
+    {
+        total = 0;
+        int i;
+        for (i = 0; i < moduleCount; i++)
+        {
+            int found = 0;
+            uint status = this.CountModule(ref device, i, ref found, ref handles);
+            if (status != 0u)
+            {
+                return status;
+            }
+            total += found;
+            buffer.Counts[i] = found;
+        }
+        return 0u;
+    }
+
+    private uint CountModule(ref IntPtr device, int index, ref int found, ref List<IntPtr> handles)
+    {
+        IntPtr module;
+        uint status = NativeApi.lcq(device, index, out module);
+        if (status != 0u)
+        {
+            return status;
+        }
+        NativeApi.ModuleInfo info;
+        status = NativeApi.lcq(module, out info);
+        if (status != 0u)
+        {
+            return status;
+        }
+        int matches = 0;
+        int childCount = 0;
+        status = NativeApi.lcq(module, out childCount);
+        if (status != 0u)
+        {
+            return status;
+        }
+        for (int i = 0; i < childCount; i++)
+        {
+            IntPtr child;
+            status = NativeApi.lcq(module, i, out child);
+            if (status != 0u)
+            {
+                return status;
+            }
+            status = NativeApi.lcq(child, out info);
+            if (status != 0u)
+            {
+                return status;
+            }
+            if (info.ldk == 0)
+            {
+                handles.Add(child);
+                matches++;
+            }
+        }
+        found = matches;
+        return 0u;
+    }
+
+    public struct HandleBuffer
+    {
+        public IntPtr Handle;
+        public int Length;
+        public int[] Counts;
+
+        public HandleBuffer(int length)
+        {
+            this.Handle = IntPtr.Zero;
+            this.Length = length;
+            this.Counts = new int[this.Length];
+        }
+    }
+}

@@ -1,0 +1,200 @@
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+
+public sealed class PreviewRecorder : DisplayTarget
+{
+	[SpecialName]
+	public override bool IsSourceAvailable()
+	{
+		return BoothScreens.bwk > 0 || this.ExceedsLimits() || BoothScreens.HasPendingChanges();
+	}
+
+	public override bool SetText(string x = "")
+	{
+		return this.grabber.CaptureFrameToFile(x);
+	}
+
+	public override void ApplyText(string x, bool y)
+	{
+		base.ApplyText(string.Empty, false);
+		this.grabber.StartRecordingTo(x, y);
+	}
+
+	public override void __n15eaccd36a2ba9c15315906e()
+	{
+		base.__n15eaccd36a2ba9c15315906e();
+		bool bjq = BoothScreens.bjq;
+		if (bjq)
+		{
+			BoothScreens.bjo.gbq();
+		}
+		else
+		{
+			this.grabber.StopRecording();
+		}
+		BoothScreens.WaitWithMessagePump();
+	}
+
+	public override void __n44a4edfa82ada04b324260fc()
+	{
+		base.__n44a4edfa82ada04b324260fc();
+		this.grabber.StopIfRunning();
+	}
+
+	public override void SetMediaKind(string x, MediaKind y)
+	{
+		bool flag = BoothScreens.bra & !BoothScreens.brc;
+		if (!flag)
+		{
+			bool flag2 = this.IsPending;
+			if (!flag2)
+			{
+				bool flag3 = Editor.MainWindow.PhotoPending && this.grabber.CurrentState == VidGrabNoForm.TCurrentState.cs_Preview;
+				if (!flag3)
+				{
+					bool flag4 = this.__nb513eb0280303358ce9cacc3() == string.Empty;
+					if (flag4)
+					{
+						this.RefreshImages();
+					}
+					else
+					{
+						string text = string.Empty;
+						bool bqz = BoothScreens.bqz;
+						if (bqz)
+						{
+							bool flag5 = Editor.MainWindow.Category == StringResolver.LookupString(1204567403);
+							if (flag5)
+							{
+								text = this.Detail;
+								this.IsPrimary = false;
+							}
+							else
+							{
+								bool flag6 = BoothScreens.bxz || BoothScreens.bye;
+								if (flag6)
+								{
+									text = this.Caption;
+									this.IsPrimary = true;
+								}
+								else
+								{
+									text = this.Detail;
+									this.IsPrimary = false;
+								}
+							}
+						}
+						else
+						{
+							bool flag7 = Editor.MainWindow.CurrentKind == MediaKind.Video || Editor.MainWindow.CurrentKind == MediaKind.Question || Editor.MainWindow.CurrentKind == MediaKind.Karaoke;
+							if (flag7)
+							{
+								text = this.Caption;
+								this.IsPrimary = true;
+							}
+							else
+							{
+								bool flag8 = Editor.MainWindow.CurrentKind == MediaKind.Photo;
+								if (flag8)
+								{
+									text = this.Detail;
+									this.IsPrimary = false;
+								}
+								else
+								{
+									bool flag9 = BoothScreens.bxz || BoothScreens.bye;
+									if (flag9)
+									{
+										text = this.Caption;
+										this.IsPrimary = true;
+									}
+									else
+									{
+										bool flag10 = BoothScreens.byb;
+										if (flag10)
+										{
+											text = this.Detail;
+											this.IsPrimary = false;
+										}
+									}
+								}
+							}
+						}
+						this.PendingText = text;
+						bool flag11 = BoothScreens.bqz && Editor.MainWindow.Category != StringResolver.LookupString(1204576615);
+						if (flag11)
+						{
+							this.grabber.SetImageOverlay_Enabled(0, false);
+						}
+						bool flag12;
+						if (this.IsPrimary)
+						{
+							this.PrimaryWidth = this.GetWidth(false, true);
+							this.PrimaryHeight = this.GetHeight(false, true);
+							flag12 = (this.PrimaryWidth != this.grabber.VideoWidth || this.PrimaryHeight != this.grabber.VideoHeight);
+						}
+						else
+						{
+							this.SecondaryWidth = this.GetSecondaryWidth(false, true);
+							this.SecondaryHeight = this.GetSecondaryHeight(false, true);
+							flag12 = (this.SecondaryWidth != this.grabber.VideoWidth || this.SecondaryHeight != this.grabber.VideoHeight);
+						}
+						this.IsDrawn = true;
+						bool flag13 = this.grabber.CurrentState == VidGrabNoForm.TCurrentState.cs_Preview && !flag12 && !this.NeedsRefresh;
+						if (!flag13)
+						{
+							bool flag14 = !BoothScreens.bif || flag12;
+							if (flag14)
+							{
+								this.OnRefresh();
+								BoothScreens.WaitWithMessagePump();
+							}
+							BoothScreens.cbs(true, false, false, 0, 0);
+							bool flag15 = this.IsPrimary;
+							if (flag15)
+							{
+								StrokeRecorder.InitializeCanvas(this.PrimaryWidth, this.PrimaryHeight);
+							}
+							else
+							{
+								StrokeRecorder.InitializeCanvas(this.SecondaryWidth, this.SecondaryHeight);
+							}
+							bool flag16 = !BoothScreens.bif || flag12 || this.grabber.CurrentState != VidGrabNoForm.TCurrentState.cs_Preview;
+							if (flag16)
+							{
+								this.grabber.StartPreviewWithSettings();
+							}
+						}
+					}
+				}
+			}
+		}
+	}
+
+	public override void OnLoaded()
+	{
+		this.grabber.PausePreview();
+	}
+
+	public override void OnClosed()
+	{
+		this.grabber.ResumePreview();
+	}
+
+	public override void OnRefresh()
+	{
+		this.grabber.StopPreview();
+	}
+
+	public PreviewRecorder(int x) : base(x)
+	{
+		this.Caption = StringResolver.LookupString(1204583267);
+		this.Detail = StringResolver.LookupString(1204583267);
+		this.WidthOverride = (this.HeightOverride = (this.SecondaryWidthOverride = (this.SecondaryHeightOverride = 480)));
+		this.grabber = new RecordingController(this);
+	}
+
+	public RecordingController grabber;
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Runtime.InteropServices;
+
+public sealed class RawImageData
+{
+	private readonly byte[] pixels;
+
+	private readonly int stride;
+
+	private readonly int offsetX;
+
+	private readonly int height;
+
+	private readonly PixelFormatInfo format;
+
+	internal RawImageData(ImageHeader header, IntPtr data)
+	{
+		stride = (int)header.ehh;
+		offsetX = (int)header.ehe.jbc;
+		height = (int)header.ehe.jbd;
+		format = header.ehf;
+		pixels = new byte[stride * height];
+		Marshal.Copy(data, pixels, 0, pixels.Length);
+	}
+
+	public byte[] GetPixels()
+	{
+		return pixels;
+	}
+
+	public int GetStride()
+	{
+		return stride;
+	}
+
+	public int GetOffsetX()
+	{
+		return offsetX;
+	}
+
+	public int GetHeight()
+	{
+		return height;
+	}
+
+	public PixelFormatInfo GetFormat()
+	{
+		return format;
+	}
+}
