@@ -36,6 +36,7 @@ public sealed class ActivationForm : Form
     public ActivationForm()
     {
         InitializeComponent();
+        currentBox = keyBox1;
         ThemeManager.ApplyDarkTheme(this);
         acceptButton.BackColor = Color.FromArgb(192, 255, 192);
         acceptButton.ForeColor = Color.Black;
@@ -55,7 +56,7 @@ public sealed class ActivationForm : Form
         var s = GetKey();
         if (s == LicenseManager.lastKey)
         {
-            ShowError("Eingabe überlappt ungültige Code-Bereiche");
+            ShowError(ThemeManager.GetLocalizedString(455));
             return;
         }
         keyResult = LicenseManager.ValidateKey(s);
@@ -164,9 +165,9 @@ public sealed class ActivationForm : Form
         if (LicenseManager.licenseKey != string.Empty)//RESEND
         {
             currentKeyLabel.Text = ThemeManager.GetLocalizedString(21) + ": " + LicenseManager.FormatKey(LicenseManager.licenseKey) + "\r\n";
-            if (LicenseManager.expiryDate != DateTime.MinValue)
+            if (LicenseManager.licenseExpires != DateTime.MinValue)
             {
-                currentKeyLabel.Text += ThemeManager.GetLocalizedString(19103) + LicenseManager.expiryDate.ToShortDateString();
+                currentKeyLabel.Text += ThemeManager.GetLocalizedString(19103) + LicenseManager.licenseExpires.ToShortDateString();
             }
         }
         logoPictureBox.Image = (Image)BoothScreens.GetLogo(true);

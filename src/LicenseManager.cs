@@ -284,7 +284,7 @@ public static class LicenseManager
 	{
 		get
 		{
-			return (string)ResourceProvider.GetProvider().InvokeFunction(ResourceProvider.OpenResourceStream(), "4Zkqm'KA0Y", null);
+			return "RightBooth licence file";
 		}
 	}
 
@@ -292,7 +292,7 @@ public static class LicenseManager
 	{
 		get
 		{
-			return (string)ResourceProvider.GetProvider().InvokeFunction(ResourceProvider.OpenResourceStream(), "4Zkqm'KA1Y", null);
+			return "RB7-LicenceFile!";
 		}
 	}
 
@@ -358,7 +358,41 @@ public static class LicenseManager
 
 	public static LicenseState ReadLicenseState()
 	{
-		return (LicenseState)ResourceProvider.GetProvider().InvokeFunction(ResourceProvider.OpenResourceStream(), "4Zkqm%lcY9", null);
+		if (!File.Exists(LicenseManager.licenseFilePath))
+		{
+			return LicenseState.EvalMode;
+		}
+		string[] array = LicenseManager.DecryptText(File.ReadAllText(LicenseManager.licenseFilePath)).Split(new string[]
+		{
+			StringResolver.LookupString(1204579411)
+		}, StringSplitOptions.None);
+		if (array.Length < 5)
+		{
+			return LicenseState.CodeTamper;
+		}
+		try
+		{
+			LicenseManager.licenseIssued = LicenseManager.ParseDate(array[2]);
+			LicenseManager.licenseExpires = LicenseManager.ParseDate(array[3]);
+		}
+		catch
+		{
+			return LicenseState.CodeReadError;
+		}
+		int type = LicenseManager.ValidateKey(array[0]);
+		if (type < 2 || type > 4 || array[4] != LicenseManager.MachineId)
+		{
+			return LicenseState.EvalMode;
+		}
+		LicenseManager.licenseKey = array[0];
+		LicenseManager.registeredTo = array[1];
+		LicenseManager.keyType = type;
+		LicenseManager.isRegistered = true;
+		if (LicenseManager.GetCurrentDate() > LicenseManager.licenseExpires)
+		{
+			return LicenseState.CodeOKNoUpdates;
+		}
+		return LicenseState.CodeOK;
 	}
 
 	public static void DeleteLicenseFile()
@@ -375,21 +409,32 @@ public static class LicenseManager
 
 	public static void SetRemoteFlag(string name, bool value)
 	{
-		ResourceProvider.GetProvider().InvokeAction(ResourceProvider.OpenResourceStream(), "", new object[]
-		{
-			name,
-			value
-		});
+		// The licence server can't be reached: nothing is sent.
 	}
 
 	public static void ResetRemote()
 	{
-		ResourceProvider.GetProvider().InvokeAction(ResourceProvider.OpenResourceStream(), "4Zkqm+uhZ0", null);
+		LicenseManager.licenseFilePath = BoothScreens.SettingsFolder + "License.dat";
+		LicenseManager.licenseKey = string.Empty;
+		LicenseManager.keyType = 0;
+		LicenseState state = LicenseManager.ReadLicenseState();
+		LicenseManager.licenseState = (LicenseManager.keyType == 0) ? LicenseState.EvalMode : state;
 	}
 
 	public static void SyncRemoteState()
 	{
-		ResourceProvider.GetProvider().InvokeAction(ResourceProvider.OpenResourceStream(), "4Zkqm(cXU^", null);
+		if (LicenseManager.keyType == 0)
+		{
+			return;
+		}
+		File.WriteAllText(LicenseManager.licenseFilePath, LicenseManager.EncryptText(string.Join(StringResolver.LookupString(1204579411), new string[]
+		{
+			LicenseManager.licenseKey,
+			LicenseManager.registeredTo,
+			LicenseManager.FormatDate(LicenseManager.licenseIssued),
+			LicenseManager.FormatDate(LicenseManager.licenseExpires),
+			LicenseManager.MachineId
+		})));
 	}
 
 	public static DateTime GetCurrentDate()
@@ -400,7 +445,10 @@ public static class LicenseManager
 
 	public static void RefreshServerTime()
 	{
-		ResourceProvider.GetProvider().InvokeAction(ResourceProvider.OpenResourceStream(), "4Zkqm'0&&i", null);
+		LicenseManager.serverTimestamp = DateTime.Now;
+		LicenseManager.serverDay = LicenseManager.serverTimestamp.Day;
+		LicenseManager.serverMonth = LicenseManager.serverTimestamp.Month;
+		LicenseManager.serverYear = LicenseManager.serverTimestamp.Year;
 	}
 
 	public static bool ActivateLicense(string key, string name)
@@ -432,16 +480,17 @@ public static class LicenseManager
 
 	public static void SendMessage(string subject, string body)
 	{
-		ResourceProvider.GetProvider().InvokeAction(ResourceProvider.OpenResourceStream(), "", new object[]
-		{
-			subject,
-			body
-		});
+		// The licence server can't be reached: nothing is sent.
 	}
 
 	private static string FormatServerDate(int yearOffset)
 	{
 		return LicenseManager.serverDay.ToString() + StringResolver.LookupString(1204552306) + LicenseManager.serverMonth.ToString() + StringResolver.LookupString(1204552306) + (LicenseManager.serverYear + yearOffset).ToString();
+	}
+
+	private static string FormatDate(DateTime date)
+	{
+		return date.Day.ToString() + StringResolver.LookupString(1204552306) + date.Month.ToString() + StringResolver.LookupString(1204552306) + date.Year.ToString();
 	}
 
 	private static string BuildRemotePath(string key)
@@ -451,35 +500,25 @@ public static class LicenseManager
 
 	public static bool LoadKeyRemote(string key)
 	{
-		return (bool)ResourceProvider.GetProvider().InvokeFunction(ResourceProvider.OpenResourceStream(), "", new object[]
-		{
-			key
-		});
+		// The licence server can't be reached: the key is refused.
+		return false;
 	}
 
 	public static bool WriteKeyRemote(string key)
 	{
-		return (bool)ResourceProvider.GetProvider().InvokeFunction(ResourceProvider.OpenResourceStream(), "", new object[]
-		{
-			key
-		});
+		// The licence server can't be reached: the key is refused.
+		return false;
 	}
 
 	public static bool CheckKeyRemote(string key)
 	{
-		return (bool)ResourceProvider.GetProvider().InvokeFunction(ResourceProvider.OpenResourceStream(), "", new object[]
-		{
-			key
-		});
+		// The licence server can't be reached: the key is refused.
+		return false;
 	}
 
 	public static void NotifyRemote(string key, string text)
 	{
-		ResourceProvider.GetProvider().InvokeAction(ResourceProvider.OpenResourceStream(), "", new object[]
-		{
-			key,
-			text
-		});
+		// The licence server can't be reached: nothing is sent.
 	}
 
 	private static bool RegisterKey(string key, string name)
@@ -509,12 +548,7 @@ public static class LicenseManager
 
 	public static void LogRemote(string key, bool flag, string text)
 	{
-		ResourceProvider.GetProvider().InvokeAction(ResourceProvider.OpenResourceStream(), "", new object[]
-		{
-			key,
-			flag,
-			text
-		});
+		// The licence server can't be reached: nothing is sent.
 	}
 
 	private static void StoreValidation(bool markSettingsChanged)
@@ -535,16 +569,19 @@ public static class LicenseManager
 	{
 		get
 		{
-			return (string)ResourceProvider.GetProvider().InvokeFunction(ResourceProvider.OpenResourceStream(), "4Zkqm'KA2I", null);
+			string text = LicenseManager.GetHardwareProperty("SerialNumber");
+			if (text != string.Empty)
+			{
+				return text;
+			}
+			return Environment.MachineName;
 		}
 	}
 
 	public static string QueryRemote(string key)
 	{
-		return (string)ResourceProvider.GetProvider().InvokeFunction(ResourceProvider.OpenResourceStream(), "", new object[]
-		{
-			key
-		});
+		// The licence server can't be reached: no answer.
+		return string.Empty;
 	}
 
 	private static string GetHardwareProperty(string property)

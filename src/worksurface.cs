@@ -50,64 +50,6 @@ public sealed partial class AppWindow : Form
     }
 }
 
-internal sealed partial class ByteBuffer : IDisposable, IByteBuffer
-{
-    private List<byte> bytes = new List<byte>();
-
-    public ByteBuffer()
-    {
-    }
-
-    public int Count
-    {
-        get
-        {
-            return this.bytes.Count;
-        }
-    }
-
-    public void Clear()
-    {
-        this.bytes.Clear();
-    }
-
-    public IByteBuffer CreateNew()
-    {
-        return new ByteBuffer();
-    }
-
-    public void Dispose()
-    {
-        this.Clear();
-        this.bytes = null;
-    }
-
-    public void ReadAt(int index, out byte value)
-    {
-        value = this.Decode(this.bytes[index], index);
-    }
-
-    public void WriteAt(int index, ref byte value)
-    {
-        for (; ; )
-        {
-            bool flag = this.bytes.Count > index;
-            if (flag)
-            {
-                this.bytes[index] = this.Encode(value, index);
-                return;
-            }
-            bool flag2 = this.bytes.Count == index;
-            if (flag2)
-            {
-                this.bytes.Add(this.Encode(value, this.bytes.Count));
-                return;
-            }
-            this.bytes.Add(this.Encode(0, this.bytes.Count));
-        }
-    }
-}
-
 internal sealed class ResolveCommand : CommandAction
 {
     private readonly uint propertyId;
@@ -630,7 +572,7 @@ public static class BuildInfo
             '.'
             });
             DateTime d2 = new DateTime(Convert.ToInt32(array[5]), Convert.ToInt32(array[4]), Convert.ToInt32(array[3]));
-            bool flag = d2 < LicenseManager.UpdatesExpiry && d2 > d;
+            bool flag = d2 < LicenseManager.licenseExpires && d2 > d;
             if (flag)
             {
                 d = d2;
@@ -638,45 +580,6 @@ public static class BuildInfo
             }
         }
         return result;
-    }
-}
-
-internal sealed class PayloadRecord : PayloadHolder
-{
-    private int payload;
-    public PayloadRecord() : base(3) { }
-
-    public int GetPayload()
-    {
-        return payload;
-    }
-
-    public void SetPayload(int value)
-    {
-        payload = value;
-    }
-
-    public override ValueWrapper Assign(ValueWrapper other)
-    {
-        SetTargetType(other.GetTargetType());
-        bool flag = other.GetTypeCode() == 3;
-        if (flag)
-        {
-            SetPayload(((PayloadRecord)other).GetPayload());
-        }
-        else
-        {
-            throw new ArgumentOutOfRangeException();
-        }
-        return this;
-    }
-
-    public override ValueWrapper Clone()
-    {
-        PayloadRecord thisf = new PayloadRecord();
-        thisf.SetPayload(payload);
-        thisf.SetTargetType(GetTargetType());
-        return thisf;
     }
 }
 
