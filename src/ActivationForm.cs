@@ -176,7 +176,7 @@ public sealed class ActivationForm : Form
 
     private void AcceptButton_Click(object sender, EventArgs e)
     {
-        if (BoothScreens.CheckOnline(true))
+        if (BoothScreens.HasInternetConnection(true))
         {
             Cursor = Cursors.WaitCursor;
             if (keyResult == 99)
@@ -237,7 +237,7 @@ public sealed class ActivationForm : Form
 
     private void ResendYesButton_Click(object sender, EventArgs e)
     {
-        if (Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(461)))
+        if (Dialogs2.Confirm(ThemeManager.GetLocalizedString(461)))
         {
             Cursor = Cursors.WaitCursor;
             BoothScreens.SerialCode = true;

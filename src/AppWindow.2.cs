@@ -22,14 +22,14 @@ public sealed partial class AppWindow : Form
 
 
 			progressWindow = new LoadingForm(ThemeManager.GetLocalizedString(6064), false);
-			int width;
-			int height;
+			int frameRate;
+			int sampleRate;
 
-			MediaConverter.GetVideoInfo(BoothScreens.SourceVideoPath, out state.StartIndex, out state.EndIndex, out width, out height);
+			MediaConverter.GetVideoInfo(BoothScreens.SourceVideoPath, out state.StartIndex, out state.EndIndex, out frameRate, out sampleRate);
 			
 			if (DisplayTarget.Current.ExceedsLimits())
 			{
-				BoothScreens.ScaleToDisplay(state.StartIndex, state.EndIndex, BoothScreens.ScreenWidth, BoothScreens.ScreenHeight, out state.StartIndex, out state.EndIndex);
+				BoothScreens.FitSize(state.StartIndex, state.EndIndex, (int)BoothScreens.screenWidth, (int)BoothScreens.screenHeight, out state.StartIndex, out state.EndIndex);
 				
 				state.StartIndex = BoothScreens.RoundDownToStep(state.StartIndex, 4);
 				state.EndIndex = BoothScreens.RoundDownToStep(state.EndIndex, 2);

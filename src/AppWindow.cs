@@ -10,7 +10,7 @@ public sealed partial class AppWindow : Form
     private readonly List<Label> captionLabels = new List<Label>();
     private readonly List<Label> rowLabels = new List<Label>();
     private readonly ComboBox comboBox = new ComboBox();
-    private string savedPath = BoothScreens.bmh + StringResolver.LookupString(1204643478);
+    private string savedPath = BoothScreens.DataFolder + StringResolver.LookupString(1204643478);
 
     public AppWindow()
     {
@@ -21,7 +21,7 @@ public sealed partial class AppWindow : Form
         {
             this.hqw.BackColor = this.hrb.BackColor = this.hrc.BackColor = this.hrd.BackColor = this.hre.BackColor = System.Drawing.Color.White;
         }
-        BoothScreens.cby(BoothScreens.bnu);
+        BoothScreens.LoadLanguage(BoothScreens.LanguageId);
         this.hfm.TabPages[0].Text = ThemeManager.GetLocalizedString(5000);
         this.hfm.TabPages[1].Text = ThemeManager.GetLocalizedString(5100);
         this.hfm.TabPages[2].Text = ThemeManager.GetLocalizedString(5850);
@@ -64,7 +64,7 @@ public sealed partial class AppWindow : Form
                 this.hqg.Checked = true;
                 break;
         }
-        switch (Editor.MainWindow.kdz)
+        switch (Editor.MainWindow.PrimaryLayoutMode)
         {
             case 0:
                 this.hpt.Checked = true;
@@ -76,7 +76,7 @@ public sealed partial class AppWindow : Form
                 this.hpr.Checked = true;
                 break;
         }
-        switch (Editor.MainWindow.kea)
+        switch (Editor.MainWindow.SecondaryLayoutMode)
         {
             case 0:
                 this.hpp.Checked = true;
@@ -88,19 +88,19 @@ public sealed partial class AppWindow : Form
                 this.hpn.Checked = true;
                 break;
         }
-        this.hrp.Checked = Editor.MainWindow.keb;
-        this.hrs.Text = Editor.MainWindow.kec.ToString();
-        this.hrr.Text = Editor.MainWindow.ked.ToString();
-        this.hrk.Checked = Editor.MainWindow.kee;
-        this.hrn.Text = Editor.MainWindow.kef.ToString();
-        this.hrm.Text = Editor.MainWindow.keg.ToString();
-        this.hpl.Checked = Editor.MainWindow.keh;
-        this.hpk.Text = Editor.MainWindow.kei.ToString();
-        this.hpj.Text = Editor.MainWindow.kej.ToString();
-        this.hpz.Checked = Editor.MainWindow.kek;
-        this.hqc.Text = Editor.MainWindow.kel.ToString();
-        this.hqb.Text = Editor.MainWindow.kem.ToString();
-        if (BoothScreens.cbs(3, false, true))
+        this.hrp.Checked = Editor.MainWindow.UsePrimaryAltSize;
+        this.hrs.Text = Editor.MainWindow.PrimaryAltWidth.ToString();
+        this.hrr.Text = Editor.MainWindow.PrimaryAltHeight.ToString();
+        this.hrk.Checked = Editor.MainWindow.UsePrimaryFixedSize;
+        this.hrn.Text = Editor.MainWindow.PrimaryFixedWidth.ToString();
+        this.hrm.Text = Editor.MainWindow.PrimaryFixedHeight.ToString();
+        this.hpl.Checked = Editor.MainWindow.UseSecondaryAltSize;
+        this.hpk.Text = Editor.MainWindow.SecondaryAltWidth.ToString();
+        this.hpj.Text = Editor.MainWindow.SecondaryAltHeight.ToString();
+        this.hpz.Checked = Editor.MainWindow.UseSecondaryFixedSize;
+        this.hqc.Text = Editor.MainWindow.SecondaryFixedWidth.ToString();
+        this.hqb.Text = Editor.MainWindow.SecondaryFixedHeight.ToString();
+        if (BoothScreens.IsLicensedFor(3, false, true))
         {
             this.hpg.Checked = BoothScreens.bkj;
         }
@@ -115,9 +115,9 @@ public sealed partial class AppWindow : Form
             this.hpc.Columns[lup].HeaderText = ThemeManager.GetLocalizedString(4577 + lup);
         }
         this.hpc.Rows.Clear();
-        for (int lup = 0; lup < BoothScreens.bkk.Count; lup++)
+        for (int lup = 0; lup < BoothScreens.PathRows.Count; lup++)
         {
-            string[] split = BoothScreens.bkk[lup].Split('ÿ');
+            string[] split = BoothScreens.PathRows[lup].Split('ÿ');
             this.hpc.Rows.Add();
             for (int for2 = 1; for2 < this.hpc.Columns.Count; for2++)
             {
@@ -254,8 +254,8 @@ public sealed partial class AppWindow : Form
             this.Width = BoothScreens.bkf;
             this.hzm(null, null);
         }
-        this.Text = ThemeManager.GetLocalizedString(4999) + ":  " + Path.GetFileNameWithoutExtension(BoothScreens.bxu);
-        if (!BoothScreens.cbs(2, false, true))
+        this.Text = ThemeManager.GetLocalizedString(4999) + ":  " + Path.GetFileNameWithoutExtension(BoothScreens.EventFile);
+        if (!BoothScreens.IsLicensedFor(2, false, true))
         {
             this.hmk.ForeColor = this.hmj.ForeColor = this.hnw.ForeColor = this.hsj.ForeColor = this.hnv.ForeColor = this.hod.ForeColor =
                 this.hjw.ForeColor = this.hjy.ForeColor = this.hln.ForeColor = this.hka.ForeColor = this.hix.ForeColor = this.hiz.ForeColor =
@@ -267,7 +267,7 @@ public sealed partial class AppWindow : Form
                 this.hig.ForeColor = this.hii.ForeColor = this.hij.ForeColor =
                 this.hnh.ForeColor = this.hob.ForeColor = System.Drawing.Color.DimGray;
         }
-        if (!BoothScreens.cbs(3, false, true))
+        if (!BoothScreens.IsLicensedFor(3, false, true))
         {
             this.hps.ForeColor = this.hpr.ForeColor = this.hpo.ForeColor = this.hpn.ForeColor = this.hrk.ForeColor = this.hrp.ForeColor =
                 this.hpz.ForeColor = this.hpl.ForeColor = this.hqs.ForeColor = this.hqv.ForeColor = this.hor.ForeColor = this.hpu.ForeColor =
@@ -291,7 +291,7 @@ public sealed partial class AppWindow : Form
         this.hgn.Text = BoothScreens.bxl.ToString();
         this.hoi.Text = BoothScreens.bxm.ToString();
         this.hmu.Text = BoothScreens.byj.ToString();
-        this.hmt.Text = BoothScreens.byk.ToString();
+        this.hmt.Text = BoothScreens.PhotoCountLimit.ToString();
         this.how.Text = BoothScreens.byl.ToString();
         this.hgj.Checked = BoothScreens.bzo;
         this.hgi.Checked = BoothScreens.bzp;
@@ -352,7 +352,7 @@ public sealed partial class AppWindow : Form
         this.hqn.Text = BoothScreens.bxd;
         this.hic.Text = BoothScreens.boi.ToString();
         this.hmz.Text = BoothScreens.bon.ToString();
-        switch (BoothScreens.buj)
+        switch (BoothScreens.VideoMailMode)
         {
             case 0:
                 this.hjg.Checked = true;
@@ -364,7 +364,7 @@ public sealed partial class AppWindow : Form
                 this.hmn.Checked = true;
                 break;
         }
-        switch (BoothScreens.buk)
+        switch (BoothScreens.PhotoMailMode)
         {
             case 0:
                 this.hje.Checked = true;
@@ -376,7 +376,7 @@ public sealed partial class AppWindow : Form
                 this.hmp.Checked = true;
                 break;
         }
-        switch (BoothScreens.bul)
+        switch (BoothScreens.MessageMailMode)
         {
             case 0:
                 this.hjc.Checked = true;
@@ -388,16 +388,16 @@ public sealed partial class AppWindow : Form
                 this.hmo.Checked = true;
                 break;
         }
-        this.hmv.Checked = BoothScreens.bum;
-        this.hmx.Checked = BoothScreens.bun;
-        this.hmw.Checked = BoothScreens.buo;
+        this.hmv.Checked = BoothScreens.VideoMailLimitEnabled;
+        this.hmx.Checked = BoothScreens.PhotoMailLimitEnabled;
+        this.hmw.Checked = BoothScreens.MessageMailLimitEnabled;
         this.hos.Checked = BoothScreens.buq;
         this.hnx.Checked = BoothScreens.bup;
         this.hoa.Checked = BoothScreens.bur;
-        this.hmq.Text = BoothScreens.buu.ToString();
-        this.hms.Text = BoothScreens.bus.ToString();
-        this.hmr.Text = BoothScreens.but.ToString();
-        switch (BoothScreens.buv)
+        this.hmq.Text = BoothScreens.VideoMailLimit.ToString();
+        this.hms.Text = BoothScreens.PhotoMailLimit.ToString();
+        this.hmr.Text = BoothScreens.MessageMailLimit.ToString();
+        switch (BoothScreens.VideoUploadMode)
         {
             case 0:
                 this.htq.Checked = true;
@@ -409,7 +409,7 @@ public sealed partial class AppWindow : Form
                 this.htt.Checked = true;
                 break;
         }
-        switch (BoothScreens.buw)
+        switch (BoothScreens.PhotoUploadMode)
         {
             case 0:
                 this.hti.Checked = true;
@@ -421,7 +421,7 @@ public sealed partial class AppWindow : Form
                 this.htm.Checked = true;
                 break;
         }
-        switch (BoothScreens.bux)
+        switch (BoothScreens.MessageUploadMode)
         {
             case 0:
                 this.htb.Checked = true;
@@ -433,15 +433,15 @@ public sealed partial class AppWindow : Form
                 this.hte.Checked = true;
                 break;
         }
-        this.htp.Checked = BoothScreens.buy;
-        this.htl.Checked = BoothScreens.buz;
-        this.hta.Checked = BoothScreens.bva;
+        this.htp.Checked = BoothScreens.VideoPhoneLimitEnabled;
+        this.htl.Checked = BoothScreens.PhotoPhoneLimitEnabled;
+        this.hta.Checked = BoothScreens.MessageStepLimitEnabled;
         this.htg.Checked = BoothScreens.bvc;
         this.htj.Checked = BoothScreens.bvb;
         this.hth.Checked = BoothScreens.bvd;
-        this.htr.Text = BoothScreens.bvg.ToString();
-        this.htn.Text = BoothScreens.bve.ToString();
-        this.htc.Text = BoothScreens.bvf.ToString();
+        this.htr.Text = BoothScreens.VideoPhoneLimit.ToString();
+        this.htn.Text = BoothScreens.PhotoPhoneLimit.ToString();
+        this.htc.Text = BoothScreens.MessageStepLimit.ToString();
         switch (BoothScreens.bwy)
         {
             case 0:
@@ -451,7 +451,7 @@ public sealed partial class AppWindow : Form
                 this.hgl.Checked = true;
                 break;
         }
-        this.hmy.Checked = BoothScreens.bwz;
+        this.hmy.Checked = BoothScreens.PhotoCountLimitEnabled;
         this.hhc.Checked = BoothScreens.bxg;
         this.hka.Checked = BoothScreens.bxb;
         this.hvm();
@@ -580,7 +580,7 @@ public sealed partial class AppWindow : Form
         {
             this.hlr.Items.Add(item);
         }
-        this.flagCheckBox.Checked = BoothScreens.btx != 0;
+        this.flagCheckBox.Checked = BoothScreens.FlagMode != 0;
         try
         {
             for (int lup = 0; lup < BoothScreens.blo.Length; lup++)
@@ -603,15 +603,15 @@ public sealed partial class AppWindow : Form
         this.hod.Checked = BoothScreens.byg;
         this.hvu();
         this.hvw();
-        this.hny.Items.Add(ThemeManager.GetLocalizedString(30100) + ":  " + BoothScreens.lnn(BoothScreens.bnt));
-        if (BoothScreens.bnu == -1)
+        this.hny.Items.Add(ThemeManager.GetLocalizedString(30100) + ":  " + BoothScreens.GetLanguageName(BoothScreens.DefaultLanguage));
+        if (BoothScreens.LanguageId == -1)
         {
             this.hny.SelectedIndex = 0;
         }
-        for (int lup = 0; lup < BoothScreens.bnr.Count; lup++)
+        for (int lup = 0; lup < BoothScreens.Languages.Count; lup++)
         {
-            this.hny.Items.Add(BoothScreens.bnr[lup]);
-            if (BoothScreens.bnu == BoothScreens.bnr[lup].cds)
+            this.hny.Items.Add(BoothScreens.Languages[lup]);
+            if (BoothScreens.LanguageId == BoothScreens.Languages[lup].Id)
             {
                 this.hny.SelectedIndex = lup + 1;
             }
@@ -626,19 +626,19 @@ public sealed partial class AppWindow : Form
         this.hup.Checked = BoothScreens.bgg;
         this.hun.Checked = BoothScreens.bgi;
         this.hut.Checked = BoothScreens.bgh;
-        this.optionCheckBox.Checked = BoothScreens.bgj;
+        this.optionCheckBox.Checked = BoothScreens.OptionEnabled;
         this.hud.Text = BoothScreens.bgk;
         this.hub.Text = BoothScreens.bgl;
         this.hul.Text = BoothScreens.bgm;
         this.huj.Text = BoothScreens.bgn;
         this.huw.Text = ThemeManager.GetLocalizedString(6063) + ":  " + BoothScreens.bgr;
-        this.sourceComboBox.SelectedIndex = BoothScreens.bgs;
+        this.sourceComboBox.SelectedIndex = BoothScreens.SelectedSourceIndex;
         this.hvl(false);
         this.hvl(true);
         this.hur.Text = BoothScreens.bgo;
         this.huh.Text = BoothScreens.bgp;
         this.huq.Text = BoothScreens.bgq;
-        this.pathTextBox.Text = BoothScreens.bgc;
+        this.pathTextBox.Text = BoothScreens.OutputFolder;
         this.hfa = true;
     }
 }

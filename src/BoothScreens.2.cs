@@ -125,7 +125,7 @@ public static partial class BoothScreens
         ulong totalNumberOfBytes;
         ulong totalNumberOfFreeBytes;
 
-        if (cbs(path, out freeBytesAvailable, out totalNumberOfBytes, out totalNumberOfFreeBytes))
+        if (GetDiskFreeSpaceEx(path, out freeBytesAvailable, out totalNumberOfBytes, out totalNumberOfFreeBytes))
             return (long)(freeBytesAvailable / (ulong)1000000000);
 
         return 0;
@@ -162,14 +162,14 @@ public static partial class BoothScreens
 
     public static bool IsIgnoredName(string names)
     {
-        if (!cbs(3, false, true)) return true;
+        if (!IsLicensedFor(3, false, true)) return true;
 
         if (names.Trim() == string.Empty) return true;
 
         string[] entries = names.Split(cah, StringSplitOptions.RemoveEmptyEntries);
         if (entries.Count() == 0) return true;
         for (int i = 0; i < entries.Count(); i++)
-            if (entries[i].Trim() == MainWindow.kdy) return true;
+            if (entries[i].Trim() == MainWindow.SecondKeyword) return true;
 
         return false;
     }
@@ -490,7 +490,7 @@ public static partial class BoothScreens
 
     public static string GetOutputFolder()
     {
-        string folder = bop;
+        string folder = OutputDrive;
         if (bxn)
         {
             if (bic != string.Empty)
@@ -499,19 +499,19 @@ public static partial class BoothScreens
             }
             else
             {
-                folder += Path.GetFileNameWithoutExtension(bxu) + StringResolver.LookupString(1204564239);
+                folder += Path.GetFileNameWithoutExtension(EventFile) + StringResolver.LookupString(1204564239);
             }
         }
         if (!File.Exists(folder))
         {
-            lnb(folder);
+            CreateFolder(folder);
         }
         return folder;
     }
 
     public static void SetBaseFolder(string folder)
     {
-        bop = folder;
+        OutputDrive = folder;
     }
 
     public static int CountPrimaryFiles()
@@ -534,7 +534,7 @@ public static partial class BoothScreens
 
     public static string FormatFreeSpace()
     {
-        return (string.Format(StringResolver.LookupString(1204568949), GetFreeSpaceGb(bop)) + StringResolver.LookupString(1204568899));
+        return (string.Format(StringResolver.LookupString(1204568949), GetFreeSpaceGb(OutputDrive)) + StringResolver.LookupString(1204568899));
     }
 
     public static string GetTotalSizeText()
@@ -583,18 +583,18 @@ public static partial class BoothScreens
 
     public static void UpdateSameDriveFlag()
     {
-        if (bqq == bop)
+        if (bqq == OutputDrive)
         {
             byv = true;
             return;
         }
-        if (bop == null || bop == string.Empty)
+        if (OutputDrive == null || OutputDrive == string.Empty)
         {
-            bop = bqq;
+            OutputDrive = bqq;
         }
 
         DirectoryInfo DesktopDriveInfo = new DirectoryInfo(bqq);
-        DirectoryInfo GalleryDriveInfo = new DirectoryInfo(bop);
+        DirectoryInfo GalleryDriveInfo = new DirectoryInfo(OutputDrive);
         if (DesktopDriveInfo.Root.ToString() == GalleryDriveInfo.Root.ToString())
         {
             byv = true;
@@ -631,7 +631,7 @@ public static partial class BoothScreens
                 message = ThemeManager.GetLocalizedString(34);
                 break;
         }
-        Dialogs2.adc(message, false, false, false);
+        Dialogs2.ShowMessage(message, false, false, false);
     }
 
     public static int ValidateBeforeStart(bool checkAudio)
@@ -646,7 +646,7 @@ public static partial class BoothScreens
         {
             if (!Directory.Exists(GetOutputFolder()))
             {
-                if (!lnb(GetOutputFolder()))
+                if (!CreateFolder(GetOutputFolder()))
                 {
                     ShowErrorMessage(1);
                     return 0;
@@ -654,7 +654,7 @@ public static partial class BoothScreens
             }
 
 
-            if (lna(GetOutputFolder(), false))
+            if (IsFolderWritable(GetOutputFolder(), false))
             {
                 if (!byv)
                 {
@@ -668,7 +668,7 @@ public static partial class BoothScreens
             }
         }
         // make sure the drive has at least 5 GB free space
-        if (GetFreeSpaceGb(bop) < 5)
+        if (GetFreeSpaceGb(OutputDrive) < 5)
         {
             ShowErrorMessage(2);
             return 0;
@@ -685,7 +685,7 @@ public static partial class BoothScreens
 
 
         string message = String.Empty;
-        DisplayTarget.Options.lqo();
+        DisplayTarget.Options.ResolveVideoDevice();
         if (CaptureSettings.ClearOnStart || CaptureSettings.ClearOnExit)
             return 1;
 
@@ -708,9 +708,9 @@ public static partial class BoothScreens
         {
             System.Windows.Forms.ComboBox audioDevices = new System.Windows.Forms.ComboBox();
             FillComboBox(audioDevices, DisplayTarget.Options.AudioDevices, DisplayTarget.Options.AudioDevice, true);
-            audioDevices.Text = DisplayTarget.Options.fgr;
+            audioDevices.Text = DisplayTarget.Options.AudioDeviceName;
 
-            if (DisplayTarget.Options.fgr == string.Empty)
+            if (DisplayTarget.Options.AudioDeviceName == string.Empty)
             {
                 if (bxz || bye)
                 {
@@ -722,7 +722,7 @@ public static partial class BoothScreens
         }
 
         if (message != String.Empty)
-            if (Dialogs2.adc(message + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(35)))
+            if (Dialogs2.Confirm(message + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(35)))
                 return 2;
 
         return 1;
@@ -739,7 +739,7 @@ public static partial class BoothScreens
         {
             bxz = byb = true;
             bye = byd = byc = false;
-            MainWindow.kdz = MainWindow.kea = 0;
+            MainWindow.PrimaryLayoutMode = MainWindow.SecondaryLayoutMode = 0;
         }
         MainWindow.Items.Clear();
         MainWindow.AllowAll = false;
@@ -750,18 +750,18 @@ public static partial class BoothScreens
 
         bxl = 20;
         bmy = false;
-        MainWindow.kdz = 0;
-        MainWindow.keb = false;
-        MainWindow.kec = MainWindow.ked = 480;
-        MainWindow.kee = false;
-        MainWindow.kef = MainWindow.keg = 1000;
-        MainWindow.kea = 0;
-        MainWindow.keh = false;
-        MainWindow.kei = MainWindow.kej = 480;
-        MainWindow.kek = false;
-        MainWindow.kel = MainWindow.kem = 1000;
+        MainWindow.PrimaryLayoutMode = 0;
+        MainWindow.UsePrimaryAltSize = false;
+        MainWindow.PrimaryAltWidth = MainWindow.PrimaryAltHeight = 480;
+        MainWindow.UsePrimaryFixedSize = false;
+        MainWindow.PrimaryFixedWidth = MainWindow.PrimaryFixedHeight = 1000;
+        MainWindow.SecondaryLayoutMode = 0;
+        MainWindow.UseSecondaryAltSize = false;
+        MainWindow.SecondaryAltWidth = MainWindow.SecondaryAltHeight = 480;
+        MainWindow.UseSecondaryFixedSize = false;
+        MainWindow.SecondaryFixedWidth = MainWindow.SecondaryFixedHeight = 1000;
         bkj = false;
-        bkk.Clear();
+        PathRows.Clear();
         cbi = false;
         cbj = 0;
         cbk = false;
@@ -770,9 +770,9 @@ public static partial class BoothScreens
         bir = 0.5;
         bky = false;
         byi = 3;
-        buu = bus = but = 1;
+        VideoMailLimit = PhotoMailLimit = MessageMailLimit = 1;
         byj = 1;
-        byk = 1;
+        PhotoCountLimit = 1;
         byl = 10;
         cbd = 10.0;
         cbe = 0;
@@ -788,19 +788,19 @@ public static partial class BoothScreens
         btr = StringResolver.LookupString(1204568709);
         bwv = bww = true;
         bwy = 0;
-        bwz = false;
-        bul = buk = buj = 0;
-        buo = bun = bum = false;
+        PhotoCountLimitEnabled = false;
+        MessageMailMode = PhotoMailMode = VideoMailMode = 0;
+        MessageMailLimitEnabled = PhotoMailLimitEnabled = VideoMailLimitEnabled = false;
         bup = false;
         buq = false;
         bur = false;
-        buu = but = bus = 1;
-        bux = buw = buv = 0;
-        bva = buz = buy = false;
+        VideoMailLimit = MessageMailLimit = PhotoMailLimit = 1;
+        MessageUploadMode = PhotoUploadMode = VideoUploadMode = 0;
+        MessageStepLimitEnabled = PhotoPhoneLimitEnabled = VideoPhoneLimitEnabled = false;
         bvb = false;
         bvc = false;
         bvd = false;
-        bvg = bvf = bve = 1;
+        VideoPhoneLimit = MessageStepLimit = PhotoPhoneLimit = 1;
         bxc = false;
         bxd = string.Empty;
         MainWindow.Mode = 0;
@@ -828,7 +828,7 @@ public static partial class BoothScreens
         bts = btt = 0;
         btu = false;
         btv = btw = 0;
-        btx = 0;
+        FlagMode = 0;
         bty = false;
         btz = bua = true;
         bre = new System.Collections.Generic.List<string>() { bqc + StringResolver.LookupString(1204568717) };
@@ -838,9 +838,9 @@ public static partial class BoothScreens
         brg.Clear();
         caf = false;
         cag = string.Empty;
-        bgj = bgi = bgh = bgg = bgf = bge = bgd = false;
+        OptionEnabled = bgi = bgh = bgg = bgf = bge = bgd = false;
         bgr = bgq = bgp = bgo = bgn = bgm = bgl = bgk = string.Empty;
-        bgs = 0;
+        SelectedSourceIndex = 0;
 
         cao = can = cam = cal = cak = bst = bsp = bsl = false;
         bsz = bsy = bsu = bss = bsr = bsq = bso = bsn = bsm = true;
@@ -848,7 +848,7 @@ public static partial class BoothScreens
         bom = false;
         bon = 4;
         for (int i = 0; i != 10; ++i)
-            boo[i] = i + 1;
+            MediaCounts[i] = i + 1;
 
         blo = StringResolver.LookupString(1204580435);
 
@@ -857,7 +857,7 @@ public static partial class BoothScreens
 
     public static void DeleteTempFiles()
     {
-        string[] files = GetFilePaths(bpk, string.Concat(StringResolver.LookupString(1204560626), StringResolver.LookupString(1204580435).Substring(1), StringResolver.LookupString(1204583907)), System.IO.SearchOption.TopDirectoryOnly, 0);
+        string[] files = GetFilePaths(TempFolder, string.Concat(StringResolver.LookupString(1204560626), StringResolver.LookupString(1204580435).Substring(1), StringResolver.LookupString(1204583907)), System.IO.SearchOption.TopDirectoryOnly, 0);
         foreach (string file in files)
         {
             System.IO.File.Delete(file);
@@ -939,7 +939,7 @@ public static partial class BoothScreens
 
     public static string SaveSnapshot(string path, bool process)
     {
-        string newPath = llv();
+        string newPath = NewTempFileName();
 
         if (!process)
         {
@@ -968,14 +968,14 @@ public static partial class BoothScreens
             }
         }
 
-        lnh(path);
+        ReadImageSize(path);
         if (bjx > bvr || bjy > bvs)
         {
-            cbs(path, newPath, bvr, bvs, im, true, bvq, false);
+            ScaleImageFile(path, newPath, bvr, bvs, im, true, bvq, false);
         }
         else
         {
-            using (Bitmap objBitmap = lma(path))
+            using (Bitmap objBitmap = LoadBitmap(path))
             {
                 SaveImage(objBitmap, newPath, im, bvq);
             }
@@ -986,20 +986,20 @@ public static partial class BoothScreens
 
     public static string ResizeIfNeeded(string path, bool silent)
     {
-        lnh(path);
+        ReadImageSize(path);
         string tempImageToShow = path;
         if (bjx > bqs || bjy > bqt)
-            if (silent || Dialogs2.adc(ThemeManager.GetLocalizedString(878)))
+            if (silent || Dialogs2.Confirm(ThemeManager.GetLocalizedString(878)))
             {
-                if (lna(Path.GetDirectoryName(path), true))
+                if (IsFolderWritable(Path.GetDirectoryName(path), true))
                 {
                     tempImageToShow = EnsureTrailingSlash(Path.GetDirectoryName(path)) + Path.GetFileNameWithoutExtension(path) + StringResolver.LookupString(1204568613) + Path.GetExtension(path);
-                    cbs(path, tempImageToShow, (int)(bqs), (int)(bqt), (System.Drawing.Imaging.ImageFormat)null, true, 100, false);
+                    ScaleImageFile(path, tempImageToShow, (int)(bqs), (int)(bqt), (System.Drawing.Imaging.ImageFormat)null, true, 100, false);
                 }
             }
             else
             {
-                Dialogs2.adc(ThemeManager.GetLocalizedString(881), false, false, false);
+                Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(881), false, false, false);
             }
 
         return tempImageToShow;
@@ -1007,7 +1007,7 @@ public static partial class BoothScreens
 
     public static string EnsureTrailingSlash(string path)
     {
-        if (cbt(path, 1) != StringResolver.LookupString(1204564239))
+        if (TakeRight(path, 1) != StringResolver.LookupString(1204564239))
         {
             path += StringResolver.LookupString(1204564239);
         }
@@ -1017,35 +1017,38 @@ public static partial class BoothScreens
 
     public static void InitializeStoragePaths()
     {
-        bmi = EnsureTrailingSlash(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName));
-        bos = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + StringResolver.LookupString(1204564239) + bmf + StringResolver.LookupString(1204564239);
-        bor = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResolver.LookupString(1204564239) + bmf + StringResolver.LookupString(1204564239);
-        lnb(bor);
+        AppFolder = EnsureTrailingSlash(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName));
+        DataFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + StringResolver.LookupString(1204564239) + AppFolderName + StringResolver.LookupString(1204564239);
+        legacyFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResolver.LookupString(1204564239) + AppFolderName + StringResolver.LookupString(1204564239);
+        CreateFolder(legacyFolder);
         bool createCustomData = true;
         string customDataLocation = StringResolver.LookupString(1204568622);
-        if (System.IO.File.Exists(bor + customDataLocation))
+        if (System.IO.File.Exists(legacyFolder + customDataLocation))
         {
-            bos = EnsureTrailingSlash(System.IO.File.ReadAllText(bor + customDataLocation));
-            if (System.IO.Directory.Exists(bos))
+            DataFolder = EnsureTrailingSlash(System.IO.File.ReadAllText(legacyFolder + customDataLocation));
+            if (System.IO.Directory.Exists(DataFolder))
             {
                 createCustomData = false;
             }
         }
 
-        bot = bos + StringResolver.LookupString(1204568577);
-        lnb(bot);
+        SettingsFolder = DataFolder + StringResolver.LookupString(1204568577);
+        CreateFolder(SettingsFolder);
 
         if (createCustomData)
         {
-            bos = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + StringResolver.LookupString(1204564239) + bmf + StringResolver.LookupString(1204564239);
-            bor = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResolver.LookupString(1204564239) + bmf + StringResolver.LookupString(1204564239);
-            lnb(bos);
+            DataFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + StringResolver.LookupString(1204564239) + AppFolderName + StringResolver.LookupString(1204564239);
+            legacyFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResolver.LookupString(1204564239) + AppFolderName + StringResolver.LookupString(1204564239);
+            CreateFolder(DataFolder);
         }
 
-        if (!lna(bos, false))
+        if (!IsFolderWritable(DataFolder, false))
         {
-            Dialogs2.adc(StringResolver.LookupString(1204568592) + bos + StringResolver.LookupString(1204568647), false, false, false);
+            Dialogs2.ShowMessage(StringResolver.LookupString(1204568592) + DataFolder + StringResolver.LookupString(1204568647), false, false, false);
         }
+
+        // ThemeManager.LoadMode reads these before InitializeFolders runs
+        LanguageFolder = EnsureTrailingSlash(AppFolder + "Languages");
     }
 
     public static double GetUnitWidth()

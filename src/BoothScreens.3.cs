@@ -18,18 +18,18 @@ public static partial class BoothScreens
         bool corrupt = false;
 
         pDEMCount = -1;
-        chiliInstallPath = dataRoot + ThemeManager.GetLocalizedString(20019) + StringResolver.LookupString(1204564239);
+        chiliInstallPath = DataFolder + ThemeManager.GetLocalizedString(20019) + StringResolver.LookupString(1204564239);
         path1 = defaultPath1;
         path2 = defaultPath2;
         path3 = defaultPath3;
         path4 = defaultPath4;
         CommonDocuments = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
-        if (!File.Exists(preferencesFile) && File.Exists(settingsFolder + StringResolver.LookupString(1204594562)))
-            File.Copy(settingsFolder + StringResolver.LookupString(1204594562), preferencesFile);
+        if (!File.Exists(preferencesFile) && File.Exists(SettingsFolder + StringResolver.LookupString(1204594562)))
+            File.Copy(SettingsFolder + StringResolver.LookupString(1204594562), preferencesFile);
         if (!File.Exists(preferencesFile) && File.Exists(legacyFolder + StringResolver.LookupString(1204568087)))
         {
             foreach (string path in Directory.GetFiles(legacyFolder))
-                File.Copy(path, settingsFolder + Path.GetFileName(path), true);
+                File.Copy(path, SettingsFolder + Path.GetFileName(path), true);
         }
         if (File.Exists(preferencesFile))
         {
@@ -114,7 +114,7 @@ public static partial class BoothScreens
                         else if (sArray[0] == StringResolver.LookupString(1204594204))
                             orientationAttempts = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204594289))
-                            printerName = sArray[1];
+                            PrinterName = sArray[1];
                         else if (sArray[0] == StringResolver.LookupString(1204594247))
                             softTouchCamera = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204594265))
@@ -325,7 +325,7 @@ public static partial class BoothScreens
                         else if (sArray[0] == StringResolver.LookupString(1204598832))
                         {
                             pDEMCount++;
-                            if (pDEMCount == 0 || HasFeature(3, false, true))
+                            if (pDEMCount == 0 || IsLicensedFor(3, false, true))
                                 DisplayTarget.All[pDEMCount].SetText(sArray[1]);
                         }
                         else if (sArray[0] == StringResolver.LookupString(1204598785))
@@ -437,7 +437,7 @@ public static partial class BoothScreens
                         else if (sArray[0] == StringResolver.LookupString(1204600263))
                             ReportMailer.ReserveText = sArray[1];
                         else if (sArray[0] == StringResolver.LookupString(1204600287))
-                            ReportMailer.PrimaryRecipients = ParseRecipients(sArray[1]);
+                            ReportMailer.PrimaryRecipients = DecodeText(sArray[1]);
                         else if (sArray[0] == StringResolver.LookupString(1204600115))
                             ReportMailer.RetryCount = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600078))
@@ -514,21 +514,21 @@ public static partial class BoothScreens
                         {
                             PicturesToPrint = checkInt;
                             if (PicturesToPrint == 51)
-                                UPicturesToPrint = 50;
+                                ConvertOption2 = 50;
                         }
                         else if (sArray[0] == StringResolver.LookupString(1204597599))
-                            UnlimitedPrint = checkBool;
+                            ConvertResize = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204597426))
-                            ShowUnlimited = checkInt;
+                            ConvertWidth = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204597386))
-                            ShowType = checkInt;
+                            ConvertHeight = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204597475))
-                            ShowLast = checkInt;
+                            ConvertOption1 = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204597503))
                         {
-                            UPicturesToPrint = checkInt;
-                            if (UPicturesToPrint == 51)
-                                UPicturesToPrint = 50;
+                            ConvertOption2 = checkInt;
+                            if (ConvertOption2 == 51)
+                                ConvertOption2 = 50;
                         }
                         else if (sArray[0] == StringResolver.LookupString(1204597452))
                             RetakesAllowed = checkInt;
@@ -575,17 +575,17 @@ public static partial class BoothScreens
                         else if (sArray[0] == StringResolver.LookupString(1204596926))
                             pSuccess = sArray[1];
                         else if (sArray[0] == StringResolver.LookupString(1204596879))
-                            DisplayTarget.Primaries[pDEMCount].Profile.extraCamActive = checkBool;
+                            DisplayTarget.Primaries[pDEMCount].grabber.IsMuted = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204596890))
-                            DisplayTarget.Primaries[pDEMCount].Profile.extraCamTitle = sArray[1];
+                            DisplayTarget.Primaries[pDEMCount].grabber.AudioDeviceName = sArray[1];
                         else if (sArray[0] == StringResolver.LookupString(1204596969))
-                            DisplayTarget.Primaries[pDEMCount].Profile.extraCamWidth = sArray[1];
+                            DisplayTarget.Primaries[pDEMCount].grabber.AudioFormatName = sArray[1];
                         else if (sArray[0] == StringResolver.LookupString(1204596929))
-                            DisplayTarget.Primaries[pDEMCount].Profile.extraCamCrop = checkBool;
+                            DisplayTarget.Primaries[pDEMCount].grabber.UseAudioInputLevel = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204596955))
-                            DisplayTarget.Primaries[pDEMCount].Profile.extraCamUSB = checkInt;
+                            DisplayTarget.Primaries[pDEMCount].grabber.AudioInputLevel = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204596786))
-                            DisplayTarget.Primaries[pDEMCount].Profile.extraCamTitleAnd = sArray[1];
+                            DisplayTarget.Primaries[pDEMCount].grabber.AudioDeviceFallbackName = sArray[1];
                         else if (sArray[0] == StringResolver.LookupString(1204596736))
                             DisplayTarget.All[pDEMCount].IsLocked = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204596749))
@@ -595,17 +595,17 @@ public static partial class BoothScreens
                         else if (sArray[0] == StringResolver.LookupString(1204596846))
                             extraCamExternal = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204596800))
-                            DisplayTarget.Primaries[pDEMCount].Profile.extraCamWebcam = checkInt;
+                            DisplayTarget.Primaries[pDEMCount].grabber.RecordingFormat = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204596820))
-                            DisplayTarget.Primaries[pDEMCount].Profile.extraCamScale = ParseDouble(sArray[1]);
+                            DisplayTarget.Primaries[pDEMCount].grabber.FrameRate = ParseDouble(sArray[1]);
                         else if (sArray[0] == StringResolver.LookupString(1204598692))
-                            DisplayTarget.Primaries[pDEMCount].Profile.extraCamZoom = ParseDouble(sArray[1]);
+                            DisplayTarget.Primaries[pDEMCount].grabber.ExtraFrameRate = ParseDouble(sArray[1]);
                         else if (sArray[0] == StringResolver.LookupString(1204598711))
-                            DisplayTarget.Primaries[pDEMCount].Profile.extraCamCode = sArray[1];
+                            DisplayTarget.Primaries[pDEMCount].grabber.AudioFormatFallbackName = sArray[1];
                         else if (sArray[0] == StringResolver.LookupString(1204598670))
-                            DisplayTarget.Primaries[pDEMCount].Profile.extraPCrop = checkBool;
+                            DisplayTarget.Primaries[pDEMCount].grabber.UseDefaultAudioLevel = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204598759))
-                            DisplayTarget.Primaries[pDEMCount].Profile.extraCamFPS = checkInt;
+                            DisplayTarget.Primaries[pDEMCount].grabber.DefaultAudioInputLevel = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204598781))
                             DisplayTarget.All[pDEMCount].Rows = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204598737))
@@ -680,7 +680,7 @@ public static partial class BoothScreens
                         else if (sArray[0] == StringResolver.LookupString(1204598230))
                             altFlip = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204598062))
-                            autoStart = checkBool;
+                            AutoStart = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204598022))
                             oldDB = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204598047))
@@ -695,8 +695,8 @@ public static partial class BoothScreens
                         else if (sArray[0] == StringResolver.LookupString(1204598085))
                         {
                             string[] temparr = sArray[1].Split(new char[] { '\u00ff' });
-                            plABButtons.Add((MediaKind)Convert.ToInt32(temparr[0]));
-                            plABNames.Add(temparr[1]);
+                            KeyKinds.Add((MediaKind)Convert.ToInt32(temparr[0]));
+                            KeyNames.Add(temparr[1]);
                         }
                         else if (sArray[0] == StringResolver.LookupString(1204598101))
                             CaptureSettings.RetryCount = checkInt;
@@ -740,7 +740,7 @@ public static partial class BoothScreens
                         else if (sArray[0] == StringResolver.LookupString(1204587504))
                             acvBackground = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204587466))
-                            eventLogging = checkBool;
+                            LogEvents = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204587299))
                             prefBackground = sArray[1];
                         else if (sArray[0] == StringResolver.LookupString(1204587314))
@@ -757,12 +757,12 @@ public static partial class BoothScreens
                             RecordList.Records.Add(sArray[1]);
                         else
                         {
-                            if (HasFeature(2, false, true))
+                            if (IsLicensedFor(2, false, true))
                             {
                                 if (sArray[0] == StringResolver.LookupString(1204587173))
                                     ReportMailer.AutoSendEnabled = checkBool;
                                 else if (sArray[0] == StringResolver.LookupString(1204587191))
-                                    compressCL = checkInt;
+                                    ConvertMode = checkInt;
                                 else if (sArray[0] == StringResolver.LookupString(1204587148))
                                     PrintJob.rotatePrinters = checkBool;
                                 else if (sArray[0] == StringResolver.LookupString(1204587166))
@@ -808,7 +808,7 @@ public static partial class BoothScreens
                                     }
                                 }
                             }
-                            if (HasFeature(3, false, true))
+                            if (IsLicensedFor(3, false, true))
                             {
                                 if (sArray[0] == StringResolver.LookupString(1204587124))
                                     WebcamPreview.SelectedName = sArray[1];
@@ -838,7 +838,7 @@ public static partial class BoothScreens
                                     CaptureSettings.ShowPreview = checkBool;
                                 else if (sArray[0] == StringResolver.LookupString(1204569746))
                                 {
-                                    if (dollarCount1 == 0 || HasFeature(3, false, true) && dollarCount1 < 10)
+                                    if (dollarCount1 == 0 || IsLicensedFor(3, false, true) && dollarCount1 < 10)
                                     {
                                         strformat.Add(sArray[1]);
                                         dollarCount1++;
@@ -861,59 +861,59 @@ public static partial class BoothScreens
                                 else if (sArray[0] == StringResolver.LookupString(1204586656))
                                     confidenceThreshold = checkInt;
                             }
-                            if (pDEMCount == 0 || HasFeature(3, false, true))
+                            if (pDEMCount == 0 || IsLicensedFor(3, false, true))
                             {
 
                                 if (sArray[0] == StringResolver.LookupString(1204586670))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.extraResolution = sArray[1];
+                                    DisplayTarget.Primaries[pDEMCount].grabber.VideoCompressorName = sArray[1];
                                 else if (sArray[0] == StringResolver.LookupString(1204586687))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.extraFriendly = sArray[1];
+                                    DisplayTarget.Primaries[pDEMCount].grabber.AudioCompressorName = sArray[1];
                                 else if (sArray[0] == StringResolver.LookupString(1204586640))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.cam1Location = sArray[1];
+                                    DisplayTarget.Primaries[pDEMCount].grabber.VideoSubtypeName = sArray[1];
                                 else if (sArray[0] == StringResolver.LookupString(1204586725))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.newDSLRResWidth = checkInt;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.AsfProfileIndex = checkInt;
                                 else if (sArray[0] == StringResolver.LookupString(1204586748))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.newDSLRResHeight = checkInt;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.AsfVideoBitRateKbps = checkInt;
                                 else if (sArray[0] == StringResolver.LookupString(1204586706))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.checkExposure1 = checkBool;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.ExposureEnabled = checkBool;
                                 else if (sArray[0] == StringResolver.LookupString(1204586532))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.ceFocus = checkBool;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.GainEnabled = checkBool;
                                 else if (sArray[0] == StringResolver.LookupString(1204586546))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.ceExposure = checkBool;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.BrightnessEnabled = checkBool;
                                 else if (sArray[0] == StringResolver.LookupString(1204586502))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.ceZoom = checkBool;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.ContrastEnabled = checkBool;
                                 else if (sArray[0] == StringResolver.LookupString(1204586520))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.ceWidth = checkBool;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.HueEnabled = checkBool;
                                 else if (sArray[0] == StringResolver.LookupString(1204586597))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.checkExposure2 = checkBool;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.SaturationEnabled = checkBool;
                                 else if (sArray[0] == StringResolver.LookupString(1204586617))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.checkExposure3 = checkBool;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.WhiteBalanceEnabled = checkBool;
                                 else if (sArray[0] == StringResolver.LookupString(1204586575))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.extraWidth = checkInt;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.PanValue = checkInt;
                                 else if (sArray[0] == StringResolver.LookupString(1204586590))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.extraHeight = checkInt;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.TiltValue = checkInt;
                                 else if (sArray[0] == StringResolver.LookupString(1204588457))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.fEffectValue1 = checkInt;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.ZoomValue = checkInt;
                                 else if (sArray[0] == StringResolver.LookupString(1204588474))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.fEffectValue2 = checkInt;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.ExposureValue = checkInt;
                                 else if (sArray[0] == StringResolver.LookupString(1204588425))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.fEffectValue3 = checkInt;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.GainValue = checkInt;
                                 else if (sArray[0] == StringResolver.LookupString(1204588435))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.fEffectValue4 = checkInt;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.BrightnessValue = checkInt;
                                 else if (sArray[0] == StringResolver.LookupString(1204588516))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.fEffectValue5 = checkInt;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.ContrastValue = checkInt;
                                 else if (sArray[0] == StringResolver.LookupString(1204588535))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.fontSize = checkInt;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.HueValue = checkInt;
                                 else if (sArray[0] == StringResolver.LookupString(1204588481))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.extraZoom = checkInt;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.SaturationValue = checkInt;
                                 else if (sArray[0] == StringResolver.LookupString(1204588492))
-                                    DisplayTarget.Primaries[pDEMCount].Profile.extraBrightness = checkInt;
+                                    DisplayTarget.Primaries[pDEMCount].grabber.WhiteBalanceValue = checkInt;
                             }
                         }
                     }
                     catch (Exception e)
                     {
-                        LogEvent(6, 1, line + StringResolver.LookupString(1204582977) + e.Message);
+                        WriteLog(6, 1, line + StringResolver.LookupString(1204582977) + e.Message);
 
                         corrupt = true;
                     }
@@ -925,13 +925,13 @@ public static partial class BoothScreens
             sr.Dispose();
         }
         if (smsPart != string.Empty)
-            strformat.Add(smsPart + sense + restoreDefaultVolume.ToString() + sense + unifyMirrors.ToString() + sense + eventLogging.ToString() + sense + labelCameraButtons.ToString() + sense + acvBackground.ToString());
-        if (plABButtons.Count() == 0)
+            strformat.Add(smsPart + FieldSeparator + restoreDefaultVolume.ToString() + FieldSeparator + unifyMirrors.ToString() + FieldSeparator + LogEvents.ToString() + FieldSeparator + labelCameraButtons.ToString() + FieldSeparator + acvBackground.ToString());
+        if (KeyKinds.Count() == 0)
             AddDefaultButtons();
         bool toMake = true;
-        for (i = 0; i < plABButtons.Count; i++)
+        for (i = 0; i < KeyKinds.Count; i++)
         {
-            if (plABButtons[i] == MediaKind.Multi_Choice_1)
+            if (KeyKinds[i] == MediaKind.Multi_Choice_1)
             {
                 toMake = false;
                 break;
@@ -940,9 +940,9 @@ public static partial class BoothScreens
         if (toMake)
             AddMultiChoiceButton();
         toMake = true;
-        for (j = 0; j < plABButtons.Count; j++)
+        for (j = 0; j < KeyKinds.Count; j++)
         {
-            if (plABButtons[j] == MediaKind.Print_Copies_1)
+            if (KeyKinds[j] == MediaKind.Print_Copies_1)
             {
                 toMake = false;
                 break;
@@ -951,8 +951,8 @@ public static partial class BoothScreens
         if (toMake)
             AddPrintCopiesButton();
         ResetGraphics();
-        if (File.Exists(settingsFolder + stampFileName))
-            StampString = File.ReadAllText(settingsFolder + stampFileName);
+        if (File.Exists(SettingsFolder + stampFileName))
+            StampString = File.ReadAllText(SettingsFolder + stampFileName);
         if (corrupt)
         {
             Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(46), false, false, false);

@@ -17,17 +17,17 @@ public static partial class BoothScreens
     // Full screen page with a centred picture, a small icon and a line of text
     private static void DrawTitledScreen(string screenName, string imageName, int textId)
     {
-        commandHandler.ShowItem(screenName, AnimationKind.Fade, ViewState.FullScreen, backgroundName, 3d, 0d, true, true, true);
+        commandHandler.ShowItem(screenName, AnimationKind.Fade, ViewState.FullScreen, backgroundPath, 3d, 0d, true, true, true);
         commandHandler.AddLabelText(CommandId.None, imageFolder + imageName + StringResolver.LookupString(1204580699), (screenWidth - 300d) / 2d, 150d, 300d, 300d, false, 0);
         commandHandler.AddLabelText(CommandId.None, imageFolder + StringResolver.LookupString(1204571788), (screenWidth - 300d) / 2d + 200d, 350d, 100d, 100d, false, 0);
         textSize = MeasureText(textId, false, MediaKind.Nothing, 0, false);
-        commandHandler.AddStroke(CommandId.Label, textId, false, string.Empty, 40d, screenHeight / 2d + 150d, screenWidth - 80d, textSize.Height, 0d, 4, false, MediaKind.Nothing);
+        commandHandler.AddStroke(CommandId.Title, textId, false, string.Empty, 40d, screenHeight / 2d + 150d, screenWidth - 80d, textSize.Height, 0d, 4, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
     }
 
     public static void ShowPhotoPrintScreen()
     {
-        commandHandler.ShowItem(StringResolver.LookupString(1204578252), AnimationKind.Slide, ViewState.FullScreen, backgroundName, 300d, 0d, true, true, true);
+        commandHandler.ShowItem(StringResolver.LookupString(1204578252), AnimationKind.Slide, ViewState.FullScreen, backgroundPath, 300d, 0d, true, true, true);
         textSize = MeasureText(182, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.ListTitle, 182, false, string.Empty, 50d, 50d, 350d, textSize.Height * 3f, 0d, 0, false, MediaKind.Nothing);
         AddExitButton(true);
@@ -49,24 +49,24 @@ public static partial class BoothScreens
         nameList.SetScrollable(true);
 
         textSize = MeasureText(183, false, MediaKind.Nothing, 0, false);
-        commandHandler.AddStroke(CommandId.EntryTitle, 183, false, string.Empty, centerX - 210d, 50d, 420d, textSize.Height * 2f, 0d, 0, false, MediaKind.Nothing);
-        commandHandler.AddText(CommandId.PhoneNumber, centerX - 210d, 50f + textSize.Height * 3f, 350d, textSize.Height, phoneNumberText, 0, 0, 1).HasFocus = true;
-        commandHandler.AddPanelElement(centerX - 210d, 50f + textSize.Height * 5f, 1d, true);
-        AddActionButton(centerX + 160d, 50f + textSize.Height * 3f - 5f, MediaKind.SendToPhone, 189, CommandId.Default, CommandId.Button);
+        commandHandler.AddStroke(CommandId.EntryTitle, 183, false, string.Empty, screenCenterX - 210d, 50d, 420d, textSize.Height * 2f, 0d, 0, false, MediaKind.Nothing);
+        commandHandler.AddText(CommandId.PhoneNumber, screenCenterX - 210d, 50f + textSize.Height * 3f, 350d, textSize.Height, phoneNumberText, 0, 0, 1).HasFocus = true;
+        commandHandler.AddPanelElement(screenCenterX - 210d, 50f + textSize.Height * 5f, 1d, true);
+        AddActionButton(screenCenterX + 160d, 50f + textSize.Height * 3f - 5f, MediaKind.SendToPhone, 189, CommandId.Default, CommandId.Caption);
 
         Editor.MainWindow.Diagram.AllowTouch = true;
         Editor.MainWindow.Diagram.AllowScroll = true;
-        CompleteScreen(true, true, false, false, 150);
+        FinishScreen(true, true, false, false, 150);
         DrawTitledScreen(StringResolver.LookupString(1204578271), StringResolver.LookupString(1204571759), 184);
     }
 
     public static void ShowCopiesScreen()
     {
-        commandHandler.ShowItem(StringResolver.LookupString(1204576344), AnimationKind.None, ViewState.FullScreen, backgroundName, 60d, 0d, true, true, true);
+        commandHandler.ShowItem(StringResolver.LookupString(1204576344), AnimationKind.None, ViewState.FullScreen, backgroundPath, 60d, 0d, true, true, true);
         textSize = MeasureText(179, false, MediaKind.Nothing, 0, false);
-        commandHandler.AddStroke(CommandId.Label, 179, false, string.Empty, titleLeft, 50d, textSize.Width, textSize.Height, 0d, 4, false, MediaKind.Nothing);
+        commandHandler.AddStroke(CommandId.Title, 179, false, string.Empty, defaultLeft, 50d, textSize.Width, textSize.Height, 0d, 4, false, MediaKind.Nothing);
 
-        posX = centerX - 100d;
+        posX = screenCenterX - 100d;
         posY = 50d + buttonSize + textSize.Height;
         bool secondColumn = false;
         for (int i = 0; i < 10; i++)
@@ -118,18 +118,18 @@ public static partial class BoothScreens
 
             if (secondColumn)
             {
-                posX = centerX - 100d;
+                posX = screenCenterX - 100d;
                 posY += buttonSize + textSize.Height;
                 secondColumn = false;
             }
             else
             {
                 secondColumn = true;
-                posX = centerX + 100d;
+                posX = screenCenterX + 100d;
             }
         }
 
-        CompleteScreen(true, true, false, false, 150);
+        FinishScreen(true, true, false, false, 150);
         commandHandler.ResetHistory();
     }
 
@@ -208,129 +208,129 @@ public static partial class BoothScreens
     public static void ShowAnswerScreen()
     {
         PrepareScreen();
-        commandHandler.ShowItem(StringResolver.LookupString(1204576433), AnimationKind.None, ViewState.FullScreen, backgroundName, 60d, 0d, true, true, true);
+        commandHandler.ShowItem(StringResolver.LookupString(1204576433), AnimationKind.None, ViewState.FullScreen, backgroundPath, 60d, 0d, true, true, true);
         Editor.MainWindow.Diagram.TimeoutAction = MediaKind.Next;
 
         textSize = MeasureText(117, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.None, 117, false, string.Empty, 5d, 5d, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
 
-        textSize = MeasureLine(StringResolver.LookupString(1204581028), 0);
+        textSize = MeasureString(StringResolver.LookupString(1204581028), 0, false);
         posX = 40d;
-        posY = headerHeight;
+        posY = defaultTop;
         itemWidth = screenWidth - 80d;
-        itemHeight = screenHeight - headerHeight - textSize.Height;
-        commandHandler.AddStroke(CommandId.Question, -3, false, string.Empty, posX, textSize.Height, itemWidth, textSize.Height * 2f, 0d, 4, false, MediaKind.Nothing);
+        itemHeight = screenHeight - defaultTop - textSize.Height;
+        commandHandler.AddStroke(CommandId.QuestionCaption, -3, false, string.Empty, posX, textSize.Height, itemWidth, textSize.Height * 2f, 0d, 4, false, MediaKind.Nothing);
 
         textSize = MeasureText(42, true, MediaKind.Nothing, 0, true);
-        commandHandler.AddStroke(CommandId.Instructions, 42, true, string.Empty, footerLeft, screenHeight - textSize.Height, textSize.Width, textSize.Height, 0d, 4, false, MediaKind.Nothing);
-        commandHandler.AddPanel(CommandId.CameraPreview, previewLeft, centerY - previewHeight / 2d, previewWidth, previewHeight, mirrorPreview, keepAspectRatio);
+        commandHandler.AddStroke(CommandId.Instructions, 42, true, string.Empty, centeredLeft, screenHeight - textSize.Height, textSize.Width, textSize.Height, 0d, 4, false, MediaKind.Nothing);
+        commandHandler.AddPanel(CommandId.CameraPreview, previewLeft, screenCenterY - previewHeight / 2d, previewWidth, previewHeight, mirrorPreview, keepAspectRatio);
 
         ShowMultiChoiceScreen((int)(textSize.Height * 3f));
-        AddActionButton(centerX - 400d, -2d, MediaKind.Video_Answer, 154, CommandId.Default, CommandId.Button);
-        AddActionButton(centerX + 80d, -1d, MediaKind.Text_Answer, 155, CommandId.Default, CommandId.Button);
-        AddActionButton(screenWidth - 80d - buttonSize, 20d, MediaKind.Skip, 153, CommandId.Default, CommandId.Button);
-        CompleteScreen(true, true, true, false, 150);
+        AddActionButton(screenCenterX - 400d, -2d, MediaKind.Video_Answer, 154, CommandId.Default, CommandId.Caption);
+        AddActionButton(screenCenterX + 80d, -1d, MediaKind.Text_Answer, 155, CommandId.Default, CommandId.Caption);
+        AddActionButton(screenWidth - 80d - buttonSize, 20d, MediaKind.Skip, 153, CommandId.Default, CommandId.Caption);
+        FinishScreen(true, true, true, false, 150);
     }
 
     public static void ShowCameraSelectScreens()
     {
-        commandHandler.ShowItem(StringResolver.LookupString(1204577942), AnimationKind.Fade, ViewState.FullScreen, backgroundName, 60d, 0d, true, true, true);
+        commandHandler.ShowItem(StringResolver.LookupString(1204577942), AnimationKind.Fade, ViewState.FullScreen, backgroundPath, 60d, 0d, true, true, true);
         commandHandler.MoveToScreen(selectScreenIndex, false);
         textSize = MeasureString(cameraTitle, 0, false);
         commandHandler.AddStroke(CommandId.None, -1, false, cameraTitle, 50d, 50d, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
 
-        commandHandler.ShowItem(StringResolver.LookupString(1204578020), AnimationKind.Fade, ViewState.Overlay, backgroundName, 0d, 0d, true, true, true);
+        commandHandler.ShowItem(StringResolver.LookupString(1204578020), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
         commandHandler.MoveToScreen(selectScreenIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(119, false, MediaKind.Nothing, 0, false);
-        commandHandler.AddStroke(CommandId.Label, 119, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
+        commandHandler.AddStroke(CommandId.Title, 119, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
 
-        commandHandler.ShowItem(StringResolver.LookupString(1204578046), AnimationKind.Fade, ViewState.Overlay, backgroundName, 0d, 0d, true, true, true);
+        commandHandler.ShowItem(StringResolver.LookupString(1204578046), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
         commandHandler.MoveToScreen(selectScreenIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(163, false, MediaKind.Nothing, 0, false);
-        commandHandler.AddStroke(CommandId.Label, 163, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
+        commandHandler.AddStroke(CommandId.Title, 163, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
 
-        commandHandler.ShowItem(StringResolver.LookupString(1204578008), AnimationKind.Fade, ViewState.Overlay, backgroundName, 0d, 0d, true, true, true);
+        commandHandler.ShowItem(StringResolver.LookupString(1204578008), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
         commandHandler.MoveToScreen(selectScreenIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(165, false, MediaKind.Nothing, 0, false);
-        commandHandler.AddStroke(CommandId.Label, 165, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
+        commandHandler.AddStroke(CommandId.Title, 165, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
     }
 
     public static void ShowCameraPromptScreens()
     {
-        commandHandler.ShowItem(StringResolver.LookupString(1204577842), AnimationKind.Fade, ViewState.FullScreen, backgroundName, 60d, 0d, true, true, true);
+        commandHandler.ShowItem(StringResolver.LookupString(1204577842), AnimationKind.Fade, ViewState.FullScreen, backgroundPath, 60d, 0d, true, true, true);
         commandHandler.MoveToScreen(promptScreenIndex, false);
         textSize = MeasureString(cameraTitle, 0, false);
         commandHandler.AddStroke(CommandId.None, -1, false, cameraTitle, 50d, 50d, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
 
-        commandHandler.ShowItem(StringResolver.LookupString(1204577792), AnimationKind.Fade, ViewState.Overlay, backgroundName, 0d, 0d, true, true, true);
+        commandHandler.ShowItem(StringResolver.LookupString(1204577792), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
         commandHandler.MoveToScreen(promptScreenIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(119, false, MediaKind.Nothing, 0, false);
-        commandHandler.AddStroke(CommandId.Label, 119, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
+        commandHandler.AddStroke(CommandId.Title, 119, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
 
-        commandHandler.ShowItem(StringResolver.LookupString(1204577818), AnimationKind.Fade, ViewState.Overlay, backgroundName, 0d, 0d, true, true, true);
+        commandHandler.ShowItem(StringResolver.LookupString(1204577818), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
         commandHandler.MoveToScreen(promptScreenIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(163, false, MediaKind.Nothing, 0, false);
-        commandHandler.AddStroke(CommandId.Label, 163, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
+        commandHandler.AddStroke(CommandId.Title, 163, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
 
-        commandHandler.ShowItem(StringResolver.LookupString(1204577908), AnimationKind.Fade, ViewState.Overlay, backgroundName, 0d, 0d, true, true, true);
+        commandHandler.ShowItem(StringResolver.LookupString(1204577908), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
         commandHandler.MoveToScreen(promptScreenIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(165, false, MediaKind.Nothing, 0, false);
-        commandHandler.AddStroke(CommandId.Label, 165, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
+        commandHandler.AddStroke(CommandId.Title, 165, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
     }
 
     public static void ShowSingleCameraPrompt()
     {
-        commandHandler.ShowItem(StringResolver.LookupString(1204577982), AnimationKind.Fade, ViewState.Overlay, backgroundName, 0d, 0d, true, true, true);
-        commandHandler.MoveToScreen(singlePromptScreenIndex, false);
+        commandHandler.ShowItem(StringResolver.LookupString(1204577982), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
+        commandHandler.MoveToScreen(secondaryScreenIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(165, false, MediaKind.Nothing, 0, false);
-        commandHandler.AddStroke(CommandId.Label, 165, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
+        commandHandler.AddStroke(CommandId.Title, 165, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
     }
 
     public static void ShowNavigationScreen()
     {
         PrepareScreen();
-        commandHandler.ShowItem(StringResolver.LookupString(1204576501), AnimationKind.Slide, ViewState.FullScreen, backgroundName, 60d, 0d, true, true, true);
+        commandHandler.ShowItem(StringResolver.LookupString(1204576501), AnimationKind.Slide, ViewState.FullScreen, backgroundPath, 60d, 0d, true, true, true);
         commandHandler.AddLabelText(CommandId.VideoPlayback, string.Empty, previewLeft, previewTop, playbackWidth, playbackHeight, keepAspectRatio, 1);
 
         textSize = MeasureText(176, false, MediaKind.Nothing, 0, false);
         itemWidth = previewLeft;
         itemHeight = textSize.Height * 3f;
-        commandHandler.AddStroke(CommandId.Label, 176, false, string.Empty, 10d, 20d, itemWidth, itemHeight, 0d, 0, false, MediaKind.Nothing);
+        commandHandler.AddStroke(CommandId.Title, 176, false, string.Empty, 10d, 20d, itemWidth, itemHeight, 0d, 0, false, MediaKind.Nothing);
 
         textSize = MeasureText(100, true, MediaKind.Nothing, 0, false);
-        posX = footerLeft;
-        posY = headerHeight;
-        commandHandler.AddStroke(CommandId.Label, 100, true, string.Empty, posX, posY, textSize.Width, textSize.Height, 0d, 4, false, MediaKind.Nothing);
+        posX = centeredLeft;
+        posY = defaultTop;
+        commandHandler.AddStroke(CommandId.Title, 100, true, string.Empty, posX, posY, textSize.Width, textSize.Height, 0d, 4, false, MediaKind.Nothing);
         AddExitButton(false);
 
-        PageImageGenerator thumbnails = commandHandler.AddGlyph(CommandId.ThumbnailGrid, thumbLeft, thumbTop, thumbWidth, thumbHeight);
-        thumbnails.SetRowCount(thumbColumns);
-        thumbnails.SetColumnCount(thumbRows);
+        PageImageGenerator thumbnails = commandHandler.AddGlyph(CommandId.ThumbnailGrid, gridLeft, gridTop, gridWidth, gridHeight);
+        thumbnails.SetRowCount(gridRows);
+        thumbnails.SetColumnCount(gridColumns);
         thumbnails.SetMargin(25);
 
-        AddActionButton(220d, -2d, MediaKind.Previous_Item, 156, CommandId.Default, CommandId.Button);
-        AddActionButton(600d, -1d, MediaKind.Next_Item, 157, CommandId.Default, CommandId.Button);
-        AddActionButton(screenWidth - 150d - buttonSize, -1d, MediaKind.OK, 66, CommandId.Default, CommandId.Button);
+        AddActionButton(220d, -2d, MediaKind.Previous_Item, 156, CommandId.Default, CommandId.Caption);
+        AddActionButton(600d, -1d, MediaKind.Next_Item, 157, CommandId.Default, CommandId.Caption);
+        AddActionButton(screenWidth - 150d - buttonSize, -1d, MediaKind.OK, 66, CommandId.Default, CommandId.Caption);
 
         Editor.MainWindow.Diagram.AllowTouch = true;
         Editor.MainWindow.Diagram.AllowScroll = true;
-        CompleteScreen(true, true, true, false, 150);
+        FinishScreen(true, true, true, false, 150);
     }
 
     public static int RandomBelow(int maximum)
@@ -362,7 +362,7 @@ public static partial class BoothScreens
 
     public static int ParseAndSetNumber(TextBox box, int minimum, int step)
     {
-        int value = RoundDownToStep(ParseNumber(box, minimum, 9999), step);
+        int value = RoundDownToStep(ReadNumber(box, minimum, 9999), step);
         box.Text = value.ToString();
         return value;
     }
@@ -648,7 +648,7 @@ public static partial class BoothScreens
 
     public static void SwitchDesktopWithKeys(bool moveRight)
     {
-        if (IsFeatureAvailable(3, true, true))
+        if (IsLicensedFor(3, true, true))
         {
             InputSimulator simulator = new InputSimulator();
             simulator.Keyboard.KeyDown(VirtualKeyCode.CONTROL);
@@ -724,7 +724,7 @@ public static partial class BoothScreens
         string fileName;
         Image clipboardImage = Clipboard.GetImage();
         folder = documentsFolder + ThemeManager.GetLocalizedString(20015) + StringResolver.LookupString(1204564239);
-        EnsureFolderExists(folder);
+        CreateFolder(folder);
 
         index = 1;
         while (true)
@@ -737,7 +737,7 @@ public static partial class BoothScreens
             index++;
         }
 
-        savePath = PromptSaveFileName(folder, fileName, StringResolver.LookupString(1204571735));
+        savePath = ShowSaveFileDialog(folder, fileName, StringResolver.LookupString(1204571735));
         if (savePath != string.Empty)
         {
             clipboardImage.Save(tempImagePath, ImageFormat.Png);
@@ -869,7 +869,7 @@ public static partial class BoothScreens
     {
         try
         {
-            ConvertImage(path, tempBitmapPath, width, height, ImageFormat.Bmp, true, 100L, false);
+            ScaleImageFile(path, tempBitmapPath, width, height, ImageFormat.Bmp, true, 100L, false);
             using (Bitmap photo = LoadBitmap(tempBitmapPath))
             {
                 using (Graphics graphics = Graphics.FromImage(photo))
@@ -878,12 +878,12 @@ public static partial class BoothScreens
                     {
                         if (DisplayTarget.Current.ShouldShowOverlay())
                         {
-                            SetRenderSize(false, true, width, height);
+                            RefreshOverlay(false, true, false, width, height);
                             photo.RotateFlip(RotateFlipType.Rotate180FlipX);
                             QuadMaskRenderer.ApplyMaskFromBitmap(photo, width, height, graphics);
-                            SetRenderSize(false, false, DisplayTarget.Current.SecondaryWidth, DisplayTarget.Current.SecondaryHeight);
+                            RefreshOverlay(false, false, false, DisplayTarget.Current.SecondaryWidth, DisplayTarget.Current.SecondaryHeight);
                         }
-                        graphics.DrawImage(overlayImage, new Rectangle(0, 0, width, height));
+                        graphics.DrawImage(OverlayImage, new Rectangle(0, 0, width, height));
                     }
                     if (StrokeRecorder.HasStrokes())
                     {
@@ -903,7 +903,7 @@ public static partial class BoothScreens
         Bitmap bitmap = LoadBitmap(sourcePath);
         if (bitmap.Width > maxWidth || bitmap.Height > maxHeight)
         {
-            bitmap = ScaleBitmap(bitmap, maxWidth, maxHeight, true);
+            bitmap = ResizeBitmap(bitmap, maxWidth, maxHeight, true);
         }
         if (crop)
         {

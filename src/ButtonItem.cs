@@ -13,27 +13,27 @@ public class ButtonItem : DrawableElement
     private string _text;
 
     //Uses the alternate set of captions
-    public bool _isAnimatedText;
+    public bool UsesSecondarySet;
 
     //Store the actual text component
     public AlignedTextBlock _labelText = new AlignedTextBlock();
 
     //Store the caption number, below zero for other text sources
-    public int _jokeNumber = -1;
+    public int TextIndex = -1;
 
 
     //Default Constructor
     public ButtonItem()
     {
         Mode = LayoutMode.Button;
-        AddContent(ContentCanvas);
+        SetContent(ContentCanvas);
         ContentCanvas.Children.Add(_labelText);
     }
 
 
-    public override void OnAttached()
+    public override void Activate()
     {
-        base.OnAttached();
+        base.Activate();
         setJokeSize();
     }
 
@@ -99,9 +99,9 @@ public class ButtonItem : DrawableElement
 
 
     //Override the set font family method
-    public override void SetFontName(string intStrValue)
+    public override void SetFontFamily(string intStrValue)
     {
-        base.SetFontName(intStrValue);
+        base.SetFontFamily(intStrValue);
         _labelText.FontFamily = new FontFamily(intStrValue);
         setJokeSize();
     }
@@ -207,13 +207,13 @@ public class ButtonItem : DrawableElement
     //Gets the text the button shows
     public override string GetText()
     {
-        if (this._jokeNumber > -1)
+        if (this.TextIndex > -1)
         {
-            if (this._isAnimatedText)
+            if (this.UsesSecondarySet)
             {
-                return BoothScreens.GetButtonText(_jokeNumber + BoothScreens.AlternateTextOffset);
+                return BoothScreens.GetText(TextIndex + BoothScreens.AlternateTextOffset);
             }
-            return BoothScreens.GetButtonText(_jokeNumber);
+            return BoothScreens.GetText(TextIndex);
         }
         return _text;
     }
@@ -222,22 +222,22 @@ public class ButtonItem : DrawableElement
     //Method to set text
     public override void SetText(string textValue)
     {
-        if (this._jokeNumber > -1)
+        if (this.TextIndex > -1)
         {
-            if (this._isAnimatedText)
+            if (this.UsesSecondarySet)
             {
-                this._labelText.Text = BoothScreens.ResolveCaption(BoothScreens.GetButtonText(_jokeNumber + BoothScreens.AlternateTextOffset), Kind);
+                this._labelText.Text = BoothScreens.ExpandTokens(BoothScreens.GetText(TextIndex + BoothScreens.AlternateTextOffset), Kind);
             }
             else
             {
-                this._labelText.Text = BoothScreens.ResolveCaption(BoothScreens.GetButtonText(_jokeNumber), Kind);
+                this._labelText.Text = BoothScreens.ExpandTokens(BoothScreens.GetText(TextIndex), Kind);
             }
         }
-        else if (this._jokeNumber == -5)
+        else if (this.TextIndex == -5)
         {
             this._labelText.Text = BoothScreens.MediaCounts[(int)Kind - 80].ToString();
         }
-        else if (this._jokeNumber == -99)
+        else if (this.TextIndex == -99)
         {
             // Text is read from a file, the custom one when it exists
             string textFile;
@@ -250,7 +250,7 @@ public class ButtonItem : DrawableElement
                 textFile = BoothScreens.DefaultTextFile;
             }
             this._labelText.Text = File.ReadAllText(textFile);
-            base.SetSourceFile(textFile, null);
+            base.RegisterResource(textFile, null);
         }
         else
         {
@@ -260,7 +260,7 @@ public class ButtonItem : DrawableElement
             {
                 theText = textValue;
             }
-            this._labelText.Text = BoothScreens.ResolveCaption(theText, Kind);
+            this._labelText.Text = BoothScreens.ExpandTokens(theText, Kind);
             _text = theText;
         }
         setJokeSize();
@@ -268,15 +268,15 @@ public class ButtonItem : DrawableElement
 
 
     //Writes the settings of this button
-    public override string GetDescription()
+    public override string DescribeState()
     {
         //First get a list of the base class + then this one
         StringBuilder classString = new StringBuilder();
 
         //Store the string
-        classString.AppendLine(base.GetDescription());
-        classString.AppendLine(StringResolver.LookupString(1204607642) + _jokeNumber.ToString());
-        classString.AppendLine(StringResolver.LookupString(1204607722) + _isAnimatedText.ToString());
+        classString.AppendLine(base.DescribeState());
+        classString.AppendLine(StringResolver.LookupString(1204607642) + TextIndex.ToString());
+        classString.AppendLine(StringResolver.LookupString(1204607722) + UsesSecondarySet.ToString());
         classString.AppendLine(StringResolver.LookupString(1204607789) + BoothScreens.EncodeText(GetText()));
         classString.AppendLine(GetStyleDescription());
 
@@ -286,15 +286,15 @@ public class ButtonItem : DrawableElement
 
 
     //Reads one setting of this button
-    public override void LoadSetting(string label, string value)
+    public override void SetProperty(string label, string value)
     {
         if (label == StringResolver.LookupString(1204570326))
         {
-            this._jokeNumber = Convert.ToInt32(value);
+            this.TextIndex = Convert.ToInt32(value);
         }
         else if (label == StringResolver.LookupString(1204570149))
         {
-            this._isAnimatedText = Convert.ToBoolean(value);
+            this.UsesSecondarySet = Convert.ToBoolean(value);
         }
         else if (label == StringResolver.LookupString(1204570173))
         {
@@ -306,23 +306,23 @@ public class ButtonItem : DrawableElement
         }
         else
         {
-            base.LoadSetting(label, value);
+            base.SetProperty(label, value);
         }
     }
 
 
     //Sets the cursor on the text as well
-    public override void SetCursor(Cursor cursor)
+    public override void ApplyCursor(Cursor cursor)
     {
-        base.SetCursor(cursor);
+        base.ApplyCursor(cursor);
         this.ApplyCursor(_labelText, cursor);
     }
 
 
     //Default settings of a new button
-    public override void OnInitialized()
+    public override void Reset()
     {
-        base.OnInitialized();
+        base.Reset();
         SetFontSize(24d);
         _labelText.Height = double.NaN;
         _labelText.Alignment = 4;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -41,6 +42,7 @@ public sealed class CameraControlForm : Form, IMessageHandler
 	private System.Windows.Forms.GroupBox ecamPic2;
 	private System.Windows.Forms.Button ecamOpen1;
 	private System.Windows.Forms.Button ecamOpen2;
+	private System.Windows.Forms.Button Bt_DateTime;
 	private System.Windows.Forms.Timer ecamTimer;
 
 	/// <summary>
@@ -52,11 +54,11 @@ public sealed class CameraControlForm : Form, IMessageHandler
 
 		b = _b;
 
-		NativeApi.EdsGetCameraList(b.GetContext().GetCameraList(), out cameracount);
+		NativeApi.EdsGetCameraList(b.GetContext().Handle(), out cameracount);
 
 		if (cameracount > 0)
 		{
-			NativeApi.EdsGetChildAtIndex(b.GetContext().GetCameraList(), 0, out ip[0]);
+			NativeApi.EdsGetChildAtIndex(b.GetContext().Handle(), 0, out ip[0]);
 			NativeApi.CameraInfo deviceInfo;
 			NativeApi.EdsGetDeviceInfo(ip[0], out deviceInfo);
 
@@ -70,7 +72,7 @@ public sealed class CameraControlForm : Form, IMessageHandler
 
 			if (cameracount > 1)
 			{
-				NativeApi.EdsGetChildAtIndex(b.GetContext().GetCameraList(), 1, out ip[1]);
+				NativeApi.EdsGetChildAtIndex(b.GetContext().Handle(), 1, out ip[1]);
 				NativeApi.EdsGetDeviceInfo(ip[1], out deviceInfo);
 
 				if (deviceInfo.deviceSubType != 0u)
@@ -117,40 +119,47 @@ public sealed class CameraControlForm : Form, IMessageHandler
 	private void button3_Click(object sender, EventArgs e)
 	{
 		IMessageHandler handler = new CaptureDialog(ref b, ref ip, ref cameracount);
-		NativeApi.EdsSendStatusCommand(b.GetContext().GetCameraList(), 0u, 1);
+		NativeApi.EdsSendStatusCommand(b.GetContext().Handle(), 0u, 1);
 		b.GetContext().AddListener(ref handler);
 		((CaptureDialog)handler).RunCapture();
 		b.GetContext().RemoveListener(ref handler);
-		NativeApi.EdsSendStatusCommand(b.GetContext().GetCameraList(), 1u, 1);
+		NativeApi.EdsSendStatusCommand(b.GetContext().Handle(), 1u, 1);
 	}
 
 	/// <summary>
 	/// メッセージ（応答処理）
 	/// </summary>
-	public void OnMessage(EventSource sender, ErrorReport sm)
+	public void HandleMessage(EventSource sender, ErrorReport sm)
 	{
 		switch (sm.Kind)
 		{
 			case ErrorReport.MessageKind.ShutDown:
-				DisplayTarget.ClearAllTargets();
+				try
+				{
+					ClearDisplayTargets();
+				}
+				catch (Exception exception) when (exception is TypeLoadException || exception is System.IO.FileNotFoundException || exception is TypeInitializationException || exception is MissingMemberException)
+				{
+					// The booth's displays are WPF: they can't load where WPF is missing (Mono).
+				}
 				ecamTimer.Start();
 				break;
 
 			case ErrorReport.MessageKind.PropertyChanged:
 				if (LiveView != null)
 				{
-					int propertyId = (int)sm.Param;
+					int propertyId = (int)sm.Parameter;
 					if (propertyId == 1294)
 					{
-						LiveView.SetPadEnabled(!(2u == b.GetContext().GetEvfAFMode()));
+						LiveView.SetPadEnabled(!(2u == b.GetContext().AfMode()));
 					}
 					if (propertyId == 16778274)
 					{
-						LiveView.UpdateCheckState(b.GetContext().GetCheckState());
+						LiveView.UpdateCheckState(b.GetContext().Sharpness());
 					}
 					if (propertyId == 16778273)
 					{
-						LiveView.UpdateOptionCheck(b.GetContext().GetOptionCheck());
+						LiveView.UpdateOptionCheck(b.GetContext().Saturation());
 					}
 				}
 				break;
@@ -158,7 +167,7 @@ public sealed class CameraControlForm : Form, IMessageHandler
 			case ErrorReport.MessageKind.AngleInfo:
 				if (LiveView != null)
 				{
-					IntPtr param = sm.Param;
+					IntPtr param = sm.Parameter;
 					if (param != IntPtr.Zero)
 					{
 						NativeApi.EdsCameraPos pos = (NativeApi.EdsCameraPos)Marshal.PtrToStructure(param, typeof(NativeApi.EdsCameraPos));
@@ -169,7 +178,7 @@ public sealed class CameraControlForm : Form, IMessageHandler
 					}
 					else
 					{
-						NativeApi.EdsSendCommand(b.GetContext().GetCameraList(), 265u, 1);
+						NativeApi.EdsSendCommand(b.GetContext().Handle(), 265u, 1);
 						LiveView.UpdateInfoText(StringResolver.LookupString(1204552306), StringResolver.LookupString(1204552306), StringResolver.LookupString(1204552306));
 					}
 				}
@@ -178,7 +187,7 @@ public sealed class CameraControlForm : Form, IMessageHandler
 			case ErrorReport.MessageKind.MouseCursor:
 				if (LiveView != null)
 				{
-					if (sm.Param != IntPtr.Zero)
+					if (sm.Parameter != IntPtr.Zero)
 					{
 						LiveView.SetCrossCursor(true);
 					}
@@ -189,6 +198,26 @@ public sealed class CameraControlForm : Form, IMessageHandler
 					}
 				}
 				break;
+		}
+	}
+
+	/// <summary>
+	/// 表示先のクリア（WPF を読むので別メソッド）
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private static void ClearDisplayTargets()
+	{
+		DisplayTarget.ClearAllTargets();
+	}
+
+	/// <summary>
+	/// カメラの日時設定
+	/// </summary>
+	private void Bt_DateTime_Click(object sender, EventArgs e)
+	{
+		using (DateTimeEditForm form = new DateTimeEditForm(ref b))
+		{
+			form.ShowDialog(this);
 		}
 	}
 
@@ -300,6 +329,7 @@ public sealed class CameraControlForm : Form, IMessageHandler
       this.ecamPic2 = new System.Windows.Forms.GroupBox();
       this.ecamOpen1 = new System.Windows.Forms.Button();
       this.ecamOpen2 = new System.Windows.Forms.Button();
+      this.Bt_DateTime = new System.Windows.Forms.Button();
       this.ecamTimer = new System.Windows.Forms.Timer(this.components);
       this.ecamPic1.SuspendLayout();
       this.ecamPic2.SuspendLayout();
@@ -391,6 +421,16 @@ public sealed class CameraControlForm : Form, IMessageHandler
       this.ecamOpen2.UseVisualStyleBackColor = true;
       this.ecamOpen2.Click += new System.EventHandler(this.ecamOpen2_Click);
       // 
+      // Bt_DateTime
+      // 
+      this.Bt_DateTime.Location = new System.Drawing.Point(71, 372);
+      this.Bt_DateTime.Name = "Bt_DateTime";
+      this.Bt_DateTime.Size = new System.Drawing.Size(148, 25);
+      this.Bt_DateTime.TabIndex = 8;
+      this.Bt_DateTime.Text = StringResolver.LookupString(1204567548);
+      this.Bt_DateTime.UseVisualStyleBackColor = true;
+      this.Bt_DateTime.Click += new System.EventHandler(this.Bt_DateTime_Click);
+      // 
       // ecamTimer
       // 
       this.ecamTimer.Tick += new System.EventHandler(this.ecamTimer_Tick);
@@ -399,7 +439,8 @@ public sealed class CameraControlForm : Form, IMessageHandler
       // 
       this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-      this.ClientSize = new System.Drawing.Size(284, 379);
+      this.ClientSize = new System.Drawing.Size(284, 409);
+      this.Controls.Add(this.Bt_DateTime);
       this.Controls.Add(this.ecamPic2);
       this.Controls.Add(this.Bt_CloseCamera);
       this.Controls.Add(this.Bt_OpenCamera);

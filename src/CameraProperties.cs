@@ -49,7 +49,8 @@ public sealed partial class CameraProperties : EventSource
     private NativeApi.ItemList strobe;
     private NativeApi.ItemList remote;
     private NativeApi.ItemList sensor;
-    public PropertyListener il;
+    public CameraState il;
+    private int focusPosition;
 
     public CameraProperties(IntPtr cameraHandle)
     {
@@ -777,11 +778,30 @@ public sealed partial class CameraProperties : EventSource
         return result;
     }
 
+    public int GetFocusPosition()
+    {
+        return focusPosition;
+    }
+
+    public void SetFocusPosition(int value)
+    {
+        focusPosition = value;
+    }
+
     public NativeApi.EdsPoint Position()
     {
         NativeApi.EdsPoint point = new NativeApi.EdsPoint();
         point.x = Bounds().x;
         point.y = Bounds().y;
         return point;
+    }
+
+    // What a long card job (download, delete) is doing; the progress dialog's cancel sets ShuttingDown.
+    public enum CameraState
+    {
+        None,
+        Downloading,
+        Deleting,
+        ShuttingDown
     }
 }

@@ -118,7 +118,7 @@ public sealed class CaptureForm : Form
         {
             BoothScreens.OverlayImagePath = BoothScreens.GetFilePaths(BoothScreens.SettingsFolder, "IMGSettings.ini", SearchOption.TopDirectoryOnly, 0)[0];
         }
-        topImage.Image = BoothScreens.LoadImage(BoothScreens.OverlayImagePath);
+        topImage.Image = BoothScreens.LoadBitmap(BoothScreens.OverlayImagePath);
         cameraOneRadio.Checked = true;
         CaptureForm_Resize(null, null);
     }
@@ -138,7 +138,7 @@ public sealed class CaptureForm : Form
 
     private void ShowCaptureResult(int format)
     {
-        outputImage.Image = BoothScreens.LoadImage(capturePath);
+        outputImage.Image = BoothScreens.LoadBitmap(capturePath);
         BoothScreens.SaveRotated180(capturePath, capturePath);
         if (format == 3)
         {
@@ -175,19 +175,19 @@ public sealed class CaptureForm : Form
         new SettingsDialog().ShowDialog();
         if (cameraOneRadio.Checked)
         {
-            capturePath = BoothScreens.PrimaryCaptureFiles[0];
+            capturePath = BoothScreens.PrimaryBackgrounds[0];
         }
         else if (cameraTwoRadio.Checked)
         {
-            capturePath = BoothScreens.SecondaryCaptureFiles[0];
+            capturePath = BoothScreens.SecondaryBackgrounds[0];
         }
         else if (cameraThreeRadio.Checked)
         {
-            capturePath = BoothScreens.PrimaryCaptureFiles[4];
+            capturePath = BoothScreens.PrimaryBackgrounds[4];
         }
         else
         {
-            capturePath = BoothScreens.SecondaryCaptureFiles[4];
+            capturePath = BoothScreens.SecondaryBackgrounds[4];
         }
         if (useCamera)
         {
@@ -206,7 +206,7 @@ public sealed class CaptureForm : Form
     private void StartCameraPreview(bool streamMode)
     {
         videoGrabber.SetQuickDeviceInitialization(true);
-        videoGrabber.VideoDevice = videoGrabber.FindIndexInListByName(videoGrabber.VideoDevices, DisplayTarget.Primary.GetDeviceName(), false, true);
+        videoGrabber.VideoDevice = videoGrabber.FindIndexInListByName(videoGrabber.VideoDevices, DisplayTarget.Primary.GetText(), false, true);
         videoGrabber.SetDisplayAspectRatio(0, TAspectRatio.ar_Box);
         videoGrabber.VideoRenderer = TVideoRenderer.vr_EVR;
         if (DisplayTarget.Primary.Order == 4)
@@ -232,7 +232,7 @@ public sealed class CaptureForm : Form
         else
         {
             videoGrabber.VideoSize = videoGrabber.FindIndexInListByName(videoGrabber.VideoSizes, DisplayTarget.Primary.Detail, false, true);
-            if (MainWindow.ForceCropping || DisplayTarget.Primary.HasSecondarySizeOverride)
+            if (MainWindow.UseSecondaryFixedSize || DisplayTarget.Primary.HasSecondarySizeOverride)
             {
                 videoGrabber.Cropping_Enabled = true;
                 videoGrabber.Cropping_X = (DisplayTarget.Primary.SecondaryMaxWidth - DisplayTarget.Primary.GetSecondaryAlternateWidth(false, false)) / 2;
@@ -316,7 +316,7 @@ public sealed class CaptureForm : Form
         if (imagePicker.IsAccepted)
         {
             BoothScreens.OverlayImagePath = imagePicker.SelectedPaths[0];
-            topImage.Image = BoothScreens.LoadImage(BoothScreens.OverlayImagePath);
+            topImage.Image = BoothScreens.LoadBitmap(BoothScreens.OverlayImagePath);
             if (cameraOneRadio.Checked)
             {
                 CameraOneRadio_CheckedChanged(null, null);
@@ -465,7 +465,7 @@ public sealed class CaptureForm : Form
         {
             index = 3;
         }
-        BoothScreens.QualityValues[index] = value;
+        BoothScreens.KeyTolerances[index] = value;
         CaptureEngine.LoadSettings(index);
         settleTimer.Start();
     }
@@ -476,27 +476,27 @@ public sealed class CaptureForm : Form
         CaptureEngine.DimPercent = (int)dimUpDown.Value;
         if (cameraOneRadio.Checked)
         {
-            BoothScreens.DimValues[0] = CaptureEngine.DimPercent;
+            BoothScreens.KeyDimPercents[0] = CaptureEngine.DimPercent;
             CaptureEngine.LoadSettings(0);
-            CaptureEngine.ApplyDimming(BoothScreens.PrimaryCaptureFiles[0], DisplayTarget.Primary.Order);
+            CaptureEngine.ApplyDimming(BoothScreens.PrimaryBackgrounds[0], DisplayTarget.Primary.Order);
         }
         else if (cameraTwoRadio.Checked)
         {
-            BoothScreens.DimValues[1] = CaptureEngine.DimPercent;
+            BoothScreens.KeyDimPercents[1] = CaptureEngine.DimPercent;
             CaptureEngine.LoadSettings(1);
-            CaptureEngine.ApplyDimming(BoothScreens.SecondaryCaptureFiles[0], DisplayTarget.Primary.Order);
+            CaptureEngine.ApplyDimming(BoothScreens.SecondaryBackgrounds[0], DisplayTarget.Primary.Order);
         }
         else if (cameraThreeRadio.Checked)
         {
-            BoothScreens.DimValues[2] = CaptureEngine.DimPercent;
+            BoothScreens.KeyDimPercents[2] = CaptureEngine.DimPercent;
             CaptureEngine.LoadSettings(2);
-            CaptureEngine.ApplyDimming(BoothScreens.PrimaryCaptureFiles[4], 3);
+            CaptureEngine.ApplyDimming(BoothScreens.PrimaryBackgrounds[4], 3);
         }
         else
         {
-            BoothScreens.DimValues[3] = CaptureEngine.DimPercent;
+            BoothScreens.KeyDimPercents[3] = CaptureEngine.DimPercent;
             CaptureEngine.LoadSettings(3);
-            CaptureEngine.ApplyDimming(BoothScreens.SecondaryCaptureFiles[4], 3);
+            CaptureEngine.ApplyDimming(BoothScreens.SecondaryBackgrounds[4], 3);
         }
         settleTimer.Start();
     }
@@ -507,22 +507,22 @@ public sealed class CaptureForm : Form
         CaptureEngine.MergeGap = (int)mergeUpDown.Value;
         if (cameraOneRadio.Checked)
         {
-            BoothScreens.MergeValues[0] = CaptureEngine.MergeGap;
+            BoothScreens.KeyMergeGaps[0] = CaptureEngine.MergeGap;
             CaptureEngine.LoadSettings(0);
         }
         else if (cameraTwoRadio.Checked)
         {
-            BoothScreens.MergeValues[1] = CaptureEngine.MergeGap;
+            BoothScreens.KeyMergeGaps[1] = CaptureEngine.MergeGap;
             CaptureEngine.LoadSettings(1);
         }
         else if (cameraThreeRadio.Checked)
         {
-            BoothScreens.MergeValues[2] = CaptureEngine.MergeGap;
+            BoothScreens.KeyMergeGaps[2] = CaptureEngine.MergeGap;
             CaptureEngine.LoadSettings(2);
         }
         else
         {
-            BoothScreens.MergeValues[3] = CaptureEngine.MergeGap;
+            BoothScreens.KeyMergeGaps[3] = CaptureEngine.MergeGap;
             CaptureEngine.LoadSettings(3);
         }
         settleTimer.Start();
@@ -534,22 +534,22 @@ public sealed class CaptureForm : Form
         CaptureEngine.BorderWidth = (int)borderUpDown.Value;
         if (cameraOneRadio.Checked)
         {
-            BoothScreens.BorderValues[0] = CaptureEngine.BorderWidth;
+            BoothScreens.KeyBorderWidths[0] = CaptureEngine.BorderWidth;
             CaptureEngine.LoadSettings(0);
         }
         else if (cameraTwoRadio.Checked)
         {
-            BoothScreens.BorderValues[1] = CaptureEngine.BorderWidth;
+            BoothScreens.KeyBorderWidths[1] = CaptureEngine.BorderWidth;
             CaptureEngine.LoadSettings(1);
         }
         else if (cameraThreeRadio.Checked)
         {
-            BoothScreens.BorderValues[2] = CaptureEngine.BorderWidth;
+            BoothScreens.KeyBorderWidths[2] = CaptureEngine.BorderWidth;
             CaptureEngine.LoadSettings(2);
         }
         else
         {
-            BoothScreens.BorderValues[3] = CaptureEngine.BorderWidth;
+            BoothScreens.KeyBorderWidths[3] = CaptureEngine.BorderWidth;
             CaptureEngine.LoadSettings(3);
         }
         settleTimer.Start();
@@ -568,20 +568,20 @@ public sealed class CaptureForm : Form
         {
             SetCameraMode(true);
             ScheduleRestart(2);
-            qualityUpDown.Value = BoothScreens.QualityValues[0];
-            dimUpDown.Value = BoothScreens.DimValues[0];
-            mergeUpDown.Value = BoothScreens.MergeValues[0];
-            borderUpDown.Value = BoothScreens.BorderValues[0];
-            fastPathCheckBox.Checked = BoothScreens.FastPathValues[0];
-            divUpDown.Value = BoothScreens.DivValues[0];
-            mulUpDown.Value = BoothScreens.MulValues[0];
-            subUpDown.Value = BoothScreens.SubValues[0];
+            qualityUpDown.Value = BoothScreens.KeyTolerances[0];
+            dimUpDown.Value = BoothScreens.KeyDimPercents[0];
+            mergeUpDown.Value = BoothScreens.KeyMergeGaps[0];
+            borderUpDown.Value = BoothScreens.KeyBorderWidths[0];
+            fastPathCheckBox.Checked = BoothScreens.KeyFastPaths[0];
+            divUpDown.Value = BoothScreens.KeyShadowOffsets[0];
+            mulUpDown.Value = BoothScreens.KeyShadowStrengths[0];
+            subUpDown.Value = BoothScreens.KeyShadowBlurs[0];
             CaptureEngine.LoadSettings(0);
             liveCamLabel.Text = ThemeManager.GetLocalizedString(1113);
             CaptureEngine.PrepareOverlay(DisplayTarget.Primary, BoothScreens.OverlayImagePath, DisplayTarget.Primary.GetWidth(false, true), DisplayTarget.Primary.GetHeight(false, true), true);
             if (CaptureEngine.TryMatchTemplate(DisplayTarget.Primary, true, DisplayTarget.Primary.GetWidth(false, true), DisplayTarget.Primary.GetHeight(false, true), 0, 0))
             {
-                ShowPreviewImage(BoothScreens.PrimaryCaptureFiles[0]);
+                ShowPreviewImage(BoothScreens.PrimaryBackgrounds[0]);
             }
             else
             {
@@ -597,20 +597,20 @@ public sealed class CaptureForm : Form
         {
             SetCameraMode(true);
             ScheduleRestart(3);
-            qualityUpDown.Value = BoothScreens.QualityValues[1];
-            dimUpDown.Value = BoothScreens.DimValues[1];
-            mergeUpDown.Value = BoothScreens.MergeValues[1];
-            borderUpDown.Value = BoothScreens.BorderValues[1];
-            fastPathCheckBox.Checked = BoothScreens.FastPathValues[1];
-            divUpDown.Value = BoothScreens.DivValues[1];
-            mulUpDown.Value = BoothScreens.MulValues[1];
-            subUpDown.Value = BoothScreens.SubValues[1];
+            qualityUpDown.Value = BoothScreens.KeyTolerances[1];
+            dimUpDown.Value = BoothScreens.KeyDimPercents[1];
+            mergeUpDown.Value = BoothScreens.KeyMergeGaps[1];
+            borderUpDown.Value = BoothScreens.KeyBorderWidths[1];
+            fastPathCheckBox.Checked = BoothScreens.KeyFastPaths[1];
+            divUpDown.Value = BoothScreens.KeyShadowOffsets[1];
+            mulUpDown.Value = BoothScreens.KeyShadowStrengths[1];
+            subUpDown.Value = BoothScreens.KeyShadowBlurs[1];
             CaptureEngine.LoadSettings(1);
             liveCamLabel.Text = ThemeManager.GetLocalizedString(1115);
             CaptureEngine.PrepareOverlay(DisplayTarget.Primary, BoothScreens.OverlayImagePath, DisplayTarget.Primary.GetSecondaryWidth(false, true), DisplayTarget.Primary.GetSecondaryHeight(false, true), true);
             if (CaptureEngine.TryMatchTemplate(DisplayTarget.Primary, false, DisplayTarget.Primary.GetSecondaryWidth(false, true), DisplayTarget.Primary.GetSecondaryHeight(false, true), 0, 0))
             {
-                ShowPreviewImage(BoothScreens.SecondaryCaptureFiles[0]);
+                ShowPreviewImage(BoothScreens.SecondaryBackgrounds[0]);
             }
             else
             {
@@ -638,22 +638,22 @@ public sealed class CaptureForm : Form
         int value = (int)divUpDown.Value;
         if (cameraOneRadio.Checked)
         {
-            BoothScreens.DivValues[0] = value;
+            BoothScreens.KeyShadowOffsets[0] = value;
             CaptureEngine.LoadSettings(0);
         }
         else if (cameraTwoRadio.Checked)
         {
-            BoothScreens.DivValues[1] = value;
+            BoothScreens.KeyShadowOffsets[1] = value;
             CaptureEngine.LoadSettings(1);
         }
         else if (cameraThreeRadio.Checked)
         {
-            BoothScreens.DivValues[2] = value;
+            BoothScreens.KeyShadowOffsets[2] = value;
             CaptureEngine.LoadSettings(2);
         }
         else
         {
-            BoothScreens.DivValues[3] = value;
+            BoothScreens.KeyShadowOffsets[3] = value;
             CaptureEngine.LoadSettings(3);
         }
         settleTimer.Start();
@@ -665,22 +665,22 @@ public sealed class CaptureForm : Form
         int value = (int)mulUpDown.Value;
         if (cameraOneRadio.Checked)
         {
-            BoothScreens.MulValues[0] = value;
+            BoothScreens.KeyShadowStrengths[0] = value;
             CaptureEngine.LoadSettings(0);
         }
         else if (cameraTwoRadio.Checked)
         {
-            BoothScreens.MulValues[1] = value;
+            BoothScreens.KeyShadowStrengths[1] = value;
             CaptureEngine.LoadSettings(1);
         }
         else if (cameraThreeRadio.Checked)
         {
-            BoothScreens.MulValues[2] = value;
+            BoothScreens.KeyShadowStrengths[2] = value;
             CaptureEngine.LoadSettings(2);
         }
         else
         {
-            BoothScreens.MulValues[3] = value;
+            BoothScreens.KeyShadowStrengths[3] = value;
             CaptureEngine.LoadSettings(3);
         }
         settleTimer.Start();
@@ -692,22 +692,22 @@ public sealed class CaptureForm : Form
         int value = (int)subUpDown.Value;
         if (cameraOneRadio.Checked)
         {
-            BoothScreens.SubValues[0] = value;
+            BoothScreens.KeyShadowBlurs[0] = value;
             CaptureEngine.LoadSettings(0);
         }
         else if (cameraTwoRadio.Checked)
         {
-            BoothScreens.SubValues[1] = value;
+            BoothScreens.KeyShadowBlurs[1] = value;
             CaptureEngine.LoadSettings(1);
         }
         else if (cameraThreeRadio.Checked)
         {
-            BoothScreens.SubValues[2] = value;
+            BoothScreens.KeyShadowBlurs[2] = value;
             CaptureEngine.LoadSettings(2);
         }
         else
         {
-            BoothScreens.SubValues[3] = value;
+            BoothScreens.KeyShadowBlurs[3] = value;
             CaptureEngine.LoadSettings(3);
         }
         settleTimer.Start();
@@ -723,19 +723,19 @@ public sealed class CaptureForm : Form
         CaptureEngine.UseFastPath = fastPathCheckBox.Checked;
         if (cameraOneRadio.Checked)
         {
-            BoothScreens.FastPathValues[0] = CaptureEngine.UseFastPath;
+            BoothScreens.KeyFastPaths[0] = CaptureEngine.UseFastPath;
         }
         else if (cameraTwoRadio.Checked)
         {
-            BoothScreens.FastPathValues[1] = CaptureEngine.UseFastPath;
+            BoothScreens.KeyFastPaths[1] = CaptureEngine.UseFastPath;
         }
         else if (cameraThreeRadio.Checked)
         {
-            BoothScreens.FastPathValues[2] = CaptureEngine.UseFastPath;
+            BoothScreens.KeyFastPaths[2] = CaptureEngine.UseFastPath;
         }
         else
         {
-            BoothScreens.FastPathValues[3] = CaptureEngine.UseFastPath;
+            BoothScreens.KeyFastPaths[3] = CaptureEngine.UseFastPath;
         }
         ResetStats();
         settingsPanel.Visible = !fastPathCheckBox.Checked;
@@ -748,14 +748,14 @@ public sealed class CaptureForm : Form
             SetCameraMode(false);
             ScheduleRestart(2);
             DisplayTarget.Extra.IsPrimary = true;
-            qualityUpDown.Value = BoothScreens.QualityValues[2];
-            dimUpDown.Value = BoothScreens.DimValues[2];
-            mergeUpDown.Value = BoothScreens.MergeValues[2];
-            borderUpDown.Value = BoothScreens.BorderValues[2];
-            fastPathCheckBox.Checked = BoothScreens.FastPathValues[2];
-            divUpDown.Value = BoothScreens.DivValues[2];
-            mulUpDown.Value = BoothScreens.MulValues[2];
-            subUpDown.Value = BoothScreens.SubValues[2];
+            qualityUpDown.Value = BoothScreens.KeyTolerances[2];
+            dimUpDown.Value = BoothScreens.KeyDimPercents[2];
+            mergeUpDown.Value = BoothScreens.KeyMergeGaps[2];
+            borderUpDown.Value = BoothScreens.KeyBorderWidths[2];
+            fastPathCheckBox.Checked = BoothScreens.KeyFastPaths[2];
+            divUpDown.Value = BoothScreens.KeyShadowOffsets[2];
+            mulUpDown.Value = BoothScreens.KeyShadowStrengths[2];
+            subUpDown.Value = BoothScreens.KeyShadowBlurs[2];
             CaptureEngine.LoadSettings(2);
             liveCamLabel.Text = ThemeManager.GetLocalizedString(1130);
             if (ControlPanelForm.HasInstance())
@@ -763,7 +763,7 @@ public sealed class CaptureForm : Form
                 CaptureEngine.PrepareOverlay(DisplayTarget.Extra, BoothScreens.OverlayImagePath, DisplayTarget.Extra.PrimaryWidth, DisplayTarget.Extra.PrimaryHeight, true);
                 if (CaptureEngine.TryMatchTemplate(DisplayTarget.Extra, true, DisplayTarget.Extra.GetWidth(false, true), DisplayTarget.Extra.GetHeight(false, true), DisplayTarget.Extra.PrimaryWidth, DisplayTarget.Extra.PrimaryHeight))
                 {
-                    ShowPreviewImage(BoothScreens.PrimaryCaptureFiles[4]);
+                    ShowPreviewImage(BoothScreens.PrimaryBackgrounds[4]);
                 }
                 else
                 {
@@ -794,7 +794,7 @@ public sealed class CaptureForm : Form
     {
         string text = BoothScreens.TempFolder + Path.GetFileName(path);
         BoothScreens.SaveRotated180(path, text);
-        outputImage.Image = BoothScreens.LoadImage(text);
+        outputImage.Image = BoothScreens.LoadBitmap(text);
         outputErrorLabel.Hide();
         SetControlsEnabled(true);
     }
@@ -814,14 +814,14 @@ public sealed class CaptureForm : Form
             SetCameraMode(false);
             ScheduleRestart(3);
             DisplayTarget.Extra.IsPrimary = false;
-            qualityUpDown.Value = BoothScreens.QualityValues[3];
-            dimUpDown.Value = BoothScreens.DimValues[3];
-            mergeUpDown.Value = BoothScreens.MergeValues[3];
-            borderUpDown.Value = BoothScreens.BorderValues[3];
-            fastPathCheckBox.Checked = BoothScreens.FastPathValues[3];
-            divUpDown.Value = BoothScreens.DivValues[3];
-            mulUpDown.Value = BoothScreens.MulValues[3];
-            subUpDown.Value = BoothScreens.SubValues[3];
+            qualityUpDown.Value = BoothScreens.KeyTolerances[3];
+            dimUpDown.Value = BoothScreens.KeyDimPercents[3];
+            mergeUpDown.Value = BoothScreens.KeyMergeGaps[3];
+            borderUpDown.Value = BoothScreens.KeyBorderWidths[3];
+            fastPathCheckBox.Checked = BoothScreens.KeyFastPaths[3];
+            divUpDown.Value = BoothScreens.KeyShadowOffsets[3];
+            mulUpDown.Value = BoothScreens.KeyShadowStrengths[3];
+            subUpDown.Value = BoothScreens.KeyShadowBlurs[3];
             CaptureEngine.LoadSettings(3);
             liveCamLabel.Text = ThemeManager.GetLocalizedString(1131);
             if (ControlPanelForm.HasInstance())
@@ -829,7 +829,7 @@ public sealed class CaptureForm : Form
                 CaptureEngine.PrepareOverlay(DisplayTarget.Extra, BoothScreens.OverlayImagePath, DisplayTarget.Extra.SecondaryWidth, DisplayTarget.Extra.SecondaryHeight, true);
                 if (CaptureEngine.TryMatchTemplate(DisplayTarget.Extra, false, DisplayTarget.Extra.GetSecondaryWidth(false, true), DisplayTarget.Extra.GetSecondaryHeight(false, true), DisplayTarget.Extra.SecondaryWidth, DisplayTarget.Extra.SecondaryHeight))
                 {
-                    ShowPreviewImage(BoothScreens.SecondaryCaptureFiles[4]);
+                    ShowPreviewImage(BoothScreens.SecondaryBackgrounds[4]);
                 }
                 else
                 {

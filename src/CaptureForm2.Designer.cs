@@ -35,52 +35,52 @@ public sealed class CaptureForm2 : Form
     {
         Grabber.SetQuickDeviceInitialization(true);
         Grabber.Display_AspectRatio = TAspectRatio.ar_Stretch;
-        Grabber.VideoDevice = Grabber.FindIndexInListByName(Grabber.VideoDevices, DisplayTarget.CaptureProfileOne.GetVideoDeviceName(), false, true);
+        Grabber.VideoDevice = Grabber.FindIndexInListByName(Grabber.VideoDevices, DisplayTarget.Primary.GetText(), false, true);
         if (usePrimaryAudio)
         {
             VideoGrabber videoGrabber = Grabber;
-            int AudioDevice = Grabber.FindIndexInListByName(Grabber.AudioDevices, DisplayTarget.DeviceSettings.AudioDeviceName, false, true);
+            int AudioDevice = Grabber.FindIndexInListByName(Grabber.AudioDevices, DisplayTarget.Options.AudioDeviceName, false, true);
             videoGrabber.AudioDevice = AudioDevice;
             VideoGrabber videoGrabber2 = Grabber;
-            TAudioFormat AudioFormat = (TAudioFormat)Grabber.FindIndexInListByName(Grabber.AudioFormats, DisplayTarget.DeviceSettings.AudioFormatName, false, true);
+            TAudioFormat AudioFormat = (TAudioFormat)Grabber.FindIndexInListByName(Grabber.AudioFormats, DisplayTarget.Options.AudioFormatName, false, true);
             videoGrabber2.AudioFormat = AudioFormat;
         }
         else
         {
             VideoGrabber videoGrabber = Grabber;
-            int AudioDevice = Grabber.FindIndexInListByName(Grabber.AudioDevices, DisplayTarget.DeviceSettings.AudioDeviceFallbackName, false, true);
+            int AudioDevice = Grabber.FindIndexInListByName(Grabber.AudioDevices, DisplayTarget.Options.AudioDeviceFallbackName, false, true);
             videoGrabber.AudioDevice = AudioDevice;
             VideoGrabber videoGrabber2 = Grabber;
-            TAudioFormat AudioFormat = (TAudioFormat)Grabber.FindIndexInListByName(Grabber.AudioFormats, DisplayTarget.DeviceSettings.AudioFormatFallbackName, false, true);
+            TAudioFormat AudioFormat = (TAudioFormat)Grabber.FindIndexInListByName(Grabber.AudioFormats, DisplayTarget.Options.AudioFormatFallbackName, false, true);
             videoGrabber2.AudioFormat = AudioFormat;
         }
 
         Grabber.AudioRecording = true;
-        Grabber.FrameRate = DisplayTarget.DeviceSettings.FrameRate;
-        Grabber.VideoSubtype = Grabber.FindIndexInListByName(Grabber.VideoSubtypes, DisplayTarget.DeviceSettings.VideoSubtypeName, false, true);
-        if (DisplayTarget.CaptureProfileOne.Order == 4)
+        Grabber.FrameRate = DisplayTarget.Options.FrameRate;
+        Grabber.VideoSubtype = Grabber.FindIndexInListByName(Grabber.VideoSubtypes, DisplayTarget.Options.VideoSubtypeName, false, true);
+        if (DisplayTarget.Primary.Order == 4)
         {
-            Grabber.FrameGrabberRGBFormat = TFrameGrabberRGBFormat.fgf_Rgb32;
+            Grabber.FrameGrabberRGBFormat = TFrameGrabberRGBFormat.fgf_RGB32;
         }
         else
         {
-            Grabber.FrameGrabberRGBFormat = TFrameGrabberRGBFormat.fgf_Rgb24;
+            Grabber.FrameGrabberRGBFormat = TFrameGrabberRGBFormat.fgf_RGB24;
         }
 
-        Grabber.VideoSize = Grabber.FindIndexInListByName(Grabber.VideoSizes, DisplayTarget.CaptureProfileOne.Caption, false, true);
-        Grabber.Cropping_Enabled = DisplayTarget.CaptureProfileOne.HasSizeOverride;
-        if (DisplayTarget.CaptureProfileOne.HasSizeOverride)
+        Grabber.VideoSize = Grabber.FindIndexInListByName(Grabber.VideoSizes, DisplayTarget.Primary.Caption, false, true);
+        Grabber.Cropping_Enabled = DisplayTarget.Primary.HasSizeOverride;
+        if (DisplayTarget.Primary.HasSizeOverride)
         {
-            Grabber.Cropping_X = (DisplayTarget.CaptureProfileOne.MaxWidth - DisplayTarget.CaptureProfileOne.GetAlternateWidth(false, false)) / 2;
-            Grabber.Cropping_Y = (DisplayTarget.CaptureProfileOne.MaxHeight - DisplayTarget.CaptureProfileOne.GetAlternateHeight(false, false)) / 2;
-            Grabber.Cropping_Width = DisplayTarget.CaptureProfileOne.GetWidth(true, true);
-            Grabber.Cropping_Height = DisplayTarget.CaptureProfileOne.GetHeight(true, true);
+            Grabber.Cropping_X = (DisplayTarget.Primary.MaxWidth - DisplayTarget.Primary.GetAlternateWidth(false, false)) / 2;
+            Grabber.Cropping_Y = (DisplayTarget.Primary.MaxHeight - DisplayTarget.Primary.GetAlternateHeight(false, false)) / 2;
+            Grabber.Cropping_Width = DisplayTarget.Primary.GetWidth(true, true);
+            Grabber.Cropping_Height = DisplayTarget.Primary.GetHeight(true, true);
         }
 
-        if (DisplayTarget.CaptureProfileOne.Rows == 0)
+        if (DisplayTarget.Primary.Rows == 0)
         {
             Grabber.RecordingMethod = TRecordingMethod.rm_AVI;
-            switch (DisplayTarget.DeviceSettings.RecordingFormat)
+            switch (DisplayTarget.Options.RecordingFormat)
             {
                 case 0:
                     Grabber.RecordingInNativeFormat = true;
@@ -93,8 +93,8 @@ public sealed class CaptureForm2 : Form
                 case 2:
                     Grabber.CompressionMode = TCompressionMode.cm_CompressOnTheFly;
                     Grabber.CompressionType = TCompressionType.ct_AudioVideo;
-                    Grabber.VideoCompressor = Grabber.FindIndexInListByName(Grabber.VideoCompressors, DisplayTarget.DeviceSettings.VideoCompressorName, false, true);
-                    Grabber.AudioCompressor = Grabber.FindIndexInListByName(Grabber.AudioCompressors, DisplayTarget.DeviceSettings.AudioCompressorName, false, true);
+                    Grabber.VideoCompressor = Grabber.FindIndexInListByName(Grabber.VideoCompressors, DisplayTarget.Options.VideoCompressorName, false, true);
+                    Grabber.AudioCompressor = Grabber.FindIndexInListByName(Grabber.AudioCompressors, DisplayTarget.Options.AudioCompressorName, false, true);
                     break;
             }
         }
@@ -102,52 +102,52 @@ public sealed class CaptureForm2 : Form
         {
             Grabber.RecordingInNativeFormat = true;
             Grabber.RecordingMethod = TRecordingMethod.rm_ASF;
-            Grabber.ASFVideoBitRate = DisplayTarget.DeviceSettings.AsfVideoBitRateKbps * 1000;
-            if (DisplayTarget.DeviceSettings.AsfProfileIndex == 0)
+            Grabber.ASFVideoBitRate = DisplayTarget.Options.AsfVideoBitRateKbps * 1000;
+            if (DisplayTarget.Options.AsfProfileIndex == 0)
             {
-                Grabber.ASFProfileVersion = TASFProfileVersion.pvDefaultBestQuality;
+                Grabber.ASFProfileVersion = TASFProfileVersion.apv_ProfileVersion_8;
             }
             else
             {
-                Grabber.ASFProfileVersion = TASFProfileVersion.pvCustom;
+                Grabber.ASFProfileVersion = TASFProfileVersion.apv_ProfileVersion_9;
             }
         }
 
         try
         {
-            if (DisplayTarget.DeviceSettings.ExposureEnabled)
+            if (DisplayTarget.Options.ExposureEnabled)
             {
-                Grabber.SetCameraControl(TCameraControl.cc_Exposure, false, false, DisplayTarget.DeviceSettings.ExposureValue);
+                Grabber.SetCameraControl(TCameraControl.cc_Exposure, false, false, DisplayTarget.Options.ExposureValue);
             }
 
-            if (DisplayTarget.DeviceSettings.GainEnabled)
+            if (DisplayTarget.Options.GainEnabled)
             {
-                Grabber.SetVideoQuality(TVideoQuality.vq_Gain, false, false, DisplayTarget.DeviceSettings.GainValue);
+                Grabber.SetVideoQuality(TVideoQuality.vq_Gain, false, false, DisplayTarget.Options.GainValue);
             }
 
-            if (DisplayTarget.DeviceSettings.BrightnessEnabled)
+            if (DisplayTarget.Options.BrightnessEnabled)
             {
-                Grabber.SetVideoQuality(TVideoQuality.vq_Brightness, false, false, DisplayTarget.DeviceSettings.BrightnessValue);
+                Grabber.SetVideoQuality(TVideoQuality.vq_Brightness, false, false, DisplayTarget.Options.BrightnessValue);
             }
 
-            if (DisplayTarget.DeviceSettings.ContrastEnabled)
+            if (DisplayTarget.Options.ContrastEnabled)
             {
-                Grabber.SetVideoQuality(TVideoQuality.vq_Contrast, false, false, DisplayTarget.DeviceSettings.ContrastValue);
+                Grabber.SetVideoQuality(TVideoQuality.vq_Contrast, false, false, DisplayTarget.Options.ContrastValue);
             }
 
-            if (DisplayTarget.DeviceSettings.HueEnabled)
+            if (DisplayTarget.Options.HueEnabled)
             {
-                Grabber.SetVideoQuality(TVideoQuality.vq_Hue, false, false, DisplayTarget.DeviceSettings.HueValue);
+                Grabber.SetVideoQuality(TVideoQuality.vq_Hue, false, false, DisplayTarget.Options.HueValue);
             }
 
-            if (DisplayTarget.DeviceSettings.SaturationEnabled)
+            if (DisplayTarget.Options.SaturationEnabled)
             {
-                Grabber.SetVideoQuality(TVideoQuality.vq_Saturation, false, false, DisplayTarget.DeviceSettings.SaturationValue);
+                Grabber.SetVideoQuality(TVideoQuality.vq_Saturation, false, false, DisplayTarget.Options.SaturationValue);
             }
 
-            if (DisplayTarget.DeviceSettings.WhiteBalanceEnabled)
+            if (DisplayTarget.Options.WhiteBalanceEnabled)
             {
-                Grabber.SetVideoQuality(TVideoQuality.vq_WhiteBalance, false, false, DisplayTarget.DeviceSettings.WhiteBalanceValue);
+                Grabber.SetVideoQuality(TVideoQuality.vq_WhiteBalance, false, false, DisplayTarget.Options.WhiteBalanceValue);
             }
         }
         catch
@@ -161,17 +161,17 @@ public sealed class CaptureForm2 : Form
         }
         else
         {
-            Grabber.StoragePath = BoothScreens.DefaultStoragePath;
+            Grabber.StoragePath = BoothScreens.StorageFolder;
         }
 
         Grabber.SetVideoControlMode2(TVideoControl.vc_FlipHorizontal, false);
         Grabber.SetVideoControlMode2(TVideoControl.vc_FlipVertical, false);
-        if (DisplayTarget.CaptureProfileOne.IsLocked)
+        if (DisplayTarget.Primary.IsLocked)
         {
             Grabber.VideoProcessing_FlipHorizontal = true;
         }
 
-        if (DisplayTarget.CaptureProfileOne.IsMuted)
+        if (DisplayTarget.Primary.IsMuted)
         {
             Grabber.VideoProcessing_FlipVertical = true;
         }
@@ -179,17 +179,17 @@ public sealed class CaptureForm2 : Form
         Grabber.StartRecording();
         if (usePrimaryAudio)
         {
-            if (DisplayTarget.DeviceSettings.UseAudioInputLevel)
+            if (DisplayTarget.Options.UseAudioInputLevel)
             {
-                Grabber.AudioInputLevel = DisplayTarget.DeviceSettings.AudioInputLevel;
+                Grabber.AudioInputLevel = DisplayTarget.Options.AudioInputLevel;
             }
         }
-        else if (DisplayTarget.DeviceSettings.UseDefaultAudioLevel)
+        else if (DisplayTarget.Options.UseDefaultAudioLevel)
         {
-            Grabber.AudioInputLevel = DisplayTarget.DeviceSettings.DefaultAudioInputLevel;
+            Grabber.AudioInputLevel = DisplayTarget.Options.DefaultAudioInputLevel;
         }
 
-        ZoomableImage image = Editor.MainWindow.ImageElements[0];
+        ZoomableImage image = Editor.MainWindow.ZoomImages[0];
         double width;
         double height;
         double left = image.Left + image.GetBorderWidth();
@@ -206,15 +206,15 @@ public sealed class CaptureForm2 : Form
 
         if (image.GetKeepAspectRatio())
         {
-            BoothScreens.FitToBounds(DisplayTarget.CaptureProfileOne.MaxWidth, DisplayTarget.CaptureProfileOne.MaxHeight, width, height, out var fittedWidth, out var fittedHeight);
+            BoothScreens.FitSize(DisplayTarget.Primary.MaxWidth, DisplayTarget.Primary.MaxHeight, width, height, out var fittedWidth, out var fittedHeight);
             left += (width - fittedWidth) / 2.0;
             top += (height - fittedHeight) / 2.0;
             width = fittedWidth;
             height = fittedHeight;
         }
 
-        double scaleX = BoothScreens.ScreenWidth / Editor.MainWindow.Diagram.Width;
-        double scaleY = BoothScreens.ScreenHeight / Editor.MainWindow.Diagram.Height;
+        double scaleX = BoothScreens.screenWidth / Editor.MainWindow.Diagram.Width;
+        double scaleY = BoothScreens.screenHeight / Editor.MainWindow.Diagram.Height;
 
         left *= scaleX;
         top *= scaleY;
@@ -227,7 +227,7 @@ public sealed class CaptureForm2 : Form
 
     private void Grabber_OnRecordingCompleted(object sender, TOnRecordingCompletedEventArgs e)
     {
-        DisplayTarget.CaptureProfileOne.NeedsRefresh = true;
+        DisplayTarget.Primary.NeedsRefresh = true;
     }
 
     private void Grabber_OnRecordingStarted(object sender, TOnFileNotificationEventArgs e)
@@ -237,9 +237,9 @@ public sealed class CaptureForm2 : Form
 
     private void Grabber_OnLog(object sender, TOnLogEventArgs e)
     {
-        if (e.logType == TLogType.ltAppCommand)
+        if (e.logType == TLogType.lgDeviceLost)
         {
-            DisplayTarget.CaptureProfileOne.RefreshImages();
+            DisplayTarget.Primary.RefreshImages();
         }
 
         int ps = 0;
@@ -252,7 +252,7 @@ public sealed class CaptureForm2 : Form
             ps = 2;
         }
 
-        BoothScreens.LogMessage(0, ps, e.infoMsg);
+        BoothScreens.WriteLog(0, ps, e.infoMsg);
     }
 
     private void CaptureForm2_KeyUp(object sender, KeyEventArgs e)
@@ -270,7 +270,7 @@ public sealed class CaptureForm2 : Form
         if (RecordingController.EnableFrameBitmaps)
         {
             TFrameBitmapInfo tFrameBitmapInfo = (TFrameBitmapInfo)Marshal.PtrToStructure(e.bitmapInfo, typeof(TFrameBitmapInfo));
-            DisplayTarget.DeviceSettings.RenderFrame(tFrameBitmapInfo.bitmapDataPtr, tFrameBitmapInfo.bitmapDC, tFrameBitmapInfo.bitmapWidth, tFrameBitmapInfo.bitmapHeight);
+            DisplayTarget.Options.RenderFrame(tFrameBitmapInfo.bitmapDataPtr, tFrameBitmapInfo.bitmapDC, tFrameBitmapInfo.bitmapWidth, tFrameBitmapInfo.bitmapHeight);
         }
     }
 
@@ -297,7 +297,7 @@ public sealed class CaptureForm2 : Form
         Grabber.ASFAudioBitRate = -1;
         Grabber.ASFAudioChannels = -1;
         Grabber.ASFBufferWindow = -1;
-        Grabber.ASFDeinterlaceMode = TASFDeinterlaceMode.dm_NotInterlaced;
+        Grabber.ASFDeinterlaceMode = TASFDeinterlaceMode.adm_NotInterlaced;
         Grabber.ASFDirectStreamingKeepClientsConnected = false;
         Grabber.ASFFixedFrameRate = true;
         Grabber.ASFMediaServerPublishingPoint = string.Empty;
@@ -307,7 +307,7 @@ public sealed class CaptureForm2 : Form
         Grabber.ASFNetworkPort = 0;
         Grabber.ASFProfile = -1;
         Grabber.ASFProfileFromCustomFile = string.Empty;
-        Grabber.ASFProfileVersion = TASFProfileVersion.pvDefaultBestQuality;
+        Grabber.ASFProfileVersion = TASFProfileVersion.apv_ProfileVersion_8;
         Grabber.ASFVideoBitRate = -1;
         Grabber.ASFVideoFrameRate = 0.0;
         Grabber.ASFVideoHeight = -1;
@@ -317,7 +317,7 @@ public sealed class CaptureForm2 : Form
         Grabber.AspectRatioToUse = -1.0;
         Grabber.AssociateAudioAndVideoDevices = false;
         Grabber.AudioBalance = 0;
-        Grabber.AudioChannelRenderMode = TAudioChannelRenderMode.crmNoPreference;
+        Grabber.AudioChannelRenderMode = TAudioChannelRenderMode.acrm_Normal;
         Grabber.AudioCompressor = 0;
         Grabber.AudioDevice = -1;
         Grabber.AudioDeviceRendering = false;
@@ -329,7 +329,7 @@ public sealed class CaptureForm2 : Form
         Grabber.AudioPeakEvent = false;
         Grabber.AudioRecording = false;
         Grabber.AudioRenderer = -1;
-        Grabber.AudioSource = TAudioSource.asDefault;
+        Grabber.AudioSource = TAudioSource.as_Default;
         Grabber.AudioStreamNumber = -1;
         Grabber.AudioSyncAdjustment = 0;
         Grabber.AudioSyncAdjustmentEnabled = false;
@@ -352,7 +352,7 @@ public sealed class CaptureForm2 : Form
         Grabber.BurstInterval = 0;
         Grabber.BurstMode = false;
         Grabber.BurstType = TFrameCaptureDest.fc_TBitmap;
-        Grabber.BusyCursor = TCursors.crHourGlass;
+        Grabber.BusyCursor = TCursors.cr_HourGlass;
         Grabber.CameraControlSettings = true;
         Grabber.CaptureFileExt = string.Empty;
         Grabber.ColorKey = 1048592;
@@ -473,17 +473,17 @@ public sealed class CaptureForm2 : Form
         Grabber.MotionDetector_ReduceVideoNoise = false;
         Grabber.MotionDetector_Triggered = false;
         Grabber.MouseWheelEventEnabled = true;
-        Grabber.MpegStreamType = TMpegStreamType.mtSingle;
+        Grabber.MpegStreamType = TMpegStreamType.mpst_Default;
         Grabber.MultiplexedInputEmulation = true;
-        Grabber.MultiplexedRole = TMultiplexedRole.mrActive;
+        Grabber.MultiplexedRole = TMultiplexedRole.mr_NotMultiplexed;
         Grabber.MultiplexedStabilizationDelay = 100;
         Grabber.MultiplexedSwitchDelay = 0;
         Grabber.Multiplexer = -1;
         Grabber.MuteAudioRendering = false;
         Grabber.Name = StringResolver.LookupString(1204590223);
         Grabber.NetworkStreaming = TNetworkStreaming.ns_Disabled;
-        Grabber.NetworkStreamingType = TNetworkStreamingType.ApplicationLayerMultiCast;
-        Grabber.NormalCursor = TCursors.crDefault;
+        Grabber.NetworkStreamingType = TNetworkStreamingType.nst_AudioVideoStreaming;
+        Grabber.NormalCursor = TCursors.cr_Default;
         Grabber.NotificationMethod = TNotificationMethod.nm_Thread;
         Grabber.NotificationPriority = TThreadPriority.tpNormal;
         Grabber.NotificationSleepTime = -1;
@@ -512,7 +512,7 @@ public sealed class CaptureForm2 : Form
         Grabber.QuickDeviceInitialization = false;
         Grabber.RawAudioSampleCapture = false;
         Grabber.RawCaptureAsyncEvent = true;
-        Grabber.RawSampleCaptureLocation = TRawSampleCaptureLocation.scInline;
+        Grabber.RawSampleCaptureLocation = TRawSampleCaptureLocation.rl_SourceFormat;
         Grabber.RawVideoSampleCapture = false;
         Grabber.RecordingAudioBitRate = -1;
         Grabber.RecordingBacktimedFramesCount = 0;
@@ -524,7 +524,7 @@ public sealed class CaptureForm2 : Form
         Grabber.RecordingOnMotion_MotionThreshold = 0.0;
         Grabber.RecordingOnMotion_NoMotionPauseDelayMs = 5000;
         Grabber.RecordingPauseCreatesNewFile = false;
-        Grabber.RecordingSize = TRecordingSize.rsUnlimitedSize;
+        Grabber.RecordingSize = TRecordingSize.rs_Default;
         Grabber.RecordingTimer = TRecordingTimer.rt_Disabled;
         Grabber.RecordingTimerInterval = 0;
         Grabber.RecordingVideoBitRate = -1;
@@ -554,9 +554,9 @@ public sealed class CaptureForm2 : Form
         Grabber.StoragePath = string.Empty;
         Grabber.StoreDeviceSettingsInRegistry = true;
         Grabber.SyncCommands = true;
-        Grabber.SynchronizationRole = TSynchronizationRole.irNormal;
+        Grabber.SynchronizationRole = TSynchronizationRole.sr_Master;
         Grabber.Synchronized = false;
-        Grabber.SyncPreview = TSyncPreview.spNormal;
+        Grabber.SyncPreview = TSyncPreview.sp_Auto;
         Grabber.TabIndex = 149;
         Grabber.TextOverlay_Align = TTextOverlayAlign.tf_Left;
         Grabber.TextOverlay_AlphaBlend = false;
@@ -569,14 +569,14 @@ public sealed class CaptureForm2 : Form
         Grabber.TextOverlay_GradientMode = TTextOverlayGradientMode.gm_Disabled;
         Grabber.TextOverlay_HighResFont = true;
         Grabber.TextOverlay_Left = 0;
-        Grabber.TextOverlay_Orientation = TTextOrientation.toHorizontal;
+        Grabber.TextOverlay_Orientation = TTextOrientation.to_Horizontal;
         Grabber.TextOverlay_Right = -1;
         Grabber.TextOverlay_Scrolling = false;
         Grabber.TextOverlay_ScrollingSpeed = 1;
         Grabber.TextOverlay_Selector = 0;
         Grabber.TextOverlay_Shadow = true;
         Grabber.TextOverlay_ShadowColor = 0;
-        Grabber.TextOverlay_ShadowDirection = TCardinalDirection.cdSouthEast;
+        Grabber.TextOverlay_ShadowDirection = TCardinalDirection.cd_Center;
         Grabber.TextOverlay_String = componentResourceManager.GetString(StringResolver.LookupString(1204590234));
         Grabber.TextOverlay_TargetDisplay = -1;
         Grabber.TextOverlay_Top = 0;
@@ -585,7 +585,7 @@ public sealed class CaptureForm2 : Form
         Grabber.ThirdPartyDeinterlacer = string.Empty;
         Grabber.TranslateMouseCoordinates = true;
         Grabber.TunerFrequency = -1;
-        Grabber.TunerMode = TTunerMode.tmAntenna;
+        Grabber.TunerMode = TTunerMode.tm_TVTuner;
         Grabber.TVChannel = 0;
         Grabber.TVCountryCode = 0;
         Grabber.TVTunerInputType = TTunerInputType.TC_Cable;
@@ -600,11 +600,11 @@ public sealed class CaptureForm2 : Form
         Grabber.VideoCompression_WindowSize = -1;
         Grabber.VideoCompressor = 0;
         Grabber.VideoControlSettings = true;
-        Grabber.VideoCursor = TCursors.crDefault;
+        Grabber.VideoCursor = TCursors.cr_Default;
         Grabber.VideoDelay = 0L;
         Grabber.VideoDevice = -1;
         Grabber.VideoFormat = -1;
-        Grabber.VideoFromImages_BitmapsSortedBy = TFileSort.fsNone;
+        Grabber.VideoFromImages_BitmapsSortedBy = TFileSort.fs_TimeModified;
         Grabber.VideoFromImages_RepeatIndefinitely = false;
         Grabber.VideoFromImages_SourceDirectory = StringResolver.LookupString(1204590131);
         Grabber.VideoFromImages_TemporaryFile = StringResolver.LookupString(1204590109);
@@ -623,9 +623,9 @@ public sealed class CaptureForm2 : Form
         Grabber.VideoProcessing_Saturation = 0;
         Grabber.VideoQualitySettings = true;
         Grabber.VideoRenderer = TVideoRenderer.vr_AutoSelect;
-        Grabber.VideoRendererExternal = TVideoRendererExternal.veAllBut24BitsRGB;
+        Grabber.VideoRendererExternal = TVideoRendererExternal.vre_None;
         Grabber.VideoRendererExternalIndex = -1;
-        Grabber.VideoRendererPriority = TVideoRendererPriority.vpAutomatic;
+        Grabber.VideoRendererPriority = TVideoRendererPriority.vrp_Auto;
         Grabber.VideoSize = -1;
         Grabber.VideoSource = TVideoSource.vs_VideoCaptureDevice;
         Grabber.VideoSource_FileOrURL = string.Empty;

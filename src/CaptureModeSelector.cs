@@ -25,7 +25,7 @@ internal sealed class CaptureModeSelector : LookupComboBox, IMessageHandler
 	public void HandleMessage (EventSource source, ErrorReport message)
 	{
 		CameraProperties properties=(CameraProperties)(object) source;
-		if (message.Kind != ErrorReport.MessageKind.CapabilityValueChanged && message.Kind != ErrorReport.MessageKind.CapabilityChanged || (int)message.Data != 1537)
+		if (message.Kind != ErrorReport.MessageKind.CapabilityValueChanged && message.Kind != ErrorReport.MessageKind.CapabilityChanged || (int)message.Parameter != 1537)
 			return;
 		uint value=properties.Tone ();
 		switch (message.Kind) {

@@ -153,7 +153,7 @@ public static class CaptureSettings
         {
             int fitWidth;
             int fitHeight;
-            BoothScreens.FitToAspect(DisplayTarget.Extra.GetOutputWidth(), DisplayTarget.Extra.GetOutputHeight(), i.Width, i.Height, out fitWidth, out fitHeight);
+            BoothScreens.FitSize(DisplayTarget.Extra.GetOutputWidth(), DisplayTarget.Extra.GetOutputHeight(), i.Width, i.Height, out fitWidth, out fitHeight);
             i = BoothScreens.ResizeBitmap((System.Drawing.Bitmap)i, fitWidth, fitHeight, false);
         }
         int sizeX = 0;
@@ -370,7 +370,7 @@ public static class CaptureSettings
     public static void StartCapture(bool resumePreview)
     {
         SessionPath = BaseDirectory + StringResolver.LookupString(1204583917);
-        if (resumePreview && BoothScreens.CheckScreenState(3, false, true))
+        if (resumePreview && BoothScreens.IsLicensedFor(3, false, true))
         {
             if (BoothScreens.PreviewMode == 1)
             {

@@ -20,7 +20,7 @@ public sealed class CaptureSetupForm : Form
   private int currentStep = 1;
   public Color TextColor = Color.White;
   private Color backgroundColor = Color.DarkGray;
-  public string FrameTemplate = ".\\Media\\Frames\\White-3.png";
+  public string FrameTemplate = "White#45#50#.png";
   public string SelectedFolder;
   private readonly bool isLoading = true;
   private int startColumnWidth = 1;
@@ -38,15 +38,15 @@ public sealed class CaptureSetupForm : Form
     pnlThemeFrameFill.BackColor = BoothScreens.ToDrawingColor(BoothScreens.FrameTextColor);
     foreach (string folder in System.IO.Directory.GetDirectories(BoothScreens.ThemesFolder))
       cmbThemeError.Items.Add((object) System.IO.Path.GetFileNameWithoutExtension(folder).ToLower());
-    SelectedFolder = ThemeManager.LookupLanguageId(".\\Media\\Fonts\\Roboto-Regular.ttf");
+    SelectedFolder = ThemeManager.LookupLanguageId("classic");
     FillDeviceLists();
     if (!System.IO.File.Exists(BoothScreens.LayoutFile))
       BoothScreens.LayoutFile = BoothScreens.LayoutsFolder + ThemeManager.GetLocalizedString(20019) + ".\\Collages\\Standard-Pink-White-Left-Small-Loading Screening Ad.png";
     BoothScreens.StartImageFile = "";
-    BoothScreens.CountDownSeconds = 3;
-    txtCountDown.Text = ".\\Media\\Loader";
+    BoothScreens.countdownSeconds = 3;
+    txtCountDown.Text = "3";
     BoothScreens.TimerSeconds = 30;
-    txtTimer.Text = "00:00:18";
+    txtTimer.Text = "30";
     for (int x = 0; x < BoothScreens.FontNames.Count; ++x)
     {
       cmbThemeFrameFont.Items.Add((object) BoothScreens.FontNames[x]);
@@ -75,11 +75,11 @@ public sealed class CaptureSetupForm : Form
     BoothScreens.WizardState = 1;
     pnlCameraResolution.Visible = false;
 
-    if (!BoothScreens.IsFeatureLicensed(3, false, true))
+    if (!BoothScreens.IsLicensedFor(3, false, true))
       rbCameraWinVideo.ForeColor = rbCameraDigiCamControl.ForeColor = Color.DimGray;
 
     WebcamPreview.FillComboBox(cmbCameraResolution);
-    lstLanguage.Items.Add((object)(ThemeManager.GetLocalizedString(30100) + ".\\Media\\Fonts\\" + BoothScreens.GetLanguageName(BoothScreens.DefaultLanguage)));
+    lstLanguage.Items.Add((object)(ThemeManager.GetLocalizedString(30100) + ":  " + BoothScreens.GetLanguageName(BoothScreens.DefaultLanguage)));
 
     for (int k = 0; k < BoothScreens.Languages.Count; k++)
     {
@@ -138,7 +138,7 @@ public sealed class CaptureSetupForm : Form
       BoothScreens.NightMode = true;
       BoothScreens.FrameBackColor = BoothScreens.ToDrawingColor(backgroundColor);
       chkThemeFrame1.Checked = false;
-      FrameTemplate = ".\\Media\\Frames\\Black-3.png";
+      FrameTemplate = "Black#45#50#.png";
       SelectedFolder = ThemeManager.GetLocalizedString(20065);
       firstStep = 13;
       DrawFrameSample();
@@ -250,7 +250,7 @@ public sealed class CaptureSetupForm : Form
     {
       ((DisplayTarget) DisplayTarget.Primary).SetText("");
     }
-    lblCameraConnection.Text = ThemeManager.GetLocalizedString(357) + ".\\Media\\Audio\\Please Wait Out.mp3";
+    lblCameraConnection.Text = ThemeManager.GetLocalizedString(357) + "\r\n";
     if (cmbCameraVideo.Items.Count == 0)
     {
       lblCameraConnection.Text += ThemeManager.GetLocalizedString(358);
@@ -266,14 +266,14 @@ public sealed class CaptureSetupForm : Form
     BoothScreens.FillComboBox(cmbCameraSound, this.videoGrabber.AudioDevices, this.videoGrabber.AudioDevice, true);
     try
     {
-      cmbCameraSound.Text = DisplayTarget.Options.AudioDevice;
+      cmbCameraSound.Text = DisplayTarget.Options.AudioDeviceName;
       this.videoGrabber.AudioDevice = cmbCameraSound.SelectedIndex;
       if (cmbCameraSound.SelectedIndex == -1)
-        DisplayTarget.Options.AudioDevice = "";
+        DisplayTarget.Options.AudioDeviceName = "";
     }
     catch
     {
-      DisplayTarget.Options.AudioDevice = "";
+      DisplayTarget.Options.AudioDeviceName = "";
     }
     if (cmbCameraSound.Items.Count == 0)
     {
@@ -286,20 +286,20 @@ public sealed class CaptureSetupForm : Form
         return;
       lblCameraSound.Text = ThemeManager.GetLocalizedString(362);
       cmbCameraSound.SelectedIndex = 0;
-      DisplayTarget.Options.AudioDevice = cmbCameraSound.Items[0].ToString();
+      DisplayTarget.Options.AudioDeviceName = cmbCameraSound.Items[0].ToString();
     }
   }
 
   private void BuildSummaryText()
   {
-    string str = ThemeManager.GetLocalizedString(363) + ".\\Media\\Audio\\Please Wait Out.mp3" + ThemeManager.GetLocalizedString(364) + ".\\Media\\Audio\\Please Wait Out.mp3";
+    string str = ThemeManager.GetLocalizedString(363) + "\r\n" + ThemeManager.GetLocalizedString(364) + "\r\n";
     if (chkCountDown1.Checked)
-      str = str + ".\\Media\\Audio\\Please Wait.mp3" + ThemeManager.GetLocalizedString(365) + ".\\Media\\Audio\\At The Next Photo Booth Stand.mp3";
+      str = str + "    - " + ThemeManager.GetLocalizedString(365) + "\r\n";
     if (chkCountDown2.Checked)
-      str = str + ".\\Media\\Audio\\Please Wait.mp3" + ThemeManager.GetLocalizedString(366) + ".\\Media\\Audio\\At The Next Photo Booth Stand.mp3";
+      str = str + "    - " + ThemeManager.GetLocalizedString(366) + "\r\n";
     if (chkCountDown3.Checked)
-      str = str + ".\\Media\\Audio\\Please Wait.mp3" + ThemeManager.GetLocalizedString(367) + ".\\Media\\Audio\\At The Next Photo Booth Stand.mp3";
-    lblEnd.Text = str + ".\\Media\\Audio\\At The Next Photo Booth Stand.mp3" + ThemeManager.GetLocalizedString(368) + ".\\Media\\Audio\\Please Wait Out.mp3" + ThemeManager.GetLocalizedString(369) + ".\\Media\\Audio\\Please Wait Out.mp3" + ThemeManager.GetLocalizedString(370);
+      str = str + "    - " + ThemeManager.GetLocalizedString(367) + "\r\n";
+    lblEnd.Text = str + "\r\n" + ThemeManager.GetLocalizedString(368) + "\r\n" + ThemeManager.GetLocalizedString(369) + "\r\n" + ThemeManager.GetLocalizedString(370);
   }
 
   private void OnCancelClick(object sender, EventArgs e)
@@ -311,7 +311,7 @@ public sealed class CaptureSetupForm : Form
     }
     else
     {
-      if (Dialogs2.Show(ThemeManager.GetLocalizedString(371) + ".\\Media\\Audio\\Please Wait Out.mp3" + ThemeManager.GetLocalizedString(372)))
+      if (Dialogs2.Confirm(ThemeManager.GetLocalizedString(371) + "\r\n" + ThemeManager.GetLocalizedString(372)))
         return;
       Close();
     }
@@ -324,14 +324,14 @@ public sealed class CaptureSetupForm : Form
 
   private void OnAudioDeviceChanged(object sender, EventArgs e)
   {
-    DisplayTarget.Options.AudioDevice = cmbCameraSound.SelectedItem.ToString();
+    DisplayTarget.Options.AudioDeviceName = cmbCameraSound.SelectedItem.ToString();
   }
 
   private void ShowStepWarning(string message)
   {
     if (message == "")
       message = ThemeManager.GetLocalizedString(373);
-    Dialogs2.Show(message, false, false, false);
+    Dialogs2.ShowMessage(message, false, false, false);
   }
 
   private void OnNextClick(object sender, EventArgs e)
@@ -535,7 +535,7 @@ public sealed class CaptureSetupForm : Form
 
   private void DrawLayoutSamples()
   {
-    int num = (int) (80f / BoothScreens.ScaleFactor);
+    int num = (int) (80f / BoothScreens.scaleFactor);
     string s1 = ThemeManager.GetLocalizedString(380);
     string s2 = ThemeManager.GetLocalizedString(381);
     Font font = new Font(BoothScreens.FontName, (float) num, FontStyle.Bold);
@@ -665,7 +665,7 @@ public sealed class CaptureSetupForm : Form
   {
     DrawBackground(picThemeFrameSample);
     DrawLabelIcons(picThemeFrameSample);
-    int x = (int) (80f / BoothScreens.ScaleFactor);
+    int x = (int) (80f / BoothScreens.scaleFactor);
     string s = ThemeManager.GetLocalizedString(382);
     Font font = new Font(BoothScreens.FontName, (float) x, FontStyle.Bold);
     using (Graphics graphics = Graphics.FromImage(picThemeFrameSample.Image))
@@ -680,10 +680,10 @@ public sealed class CaptureSetupForm : Form
   {
     if (chkThemeError1.Checked)
       return;
-    DrawLabelIcon(target, ".\\Media\\WMedia\\DP-Welcome-20percent.mp4", 20, 466);
-    DrawLabelIcon(target, ".\\Media\\WMedia\\DP-Applause Available-20percent.mp4", 260, 466);
-    DrawLabelIcon(target, ".\\Media\\WMedia\\DP-Start-20percent.mp4", 500, 466);
-    DrawLabelIcon(target, ".\\Media\\WMedia\\DP-Goodbye-20percent.mp4", 740, 466);
+    DrawLabelIcon(target, "Photo", 20, 466);
+    DrawLabelIcon(target, "Video", 260, 466);
+    DrawLabelIcon(target, "Message", 500, 466);
+    DrawLabelIcon(target, "Print", 740, 466);
   }
 
   private void RefreshMediaSample()
@@ -733,41 +733,41 @@ public sealed class CaptureSetupForm : Form
     if (rbCameraDefault.Checked)
     {
       string str = "";
-      DisplayTarget.Options.DetectDevices();
+      DisplayTarget.Options.ResolveVideoDevice();
       if (!DisplayTarget.Primary.IsDrawn)
         str = cmbCameraVideo.Items.Count != 0 ? BoothScreens.GetWarningText(2) : BoothScreens.GetWarningText(1);
-      if (DisplayTarget.Options.AudioDevice == "" && BoothScreens.UseFirstSequence)
+      if (DisplayTarget.Options.AudioDeviceName == "" && BoothScreens.UseFirstSequence)
       {
         if (str != "")
-          str += ".\\Media\\Audio\\Please Wait Out.mp3";
+          str += "\r\n";
         str += BoothScreens.GetWarningText(3);
       }
       if (str != "")
-        Dialogs2.Show(str, false, false, false);
+        Dialogs2.ShowMessage(str, false, false, false);
     }
     if (BoothScreens.AutoUpdateAvailable)
       CaptureSettings.UseHighQuality = (CaptureSettings.SaveRawFrames = !rbCameraDefault.Checked);
     if (rbCameraDefault.Checked)
     {
       if (CaptureSettings.UseHighQuality)
-        Editor.MainWindow.PhotoQualityMode = 1;
+        Editor.MainWindow.PrimaryLayoutMode = 1;
       else
-        Editor.MainWindow.PhotoQualityMode = 0;
+        Editor.MainWindow.PrimaryLayoutMode = 0;
       if (CaptureSettings.SaveRawFrames)
-        Editor.MainWindow.RawFrameMode = 1;
+        Editor.MainWindow.SecondaryLayoutMode = 1;
       else
-        Editor.MainWindow.RawFrameMode = 0;
+        Editor.MainWindow.SecondaryLayoutMode = 0;
     }
     else
     {
       if (CaptureSettings.UseHighQuality)
-        Editor.MainWindow.PhotoQualityMode = 0;
+        Editor.MainWindow.PrimaryLayoutMode = 0;
       else
-        Editor.MainWindow.PhotoQualityMode = 2;
+        Editor.MainWindow.PrimaryLayoutMode = 2;
       if (CaptureSettings.SaveRawFrames)
-        Editor.MainWindow.RawFrameMode = 0;
+        Editor.MainWindow.SecondaryLayoutMode = 0;
       else
-        Editor.MainWindow.RawFrameMode = 2;
+        Editor.MainWindow.SecondaryLayoutMode = 2;
     }
     CaptureSettings.ClearOnStart = (CaptureSettings.ClearOnExit = !rbCameraDefault.Checked);
     Cursor.Current = Cursors.WaitCursor;
@@ -810,7 +810,7 @@ public sealed class CaptureSetupForm : Form
     BoothScreens.FrameBackColor = BoothScreens.ToDrawingColor(backgroundColor);
     BoothScreens.FrameTemplate = this.FrameTemplate;
     BoothScreens.ThemeFolder = this.SelectedFolder;
-    BoothScreens.CountDownSeconds = Convert.ToInt32(txtCountDown.Text);
+    BoothScreens.countdownSeconds = Convert.ToInt32(txtCountDown.Text);
     BoothScreens.TimerSeconds = Convert.ToInt32(txtTimer.Text);
     BoothScreens.LoopVideo = !chkThemeError1.Checked;
     if (rbStartPrinterYes.Checked)
@@ -826,14 +826,14 @@ public sealed class CaptureSetupForm : Form
     BoothScreens.ApplyTheme();
     BoothScreens.RefreshScreens(true);
     BoothScreens.WriteReport();
-    BoothScreens.SaveConfiguration();
+    BoothScreens.SaveEvent();
 
-    string str1 = ThemeManager.GetLocalizedString(383) + ".\\Media\\Audio\\Please Wait Out.mp3";
+    string str1 = ThemeManager.GetLocalizedString(383) + "\r\n";
     if (BoothScreens.PrintingEnabled)
       str1 += ThemeManager.GetLocalizedString(384);
     else
       str1 += ThemeManager.GetLocalizedString(385);
-    Dialogs2.Show(str1, false, false, false);
+    Dialogs2.ShowMessage(str1, false, false, false);
     StartRequested = true;
     SettingsSaved = true;
     Close();
@@ -938,7 +938,7 @@ public sealed class CaptureSetupForm : Form
   {
     if (cmbStartPrinter.SelectedIndex == -1)
     {
-      Dialogs2.Show(ThemeManager.GetLocalizedString(321), false, false, false);
+      Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(321), false, false, false);
     }
     else
     {
@@ -961,10 +961,10 @@ public sealed class CaptureSetupForm : Form
       catch
       {
       }
-      double num2 = (double) BoothScreens.ToInt(PrintJob.paperWidth) / 100.0;
-      double num3 = (double) BoothScreens.ToInt(PrintJob.paperHeight) / 100.0;
-      Editor.MainWindow.Diagram.SetPaperWidth(num2);
-      Editor.MainWindow.Diagram.SetPaperHeight(num3);
+      double num2 = (double) PrintJob.paperWidth / 100.0;
+      double num3 = (double) PrintJob.paperHeight / 100.0;
+      Editor.MainWindow.Diagram.SetPageWidth(num2);
+      Editor.MainWindow.Diagram.SetPageHeight(num3);
       if (num1 > 1.0)
       {
         BoothScreens.StartImageWidth = 2000.0;
@@ -986,10 +986,10 @@ public sealed class CaptureSetupForm : Form
   private void OnStartPrinterChanged(object sender, EventArgs e)
   {
     PrintJob.InitPrinter(cmbStartPrinter.SelectedItem.ToString(), 0, "");
-    double num1 = (double) BoothScreens.ToInt(PrintJob.paperWidth) / 100.0;
-    double num2 = (double) BoothScreens.ToInt(PrintJob.paperHeight) / 100.0;
-    Editor.MainWindow.Diagram.SetPaperWidth(num1);
-    Editor.MainWindow.Diagram.SetPaperHeight(num2);
+    double num1 = (double) PrintJob.paperWidth / 100.0;
+    double num2 = (double) PrintJob.paperHeight / 100.0;
+    Editor.MainWindow.Diagram.SetPageWidth(num1);
+    Editor.MainWindow.Diagram.SetPageHeight(num2);
   }
 
   private void OnTimerLeave(object sender, EventArgs e)
@@ -999,7 +999,7 @@ public sealed class CaptureSetupForm : Form
 
   private void OnCountDownLeave(object sender, EventArgs e)
   {
-    BoothScreens.CountDownSeconds = BoothScreens.ReadNumber(txtCountDown, 1, 10);
+    BoothScreens.countdownSeconds = BoothScreens.ReadNumber(txtCountDown, 1, 10);
   }
 
   private void SetPrinterControlsVisible(bool visible)
@@ -1089,11 +1089,11 @@ public sealed class CaptureSetupForm : Form
   private void UpdateLanguageInfo()
   {
     languageShown = true;
-    lblLanguageDefault.Text = ThemeManager.GetLocalizedString(386) + ".\\Media\\Travel\\";
+    lblLanguageDefault.Text = ThemeManager.GetLocalizedString(386) + "\r\n";
     if (BoothScreens.LanguageId == -1)
     {
       Label label = lblLanguageDefault;
-      label.Text = label.Text + ThemeManager.GetLocalizedString(387) + ".\\Media\\Fonts\\" + BoothScreens.GetLanguageName(BoothScreens.DefaultLanguage);
+      label.Text = label.Text + ThemeManager.GetLocalizedString(387) + ":  " + BoothScreens.GetLanguageName(BoothScreens.DefaultLanguage);
     }
     else
       lblLanguageDefault.Text += BoothScreens.GetLanguageName(BoothScreens.LanguageId);
@@ -1101,7 +1101,7 @@ public sealed class CaptureSetupForm : Form
     lblLanguage2.Show();
     lblThemeBit1.Show();
     txtLanguage.Show();
-    txtLanguage.Text = BoothScreens.GetLanguageText(134);
+    txtLanguage.Text = BoothScreens.GetText(134);
   }
 
   private void OnLicenceLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -1165,7 +1165,7 @@ public sealed class CaptureSetupForm : Form
 
   private bool CheckFeature(RadioButton option, RadioButton fallback, int feature)
   {
-    if (!option.Checked || BoothScreens.IsFeatureLicensed(feature, true, true))
+    if (!option.Checked || BoothScreens.IsLicensedFor(feature, true, true))
       return true;
     fallback.Checked = true;
     return false;
@@ -1180,7 +1180,7 @@ public sealed class CaptureSetupForm : Form
   {
     if (!CheckFeature(rbCameraDigiCamControl, rbCameraDefault, 3))
       return;
-    BoothScreens.CameraKind = 1;
+    BoothScreens.CameraType = 1;
     UpdateCameraMode();
   }
 
@@ -1188,7 +1188,7 @@ public sealed class CaptureSetupForm : Form
   {
     if (!CheckFeature(rbCameraWinVideo, rbCameraDefault, 3))
       return;
-    BoothScreens.CameraKind = 2;
+    BoothScreens.CameraType = 2;
     UpdateCameraMode();
   }
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 public sealed class ChoiceForm : Form
 {
-	public static AppMode CurrentMode;
+	public static AppMode CurrentState;
 
 	private IContainer components;
 
@@ -77,7 +77,7 @@ public sealed class ChoiceForm : Form
 			Color backColor7 = (pictureBox2.BackColor = backColor6);
 			pictureBox.BackColor = backColor7;
 		}
-		if (!BoothScreens.CheckEdition(3, false, true))
+		if (!BoothScreens.IsLicensedFor(3, false, true))
 		{
 			RadioButton radioButton = option4Radio;
 			RadioButton radioButton2 = option6Radio;
@@ -85,13 +85,13 @@ public sealed class ChoiceForm : Form
 			Color color3 = (radioButton2.ForeColor = color);
 			radioButton.ForeColor = color3;
 		}
-		logoPictureBox.Image = BoothScreens.GetLogoImage(true);
-		CurrentMode = AppMode.None;
+		logoPictureBox.Image = BoothScreens.GetLogo(true);
+		CurrentState = AppMode.None;
 	}
 
 	private void cancelButton_Click(object sender, EventArgs e)
 	{
-		CurrentMode = AppMode.None;
+		CurrentState = AppMode.None;
 	}
 
 	private void SelectMode(AppMode mode)
@@ -100,28 +100,28 @@ public sealed class ChoiceForm : Form
 		BoothScreens.UseOptionC = flag2;
 		BoothScreens.UseOptionB = flag2;
 		BoothScreens.UseOptionA = flag2;
-		CurrentMode = mode;
-		switch (CurrentMode)
+		CurrentState = mode;
+		switch (CurrentState)
 		{
-		case AppMode.Choice2:
+		case AppMode.Portrait:
 			BoothScreens.UseOptionA = true;
 			break;
-		case AppMode.Choice3:
+		case AppMode.Video:
 			BoothScreens.UseOptionB = true;
 			break;
-		case AppMode.Choice4:
+		case AppMode.Template:
 			BoothScreens.UseOptionE = true;
 			break;
-		case AppMode.Choice5:
+		case AppMode.Simple:
 			BoothScreens.UseOptionA = (BoothScreens.UseOptionB = true);
 			break;
-		case AppMode.Choice6:
+		case AppMode.Kiosk:
 			BoothScreens.UseOptionB = true;
 			break;
-		case AppMode.Choice7:
+		case AppMode.Questionnaire:
 			BoothScreens.UseOptionD = true;
 			break;
-		case AppMode.Choice8:
+		case AppMode.Vote:
 			BoothScreens.UseOptionC = true;
 			break;
 		}
@@ -130,47 +130,47 @@ public sealed class ChoiceForm : Form
 
 	private void option1Radio_Click(object sender, EventArgs e)
 	{
-		SelectMode(AppMode.Choice1);
+		SelectMode(AppMode.Standard);
 	}
 
 	private void option2Radio_Click(object sender, EventArgs e)
 	{
-		SelectMode(AppMode.Choice2);
+		SelectMode(AppMode.Portrait);
 	}
 
 	private void option3Radio_Click(object sender, EventArgs e)
 	{
-		SelectMode(AppMode.Choice3);
+		SelectMode(AppMode.Video);
 	}
 
 	private void option5Radio_Click(object sender, EventArgs e)
 	{
-		SelectMode(AppMode.Choice5);
+		SelectMode(AppMode.Simple);
 	}
 
 	private void option8Radio_Click(object sender, EventArgs e)
 	{
-		SelectMode(AppMode.Choice8);
+		SelectMode(AppMode.Vote);
 	}
 
 	private void option7Radio_Click(object sender, EventArgs e)
 	{
-		SelectMode(AppMode.Choice7);
+		SelectMode(AppMode.Questionnaire);
 	}
 
 	private void option4Radio_Click(object sender, EventArgs e)
 	{
-		if (BoothScreens.CheckEdition(2, true, true))
+		if (BoothScreens.IsLicensedFor(2, true, true))
 		{
-			SelectMode(AppMode.Choice4);
+			SelectMode(AppMode.Template);
 		}
 	}
 
 	private void option6Radio_Click(object sender, EventArgs e)
 	{
-		if (BoothScreens.CheckEdition(3, true, true))
+		if (BoothScreens.IsLicensedFor(3, true, true))
 		{
-			SelectMode(AppMode.Choice6);
+			SelectMode(AppMode.Kiosk);
 		}
 	}
 
@@ -194,7 +194,7 @@ public sealed class ChoiceForm : Form
 
 	private void option4Picture_Click(object sender, EventArgs e)
 	{
-		if (BoothScreens.CheckEdition(2, true, true))
+		if (BoothScreens.IsLicensedFor(2, true, true))
 		{
 			option4Radio.Checked = true;
 			option4Radio_Click(null, null);
@@ -215,7 +215,7 @@ public sealed class ChoiceForm : Form
 
 	private void option6Picture_Click(object sender, EventArgs e)
 	{
-		if (BoothScreens.CheckEdition(3, true, true))
+		if (BoothScreens.IsLicensedFor(3, true, true))
 		{
 			option6Radio.Checked = true;
 			option6Radio_Click(null, null);
@@ -236,7 +236,7 @@ public sealed class ChoiceForm : Form
 
 	private void okButton_Click(object sender, EventArgs e)
 	{
-		if (CurrentMode == AppMode.Choice7)
+		if (CurrentState == AppMode.Questionnaire)
 		{
 			TextInputForm textInputForm = new TextInputForm();
 			textInputForm.ShowDialog();
@@ -245,9 +245,9 @@ public sealed class ChoiceForm : Form
 				Close();
 			}
 		}
-		else if (CurrentMode == AppMode.Choice4)
+		else if (CurrentState == AppMode.Template)
 		{
-			BoothScreens.SelectedItem = BoothScreens.ChooseItem(ref BoothScreens.SelectedItemName, BoothScreens.ItemFolder, true);
+			BoothScreens.SelectedItem = BoothScreens.ChooseItem(ref BoothScreens.SelectedItemName, BoothScreens.ItemsFolder, true);
 			if (BoothScreens.SelectedItem != null)
 			{
 				Close();
@@ -261,15 +261,15 @@ public sealed class ChoiceForm : Form
 
 	private void option9Radio_Click(object sender, EventArgs e)
 	{
-		if (BoothScreens.CheckEdition(2, true, true))
+		if (BoothScreens.IsLicensedFor(2, true, true))
 		{
-			SelectMode(AppMode.Choice9);
+			SelectMode(AppMode.Tablet);
 		}
 	}
 
 	private void option9Picture_Click(object sender, EventArgs e)
 	{
-		if (BoothScreens.CheckEdition(2, true, true))
+		if (BoothScreens.IsLicensedFor(2, true, true))
 		{
 			option9Radio.Checked = true;
 			option9Radio_Click(null, null);

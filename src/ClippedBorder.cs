@@ -74,7 +74,7 @@ public class ClippedBorder : Border
 				if (image.Stretch == Stretch.Uniform)
 				{
 					BitmapSource bitmapSource = (BitmapSource)image.Source;
-					BoothScreens.ScaleToFit(bitmapSource.PixelWidth, bitmapSource.PixelHeight, width, height, out var fittedWidth, out var fittedHeight);
+					BoothScreens.FitSize(bitmapSource.PixelWidth, bitmapSource.PixelHeight, width, height, out var fittedWidth, out var fittedHeight);
 					clipGeometry.Rect = new Rect((fittedWidth - width) / 2.0, (fittedHeight - height) / 2.0, width, height);
 				}
 				else
@@ -86,7 +86,7 @@ public class ClippedBorder : Border
 			{
 				if (mediaElement.Stretch == Stretch.Uniform)
 				{
-					BoothScreens.ScaleToFit(mediaElement.NaturalVideoWidth, mediaElement.NaturalVideoHeight, width, height, out var fittedWidth2, out var fittedHeight2);
+					BoothScreens.FitSize(mediaElement.NaturalVideoWidth, mediaElement.NaturalVideoHeight, width, height, out var fittedWidth2, out var fittedHeight2);
 					clipGeometry.Rect = new Rect((fittedWidth2 - width) / 2.0, (fittedHeight2 - height) / 2.0, width, height);
 				}
 				else

@@ -20,9 +20,9 @@ public sealed class ClockWindow : ButtonItem
         UpdateTime(null, null);
     }
 
-    public override void OnAttached()
+    public override void Activate()
     {
-        if (BoothScreens.IsFeatureAvailable(2, false, true))
+        if (BoothScreens.IsLicensedFor(2, false, true))
         {
             timer.Start();
         }
@@ -33,24 +33,24 @@ public sealed class ClockWindow : ButtonItem
         }
     }
 
-    public override void OnDetached()
+    public override void Release()
     {
         timer.Stop();
 
-        base.OnDetached();
+        base.Release();
     }
 
-    public override string GetDescription()
+    public override string DescribeState()
     {
         StringBuilder builder = new StringBuilder();
-        builder.AppendLine(base.GetDescription());
+        builder.AppendLine(base.DescribeState());
         builder.AppendLine(StringResolver.LookupString(1204601259) + IsCompact.ToString());
         builder.AppendLine(StringResolver.LookupString(1204601273) + ShowSeconds.ToString());
         builder.AppendLine(StringResolver.LookupString(1204601224) + ShowDate.ToString());
         return builder.ToString();
     }
 
-    public override void LoadSetting(string aspect, string s)
+    public override void SetProperty(string aspect, string s)
     {
         if (aspect == StringResolver.LookupString(1204601236))
         {
@@ -66,13 +66,13 @@ public sealed class ClockWindow : ButtonItem
         }
         else if (aspect != StringResolver.LookupString(1204570173))
         {
-            base.LoadSetting(aspect, s);
+            base.SetProperty(aspect, s);
         }
     }
 
-    public override void OnInitialized()
+    public override void Reset()
     {
-        base.OnInitialized();
+        base.Reset();
 
         this.SetFontSize(48d);
     }

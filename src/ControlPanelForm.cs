@@ -46,11 +46,15 @@ public sealed class ControlPanelForm : Form
     }
     public static void OpenForm()
     {
-        if (BoothScreens.bhc == 1 && IsOpened == false)
+        if (BoothScreens.CameraType == 1 && IsOpened == false)
         {
             IsOpened = NativeApi.lcq() == 0;
             if (IsOpened == true)
             {
+                if (CaptureSettings.KeyCodes.Count == 0)
+                {
+                    CaptureSettings.InitKeyCodes();
+                }
                 Instance = new ControlPanelForm();
                 Instance.Show();
             }
@@ -161,19 +165,19 @@ public sealed class ControlPanelForm : Form
     public bool IsRunningState()
     {
         if (IsWindowOpen() == false) { return false; }
-        return Window.LiveView.fdz();
+        return Window.LiveView.IsEmulatorRunning();
     }
     public bool IsPaused()
     {
         if (IsWindowOpen() == false) { return true; }
-        return Window.LiveView.fea();
+        return Window.LiveView.IsCaptureEnabled();
 
     }
     public void InvokeActionOne()
     {
         if (IsWindowOpen() == true)
         {
-            Window.LiveView.lqj();
+            Window.LiveView.StartEmulation();
 
         }
     }
@@ -181,28 +185,28 @@ public sealed class ControlPanelForm : Form
     {
         if (IsWindowOpen() == true)
         {
-            Window.LiveView.lqk();
+            Window.LiveView.StopEmulation();
         }
     }
     public void PrepareActive()
     {
         if (IsWindowOpen() == true)
         {
-            Window.LiveView.feb();
+            Window.LiveView.SuspendCapture();
         }
     }
     public void PrepareInactive()
     {
         if (IsWindowOpen() == true)
         {
-            Window.LiveView.fec();
+            Window.LiveView.ResumeCapture();
         }
     }
     public bool TryActionThree()
     {
         if (IsWindowOpen() == true)
         {
-            Window.LiveView.fed();
+            Window.LiveView.TriggerReset();
             return true;
         }
         return false;
@@ -211,7 +215,7 @@ public sealed class ControlPanelForm : Form
     {
         if (IsWindowOpen() == true)
         {
-            Window.LiveView.fee();
+            Window.LiveView.ToggleSpeed();
             return true;
         }
         return false;
@@ -220,7 +224,7 @@ public sealed class ControlPanelForm : Form
     {
         if (IsWindowOpen() == true)
         {
-            Window.LiveView.fef();
+            Window.LiveView.CancelSpeedChange();
             return true;
         }
         return false;
@@ -229,7 +233,7 @@ public sealed class ControlPanelForm : Form
     {
         if (IsWindowOpen() == true)
         {
-            Window.LiveView.fdz(text);
+            Window.LiveView.SendKeyByName(text);
             return true;
         }
         return false;
@@ -238,7 +242,7 @@ public sealed class ControlPanelForm : Form
     {
         if (IsWindowOpen() == true)
         {
-            Window.LiveView.fea(text);
+            Window.LiveView.SetRegionCode(text);
             return true;
         }
         return false;

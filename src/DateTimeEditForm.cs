@@ -76,7 +76,7 @@ public sealed class DateTimeEditForm : Form
         this.ZoneNames.Add(256, StringResolver.LookupString(1204564728));
         this.ZoneNames.Add(0xFFFFFFFF, StringResolver.LookupString(1204566456));
         this.camera = camera;
-        this.cameraRef = this.camera.GetContext().GetHandle();
+        this.cameraRef = this.camera.GetContext().Handle();
 
         this.InitializeComponent();
 
@@ -91,15 +91,15 @@ public sealed class DateTimeEditForm : Form
         int i;
         for (i = 0; i < this.timeZoneList.Count; i++) {
             string tValue;
-            if (this.ZoneNames.TryGetValue((uint) (this.timeZoneList.Items[i] >> 16), out tValue))
+            if (this.ZoneNames.TryGetValue((uint) (this.timeZoneList.Values[i] >> 16), out tValue))
             {
                 if (!tValue.Equals(StringResolver.LookupString(1204566456)))
                 {
                     this.comboTimeZone.Items.Add(tValue);
-                    if ((long) this.timeZone == this.timeZoneList.Items[i])
+                    if ((long) this.timeZone == this.timeZoneList.Values[i])
                     {
                         this.comboTimeZone.SelectedIndex = i;
-                        this.timeZone = (uint) this.timeZoneList.Items[i];
+                        this.timeZone = (uint) this.timeZoneList.Values[i];
                         this.shownTimeZone = this.timeZone;
                     }
                 }
@@ -133,7 +133,7 @@ public sealed class DateTimeEditForm : Form
     private void OnOkClick(object sender, EventArgs e)
     {
         int index = this.comboTimeZone.SelectedIndex;
-        uint tz = (uint) this.timeZoneList.Items[index];
+        uint tz = (uint) this.timeZoneList.Values[index];
         if (this.timeZone != tz)
         {
             NativeApi.SetPropertyData(this.cameraRef, PropTimeZone, 0, 4, tz);
@@ -198,7 +198,7 @@ public sealed class DateTimeEditForm : Form
     private void OnTimeZoneCommitted(object sender, EventArgs e)
     {
         int index = this.comboTimeZone.SelectedIndex;
-        uint tz = (uint) this.timeZoneList.Items[index];
+        uint tz = (uint) this.timeZoneList.Values[index];
         
         if (this.shownTimeZone != tz)
         {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Editor;
 using System.Text;
 
 public class DisplayTarget
@@ -52,7 +53,7 @@ public class DisplayTarget
     /// </summary>
     public HashSet<System.Windows.Forms.PictureBox> PictureBoxes = new HashSet<System.Windows.Forms.PictureBox>();
 
-    public HashSet<System.Windows.Controls.Image> Images = new HashSet<System.Windows.Controls.Image>();
+    public HashSet<object> Images = new HashSet<object>();
 
     public bool IsEnabled = true;
 
@@ -245,7 +246,7 @@ public class DisplayTarget
         IsDrawn = false;
         SetText(string.Empty);
 
-        string path = BoothScreens.ResourceFolder;
+        string path = BoothScreens.resourceFolder;
         if (this == Extra)
         {
             path += StringResolver.LookupString(1204583390);
@@ -268,6 +269,11 @@ public class DisplayTarget
     public virtual void SetText(string value)
     {
         Text = value;
+    }
+
+    public virtual bool TakePhoto(string path)
+    {
+        return false;
     }
     #region ===Method===
 
@@ -889,7 +895,7 @@ public class DisplayTarget
             {
                 Dialogs2.ShowMessage(caption + StringResolver.LookupString(1204576752) + ThemeManager.GetLocalizedString(1123), false, false, false);
             }
-            BoothScreens.AddLogEntry(0, 0, caption + ThemeManager.GetLocalizedString(1124));
+            BoothScreens.WriteLog(0, 0, caption + ThemeManager.GetLocalizedString(1124));
             return false;
         }
 
@@ -910,7 +916,7 @@ public class DisplayTarget
                 {
                     Dialogs2.ShowMessage(caption + StringResolver.LookupString(1204576752) + ThemeManager.GetLocalizedString(1125) + StringResolver.LookupString(1204564566) + videoWidth.ToString() + StringResolver.LookupString(1204583228) + videoHeight.ToString() + StringResolver.LookupString(1204576752) + ThemeManager.GetLocalizedString(1126), false, false, false);
                 }
-                BoothScreens.AddLogEntry(0, 0, caption + ThemeManager.GetLocalizedString(1127));
+                BoothScreens.WriteLog(0, 0, caption + ThemeManager.GetLocalizedString(1127));
                 return false;
             }
             if (Preview == null)

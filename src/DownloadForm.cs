@@ -62,7 +62,7 @@ public sealed class DownloadForm : Form
         client.DownloadProgressChanged += OnDownloadProgressChanged;
         client.DownloadFileCompleted += OnDownloadFileCompleted;
         this.autoStart = autoStart;
-        pictureBox.Image = (Image)BoothScreens.lla(true);
+        pictureBox.Image = (Image)BoothScreens.GetLogo(true);
     }
 
     private void OnDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
@@ -70,7 +70,7 @@ public sealed class DownloadForm : Form
         HideBusy();
         if (e.Error != null && !e.Cancelled)
         {
-            Dialogs2.adc(ThemeManager.GetLocalizedString(560) + StringResolver.LookupString(1204579411) + e.Error.ToString(), false, false, false);
+            Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(560) + StringResolver.LookupString(1204579411) + e.Error.ToString(), false, false, false);
             Succeeded = false;
         }
         else
@@ -79,7 +79,7 @@ public sealed class DownloadForm : Form
         }
         if (Succeeded && showSuccessMessage)
         {
-            Dialogs2.adc(itemName + StringResolver.LookupString(1204564566) + ThemeManager.GetLocalizedString(561), false, false, false);
+            Dialogs2.ShowMessage(itemName + StringResolver.LookupString(1204564566) + ThemeManager.GetLocalizedString(561), false, false, false);
             BoothScreens.bhu = DestinationPath;
         }
         Close();
@@ -154,7 +154,7 @@ public sealed class DownloadForm : Form
     {
         if (e.CloseReason == CloseReason.UserClosing && loadingCircle.Visible)
         {
-            if (Dialogs2.adc(ThemeManager.GetLocalizedString(563)))
+            if (Dialogs2.Confirm(ThemeManager.GetLocalizedString(563)))
             {
                 client.CancelAsync();
                 CancelAndClose();

@@ -46,7 +46,7 @@ public sealed class DualBufferSelector : ItemEntry
 
     public DualBufferSelector(bool x)
     {
-        fkw = LayoutMode.WebPageSlideshow;
+        Mode = LayoutMode.Selector;
         firstPanel = new BrowserPanel(x);
         secondPanel = new BrowserPanel(x);
         this.ayo(firstPanel, secondPanel, true);
@@ -65,9 +65,9 @@ public sealed class DualBufferSelector : ItemEntry
         secondPanel.NavigateToLocalPage();
     }
 
-    public override int __n7f8079d0be91c11296a419de()
+    public override int GetMode()
     {
-        return firstPanel.__n7f8079d0be91c11296a419de();
+        return firstPanel.GetMode();
     }
 
     public override void __n10e5c56dd2d32abb7c329923(int x)
@@ -87,9 +87,9 @@ public sealed class DualBufferSelector : ItemEntry
         firstPanel.ApplyEdgeVisibility(x);
     }
 
-    public override bool __nc14660d64d4c503106be5868()
+    public override bool IsKeyboardEnabled()
     {
-        return firstPanel.__nc14660d64d4c503106be5868();
+        return firstPanel.IsKeyboardEnabled();
     }
 
     public override void SetInteractive(bool x)
@@ -142,15 +142,15 @@ public sealed class DualBufferSelector : ItemEntry
         firstPanel.__na610d280d969361a65018b57(x);
     }
 
-    public override void __n9effd7ac62987af3ee3be4cd()
+    public override void Activate()
     {
         if (BoothScreens.bqy)
         {
             return;
         }
-        fir.lpx();
+        fir.Stop();
         ayi.Clear();
-        if (ayc == 3)
+        if (EntryType == 3)
         {
             string[] array = BoothScreens.GetFilePaths(ayd, StringResolver.LookupString(1204601499), SearchOption.TopDirectoryOnly, 0);
             for (int i = 0; i < array.Length; i++)
@@ -160,9 +160,9 @@ public sealed class DualBufferSelector : ItemEntry
         }
         else
         {
-            for (int j = 0; j < ayj.Count; j++)
+            for (int j = 0; j < Options.Count; j++)
             {
-                ayi.Add(ayj[j]);
+                ayi.Add(Options[j]);
             }
         }
         ayl = false;
@@ -188,13 +188,14 @@ public sealed class DualBufferSelector : ItemEntry
                 firstPanel.NavigateTo(ayi[ayk]);
             }
         }
-        base.__n9effd7ac62987af3ee3be4cd();
+        base.Activate();
     }
 
-    public override void __nff659efcdf3079a89cbd6656(double x)
+    public override void SetPadding(double x)
     {
-        base.__nff659efcdf3079a89cbd6656(x);
-        firstPanel.fmn = secondPanel.fmn = x;
+        base.SetPadding(x);
+        firstPanel.SetPadding(x);
+        secondPanel.SetPadding(x);
     }
 
     public override string DescribeState()
@@ -202,11 +203,11 @@ public sealed class DualBufferSelector : ItemEntry
         return string.Concat(base.DescribeState(), lqz());
     }
 
-    public override void ApplySetting(string x, string y)
+    public override void SetProperty(string x, string y)
     {
         if (!this.fnb(x, y))
         {
-            base.ApplySetting(x, y);
+            base.SetProperty(x, y);
         }
     }
 

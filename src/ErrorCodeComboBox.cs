@@ -95,7 +95,7 @@ internal sealed class ErrorCodeComboBox : LookupComboBox, IMessageHandler
         if (SelectedItem != null)
         {
             var value = (uint)items.Values[this.SelectedIndex];
-            dispatcher.Raise(Commands.CommandId.SetPropertyValue, (IntPtr)value);
+            dispatcher.Raise(Commands.CommandId.SetTv, (IntPtr)value);
         }
     }
 

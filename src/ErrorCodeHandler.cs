@@ -5,7 +5,7 @@ sealed class ErrorCodeHandler : ThreadSafeLabel, IMessageHandler
     }
     public void HandleMessage(EventSource source, ErrorReport report)
     {
-        if (report.ioc == ErrorReport.MessageKind.PropertyChanged && (int)report.iod == 8 && report.ioc == ErrorReport.MessageKind.PropertyChanged)
+        if (report.Kind == ErrorReport.MessageKind.PropertyChanged && (int)report.Parameter == 8 && report.Kind == ErrorReport.MessageKind.PropertyChanged)
         {
             CameraProperties properties = (CameraProperties)source;
             string text = "";

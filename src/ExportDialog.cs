@@ -40,11 +40,11 @@ public sealed class ExportDialog : Form
 	public ExportDialog()
 	{
 		this.InitializeComponent();
-        BoothScreens.ExportChoice = 0;
+        BoothScreens.StartupAction = 0;
 		ThemeManager.ApplyDarkTheme((System.Windows.Forms.Form)this);
-		this.fileLabel.Text = ThemeManager.GetLocalizedString(5) + Path.GetFileNameWithoutExtension(BoothScreens.EventFilePath);
-		this.toolTip.SetToolTip((Control)this.fileLabel, BoothScreens.EventFilePath);
-		if (!BoothScreens.IsFeatureAvailable(3, false, true))
+		this.fileLabel.Text = ThemeManager.GetLocalizedString(5) + Path.GetFileNameWithoutExtension(BoothScreens.EventFile);
+		this.toolTip.SetToolTip((Control)this.fileLabel, BoothScreens.EventFile);
+		if (!BoothScreens.IsLicensedFor(3, false, true))
 		{
 			this.exportButton.ForeColor = ThemeManager.GetTextColor();
 		}
@@ -71,15 +71,15 @@ public sealed class ExportDialog : Form
 	}
 	private void ExportButton_Click(object sender, global::System.EventArgs e)
 	{
-		if (BoothScreens.IsFeatureAvailable(3, true, false))
+		if (BoothScreens.IsLicensedFor(3, true, false))
 		{
 			if (!this.confirmCheckBox.Checked)
 			{
 				Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(97), false, false, false);
 				return;
 			}
-			BoothScreens.ExportFilePath = BoothScreens.ShowSaveFileDialog(BoothScreens.ExportFolder, Path.GetFileNameWithoutExtension(BoothScreens.EventFilePath), BoothScreens.ExportFileFilter);
-			if (BoothScreens.ExportFilePath != string.Empty)
+			BoothScreens.PackagePath = BoothScreens.ShowSaveFileDialog(BoothScreens.ExportFolder, Path.GetFileNameWithoutExtension(BoothScreens.EventFile), BoothScreens.ExportFileFilter);
+			if (BoothScreens.PackagePath != string.Empty)
 			{
 				if (this.firstFormatRadioButton.Checked)
 				{
@@ -93,7 +93,7 @@ public sealed class ExportDialog : Form
 				{
                     BoothScreens.ExportFormat = 2;
 				}
-                BoothScreens.ExportChoice = 1;
+                BoothScreens.StartupAction = 1;
 				this.Close();
 			}
 		}
@@ -108,8 +108,8 @@ public sealed class ExportDialog : Form
 		string[] files = BoothScreens.ShowOpenFileDialog(ref folder, BoothScreens.ExportFileFilter, false);
 		if (files != null)
 		{
-			BoothScreens.ExportFilePath = files[0];
-            BoothScreens.ExportChoice = 2;
+			BoothScreens.PackagePath = files[0];
+            BoothScreens.StartupAction = 2;
 			this.Close();
 		}
 	}

@@ -4,7 +4,7 @@ public static partial class FaceDetector
 {
     public static bool IsReady = false;
 
-    private static System.Drawing.Rectangle[] faces;
+    private static System.Drawing.Rectangle[] faces = new System.Drawing.Rectangle[0];
     private static int frameWidth, frameHeight, scaledWidth, scaledHeight;
     private static double scaleFactor;
     private static uint frameBytes;
@@ -16,7 +16,7 @@ public static partial class FaceDetector
     public static Emgu.CV.Mat CurrentFrame;
     private static Emgu.CV.CascadeClassifier classifier = null;
 
-    [System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint = "CopyMemory")]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory")]
     private static extern void CopyMemory(IntPtr destination, IntPtr source, uint length);
 
     public sealed class OverlayEntry
@@ -44,6 +44,71 @@ public static partial class FaceDetector
 
             Region = region;
             IsActive = true;
+        }
+
+        // Tracking: matches this pass's detections to the regions of the last passes, so that regions[i]
+        // follows faces[i]. A detection takes the nearest unmatched region whose centre lies within the
+        // face's size; a region missed more than MaxMisses passes in a row is dropped.
+        public static void UpdateRegions(System.Collections.Generic.List<FaceRegion> regions, System.Drawing.Rectangle[] faces)
+        {
+            const int MaxMisses = 5;
+            System.Collections.Generic.List<FaceRegion> unmatched = new System.Collections.Generic.List<FaceRegion>(regions);
+            System.Collections.Generic.List<FaceRegion> tracked = new System.Collections.Generic.List<FaceRegion>();
+            foreach (System.Drawing.Rectangle face in faces)
+            {
+                FaceRegion nearest = null;
+                double nearestDistance = double.MaxValue;
+                foreach (FaceRegion candidate in unmatched)
+                {
+                    double dx = (candidate.Region.X + candidate.Region.Width / 2.0) - (face.X + face.Width / 2.0);
+                    double dy = (candidate.Region.Y + candidate.Region.Height / 2.0) - (face.Y + face.Height / 2.0);
+                    double distance = Math.Sqrt(dx * dx + dy * dy);
+                    if (distance < nearestDistance && distance <= Math.Max(face.Width, face.Height))
+                    {
+                        nearest = candidate;
+                        nearestDistance = distance;
+                    }
+                }
+
+                if (nearest == null)
+                {
+                    tracked.Add(new FaceRegion(face));
+                    continue;
+                }
+
+                unmatched.Remove(nearest);
+                nearest.Follow(face);
+                tracked.Add(nearest);
+            }
+
+            foreach (FaceRegion region in unmatched)
+            {
+                region.IsActive = false;
+                if (++region.missCount <= MaxMisses)
+                    tracked.Add(region);
+            }
+
+            regions.Clear();
+            regions.AddRange(tracked);
+        }
+
+        // The region becomes the mean of its last detections.
+        private void Follow(System.Drawing.Rectangle face)
+        {
+            Array.Copy(history, 1, history, 0, history.Length - 1);
+            history[history.Length - 1] = face;
+            int x = 0, y = 0, width = 0, height = 0;
+            foreach (System.Drawing.Rectangle entry in history)
+            {
+                x += entry.X;
+                y += entry.Y;
+                width += entry.Width;
+                height += entry.Height;
+            }
+
+            Region = new System.Drawing.Rectangle(x / history.Length, y / history.Length, width / history.Length, height / history.Length);
+            IsActive = true;
+            missCount = 0;
         }
     }
 
@@ -187,7 +252,7 @@ public static partial class FaceDetector
         {
             if (height > 200)
             {
-                BoothScreens.FitToBox(width, height, 360, 200, out scaledWidth, out scaledHeight);
+                BoothScreens.FitSize(width, height, 360, 200, out scaledWidth, out scaledHeight);
                 scaleFactor = (double) frameHeight / scaledHeight;
             }
         }
@@ -195,7 +260,7 @@ public static partial class FaceDetector
         {
             if (width > 200)
             {
-                BoothScreens.FitToBox(width, height, 200, 360, out scaledWidth, out scaledHeight);
+                BoothScreens.FitSize(width, height, 200, 360, out scaledWidth, out scaledHeight);
                 scaleFactor = (double) frameHeight / scaledHeight;
             }
         }

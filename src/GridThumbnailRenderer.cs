@@ -9,7 +9,7 @@ public class GridThumbnailRenderer : Command
     public GridThumbnailRenderer()
     {
 
-        Mode = LayoutMode.GridThumbnails;
+        Mode = LayoutMode.Grid;
     }
 
     #region ===Main===
@@ -35,19 +35,19 @@ public class GridThumbnailRenderer : Command
         if (UseFrameImage()) {
             if (FrameInset() > imageMargin) imageMargin = FrameInset();
             if (File.Exists(FrameImagePath())) {
-                frameImage = ImageLoader.LoadImageSource(FrameImagePath());
+                frameImage = ImageLoader.LoadImage(FrameImagePath());
                 hasFrame = true;
             }
         }
 
-        if (imagePaths.Count == 0)
+        if (Items.Count == 0)
         {
             if (hasFrame)
             {
                 dc.DrawImage(frameImage, new System.Windows.Rect(imageMargin - FrameInset(), imageMargin - FrameInset(), CellWidth() + FrameInset() * 2, CellHeight() + FrameInset() * 2));
             }
 
-            ImageSource noneImage = ImageLoader.LoadImageSource(BoothScreens.NoImagePath);
+            ImageSource noneImage = ImageLoader.LoadImage(BoothScreens.NoImagePath);
             if (StretchToCell())
             {
 
@@ -57,7 +57,7 @@ public class GridThumbnailRenderer : Command
             }
             else {
                 double fitWidth, fitHeight;
-                BoothScreens.FitWithinBounds(BoothScreens.ThumbnailWidth, BoothScreens.ThumbnailHeight, CellWidth(), CellHeight(), out fitWidth, out fitHeight);
+                BoothScreens.FitSize(BoothScreens.ThumbnailWidth, BoothScreens.ThumbnailHeight, CellWidth(), CellHeight(), out fitWidth, out fitHeight);
                 dc.DrawImage(noneImage, new System.Windows.Rect(imageMargin + (CellWidth() - fitWidth) / 2, imageMargin + (CellHeight() - fitHeight) / 2, fitWidth, fitHeight));
                 drawnWidths.Add(fitWidth);
                 drawnHeights.Add(fitHeight);
@@ -81,7 +81,7 @@ public class GridThumbnailRenderer : Command
                     y = i / ColumnCount();
                 }
 
-                if (index < imagePaths.Count)
+                if (index < Items.Count)
                 {
 
                     if (hasFrame)
@@ -89,21 +89,21 @@ public class GridThumbnailRenderer : Command
                         dc.DrawImage(frameImage, new System.Windows.Rect(imageMargin + x * (CellWidth() + CellSpacing()) - FrameInset(), imageMargin + y * (CellHeight() + CellSpacing()) - FrameInset(), CellWidth() + FrameInset() * 2, CellHeight() + FrameInset() * 2));
                     }
 
-                    if (File.Exists(imagePaths[index]))
+                    if (File.Exists(Items[index]))
                     {
                         dc.PushClip(new System.Windows.Media.RectangleGeometry(new System.Windows.Rect(imageMargin + x * (CellWidth() + CellSpacing()), imageMargin + y * (CellHeight() + CellSpacing()), CellWidth(), CellHeight()), ((DrawableElement)this).CornerRadius(), ((DrawableElement)this).CornerRadius()));
                         ImageSource image;
-                        if (BoothScreens.IsPhotoFileName(imagePaths[index]))
+                        if (BoothScreens.IsPhotoFileName(Items[index]))
                         {
-                            image = ImageLoader.LoadImageSource(imagePaths[index]);
+                            image = ImageLoader.LoadImage(Items[index]);
                         }
                         else
                         {
-                            if (!File.Exists(imagePaths[index] + StringResolver.LookupString(1204564247)))
+                            if (!File.Exists(Items[index] + StringResolver.LookupString(1204564247)))
                             {
-                                VideoThumbnails.SaveThumbnail(imagePaths[index], 1);
+                                VideoThumbnails.SaveThumbnail(Items[index], 1);
                             }
-                            image = ImageLoader.LoadImageSource(imagePaths[index] + StringResolver.LookupString(1204564247));
+                            image = ImageLoader.LoadImage(Items[index] + StringResolver.LookupString(1204564247));
                         }
 
                         if (StretchToCell())
@@ -121,7 +121,7 @@ public class GridThumbnailRenderer : Command
                         else {
                             double fitWidth;
                             double fitHeight;
-                            BoothScreens.FitWithinBounds(BoothScreens.ThumbnailWidth, BoothScreens.ThumbnailHeight, CellWidth(), CellHeight(), out fitWidth, out fitHeight);
+                            BoothScreens.FitSize(BoothScreens.ThumbnailWidth, BoothScreens.ThumbnailHeight, CellWidth(), CellHeight(), out fitWidth, out fitHeight);
 
                             dc.PushOpacity(0.01);
                             dc.DrawRectangle(new SolidColorBrush(Colors.White), null, new Rect(imageMargin + x * (CellWidth() + CellSpacing()) + (CellWidth() - fitWidth) / 2, imageMargin + y * (CellHeight() + CellSpacing()) + (CellHeight() - fitHeight) / 2, fitWidth, fitHeight));

@@ -37,7 +37,7 @@ public sealed class HitTestImage : System.Windows.Controls.Image
 	public bool LoadImage (string path, int size)
 	{
 		this.ClearImage ();
-		this.Source=(ImageSource) ImageLoader.LoadScaled (path, size);
+		this.Source=(ImageSource) ImageLoader.LoadImage(path, size);
 		if (this.Source==null)
 			return false;
 		this.CacheBitmapInfo ();

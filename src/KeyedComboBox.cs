@@ -46,8 +46,8 @@ internal sealed class KeyedComboBox : LookupComboBox, IMessageHandler
     protected override void OnSelectionChangeCommitted(EventArgs e)
     {
         if (SelectedItem != null) {
-            uint id = (uint)items.Entries[this.SelectedIndex];
-            dispatcher.Raise(Commands.CommandId.SetPropertyValue, (IntPtr)id);
+            uint id = (uint)items.Values[this.SelectedIndex];
+            dispatcher.Raise(Commands.CommandId.SetWhiteBalance, (IntPtr)id);
         }
     }
 
@@ -59,7 +59,7 @@ internal sealed class KeyedComboBox : LookupComboBox, IMessageHandler
             return;
         }
 
-        uint evt = (uint)(int)report.Value;
+        uint evt = (uint)(int)report.Parameter;
         if (evt == 262u) {
             uint value = li.ShutterSpeed();
             switch (e) {

@@ -119,7 +119,7 @@ public sealed class KeypadControl : OptionPanel
 				break;
 			case 2:
 			{
-				RichTextBox richTextBox = AppState.MainWindow.FocusedInput as RichTextBox;
+				RichTextBox richTextBox = Editor.MainWindow.ResultBox as RichTextBox;
 				if (richTextBox != null)
 				{
 					richTextBox.Document.Blocks.Clear();

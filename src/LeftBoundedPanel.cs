@@ -2,12 +2,12 @@ public sealed class LeftBoundedPanel : GridThumbnailRenderer
 {
     public LeftBoundedPanel()
     {
-        Layout = LayoutMode.ThumbnailColumn;
+        Mode = LayoutMode.BoundedPanel;
     }
 
-    public override void OnLoaded()
+    public override void Prepare()
     {
-        base.OnLoaded();
+        base.Prepare();
         RenderThumbnails();
     }
 
@@ -15,7 +15,7 @@ public sealed class LeftBoundedPanel : GridThumbnailRenderer
     {
         set
         {
-            if (BoothScreens.IsScreenActive(3, false, true))
+            if (BoothScreens.IsLicensedFor(3, false, true))
             {
                 base.Left = value;
                 return;

@@ -344,7 +344,7 @@ public static class LicenseManager
 
 	public static bool StartActivation(bool wait)
 	{
-		if (!BoothScreens.CheckInternetConnection(wait))
+		if (!BoothScreens.HasInternetConnection(wait))
 		{
 			return false;
 		}

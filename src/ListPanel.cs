@@ -10,8 +10,8 @@ public sealed class ListPanel : DrawableElement
 
     public ListPanel()
     {
-        SetContent(ContentGrid);
-        ContentGrid.Children.Add(listBox);
+        SetContent(ContentCanvas);
+        ContentCanvas.Children.Add(listBox);
         listBox.MouseUp += OnListMouseUp;
     }
 
@@ -25,24 +25,24 @@ public sealed class ListPanel : DrawableElement
         listBox.Items.Add(text);
         if (listBox.Items.Count > 3)
         {
-            UpdateLayoutOnSpacing(((DrawableElement)Source).GetHeight() * 3d);
+            SetHeight(((DrawableElement)Source).GetHeight() * 3d);
         }
         else
         {
-            UpdateLayoutOnSpacing(((DrawableElement)Source).GetHeight() * listBox.Items.Count);
+            SetHeight(((DrawableElement)Source).GetHeight() * listBox.Items.Count);
         }
         ElementExtensions.Show(this);
     }
 
-    public override void UpdateLayoutOnSize(double value)
+    public override void SetWidth(double value)
     {
-        base.UpdateLayoutOnSize(value);
+        base.SetWidth(value);
         FitChild(listBox);
     }
 
-    public override void UpdateLayoutOnSpacing(double value)
+    public override void SetHeight(double value)
     {
-        base.UpdateLayoutOnSpacing(value);
+        base.SetHeight(value);
         FitChild(listBox);
     }
 
@@ -85,27 +85,27 @@ public sealed class ListPanel : DrawableElement
         listBox.Foreground = GetForegroundBrush();
     }
 
-    public override void SetTransparency(int value)
+    public override void SetFillOpacity(int value)
     {
-        base.SetTransparency(value);
+        base.SetFillOpacity(value);
         UpdateForeground();
     }
 
-    public override void SetForegroundColor(Color value)
+    public override void SetForeColor(Color value)
     {
-        base.SetForegroundColor(value);
+        base.SetForeColor(value);
         UpdateForeground();
     }
 
-    public override void SetBackgroundColor(Color value)
+    public override void SetBackColor(Color value)
     {
-        base.SetBackgroundColor(value);
+        base.SetBackColor(value);
         UpdateForeground();
     }
 
-    public override void SetBrightness(int value)
+    public override void SetFillMode(int value)
     {
-        base.SetBrightness(value);
+        base.SetFillMode(value);
         UpdateForeground();
     }
 

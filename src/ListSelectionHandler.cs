@@ -115,30 +115,30 @@ internal sealed class ListSelectionHandler : LookupComboBox, IMessageHandler
 	{
 		if (base.SelectedItem != null)
 		{
-			uint value = (uint)itemList.ldt[base.SelectedIndex];
+			uint value = (uint)itemList.Values[base.SelectedIndex];
 			dispatcher.Raise(Commands.CommandId.SetSelectedValue, (IntPtr)(long)value);
 		}
 	}
 
-	public void __n523b01e8d6fe0bcac957a357(EventSource source, ErrorReport message)
+	public void HandleMessage(EventSource source, ErrorReport message)
 	{
 		CameraProperties camera = (CameraProperties)source;
-		switch (message.ioc)
+		switch (message.Kind)
 		{
 		case ErrorReport.MessageKind.PropertyChanged:
 		case ErrorReport.MessageKind.PropertyDescChanged:
 		{
-			if ((IntPtr)message.iod != (IntPtr)16778275)
+			if (message.Parameter != (IntPtr)16778275)
 			{
 				break;
 			}
 			uint value = camera.DeviceId();
-			if (message.ioc == ErrorReport.MessageKind.PropertyDescChanged)
+			if (message.Kind == ErrorReport.MessageKind.PropertyDescChanged)
 			{
 				itemList = camera.Sensor();
 				if (camera.Sharpness() == 0)
 				{
-					itemList.lds = 0;
+					itemList.Count = 0;
 				}
 				RefreshItems(ref itemList);
 			}

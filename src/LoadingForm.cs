@@ -27,8 +27,8 @@ public sealed class LoadingForm : Form
         }
         PrefixProgress += ThemeManager.GetLocalizedString(19998);
         SetMessage(String.Empty);
-        Logo.Image = (Image)BoothScreens.GetLogoImage(true);
-        BoothScreens.IsLoading = true;
+        Logo.Image = (Image)BoothScreens.GetLogo(true);
+        BoothScreens.IsConverting = true;
         loadingCircle1.Active = true;
         if (ThemeManager.IsDarkTheme)
         {
@@ -51,7 +51,7 @@ public sealed class LoadingForm : Form
 
     private void Timer1_Tick(object sender, EventArgs e)
     {
-        if (BoothScreens.IsLoading == false) {
+        if (BoothScreens.IsConverting == false) {
             Timer1.Stop();
             Close();
         }

@@ -25,11 +25,11 @@ public class LookupComboBox : System.Windows.Forms.ComboBox
     protected void RefreshItems(ref NativeApi.ItemList list)
     {
         if (this.InvokeRequired) { this.Invoke(new RefreshItemsInvoker(RefreshItems), new object[] { list }); return; }
-        this.Enabled = list.lds != 0;
+        this.Enabled = list.Count != 0;
         Items.Clear();
-        for (int i = 0; i < list.lds; i++)
+        for (int i = 0; i < list.Count; i++)
         {
-            string name; if (ItemNames.TryGetValue((UInt32)list.ldt[i], out name) && !name.Equals("選択無し"))
+            string name; if (ItemNames.TryGetValue((UInt32)list.Values[i], out name) && !name.Equals("選択無し"))
             {
                 this.Items.Add(name);
             }

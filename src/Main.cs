@@ -75,7 +75,7 @@ internal static class ApplicationBootstrap {
         ThemeManager.LoadMode();
         BoothScreens.InitializeFolders();
         BoothScreens.LoadDeviceLists();
-        BoothScreens.LoadFontList();
+        BoothScreens.LoadInstalledFonts();
         BoothScreens.LocalizedKeyword = ThemeManager.GetLocalizedString(20056).ToLower();
         BoothScreens.ApplyLanguage();
         LicenseManager.ResetRemote();
@@ -208,13 +208,13 @@ public sealed class RecordingController : VidGrabNoForm.VideoGrabberWPF {
         BoothScreens.WriteLog(0, severity, e.infoMsg);
     }
     private void HandleAudioPeak(object sender, VidGrabNoForm.TOnAudioPeakEventArgs e) {
-        Editor.MainWindow.Timeline.SetLevel((int)Math.Round((e.left_Percent + e.right_Percent) / 2d));
+        Editor.MainWindow.Timeline.SetPercent((int)Math.Round((e.left_Percent + e.right_Percent) / 2d));
     }
     public bool CaptureFrameToFile(string fileName) {
-        base.CaptureFrameTo(VidGrabNoForm.TFrameCaptureDest.fcFile, fileName);
+        base.CaptureFrameTo(VidGrabNoForm.TFrameCaptureDest.fc_JpegFile, fileName);
         if (System.IO.File.Exists(fileName)) {
             if (DisplayTarget.Primary.Order == 4)
-                BoothScreens.ConvertImageFile(fileName, ImageFormat.Bmp);
+                BoothScreens.SaveAsFormat(fileName, ImageFormat.Bmp);
             return true;
         }
         return false;
@@ -229,7 +229,7 @@ public sealed class RecordingController : VidGrabNoForm.VideoGrabberWPF {
         if (BoothScreens.UseExternalRecorder) {
             BoothScreens.ExternalRecorder.StartRecording(file, audioPreview);
         } else {
-            base.VideoDevice = base.FindIndexInListByName(base.VideoDevices, source.GetDeviceName(), false, true);
+            base.VideoDevice = base.FindIndexInListByName(base.VideoDevices, source.GetText(), false, true);
             if (audioPreview) {
                 base.AudioDevice = base.FindIndexInListByName(base.AudioDevices, AudioDeviceName, false, true);
                 base.AudioFormat = (VidGrabNoForm.TAudioFormat)base.FindIndexInListByName(base.AudioFormats, AudioFormatName, false, true);
@@ -239,13 +239,13 @@ public sealed class RecordingController : VidGrabNoForm.VideoGrabberWPF {
             }
             base.AudioRecording = true;
             base.FrameRate = FrameRate;
-            base.VideoRenderer = VidGrabNoForm.TVideoRenderer.rmVMR9_WINDOWLESS;
+            base.VideoRenderer = VidGrabNoForm.TVideoRenderer.vr_VMR9;
             base.VideoSubtype = base.FindIndexInListByName(base.VideoSubtypes, VideoSubtypeName, false, true);
-            base.FrameGrabber = VidGrabNoForm.TFrameGrabber.fgBothStreams;
+            base.FrameGrabber = VidGrabNoForm.TFrameGrabber.fg_BothStreams;
             if (DisplayTarget.Primary.Order == 4)
-                base.FrameGrabberRGBFormat = VidGrabNoForm.TFrameGrabberRGBFormat.fgRGB32;
+                base.FrameGrabberRGBFormat = VidGrabNoForm.TFrameGrabberRGBFormat.fgf_RGB32;
             else
-                base.FrameGrabberRGBFormat = VidGrabNoForm.TFrameGrabberRGBFormat.fgRGB24;
+                base.FrameGrabberRGBFormat = VidGrabNoForm.TFrameGrabberRGBFormat.fgf_RGB24;
             base.VideoSize = base.FindIndexInListByName(base.VideoSizes, source.Caption, false, true);
             base.Cropping_Enabled = source.HasSizeOverride;
             if (source.HasAlternateOverride())
@@ -256,39 +256,39 @@ public sealed class RecordingController : VidGrabNoForm.VideoGrabberWPF {
                 base.Cropping_Height = source.GetHeight(false, false);
             }
             if (source.Rows == 0) {
-                base.RecordingMethod = VidGrabNoForm.TRecordingMethod.rmAVI;
+                base.RecordingMethod = VidGrabNoForm.TRecordingMethod.rm_AVI;
                 switch (RecordingFormat) {
                     case 0:
                         base.RecordingInNativeFormat = true;
-                        base.CompressionMode = VidGrabNoForm.TCompressionMode.cmFileFormat;
+                        base.CompressionMode = VidGrabNoForm.TCompressionMode.cm_NoCompression;
                         break;
                     case 1:
                         base.RecordingInNativeFormat = false;
-                        base.CompressionMode = VidGrabNoForm.TCompressionMode.cmFileFormat;
+                        base.CompressionMode = VidGrabNoForm.TCompressionMode.cm_NoCompression;
                         break;
                     case 2:
-                        base.CompressionMode = VidGrabNoForm.TCompressionMode.cmCompressors;
-                        base.CompressionType = VidGrabNoForm.TCompressionType.ctAudioVideo;
+                        base.CompressionMode = VidGrabNoForm.TCompressionMode.cm_CompressOnTheFly;
+                        base.CompressionType = VidGrabNoForm.TCompressionType.ct_AudioVideo;
                         base.VideoCompressor = base.FindIndexInListByName(base.VideoCompressors, VideoCompressorName, false, true);
                         base.AudioCompressor = base.FindIndexInListByName(base.AudioCompressors, AudioCompressorName, false, true);
                         break;
                 }
             } else if (source.Rows == 1) {
                 base.RecordingInNativeFormat = true;
-                base.RecordingMethod = VidGrabNoForm.TRecordingMethod.rmASF;
+                base.RecordingMethod = VidGrabNoForm.TRecordingMethod.rm_ASF;
                 base.ASFVideoBitRate = AsfVideoBitRateKbps * 1000;
                 if (AsfProfileIndex == 0) {
-                    base.ASFProfileVersion = VidGrabNoForm.TASFProfileVersion.asfWMatchingPC;
+                    base.ASFProfileVersion = VidGrabNoForm.TASFProfileVersion.apv_ProfileVersion_8;
                 } else {
-                    base.ASFProfileVersion = VidGrabNoForm.TASFProfileVersion.asfWMatchingDSL;
+                    base.ASFProfileVersion = VidGrabNoForm.TASFProfileVersion.apv_ProfileVersion_9;
                 }
             } else {
-                base.RecordingMethod = VidGrabNoForm.TRecordingMethod.rmMP4;
+                base.RecordingMethod = VidGrabNoForm.TRecordingMethod.rm_MP4;
                 base.FrameRate = 29.97;
                 base.RecordingInNativeFormat = true;
-                base.CompressionMode = VidGrabNoForm.TCompressionMode.cmCompressors;
+                base.CompressionMode = VidGrabNoForm.TCompressionMode.cm_CompressOnTheFly;
                 base.AudioRecording = true;
-                base.CompressionType = VidGrabNoForm.TCompressionType.ctAudio;
+                base.CompressionType = VidGrabNoForm.TCompressionType.ct_Audio;
                 base.AudioCompressor = base.AudioCompressorIndex(StringResolver.LookupString(1204638418));
             }
             ApplyCameraControls();
@@ -298,16 +298,16 @@ public sealed class RecordingController : VidGrabNoForm.VideoGrabberWPF {
             } else {
                 base.StoragePath = BoothScreens.StorageFolder;
             }
-            base.SetVideoControlMode2(VidGrabNoForm.TVideoControl.nc3DOFF, false);
-            base.SetVideoControlMode2(VidGrabNoForm.TVideoControl.nc3DTOP_BOTTOM, false);
+            base.SetVideoControlMode2(VidGrabNoForm.TVideoControl.vc_FlipHorizontal, false);
+            base.SetVideoControlMode2(VidGrabNoForm.TVideoControl.vc_FlipVertical, false);
             base.VideoProcessing_FlipHorizontal = source.IsLocked;
             base.VideoProcessing_FlipVertical = source.IsMuted;
             if (source.Grouping == 0) {
-                base.VideoProcessing_Rotation = VidGrabNoForm.TVideoRotation.rt0degrees;
+                base.VideoProcessing_Rotation = VidGrabNoForm.TVideoRotation.rt_0_deg;
             } else if (source.Grouping == 1) {
-                base.VideoProcessing_Rotation = VidGrabNoForm.TVideoRotation.rt90degrees;
+                base.VideoProcessing_Rotation = VidGrabNoForm.TVideoRotation.rt_90_deg;
             } else if (source.Grouping == 2) {
-                base.VideoProcessing_Rotation = VidGrabNoForm.TVideoRotation.rt270degrees;
+                base.VideoProcessing_Rotation = VidGrabNoForm.TVideoRotation.rt_270_deg;
             }
             if (source.IsHidden) {
                 source.IsHidden = false;
@@ -327,11 +327,11 @@ public sealed class RecordingController : VidGrabNoForm.VideoGrabberWPF {
         }
     }
     public void ResolveVideoDevice() {
-        if (source.GetDeviceName() == string.Empty) {
+        if (source.GetText() == string.Empty) {
             source.RefreshImages();
             return;
         }
-        int _Device = base.FindIndexInListByName(base.VideoDevices, source.GetDeviceName(), false, true);
+        int _Device = base.FindIndexInListByName(base.VideoDevices, source.GetText(), false, true);
         if (_Device == -1) {
             ((DisplayTarget)source).SetText(string.Empty);
             source.RefreshImages();
@@ -342,36 +342,36 @@ public sealed class RecordingController : VidGrabNoForm.VideoGrabberWPF {
     }
     public void ApplyCameraControls() {
         try {
-            base.SetCameraControl(VidGrabNoForm.TCameraControl.ccPan, false, false, PanValue);
-            base.SetCameraControl(VidGrabNoForm.TCameraControl.ccTilt, false, false, TiltValue);
-            base.SetCameraControl(VidGrabNoForm.TCameraControl.ccZoom, false, false, ZoomValue);
+            base.SetCameraControl(VidGrabNoForm.TCameraControl.cc_Pan, false, false, PanValue);
+            base.SetCameraControl(VidGrabNoForm.TCameraControl.cc_Tilt, false, false, TiltValue);
+            base.SetCameraControl(VidGrabNoForm.TCameraControl.cc_Zoom, false, false, ZoomValue);
             if (ExposureEnabled)
-                base.SetCameraControl(VidGrabNoForm.TCameraControl.ccExposure, false, false, ExposureValue);
+                base.SetCameraControl(VidGrabNoForm.TCameraControl.cc_Exposure, false, false, ExposureValue);
             if (GainEnabled)
-                base.SetVideoQuality(VidGrabNoForm.TVideoQuality.vqGain, false, false, GainValue);
+                base.SetVideoQuality(VidGrabNoForm.TVideoQuality.vq_Gain, false, false, GainValue);
             if (BrightnessEnabled)
-                base.SetVideoQuality(VidGrabNoForm.TVideoQuality.vqBrightness, false, false, BrightnessValue);
+                base.SetVideoQuality(VidGrabNoForm.TVideoQuality.vq_Brightness, false, false, BrightnessValue);
             if (ContrastEnabled)
-                base.SetVideoQuality(VidGrabNoForm.TVideoQuality.vqContrast, false, false, ContrastValue);
+                base.SetVideoQuality(VidGrabNoForm.TVideoQuality.vq_Contrast, false, false, ContrastValue);
             if (HueEnabled)
-                base.SetVideoQuality(VidGrabNoForm.TVideoQuality.vqHue, false, false, HueValue);
+                base.SetVideoQuality(VidGrabNoForm.TVideoQuality.vq_Hue, false, false, HueValue);
             if (SaturationEnabled)
-                base.SetVideoQuality(VidGrabNoForm.TVideoQuality.vqSaturation, false, false, SaturationValue);
+                base.SetVideoQuality(VidGrabNoForm.TVideoQuality.vq_Saturation, false, false, SaturationValue);
             if (WhiteBalanceEnabled)
-                base.SetVideoQuality(VidGrabNoForm.TVideoQuality.vqWhiteBalance, false, false, WhiteBalanceValue);
+                base.SetVideoQuality(VidGrabNoForm.TVideoQuality.vq_WhiteBalance, false, false, WhiteBalanceValue);
         } catch { }
     }
 
     // Setup Live Video Preview.
     public void StartPreviewWithSettings() {
         base.SetQuickDeviceInitialization(true);
-        base.VideoDevice = base.FindIndexInListByName(base.VideoDevices, source.GetDeviceName(), false, true);
-        base.FrameGrabber = VidGrabNoForm.TFrameGrabber.fgPreviewStream;
-        base.VideoRenderer = VidGrabNoForm.TVideoRenderer.rmVMR9_WINDOWLESS;
+        base.VideoDevice = base.FindIndexInListByName(base.VideoDevices, source.GetText(), false, true);
+        base.FrameGrabber = VidGrabNoForm.TFrameGrabber.fg_PreviewStream;
+        base.VideoRenderer = VidGrabNoForm.TVideoRenderer.vr_VMR9;
         if (DisplayTarget.Primary.Order == 4)
-            base.FrameGrabberRGBFormat = VidGrabNoForm.TFrameGrabberRGBFormat.fgRGB32;
+            base.FrameGrabberRGBFormat = VidGrabNoForm.TFrameGrabberRGBFormat.fgf_RGB32;
         else
-            base.FrameGrabberRGBFormat = VidGrabNoForm.TFrameGrabberRGBFormat.fgRGB24;
+            base.FrameGrabberRGBFormat = VidGrabNoForm.TFrameGrabberRGBFormat.fgf_RGB24;
         base.VideoSize = base.FindIndexInListByName(base.VideoSizes, source.PendingText, false, true);
         ApplyCameraControls();
         if (source.IsPrimary) {
@@ -401,16 +401,16 @@ public sealed class RecordingController : VidGrabNoForm.VideoGrabberWPF {
                 base.Cropping_Enabled = false;
             }
         }
-        base.SetVideoControlMode2(VidGrabNoForm.TVideoControl.nc3DOFF, false);
-        base.SetVideoControlMode2(VidGrabNoForm.TVideoControl.nc3DTOP_BOTTOM, false);
+        base.SetVideoControlMode2(VidGrabNoForm.TVideoControl.vc_FlipHorizontal, false);
+        base.SetVideoControlMode2(VidGrabNoForm.TVideoControl.vc_FlipVertical, false);
         base.VideoProcessing_FlipHorizontal = source.IsLocked;
         base.VideoProcessing_FlipVertical = source.IsMuted;
         if (source.Grouping == 0) {
-            base.VideoProcessing_Rotation = VidGrabNoForm.TVideoRotation.rt0degrees;
+            base.VideoProcessing_Rotation = VidGrabNoForm.TVideoRotation.rt_0_deg;
         } else if (source.Grouping == 1) {
-            base.VideoProcessing_Rotation = VidGrabNoForm.TVideoRotation.rt90degrees;
+            base.VideoProcessing_Rotation = VidGrabNoForm.TVideoRotation.rt_90_deg;
         } else if (source.Grouping == 2) {
-            base.VideoProcessing_Rotation = VidGrabNoForm.TVideoRotation.rt270degrees;
+            base.VideoProcessing_Rotation = VidGrabNoForm.TVideoRotation.rt_270_deg;
         }
         if (FaceDetector.IsReady) {
             if (source.IsPrimary) {
@@ -644,7 +644,7 @@ public sealed class RecordingController : VidGrabNoForm.VideoGrabberWPF {
     }
     // Stop Video Grabbing
     public void StopIfRunning() {
-        if (base.CurrentState != VidGrabNoForm.TCurrentState.STATE_NOT_INITIALIZED) {
+        if (base.CurrentState != VidGrabNoForm.TCurrentState.cs_Down) {
             base.Stop();
             BoothScreens.WaitWithMessagePump();
         }
@@ -659,7 +659,7 @@ public sealed class RecordingController : VidGrabNoForm.VideoGrabberWPF {
         using (Graphics grp = Graphics.FromHdcInternal(hdc)) {
             if (source.IsQueued) {
                 if (source.ShouldShowOverlay()) { QuadMaskRenderer.ApplyMask(bitmap, bitmapWidth, bitmapHeight, grp); }
-                else { grp.DrawImage(BoothScreens.FrameOverlay, new Rectangle(0, 0, bitmapWidth, bitmapHeight)); }
+                else { grp.DrawImage(BoothScreens.OverlayImage, new Rectangle(0, 0, bitmapWidth, bitmapHeight)); }
             }
             if (source.IsReady) FaceDetector.DetectFacesFromPointer(bitmap);
             if (FaceDetector.IsReady) FaceDetector.DetectAndDrawFromPointer(hdc, bitmap);

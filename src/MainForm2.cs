@@ -10,9 +10,12 @@ public sealed class MainForm2 : Form
 		this.InitializeComponent();
 		ThemeManager.ApplyDarkTheme(this);
 		base.Text = LicenseManager.GetKeyTypeLabel();
-		this.logoPictureBox.Image = BoothScreens.lla(true);
-		this.secondaryPictureBox.Image = BoothScreens.lma(BoothScreens.bmi + StringResolver.LookupString(1204579393));
-		this.infoLabel.Text = LicenseManager.GetKeyTypeLabel() + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(408) + StringResolver.LookupString(1204564566) + BoothScreens.bft.Major.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.bft.Minor.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.bft.Build.ToString() + StringResolver.LookupString(1204579422);
+		this.logoPictureBox.Image = BoothScreens.GetLogo(true);
+		if (global::System.IO.File.Exists(BoothScreens.AppFolder + StringResolver.LookupString(1204579393)))
+		{
+			this.secondaryPictureBox.Image = BoothScreens.LoadBitmap(BoothScreens.AppFolder + StringResolver.LookupString(1204579393));
+		}
+		this.infoLabel.Text = LicenseManager.GetKeyTypeLabel() + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(408) + StringResolver.LookupString(1204564566) + BoothScreens.AssemblyVersion.Major.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.AssemblyVersion.Minor.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.AssemblyVersion.Build.ToString() + StringResolver.LookupString(1204579422);
 		bool condition = lz.fxp;
 		if (condition)
 		{
@@ -25,7 +28,7 @@ public sealed class MainForm2 : Form
 			if (condition2)
 			{
 				base.Text = lz.fxs;
-				this.infoLabel.Text = lz.fxs + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(408) + StringResolver.LookupString(1204564566) + BoothScreens.bft.Major.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.bft.Minor.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.bft.Build.ToString();
+				this.infoLabel.Text = lz.fxs + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(408) + StringResolver.LookupString(1204564566) + BoothScreens.AssemblyVersion.Major.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.AssemblyVersion.Minor.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.AssemblyVersion.Build.ToString();
 			}
 		}
 	}
@@ -37,7 +40,7 @@ public sealed class MainForm2 : Form
 
 	private void OnFirstFileClick(object sender, EventArgs e)
 	{
-		global::System.Diagnostics.Process.Start(BoothScreens.bmi + StringResolver.LookupString(1204577163));
+		global::System.Diagnostics.Process.Start(BoothScreens.AppFolder + StringResolver.LookupString(1204577163));
 	}
 
 	private void OnLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -52,7 +55,7 @@ public sealed class MainForm2 : Form
 
 	private void OnSecondFileClick(object sender, EventArgs e)
 	{
-		global::System.Diagnostics.Process.Start(BoothScreens.bmi + StringResolver.LookupString(1204577181));
+		global::System.Diagnostics.Process.Start(BoothScreens.AppFolder + StringResolver.LookupString(1204577181));
 	}
 
 	private void OnSecondaryPictureClick(object sender, EventArgs e)

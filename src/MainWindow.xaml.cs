@@ -292,36 +292,36 @@ public sealed class MainForm : Form
         _stillModeRadioButton.SetValue(Commands.CommandId.StillMode);
         _movieModeRadioButton.SetOwner(ref _events);
         _movieModeRadioButton.SetValue(Commands.CommandId.MovieMode);
-        UpdateCheckState(_dispatcher.GetContext().GetShootingMode());
+        UpdateCheckState(_dispatcher.GetContext().Sharpness());
 
         _optionOnRadioButton.SetOwner(ref _events);
         _optionOnRadioButton.SetValue(Commands.CommandId.OptionOn);
         _optionOffRadioButton.SetOwner(ref _events);
         _optionOffRadioButton.SetValue(Commands.CommandId.OptionOff);
-        if (_dispatcher.GetContext().GetOptionSupport() == uint.MaxValue || (_dispatcher.GetContext().GetLockState() & 1u) != 0u)
+        if (_dispatcher.GetContext().Contrast() == uint.MaxValue || (_dispatcher.GetContext().Sharpness() & 1u) != 0u)
         {
             _optionOnRadioButton.Enabled = false;
             _optionOffRadioButton.Enabled = false;
         }
-        UpdateOptionCheck(_dispatcher.GetContext().GetOptionState());
-        SetPadEnabled(_dispatcher.GetContext().GetFocusMode() != 2u);
+        UpdateOptionCheck(_dispatcher.GetContext().Saturation());
+        SetPadEnabled(_dispatcher.GetContext().AfMode() != 2u);
 
-        _liveViewZoomLabel.Enabled = _dispatcher.GetContext().SupportsDriveLens();
-        _zoomFitButton.Enabled = _dispatcher.GetContext().SupportsDriveLens();
-        _zoomInButton.Enabled = _dispatcher.GetContext().SupportsDriveLens();
-        _focusLabel.Enabled = _dispatcher.GetContext().SupportsDriveLens();
-        _captureModeLabel.Enabled = !_dispatcher.GetContext().SupportsDriveLens();
-        _captureModeComboBox.Enabled = !_dispatcher.GetContext().SupportsDriveLens();
-        _zoomCaptionLabel.Enabled = !_dispatcher.GetContext().SupportsDriveLens();
+        _liveViewZoomLabel.Enabled = _dispatcher.GetContext().IsEnabled();
+        _zoomFitButton.Enabled = _dispatcher.GetContext().IsEnabled();
+        _zoomInButton.Enabled = _dispatcher.GetContext().IsEnabled();
+        _focusLabel.Enabled = _dispatcher.GetContext().IsEnabled();
+        _captureModeLabel.Enabled = !_dispatcher.GetContext().IsEnabled();
+        _captureModeComboBox.Enabled = !_dispatcher.GetContext().IsEnabled();
+        _zoomCaptionLabel.Enabled = !_dispatcher.GetContext().IsEnabled();
         _zoomTrackBar.Enabled = false;
-        _zoomValueLabel.Enabled = !_dispatcher.GetContext().SupportsDriveLens();
+        _zoomValueLabel.Enabled = !_dispatcher.GetContext().IsEnabled();
 
         RequestProperty(1294);
         RequestProperty(1034);
         RequestProperty(8);
         RequestProperty(16778261);
         RequestProperty(16778274);
-        if (!_dispatcher.GetContext().SupportsDriveLens())
+        if (!_dispatcher.GetContext().IsEnabled())
         {
             _events.Raise(Commands.CommandId.BeginRemote, IntPtr.Zero);
         }
@@ -331,7 +331,7 @@ public sealed class MainForm : Form
 
     public bool IsEmulatorRunning()
     {
-        return _dispatcher.GetContext().IsRunning();
+        return _dispatcher.GetContext().IsLocked();
     }
 
     public bool IsCaptureEnabled()
@@ -346,12 +346,12 @@ public sealed class MainForm : Form
 
     private void RequestPropertyDescription(uint propertyId)
     {
-        _dispatcher.GetContext().NotifyObservers(new ErrorReport(ErrorReport.MessageKind.RequestPropertyDesc, (IntPtr)(long)propertyId));
+        _dispatcher.GetContext().Dispatch(new ErrorReport(ErrorReport.MessageKind.RequestPropertyDesc, (IntPtr)(long)propertyId));
     }
 
     private void RequestProperty(uint propertyId)
     {
-        _dispatcher.GetContext().NotifyObservers(new ErrorReport(ErrorReport.MessageKind.RequestProperty, (IntPtr)(long)propertyId));
+        _dispatcher.GetContext().Dispatch(new ErrorReport(ErrorReport.MessageKind.RequestProperty, (IntPtr)(long)propertyId));
     }
 
     public void StartEmulation()
@@ -454,7 +454,7 @@ public sealed class MainForm : Form
     private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
     {
         Application.DoEvents();
-        if (!_dispatcher.GetContext().SupportsDriveLens())
+        if (!_dispatcher.GetContext().IsEnabled())
         {
             _events.Raise(Commands.CommandId.EndRemote, IntPtr.Zero);
         }
@@ -471,7 +471,7 @@ public sealed class MainForm : Form
 
     private void StartLiveViewButton_Click(object sender, EventArgs e)
     {
-        if (!_dispatcher.GetContext().SupportsDriveLens())
+        if (!_dispatcher.GetContext().IsEnabled())
         {
             _zoomTrackBar.Enabled = true;
         }
@@ -505,7 +505,7 @@ public sealed class MainForm : Form
         _info1ValueLabel.Text = first;
         _info2ValueLabel.Text = second;
         _info3ValueLabel.Text = third;
-        if (_dispatcher.GetContext().GetDisplayState() == 0u)
+        if (_dispatcher.GetContext().Temperature() == 0u)
         {
             _displayToggleButton.Text = StringResolver.LookupString(1204559292);
             return;
@@ -534,12 +534,12 @@ public sealed class MainForm : Form
         {
             int sensorWidth = 6720;
             int sensorHeight = 4480;
-            if (_dispatcher.GetContext().GetModelName() == StringResolver.LookupString(1204559249))
+            if (_dispatcher.GetContext().Name() == StringResolver.LookupString(1204559249))
             {
                 sensorWidth = 6240;
                 sensorHeight = 4160;
             }
-            else if (_dispatcher.GetContext().GetModelName() == StringResolver.LookupString(1204559332) || _dispatcher.GetContext().GetModelName() == StringResolver.LookupString(1204559297))
+            else if (_dispatcher.GetContext().Name() == StringResolver.LookupString(1204559332) || _dispatcher.GetContext().Name() == StringResolver.LookupString(1204559297))
             {
                 sensorWidth = 5472;
                 sensorHeight = 3648;
@@ -564,7 +564,7 @@ public sealed class MainForm : Form
                 point.y = 0;
             }
             _dispatcher.GetContext().SetFocusPosition(point.x << 16 | point.y);
-            _dispatcher.GetContext().NotifyObservers(new ErrorReport(ErrorReport.MessageKind.FocusPointChanged, IntPtr.Zero));
+            _dispatcher.GetContext().Dispatch(new ErrorReport(ErrorReport.MessageKind.FocusPointChanged, IntPtr.Zero));
         }
     }
 
@@ -578,7 +578,7 @@ public sealed class MainForm : Form
         if (state == 0u)
         {
             _stillModeRadioButton.Checked = true;
-            if (_dispatcher.GetContext().SupportsDriveLens())
+            if (_dispatcher.GetContext().IsEnabled())
             {
                 _focusNear3Button.Enabled = true;
                 _focusNear2Button.Enabled = true;
@@ -1610,11 +1610,11 @@ public sealed class MainForm : Form
 
     private void RegisterHandler(IMessageHandler handler)
     {
-        _dispatcher.GetContext().AddObserver(ref handler);
+        _dispatcher.GetContext().AddListener(ref handler);
     }
 
     private void UnregisterHandler(IMessageHandler handler)
     {
-        _dispatcher.GetContext().RemoveObserver(ref handler);
+        _dispatcher.GetContext().RemoveListener(ref handler);
     }
 }

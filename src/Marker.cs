@@ -12,6 +12,12 @@ public sealed class Marker : BannerItem
     // Called each time the marker moves on to an element
     public delegate void KernelTimerRunner(MediaKind kind);
 
+    // Places an element on the screen, kept inside it
+    public delegate void PlacementCallback(FrameworkElement element, double left, double top);
+
+    // Stores the placement method of the screen
+    private PlacementCallback _placeWithin;
+
     // Stores the 'run this method' delegate
     private KernelTimerRunner _timerComplete;
 
@@ -76,6 +82,12 @@ public sealed class Marker : BannerItem
         } while ((object)tempStore != (object)workItem);
     }
 
+    // Stores the method that keeps the marker and its partner inside the screen
+    public void SetCallback(PlacementCallback placeWithin)
+    {
+        this._placeWithin = placeWithin;
+    }
+
     // Hides the marker and its partner object
     public void removeTimerProperties()
     {
@@ -136,10 +148,10 @@ public sealed class Marker : BannerItem
         _motionObject.SetShadowDepth(value);
     }
 
-    public override void SetImageFile(string value)
+    public override void SetFilePath(string value)
     {
-        base.SetImageFile(value);
-        _motionObject.SetImageFile(value);
+        base.SetFilePath(value);
+        _motionObject.SetFilePath(value);
     }
 
     public override void SetShadowOpacity(int value)
@@ -184,10 +196,10 @@ public sealed class Marker : BannerItem
         _motionObject.SetGlowSize(value);
     }
 
-    public override void SetFillImage(string value)
+    public override void SetBackgroundImage(string value)
     {
-        base.SetFillImage(value);
-        _motionObject.SetFillImage(value);
+        base.SetBackgroundImage(value);
+        _motionObject.SetBackgroundImage(value);
     }
 
     public override void SetBlurRadius(int value)
@@ -324,14 +336,14 @@ public sealed class Marker : BannerItem
     }
 
     // Stops the marker when the element is taken off the screen
-    public override void OnDetached()
+    public override void Release()
     {
         this._timerMaster.Stop();
-        base.OnDetached();
+        base.Release();
     }
 
     // Starts stepping through the elements
-    public override void OnAttached()
+    public override void Activate()
     {
         if (BoothScreens.IsDefaultLayout())
         {
@@ -361,7 +373,7 @@ public sealed class Marker : BannerItem
         MediaKind chosenKind = target.Kind;
 
         // Turn the marker the way the element points
-        SetAngle(target.GetAngle());
+        SetRotation(target.GetAngle());
 
         // Find the centre of the element
         double centerX = target.Left + target.GetWidth() * target.GetScale() / 2d;
@@ -376,7 +388,7 @@ public sealed class Marker : BannerItem
         this.Top = polarPosition.Y - GetHeight() * GetScale() / 2d;
 
         // Place the partner object on the side the element faces
-        this._motionObject.SetAngle(GetAngle());
+        this._motionObject.SetRotation(GetAngle());
         double partnerX = target.Left + target.GetWidth() * target.GetScale() + _motionObject.GetWidth() * _motionObject.GetScale() / 2d;
         Point xyPoint = ImageLoader.RotatePoint(partnerX, centerY, centerX, centerY, GetAngle());
 
@@ -388,6 +400,12 @@ public sealed class Marker : BannerItem
         // Puts partner object in correct spot
         this._motionObject.Left = xyPoint.X - _motionObject.GetWidth() * _motionObject.GetScale() / 2d;
         this._motionObject.Top = xyPoint.Y - _motionObject.GetHeight() * _motionObject.GetScale() / 2d;
+        // Keeps the marker and its partner inside the screen
+        if (this._placeWithin != null)
+        {
+            this._placeWithin(this, this.Left, this.Top);
+            this._placeWithin(this._motionObject, this._motionObject.Left, this._motionObject.Top);
+        }
         ElementExtensions.Show(this._motionObject);
 
         _timedPosition++;

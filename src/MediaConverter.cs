@@ -654,6 +654,7 @@ public sealed class MediaConverter
     }
     private void RunConversion(object sender, DoWorkEventArgs e)
     {
+        IsCompleted = false;
         if (reportProgress)
         {
             ProgressPercent = 0;

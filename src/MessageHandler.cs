@@ -8,7 +8,7 @@ internal sealed class MessageHandler : ThreadSafeLabel, IMessageHandler
 
 	public void HandleMessage(EventSource source, ErrorReport report)
 	{
-		if (report.Kind == ErrorReport.MessageKind.Notify && (int)(IntPtr)report.Param == 1034 && report.Kind == ErrorReport.MessageKind.Notify)
+		if (report.Kind == ErrorReport.MessageKind.Notify && (int)report.Parameter == 1034 && report.Kind == ErrorReport.MessageKind.Notify)
 		{
 			string text = ((CameraProperties)(object)source).Zoom().ToString();
 			this.SetTextSafe(text);

@@ -21,14 +21,24 @@ internal sealed class MessageQueueWorker
     public void Stop()
     {
         running = false;
+        if (worker == null)
+        {
+            return;
+        }
         try
         {
-            worker.Wait();
+            // Not forever: a command may be waiting for the thread that stops the queue.
+            if (!worker.Wait(3000))
+            {
+                worker = null;
+                return;
+            }
         }
         catch (System.AggregateException)
         {
         }
         worker.Dispose();
+        worker = null;
     }
 
     public void Enqueue(CommandAction x)

@@ -42,7 +42,7 @@ internal sealed class ModeSelector : LookupComboBox, IMessageHandler
 		CameraProperties camera = (CameraProperties)source;
 		if (report.Kind == ErrorReport.MessageKind.PropertyChanged || report.Kind == ErrorReport.MessageKind.PropertyDescChanged)
 		{
-			if ((int)(IntPtr)report.Arg != 1025)
+			if ((int)report.Parameter != 1025)
 			{
 				return;
 			}

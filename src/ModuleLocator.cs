@@ -15,8 +15,8 @@ internal sealed class ModuleLocator : CommandAction
     {
         count = 0;
         NativeApi.ModuleInfo info = new NativeApi.ModuleInfo();
-        info.ldn = string.Empty;
-        info.ldj = 0UL;
+        info.FileName = string.Empty;
+        info.Size = 0UL;
         int moduleCount;
         uint status = NativeApi.lcq(this.deviceHandle, out moduleCount);
         if (status != 0u)
@@ -34,7 +34,7 @@ internal sealed class ModuleLocator : CommandAction
                 {
                     return status;
                 }
-                if (info.ldn == StringResolver.LookupString(1204565338) && info.ldk == 1)
+                if (info.FileName == StringResolver.LookupString(1204565338) && info.ldk == 1)
                 {
                     module = candidate;
                     break;

@@ -14,7 +14,7 @@ public sealed class NoticeForm : Form
     public NoticeForm()
     {
         this.InitializeComponent();
-        this.messageLabel.Text = BoothScreens.lnk(164);
+        this.messageLabel.Text = BoothScreens.GetText(164);
     }
 
     private void CloseTimer_Tick(object sender, EventArgs e)

@@ -20,13 +20,13 @@ internal sealed class PresetSelector : LookupComboBox, IMessageHandler
 	{
 		if (this.SelectedItem != null) {
 			uint key=(uint) this.items.Values [this.SelectedIndex];
-			this.host.Raise (Commands.CommandId.SetImageQuality, new IntPtr ((long)key));
+			this.host.Raise (Commands.CommandId.SetMeteringMode, new IntPtr ((long)key));
 		}
 	}
 	public void HandleMessage (EventSource source, ErrorReport message)
 	{
 		CameraProperties properties=(CameraProperties)(object) source;
-		if (message.Kind != ErrorReport.MessageKind.CapabilityValueChanged && message.Kind != ErrorReport.MessageKind.CapabilityChanged || (int)message.Data != 1027)
+		if (message.Kind != ErrorReport.MessageKind.CapabilityValueChanged && message.Kind != ErrorReport.MessageKind.CapabilityChanged || (int)message.Parameter != 1027)
 			return;
 		uint value=properties.ImageQuality ();
 		switch (message.Kind) {

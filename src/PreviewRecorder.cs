@@ -11,7 +11,7 @@ public sealed class PreviewRecorder : DisplayTarget
 		return BoothScreens.bwk > 0 || this.ExceedsLimits() || BoothScreens.HasPendingChanges();
 	}
 
-	public override bool SetText(string x = "")
+	public override bool TakePhoto(string x = "")
 	{
 		return this.grabber.CaptureFrameToFile(x);
 	}
@@ -22,13 +22,13 @@ public sealed class PreviewRecorder : DisplayTarget
 		this.grabber.StartRecordingTo(x, y);
 	}
 
-	public override void __n15eaccd36a2ba9c15315906e()
+	public override void CancelPending()
 	{
-		base.__n15eaccd36a2ba9c15315906e();
-		bool bjq = BoothScreens.bjq;
+		base.CancelPending();
+		bool bjq = BoothScreens.UseExternalRecorder;
 		if (bjq)
 		{
-			BoothScreens.bjo.gbq();
+			BoothScreens.ExternalRecorder.StopCapture();
 		}
 		else
 		{
@@ -37,9 +37,9 @@ public sealed class PreviewRecorder : DisplayTarget
 		BoothScreens.WaitWithMessagePump();
 	}
 
-	public override void __n44a4edfa82ada04b324260fc()
+	public override void ResetState()
 	{
-		base.__n44a4edfa82ada04b324260fc();
+		base.ResetState();
 		this.grabber.StopIfRunning();
 	}
 
@@ -54,7 +54,7 @@ public sealed class PreviewRecorder : DisplayTarget
 				bool flag3 = Editor.MainWindow.PhotoPending && this.grabber.CurrentState == VidGrabNoForm.TCurrentState.cs_Preview;
 				if (!flag3)
 				{
-					bool flag4 = this.__nb513eb0280303358ce9cacc3() == string.Empty;
+					bool flag4 = this.GetText() == string.Empty;
 					if (flag4)
 					{
 						this.RefreshImages();
@@ -151,7 +151,7 @@ public sealed class PreviewRecorder : DisplayTarget
 								this.OnRefresh();
 								BoothScreens.WaitWithMessagePump();
 							}
-							BoothScreens.cbs(true, false, false, 0, 0);
+							BoothScreens.RefreshOverlay(true, false, false, 0, 0);
 							bool flag15 = this.IsPrimary;
 							if (flag15)
 							{

@@ -274,6 +274,21 @@ public sealed class PrintJob
 		}
 	}
 
+	// Online and without error. Where the spooler can't be asked (no WMI or System.Printing, as under Mono),
+	// a named printer counts as ready.
+	private static bool IsPrinterReady(string printerName)
+	{
+		try
+		{
+			return !PrintJob.IsPrinterOffline(printerName) && !PrintJob.HasPrinterError(printerName);
+		}
+		catch (Exception ex)
+		{
+			BoothScreens.WriteLog(3, 1, ex.Message);
+			return !string.IsNullOrEmpty(printerName);
+		}
+	}
+
 	private static string SelectPrinter()
 	{
 		if (!PrintJob.rotatePrinters)
@@ -284,7 +299,7 @@ public sealed class PrintJob
 		{
 			for (int i = 0; i < 4; i++)
 			{
-				if (!PrintJob.IsPrinterOffline(PrintJob.printerNames[i]) && !PrintJob.HasPrinterError(PrintJob.printerNames[i]))
+				if (PrintJob.IsPrinterReady(PrintJob.printerNames[i]))
 				{
 					return PrintJob.printerNames[i];
 				}
@@ -299,14 +314,14 @@ public sealed class PrintJob
 			}
 			for (int j = PrintJob.rotationIndex; j < 4; j++)
 			{
-				if (!PrintJob.IsPrinterOffline(PrintJob.printerNames[j]) && !PrintJob.HasPrinterError(PrintJob.printerNames[j]))
+				if (PrintJob.IsPrinterReady(PrintJob.printerNames[j]))
 				{
 					return PrintJob.printerNames[j];
 				}
 			}
 			for (int k = 0; k < PrintJob.rotationIndex; k++)
 			{
-				if (!PrintJob.IsPrinterOffline(PrintJob.printerNames[k]) && !PrintJob.HasPrinterError(PrintJob.printerNames[k]))
+				if (PrintJob.IsPrinterReady(PrintJob.printerNames[k]))
 				{
 					return PrintJob.printerNames[k];
 				}

@@ -9,9 +9,9 @@ public sealed class ProgressBar2 : ButtonItem
 
     public ProgressBar2()
     {
-        Mode = LayoutMode.ProgressBar;
-        Container.Children.Add(fillRect);
-        Container.Children.Remove(LabelElement);
+        Mode = LayoutMode.Progress;
+        ContentCanvas.Children.Add(fillRect);
+        ContentCanvas.Children.Remove(_labelText);
         if (BoothScreens.IsEditing)
         {
             SetPercent(50);
@@ -34,8 +34,8 @@ public sealed class ProgressBar2 : ButtonItem
 
     private void UpdateBar()
     {
-        double fillHeight = ((DrawableElement)this).GetBarHeight() * percent / 100.0;
-        ElementExtensions.SetTop(fillRect, ((DrawableElement)this).GetBarHeight() - fillHeight);
+        double fillHeight = ((DrawableElement)this).GetHeight() * percent / 100.0;
+        ElementExtensions.SetTop(fillRect, ((DrawableElement)this).GetHeight() - fillHeight);
         fillRect.Height = fillHeight;
     }
 
@@ -43,42 +43,42 @@ public sealed class ProgressBar2 : ButtonItem
     public override void SetForeColor(System.Windows.Media.Color x)
     {
         base.SetForeColor(x);
-        fillRect.Fill = CreateFillBrush();
+        fillRect.Fill = GetForegroundBrush();
     }
 
     [SpecialName]
     public override void SetBackColor(System.Windows.Media.Color x)
     {
         base.SetBackColor(x);
-        fillRect.Fill = CreateFillBrush();
+        fillRect.Fill = GetForegroundBrush();
     }
 
     [SpecialName]
     public override void SetLabel(string x)
     {
         base.SetLabel(x);
-        fillRect.Fill = CreateFillBrush();
+        fillRect.Fill = GetForegroundBrush();
     }
 
     [SpecialName]
-    public override void SetBorderSize(int x)
+    public override void SetFillMode(int x)
     {
-        base.SetBorderSize(x);
-        fillRect.Fill = CreateFillBrush();
+        base.SetFillMode(x);
+        fillRect.Fill = GetForegroundBrush();
     }
 
     [SpecialName]
-    public override void SetBarHeight(int x)
+    public override void SetFillAngle(int x)
     {
-        base.SetBarHeight(x);
-        fillRect.Fill = CreateFillBrush();
+        base.SetFillAngle(x);
+        fillRect.Fill = GetForegroundBrush();
     }
 
     [SpecialName]
-    public override void SetCornerRadius(int x)
+    public override void SetFillOpacity(int x)
     {
-        base.SetCornerRadius(x);
-        fillRect.Fill = CreateFillBrush();
+        base.SetFillOpacity(x);
+        fillRect.Fill = GetForegroundBrush();
     }
 
     public void SetPercent(int x)

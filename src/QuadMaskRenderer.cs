@@ -207,7 +207,7 @@ public static class QuadMaskRenderer
 		}
 		maskBitmap.UnlockBits(maskData);
 		graphics.DrawImage(maskBitmap, new Rectangle(0, 0, drawWidth, drawHeight));
-		graphics.DrawImage(BoothScreens.bkm, new Rectangle(0, 0, drawWidth, drawHeight));
+		graphics.DrawImage(BoothScreens.OverlayImage, new Rectangle(0, 0, drawWidth, drawHeight));
 	}
 
 	public unsafe static void ApplyMaskFromBitmap(Bitmap frame, int drawWidth, int drawHeight, Graphics graphics)

@@ -16,8 +16,8 @@ public sealed class RawImageData
 	internal RawImageData(ImageHeader header, IntPtr data)
 	{
 		stride = (int)header.ehh;
-		offsetX = (int)header.ehe.jbc;
-		height = (int)header.ehe.jbd;
+		offsetX = (int)header.ehe.Width;
+		height = (int)header.ehe.Height;
 		format = header.ehf;
 		pixels = new byte[stride * height];
 		Marshal.Copy(data, pixels, 0, pixels.Length);

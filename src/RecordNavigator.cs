@@ -50,7 +50,7 @@ public static class RecordNavigator
         Records[CurrentIndex] = CurrentFields[0];
         for (int i = 1; i < 9; i++)
         {
-            Records[CurrentIndex] = Records[CurrentIndex] + BoothScreens.SetupSeparator + CurrentFields[i];
+            Records[CurrentIndex] = Records[CurrentIndex] + BoothScreens.FieldSeparator + CurrentFields[i];
         }
     }
 
@@ -61,7 +61,7 @@ public static class RecordNavigator
         for (int c = 0; c < Records.Count; c++)
         {
             int di = Records[c].IndexOf('ÿ');
-            if (BoothScreens.LeftOf(Records[c], di) == s)
+            if (BoothScreens.TakeLeft(Records[c], di) == s)
             { return c; }
         }
         return 0; // first in list surely available as a setup

@@ -143,7 +143,7 @@ public sealed class RecordingForm : Form
         historyGrid.Rows[0].Cells[0].Value = id;
 
         string separator = StringResolver.LookupString(1204563116);
-        string text = DisplayTarget.Primary.GetDeviceName() + separator;
+        string text = DisplayTarget.Primary.GetText() + separator;
         if (DisplayTarget.Primary.Rows == 0)
         {
             text += StringResolver.LookupString(1204625709);
@@ -164,21 +164,21 @@ public sealed class RecordingForm : Form
                 text += StringResolver.LookupString(1204645176);
             }
         }
-        if (DisplayTarget.Options.Compression == 0)
+        if (DisplayTarget.Options.RecordingFormat == 0)
         {
             text = text + separator + ThemeManager.GetLocalizedString(3209);
         }
-        else if (DisplayTarget.Options.Compression == 1)
+        else if (DisplayTarget.Options.RecordingFormat == 1)
         {
             text = text + separator + ThemeManager.GetLocalizedString(3210);
         }
         else
         {
-            text = text + separator + ThemeManager.GetLocalizedString(3211) + StringResolver.LookupString(1204583433) + DisplayTarget.Options.VideoCompressor + StringResolver.LookupString(1204583433) + DisplayTarget.Options.AudioCompressor;
+            text = text + separator + ThemeManager.GetLocalizedString(3211) + StringResolver.LookupString(1204583433) + DisplayTarget.Options.VideoCompressorName + StringResolver.LookupString(1204583433) + DisplayTarget.Options.AudioCompressorName;
         }
         if (DisplayTarget.Primary.Rows == 0)
         {
-            text = text + separator + DisplayTarget.Options.VideoSubtype;
+            text = text + separator + DisplayTarget.Options.VideoSubtypeName;
         }
         text = text + separator + DisplayTarget.Primary.Caption;
         text = text + separator + DisplayTarget.Options.FrameRate.ToString() + StringResolver.LookupString(1204638517);
@@ -208,16 +208,16 @@ public sealed class RecordingForm : Form
         Grabber.Stop();
 
         StringBuilder settings = new StringBuilder(2000);
-        settings.AppendLine(StringResolver.LookupString(1204577475) + DisplayTarget.Primary.GetDeviceName());
+        settings.AppendLine(StringResolver.LookupString(1204577475) + DisplayTarget.Primary.GetText());
         settings.AppendLine(StringResolver.LookupString(1204583314) + DisplayTarget.Primary.Rows.ToString());
-        settings.AppendLine(StringResolver.LookupString(1204638585) + DisplayTarget.Options.VideoCompressor);
-        settings.AppendLine(StringResolver.LookupString(1204638539) + DisplayTarget.Options.AudioCompressor);
+        settings.AppendLine(StringResolver.LookupString(1204638585) + DisplayTarget.Options.VideoCompressorName);
+        settings.AppendLine(StringResolver.LookupString(1204638539) + DisplayTarget.Options.AudioCompressorName);
         settings.AppendLine(StringResolver.LookupString(1204583420) + DisplayTarget.Primary.Caption);
-        settings.AppendLine(StringResolver.LookupString(1204638557) + DisplayTarget.Options.VideoSubtype);
+        settings.AppendLine(StringResolver.LookupString(1204638557) + DisplayTarget.Options.VideoSubtypeName);
         settings.AppendLine(StringResolver.LookupString(1204638387) + DisplayTarget.Options.FrameRate.ToString());
-        settings.AppendLine(StringResolver.LookupString(1204638340) + DisplayTarget.Options.Compression.ToString());
-        settings.AppendLine(StringResolver.LookupString(1204638361) + DisplayTarget.Options.AsfProfileVersion.ToString());
-        settings.AppendLine(StringResolver.LookupString(1204638449) + DisplayTarget.Options.AsfBitRate.ToString());
+        settings.AppendLine(StringResolver.LookupString(1204638340) + DisplayTarget.Options.RecordingFormat.ToString());
+        settings.AppendLine(StringResolver.LookupString(1204638361) + DisplayTarget.Options.AsfProfileIndex.ToString());
+        settings.AppendLine(StringResolver.LookupString(1204638449) + DisplayTarget.Options.AsfVideoBitRateKbps.ToString());
         settings.AppendLine(StringResolver.LookupString(1204592021) + BoothScreens.ConvertMode.ToString());
         settings.AppendLine(StringResolver.LookupString(1204590736) + BoothScreens.ConvertResize.ToString());
         settings.AppendLine(StringResolver.LookupString(1204590820) + BoothScreens.ConvertWidth.ToString());
@@ -226,7 +226,7 @@ public sealed class RecordingForm : Form
         settings.AppendLine(StringResolver.LookupString(1204590644) + BoothScreens.ConvertOption2.ToString());
         File.WriteAllText(BoothScreens.DataFolder + StringResolver.LookupString(1204638408) + id.ToString() + StringResolver.LookupString(1204576661), settings.ToString(), Encoding.Unicode);
 
-        new ResultForm { VideoFile = recordedFile }.ShowDialog();
+        new ResultForm { FilePath = recordedFile }.ShowDialog();
         ConfigureGrabber(true);
     }
 
@@ -255,7 +255,7 @@ public sealed class RecordingForm : Form
 
     private void RecordingForm_Load(object sender, EventArgs e)
     {
-        if (DisplayTarget.Primary.GetDeviceName() == string.Empty)
+        if (DisplayTarget.Primary.GetText() == string.Empty)
         {
             Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(3215), false, false, false);
             Close();
@@ -270,20 +270,20 @@ public sealed class RecordingForm : Form
     {
         Application.UseWaitCursor = true;
         Grabber.SetQuickDeviceInitialization(true);
-        Grabber.VideoDevice = Grabber.FindIndexInListByName(Grabber.VideoDevices, DisplayTarget.Primary.GetDeviceName(), false, true);
-        Grabber.AudioDevice = Grabber.FindIndexInListByName(Grabber.AudioDevices, DisplayTarget.Options.AudioDevice, false, true);
-        Grabber.AudioFormat = (TAudioFormat)Grabber.FindIndexInListByName(Grabber.AudioFormats, DisplayTarget.Options.AudioFormat, false, true);
+        Grabber.VideoDevice = Grabber.FindIndexInListByName(Grabber.VideoDevices, DisplayTarget.Primary.GetText(), false, true);
+        Grabber.AudioDevice = Grabber.FindIndexInListByName(Grabber.AudioDevices, DisplayTarget.Options.AudioDeviceName, false, true);
+        Grabber.AudioFormat = (TAudioFormat)Grabber.FindIndexInListByName(Grabber.AudioFormats, DisplayTarget.Options.AudioFormatName, false, true);
         Grabber.SetDisplayAspectRatio(0, TAspectRatio.ar_Box);
         Grabber.AudioRecording = true;
         Grabber.FrameRate = DisplayTarget.Options.FrameRate;
         Grabber.VideoRenderer = TVideoRenderer.vr_RecordingPriority;
         Grabber.FrameGrabber = TFrameGrabber.fg_Disabled;
-        Grabber.VideoSubtype = Grabber.FindIndexInListByName(Grabber.VideoSubtypes, DisplayTarget.Options.VideoSubtype, false, true);
+        Grabber.VideoSubtype = Grabber.FindIndexInListByName(Grabber.VideoSubtypes, DisplayTarget.Options.VideoSubtypeName, false, true);
         Grabber.VideoSize = Grabber.FindIndexInListByName(Grabber.VideoSizes, DisplayTarget.Primary.Caption, false, true);
         if (DisplayTarget.Primary.Rows == 0)
         {
             Grabber.RecordingMethod = TRecordingMethod.rm_AVI;
-            switch (DisplayTarget.Options.Compression)
+            switch (DisplayTarget.Options.RecordingFormat)
             {
                 case 0:
                     Grabber.RecordingInNativeFormat = true;
@@ -296,8 +296,8 @@ public sealed class RecordingForm : Form
                 case 2:
                     Grabber.CompressionMode = TCompressionMode.cm_CompressOnTheFly;
                     Grabber.CompressionType = TCompressionType.ct_AudioVideo;
-                    Grabber.VideoCompressor = Grabber.FindIndexInListByName(Grabber.VideoCompressors, DisplayTarget.Options.VideoCompressor, false, true);
-                    Grabber.AudioCompressor = Grabber.FindIndexInListByName(Grabber.AudioCompressors, DisplayTarget.Options.AudioCompressor, false, true);
+                    Grabber.VideoCompressor = Grabber.FindIndexInListByName(Grabber.VideoCompressors, DisplayTarget.Options.VideoCompressorName, false, true);
+                    Grabber.AudioCompressor = Grabber.FindIndexInListByName(Grabber.AudioCompressors, DisplayTarget.Options.AudioCompressorName, false, true);
                     break;
             }
         }
@@ -305,8 +305,8 @@ public sealed class RecordingForm : Form
         {
             Grabber.RecordingInNativeFormat = true;
             Grabber.RecordingMethod = TRecordingMethod.rm_ASF;
-            Grabber.ASFVideoBitRate = DisplayTarget.Options.AsfBitRate * 1000;
-            if (DisplayTarget.Options.AsfProfileVersion == 0)
+            Grabber.ASFVideoBitRate = DisplayTarget.Options.AsfVideoBitRateKbps * 1000;
+            if (DisplayTarget.Options.AsfProfileIndex == 0)
             {
                 Grabber.ASFProfileVersion = TASFProfileVersion.apv_ProfileVersion_8;
             }
@@ -375,9 +375,9 @@ public sealed class RecordingForm : Form
             {
                 fileIndex = 0;
             }
-            if (DisplayTarget.Options.SetAudioLevel)
+            if (DisplayTarget.Options.UseAudioInputLevel)
             {
-                Grabber.AudioInputLevel = DisplayTarget.Options.AudioLevel;
+                Grabber.AudioInputLevel = DisplayTarget.Options.AudioInputLevel;
             }
         }
         Application.UseWaitCursor = false;
@@ -469,7 +469,7 @@ public sealed class RecordingForm : Form
                         {
                             try
                             {
-                                string[] parts = line.Split(BoothScreens.SettingSeparators, 2);
+                                string[] parts = line.Split(BoothScreens.keyValueSeparator, 2);
                                 parts[0] = parts[0].Trim();
                                 parts[1] = parts[1].Trim();
                                 bool flag;
@@ -486,11 +486,11 @@ public sealed class RecordingForm : Form
                                 }
                                 else if (parts[0] == StringResolver.LookupString(1204586670))
                                 {
-                                    DisplayTarget.Options.VideoCompressor = parts[1];
+                                    DisplayTarget.Options.VideoCompressorName = parts[1];
                                 }
                                 else if (parts[0] == StringResolver.LookupString(1204586687))
                                 {
-                                    DisplayTarget.Options.AudioCompressor = parts[1];
+                                    DisplayTarget.Options.AudioCompressorName = parts[1];
                                 }
                                 else if (parts[0] == StringResolver.LookupString(1204598565))
                                 {
@@ -498,7 +498,7 @@ public sealed class RecordingForm : Form
                                 }
                                 else if (parts[0] == StringResolver.LookupString(1204586640))
                                 {
-                                    DisplayTarget.Options.VideoSubtype = parts[1];
+                                    DisplayTarget.Options.VideoSubtypeName = parts[1];
                                 }
                                 else if (parts[0] == StringResolver.LookupString(1204596820))
                                 {
@@ -506,19 +506,19 @@ public sealed class RecordingForm : Form
                                 }
                                 else if (parts[0] == StringResolver.LookupString(1204596800))
                                 {
-                                    DisplayTarget.Options.Compression = number;
+                                    DisplayTarget.Options.RecordingFormat = number;
                                 }
                                 else if (parts[0] == StringResolver.LookupString(1204586725))
                                 {
-                                    DisplayTarget.Options.AsfProfileVersion = number;
+                                    DisplayTarget.Options.AsfProfileIndex = number;
                                 }
                                 else if (parts[0] == StringResolver.LookupString(1204586748))
                                 {
-                                    DisplayTarget.Options.AsfBitRate = number;
+                                    DisplayTarget.Options.AsfVideoBitRateKbps = number;
                                 }
                                 else if (parts[0] == StringResolver.LookupString(1204587191))
                                 {
-                                    if (BoothScreens.IsFeatureAvailable(2, false, true))
+                                    if (BoothScreens.IsLicensedFor(2, false, true))
                                     {
                                         BoothScreens.ConvertMode = number;
                                     }
@@ -561,7 +561,7 @@ public sealed class RecordingForm : Form
 
     private void clearButton_Click(object sender, EventArgs e)
     {
-        if (Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(3221)))
+        if (Dialogs2.Confirm(ThemeManager.GetLocalizedString(3221)))
         {
             historyGrid.Rows.Clear();
             BoothScreens.DeleteIfExists(historyFile);
@@ -796,7 +796,7 @@ public sealed class RecordingForm : Form
         Grabber.AspectRatioToUse = -1d;
         Grabber.AssociateAudioAndVideoDevices = false;
         Grabber.AudioBalance = 0;
-        Grabber.AudioChannelRenderMode = TAudioChannelRenderMode.avrm_Normal;
+        Grabber.AudioChannelRenderMode = TAudioChannelRenderMode.acrm_Normal;
         Grabber.AudioCompressor = 0;
         Grabber.AudioDevice = -1;
         Grabber.AudioDeviceRendering = false;
@@ -1065,7 +1065,7 @@ public sealed class RecordingForm : Form
         Grabber.TunerMode = TTunerMode.tm_TVTuner;
         Grabber.TVChannel = 0;
         Grabber.TVCountryCode = 0;
-        Grabber.TVTunerInputType = TTunerInputType.TunerInputCable;
+        Grabber.TVTunerInputType = TTunerInputType.TC_Cable;
         Grabber.TVUseFrequencyOverrides = false;
         Grabber.UseClock = true;
         Grabber.VCRHorizontalLocking = false;

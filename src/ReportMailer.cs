@@ -124,10 +124,10 @@ public static class ReportMailer
                 }
                 mail.To.Add(new MailAddress(emailsp[i], string.Empty));
             }
-            mail.Subject = BoothScreens.GetSettingText(140);
+            mail.Subject = BoothScreens.GetText(140);
             mail.IsBodyHtml = true;
             string mailbody = StringResolver.LookupString(1204583454);
-            mailbody += BoothScreens.ExpandTokens(BoothScreens.GetSettingText(141), MediaKind.Nothing).Replace(StringResolver.LookupString(1204576752), StringResolver.LookupString(1204581259));
+            mailbody += BoothScreens.ExpandTokens(BoothScreens.GetText(141), MediaKind.Nothing).Replace(StringResolver.LookupString(1204576752), StringResolver.LookupString(1204581259));
             mailbody += StringResolver.LookupString(1204581271);
             mail.Body = mailbody;
 
@@ -174,12 +174,12 @@ public static class ReportMailer
         LastSendFailed = false;
         string eopRet = string.Empty;
         string mailbody = StringResolver.LookupString(1204583454);
-        string ua = BoothScreens.EntryText1;
-        string ub = BoothScreens.EntryText2;
-        string uc = BoothScreens.RecipientEmail;
+        string ua = BoothScreens.FirstName;
+        string ub = BoothScreens.LastName;
+        string uc = BoothScreens.MailAddress;
         if (IsPersonalMode)
         {
-            uc = BoothScreens.RecipientPhone;
+            uc = BoothScreens.PhoneNumber;
         }
 
         if (isTest)
@@ -192,16 +192,9 @@ public static class ReportMailer
             return NoConnectionMessage;
         }
 
-        if (Editor.MainWindow.IsLocked2)
+        if (BoothWindowAvailable && !resending)
         {
-            if (IsPersonalMode)
-            {
-                Editor.MainWindow.MessageStep++;
-            }
-            else
-            {
-                Editor.MainWindow.MailCountC++;
-            }
+            CountMessageSent();
         }
 
         try
@@ -211,13 +204,13 @@ public static class ReportMailer
             if (IsPersonalMode)
             {
                 mail.To.Add(new MailAddress(uc, string.Empty));
-                mail.Subject = BoothScreens.GetSettingText(138);
-                mailbody = BoothScreens.ExpandTokens(BoothScreens.GetSettingText(187), MediaKind.Nothing) + StringResolver.LookupString(1204576752);
-                if (BoothScreens.EntryText1 != string.Empty)
+                mail.Subject = BoothScreens.GetText(138);
+                mailbody = BoothScreens.ExpandTokens(BoothScreens.GetText(187), MediaKind.Nothing) + StringResolver.LookupString(1204576752);
+                if (BoothScreens.FirstName != string.Empty)
                 {
                     mailbody += ua;
                 }
-                if (BoothScreens.EntryText2 != string.Empty)
+                if (BoothScreens.LastName != string.Empty)
                 {
                     mailbody = mailbody + StringResolver.LookupString(1204564566) + ub;
                 }
@@ -237,9 +230,9 @@ public static class ReportMailer
                         mail.To.Add(new MailAddress(emailaddsp[i], string.Empty));
                     }
                 }
-                mail.Subject = BoothScreens.GetSettingText(186);
+                mail.Subject = BoothScreens.GetText(186);
                 mail.IsBodyHtml = true;
-                mailbody += BoothScreens.ExpandTokens(BoothScreens.GetSettingText(139), MediaKind.Nothing).Replace(StringResolver.LookupString(1204576752), StringResolver.LookupString(1204581259));
+                mailbody += BoothScreens.ExpandTokens(BoothScreens.GetText(139), MediaKind.Nothing).Replace(StringResolver.LookupString(1204576752), StringResolver.LookupString(1204581259));
                 mailbody += StringResolver.LookupString(1204581325);
                 LinkedResource img = new LinkedResource(BoothScreens.LastPhotoPath);
                 img.ContentType.MediaType = StringResolver.LookupString(1204581342);
@@ -247,11 +240,11 @@ public static class ReportMailer
                 img.ContentId = Guid.NewGuid().ToString();
                 mailbody += string.Format(StringResolver.LookupString(1204581167), img.ContentId) + StringResolver.LookupString(1204581325);
 
-                if (BoothScreens.EntryText1 != string.Empty)
+                if (BoothScreens.FirstName != string.Empty)
                 {
                     mailbody = mailbody + StringResolver.LookupString(1204581325) + WebUtility.HtmlEncode(ua);
                 }
-                if (BoothScreens.EntryText2 != string.Empty)
+                if (BoothScreens.LastName != string.Empty)
                 {
                     mailbody = mailbody + StringResolver.LookupString(1204564566) + WebUtility.HtmlEncode(ub);
                 }
@@ -294,12 +287,12 @@ public static class ReportMailer
         string[] lO = File.ReadAllLines(cv);
         string lQ = string.Empty;
         string mailbody = StringResolver.LookupString(1204583454);
-        string ua = BoothScreens.EntryText1;
-        string ub = BoothScreens.EntryText2;
-        string uc = BoothScreens.RecipientEmail;
+        string ua = BoothScreens.FirstName;
+        string ub = BoothScreens.LastName;
+        string uc = BoothScreens.MailAddress;
         if (IsPersonalMode)
         {
-            uc = BoothScreens.RecipientPhone;
+            uc = BoothScreens.PhoneNumber;
         }
 
         if (log)
@@ -310,30 +303,9 @@ public static class ReportMailer
         {
             return NoConnectionMessage;
         }
-        if (Editor.MainWindow.IsLocked2)
+        if (BoothWindowAvailable && !resending)
         {
-            if (oE == StringResolver.LookupString(1204581147))
-            {
-                if (IsPersonalMode)
-                {
-                    Editor.MainWindow.PhoneCountB++;
-                }
-                else
-                {
-                    Editor.MainWindow.MailCountB++;
-                }
-            }
-            else
-            {
-                if (IsPersonalMode)
-                {
-                    Editor.MainWindow.PhoneCountA++;
-                }
-                else
-                {
-                    Editor.MainWindow.MailCountA++;
-                }
-            }
+            CountFilesSent(oE);
         }
 
         try
@@ -370,14 +342,14 @@ public static class ReportMailer
 
             if (IsPersonalMode)
             {
-                mail.Subject = BoothScreens.GetSettingText(138);
-                mail.Body = BoothScreens.ExpandTokens(BoothScreens.GetSettingText(187), MediaKind.Nothing);
+                mail.Subject = BoothScreens.GetText(138);
+                mail.Body = BoothScreens.ExpandTokens(BoothScreens.GetText(187), MediaKind.Nothing);
             }
             else
             {
                 mail.IsBodyHtml = true;
-                mail.Subject = BoothScreens.GetSettingText(186);
-                mailbody += BoothScreens.ExpandTokens(BoothScreens.GetSettingText(139), MediaKind.Nothing).Replace(StringResolver.LookupString(1204576752), StringResolver.LookupString(1204581259));
+                mail.Subject = BoothScreens.GetText(186);
+                mailbody += BoothScreens.ExpandTokens(BoothScreens.GetText(139), MediaKind.Nothing).Replace(StringResolver.LookupString(1204576752), StringResolver.LookupString(1204581259));
                 mailbody += StringResolver.LookupString(1204581325);
             }
 
@@ -485,7 +457,10 @@ public static class ReportMailer
                             StringResolver.LookupString(1204583821);
                         if (!File.Exists(iB))
                         {
-                            Editor.MainWindow.BeginIdleState();
+                            if (BoothWindowAvailable)
+                            {
+                                PauseBoothWindow();
+                            }
                             MediaConverter tf = new MediaConverter();
                             if (iE)
                             {
@@ -502,7 +477,10 @@ public static class ReportMailer
                             tf.PrepareTileLayout(lO[0], iB,
                                 false, false, iF, iG, 0, 0, false,
                                 BoothScreens.VideoMaxBitrate, BoothScreens.TargetFrameRate, 0);
-                            Editor.MainWindow.PollTimer.Start();
+                            if (BoothWindowAvailable)
+                            {
+                                ResumeBoothWindow();
+                            }
                         }
                     }
                 }
@@ -535,6 +513,64 @@ public static class ReportMailer
             return lQ;
     }
 
+    // The booth window (Editor.MainWindow) is WPF's: its counters and timers are touched in methods of their own,
+    // which run only where WPF is (Mono has no WPF: there the mail goes without them)
+    private static readonly bool BoothWindowAvailable = Type.GetType("System.Windows.Window, PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35", false) != null;
+
+    static void CountMessageSent()
+    {
+        if (Editor.MainWindow.IsLocked2)
+        {
+            if (IsPersonalMode)
+            {
+                Editor.MainWindow.MessageStep++;
+            }
+            else
+            {
+                Editor.MainWindow.MailCountC++;
+            }
+        }
+    }
+
+    static void CountFilesSent(string oE)
+    {
+        if (Editor.MainWindow.IsLocked2)
+        {
+            if (oE == StringResolver.LookupString(1204581147))
+            {
+                if (IsPersonalMode)
+                {
+                    Editor.MainWindow.PhoneCountB++;
+                }
+                else
+                {
+                    Editor.MainWindow.MailCountB++;
+                }
+            }
+            else
+            {
+                if (IsPersonalMode)
+                {
+                    Editor.MainWindow.PhoneCountA++;
+                }
+                else
+                {
+                    Editor.MainWindow.MailCountA++;
+                }
+            }
+        }
+    }
+
+    static void PauseBoothWindow()
+    {
+        Editor.MainWindow.BeginIdleState();
+    }
+
+    static void ResumeBoothWindow()
+    {
+        Editor.MainWindow.PollTimer.Start();
+    }
+
     static void AppendFailureLog(string s)
     {
         using (StreamWriter file = File.AppendText(BoothScreens.GetOutputFolder() + StringResolver.LookupString(1204581190)))
@@ -550,7 +586,10 @@ public static class ReportMailer
 
         if (link)
         {
-            File.AppendAllText(BoothScreens.GetOutputFolder() + StringResolver.LookupString(1204581048), log + StringResolver.LookupString(1204576752));
+            lock (queueLock)
+            {
+                File.AppendAllText(BoothScreens.GetOutputFolder() + StringResolver.LookupString(1204581048), log + StringResolver.LookupString(1204576752));
+            }
         }
         using (StreamWriter rN = new StreamWriter(log))
         {
@@ -575,5 +614,184 @@ public static class ReportMailer
         }
         BoothScreens.StartWorkerThread(log, 6, 1);
         BoothScreens.StartWorkerThread(BoothScreens.GetOutputFolder() + StringResolver.LookupString(1204581048), 6, 1);
+    }
+
+    private static readonly object queueLock = new object();
+
+    [ThreadStatic]
+    private static bool resending;
+
+    // The offline queue: the queue file of the output folder lists the logs of mails that did not go (a failed
+    // send with tryAgain, or an event that sends later). Sends them again in the background, once the booth
+    // session is over (Editor.MainWindow.ShutDownSession).
+    public static void StartResend()
+    {
+        BackgroundWorker bw = new BackgroundWorker();
+        bw.DoWork += delegate
+        {
+            SendQueuedMail();
+        };
+        bw.RunWorkerAsync();
+    }
+
+    // Sends each queued mail with the values its log holds; a mail that went, or one that never can, leaves the
+    // queue. Returns the number sent.
+    public static int SendQueuedMail()
+    {
+        string queueFile = BoothScreens.GetOutputFolder() + StringResolver.LookupString(1204581048);
+        lock (queueLock)
+        {
+            if (!File.Exists(queueFile) || !BoothScreens.HasInternetConnection(false))
+            {
+                return 0;
+            }
+            List<string> pending = new List<string>();
+            List<string> done = new List<string>();
+            int sent = 0;
+            foreach (string log in File.ReadAllLines(queueFile))
+            {
+                if (log.Trim() == string.Empty || pending.Contains(log) || done.Contains(log) || !File.Exists(log))
+                {
+                    continue;
+                }
+                int result = ResendLog(log);
+                if (result < 0)
+                {
+                    pending.Add(log);
+                }
+                else
+                {
+                    done.Add(log);
+                    sent += result;
+                }
+            }
+            if (pending.Count == 0)
+            {
+                File.Delete(queueFile);
+            }
+            else
+            {
+                File.WriteAllLines(queueFile, pending.ToArray());
+            }
+            return sent;
+        }
+    }
+
+    // 1 sent, 0 can never be sent (logged), -1 not sent this time
+    static int ResendLog(string log)
+    {
+        string kind = string.Empty;
+        string text1 = string.Empty;
+        string text2 = string.Empty;
+        string to = string.Empty;
+        bool personal = false;
+        List<string> files = new List<string>();
+        foreach (string line in File.ReadAllLines(log))
+        {
+            if (line.StartsWith(StringResolver.LookupString(1204581005)))
+            {
+                kind = line.Substring(StringResolver.LookupString(1204581005).Length);
+            }
+            else if (line.StartsWith(StringResolver.LookupString(1204581089)))
+            {
+                text1 = line.Substring(StringResolver.LookupString(1204581089).Length);
+            }
+            else if (line.StartsWith(StringResolver.LookupString(1204581099)))
+            {
+                text2 = line.Substring(StringResolver.LookupString(1204581099).Length);
+            }
+            else if (line.StartsWith(StringResolver.LookupString(1204581109)))
+            {
+                to = line.Substring(StringResolver.LookupString(1204581109).Length);
+            }
+            else if (line.StartsWith(StringResolver.LookupString(1204581119)))
+            {
+                bool.TryParse(line.Substring(StringResolver.LookupString(1204581119).Length), out personal);
+            }
+            else if (line.StartsWith(StringResolver.LookupString(1204581065)))
+            {
+                string file = line.Substring(StringResolver.LookupString(1204581065).Length);
+                if (File.Exists(file))
+                {
+                    files.Add(file);
+                }
+            }
+        }
+        if (files.Count == 0)
+        {
+            BoothScreens.WriteLog(2, 1, ThemeManager.GetLocalizedString(57) + StringResolver.LookupString(1204576752) + log);
+            return 0;
+        }
+
+        // The senders read the guest's values from the booth's fields: they hold the logged ones while the mail goes
+        string savedFirst = BoothScreens.FirstName;
+        string savedLast = BoothScreens.LastName;
+        string savedAddress = BoothScreens.MailAddress;
+        string savedPhone = BoothScreens.PhoneNumber;
+        string savedPhoto = BoothScreens.LastPhotoPath;
+        bool savedPersonal = IsPersonalMode;
+        string error;
+        resending = true;
+        try
+        {
+            BoothScreens.FirstName = text1;
+            BoothScreens.LastName = text2;
+            if (personal)
+            {
+                BoothScreens.PhoneNumber = to;
+            }
+            else
+            {
+                BoothScreens.MailAddress = to;
+            }
+            IsPersonalMode = personal;
+            if (kind == StringResolver.LookupString(1204583425))
+            {
+                BoothScreens.LastPhotoPath = files[0];
+                error = SendReportMail(false, false);
+            }
+            else
+            {
+                string list = BoothScreens.GetTempListFile();
+                File.WriteAllLines(list, files.ToArray());
+                error = SendFiles(kind, list, false, false, false);
+            }
+        }
+        catch (Exception ex)
+        {
+            BoothScreens.WriteLog(2, 1, ex.Message + StringResolver.LookupString(1204576752) + log);
+            return 0;
+        }
+        finally
+        {
+            resending = false;
+            IsPersonalMode = savedPersonal;
+            // A value the booth changed meanwhile stays
+            if (BoothScreens.FirstName == text1)
+            {
+                BoothScreens.FirstName = savedFirst;
+            }
+            if (BoothScreens.LastName == text2)
+            {
+                BoothScreens.LastName = savedLast;
+            }
+            if (personal && BoothScreens.PhoneNumber == to)
+            {
+                BoothScreens.PhoneNumber = savedPhone;
+            }
+            if (!personal && BoothScreens.MailAddress == to)
+            {
+                BoothScreens.MailAddress = savedAddress;
+            }
+            if (BoothScreens.LastPhotoPath == files[0])
+            {
+                BoothScreens.LastPhotoPath = savedPhoto;
+            }
+        }
+        if (error != string.Empty)
+        {
+            return -1;
+        }
+        return 1;
     }
 } // end of class ReportMailer

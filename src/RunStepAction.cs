@@ -85,7 +85,7 @@ internal sealed class RunStepAction : CommandAction
 		}
 		if (num == 0u)
 		{
-			context.Dispatch(new ErrorReport(ErrorReport.MessageKind.PropertyChanged, (System.IntPtr)(long)((ulong)id)));
+			context.Dispatch(new ErrorReport(ErrorReport.MessageKind.PropertyDescChanged, (System.IntPtr)(long)((ulong)id)));
 		}
 		return num;
 	}

@@ -65,7 +65,7 @@ public static class SpeechInput
         }
         if (confidence >= BoothScreens.confidenceThreshold)
         {
-            BoothScreens.commandHandler.kqz(e.Result.Text);
+            BoothScreens.commandHandler.ActivateProbe(e.Result.Text);
         }
     }
 

@@ -10,7 +10,7 @@ internal sealed class StateChangeHandler : ThreadSafeProgressBar, IMessageHandle
 	{
 		if (y.Kind == ErrorReport.MessageKind.FAILED)
 		{
-			uint x2 = (uint)(int)((IntPtr)y.Data);
+			uint x2 = (uint)(int)y.Parameter;
 			this.UpdateValue(x2);
 			return;
 		}

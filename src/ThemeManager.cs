@@ -5,7 +5,6 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Microsoft.VisualBasic;
 
 public static partial class ThemeManager
 {
@@ -74,9 +73,9 @@ public static partial class ThemeManager
 		{
 			return;
 		}
-		if (File.Exists(BoothScreens.InstallFolder + StringResolver.LookupString(1204576856)))
+		if (File.Exists(BoothScreens.AppFolder + StringResolver.LookupString(1204576856)))
 		{
-			File.Copy(BoothScreens.InstallFolder + StringResolver.LookupString(1204576856), BoothScreens.DataFolder + StringResolver.LookupString(1204576856), true);
+			File.Copy(BoothScreens.AppFolder + StringResolver.LookupString(1204576856), BoothScreens.DataFolder + StringResolver.LookupString(1204576856), true);
 		}
 		Thread thread = new Thread(ThemeManager.ThreadStartHolder.StartDelegate ?? (ThemeManager.ThreadStartHolder.StartDelegate = new ThreadStart(ThemeManager.ThreadStartHolder.SharedInstance.RunUpdater)));
 		thread.Start();
@@ -154,7 +153,9 @@ public static partial class ThemeManager
 
 	private static void LocalizeControl(System.Windows.Forms.Control x)
 	{
-		if (Information.IsNumeric(x.Tag))
+		// Microsoft.VisualBasic's Information.IsNumeric: Mono on Debian lacks that assembly
+		double tag;
+		if (double.TryParse(Convert.ToString(x.Tag), out tag))
 		{
 			int num = Convert.ToInt32(x.Tag);
 			if (num > 0)
@@ -305,7 +306,7 @@ public static partial class ThemeManager
 									}
 									else
 									{
-										Editor.IRefreshable refreshable = frameworkElement as Editor.IRefreshable;
+										Editor.IItemView refreshable = frameworkElement as Editor.IItemView;
 										if (refreshable != null)
 										{
 											refreshable.Refresh();
@@ -402,7 +403,7 @@ public static partial class ThemeManager
 				string text3;
 				while ((text3 = streamReader.ReadLine()) != null)
 				{
-					if (BoothScreens.Left(text3, 1) == StringResolver.LookupString(1204576736))
+					if (BoothScreens.TakeLeft(text3, 1) == StringResolver.LookupString(1204576736))
 					{
 						if (num > 0)
 						{
@@ -410,7 +411,7 @@ public static partial class ThemeManager
 							num = 0;
 						}
 					}
-					else if (BoothScreens.Left(text3, 1) == StringResolver.LookupString(1204576744))
+					else if (BoothScreens.TakeLeft(text3, 1) == StringResolver.LookupString(1204576744))
 					{
 						if (num > 0)
 						{

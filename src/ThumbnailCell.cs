@@ -49,7 +49,7 @@ public sealed class ThumbnailCell
 	public void SetImage (string path)
 	{
 		this.imagePath=path;
-		this.thumbnail.Source = ImageLoader.Load (path);
+		this.thumbnail.Source = ImageLoader.LoadImage(path);
 		this.thumbnail.Opacity = 1d;
 		this.label.Opacity = 0d;
 	}

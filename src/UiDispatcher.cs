@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 
-internal sealed class UiDispatcher
+internal sealed class UiDispatcher : IDispatcher
 {
 	private readonly WorkerThread mainWorker;
 
@@ -28,7 +28,7 @@ internal sealed class UiDispatcher
 		return mainWorker.ThreadId();
 	}
 
-	internal void Post(Action action)
+	public void Post(Action action)
 	{
 		if (context != null)
 		{
@@ -41,7 +41,7 @@ internal sealed class UiDispatcher
 		postWorker.InvokeAsync(action, new object[0]);
 	}
 
-	internal void PostWithArgs(Delegate target, object[] arguments)
+	public void PostWithArgs(Delegate target, object[] arguments)
 	{
 		if (context != null)
 		{
@@ -54,12 +54,12 @@ internal sealed class UiDispatcher
 		postWorker.InvokeAsync(target, arguments);
 	}
 
-	internal object InvokeWithResult(Delegate target, object[] arguments)
+	public object InvokeWithResult(Delegate target, object[] arguments)
 	{
 		return mainWorker.InvokeWithResult(target, arguments);
 	}
 
-	internal object InvokeActionWithResult(Action action)
+	public object InvokeActionWithResult(Action action)
 	{
 		return this.InvokeWithResult(action, new object[0]);
 	}
@@ -79,12 +79,12 @@ internal sealed class UiDispatcher
 		mainWorker.InvokeScalar(target, delay);
 	}
 
-	internal void ScheduleAction(Action action, double delay)
+	public void ScheduleAction(Action action, double delay)
 	{
 		this.Schedule(action, delay);
 	}
 
-	internal void Shutdown()
+	public void Shutdown()
 	{
 		mainWorker.Shutdown();
 		if (postWorker != null)

@@ -56,14 +56,13 @@ public sealed class VideoFrameGrabber : VidGrabNoForm.VideoGrabberWPF
         if (DisplayTarget.Current.Order == 4)
         {
             this.frameBitmap = new Bitmap(width, height, PixelFormat.Format32bppRgb);
-            this.copyCount = width * height / 4;
         }
         else
         {
             this.frameBitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb);
-            this.copyCount = width * height;
         }
         this.LockedBits = this.frameBitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadWrite, this.frameBitmap.PixelFormat);
+        this.copyCount = this.LockedBits.Stride * height;
     }
     public void OpenFile(string fileName)
     {
@@ -82,17 +81,10 @@ public sealed class VideoFrameGrabber : VidGrabNoForm.VideoGrabberWPF
     private unsafe void HandleFrameBitmap(object sender, VidGrabNoForm.TOnFrameBitmapEventArgs e)
     {
         VidGrabNoForm.TFrameBitmapInfo frameInfo = (VidGrabNoForm.TFrameBitmapInfo)Marshal.PtrToStructure(e.bitmapInfo, typeof(VidGrabNoForm.TFrameBitmapInfo));
-        if (DisplayTarget.Current.Order == 3)
+        if (frameInfo.bitmapWidth == this.frameWidth && frameInfo.bitmapHeight == this.frameHeight)
         {
             byte* source = (byte*)((System.IntPtr)frameInfo.bitmapDataPtr).ToPointer();
             byte* scan0 = (byte*)(void*)this.LockedBits.Scan0;
-            for (int index = 0; index < this.copyCount; ++index)
-                scan0[index] = source[index];
-        }
-        else
-        {
-            decimal* source = (decimal*)((System.IntPtr)frameInfo.bitmapDataPtr).ToPointer();
-            decimal* scan0 = (decimal*)(void*)this.LockedBits.Scan0;
             for (int index = 0; index < this.copyCount; ++index)
                 scan0[index] = source[index];
         }

@@ -75,7 +75,7 @@ public sealed class VideoPreviewForm2 : Form
 			{
 				CameraView.FrameGrabberRGBFormat = TFrameGrabberRGBFormat.fgf_RGB24;
 			}
-			CameraView.VideoDevice = CameraView.FindIndexInListByName(CameraView.VideoDevices, DisplayTarget.Primary.GetDeviceName(), false, true);
+			CameraView.VideoDevice = CameraView.FindIndexInListByName(CameraView.VideoDevices, DisplayTarget.Primary.GetText(), false, true);
 			CameraView.VideoSize   = videoSize;
 			CameraView.VideoProcessing_FlipHorizontal = DisplayTarget.Primary.IsLocked;
 			CameraView.VideoProcessing_FlipVertical   = DisplayTarget.Primary.IsMuted;
@@ -126,7 +126,7 @@ public sealed class VideoPreviewForm2 : Form
 		}
 		else
 		{
-			frameGraphics.DrawImage(BoothScreens.LockedPreviewImage, new Rectangle(0, 0, frameInfo.bitmapWidth, frameInfo.bitmapHeight));
+			frameGraphics.DrawImage(BoothScreens.OverlayImage, new Rectangle(0, 0, frameInfo.bitmapWidth, frameInfo.bitmapHeight));
 		}
 		isDrawing = false;
 	}
@@ -374,7 +374,7 @@ public sealed class VideoPreviewForm2 : Form
 		this.CameraView.AspectRatioToUse          = -1.0;
 		this.CameraView.AssociateAudioAndVideoDevices = false;
 		this.CameraView.AudioBalance              = 0;
-		this.CameraView.AudioChannelRenderMode    = TAudioChannelRenderMode.avrm_Normal;
+		this.CameraView.AudioChannelRenderMode    = TAudioChannelRenderMode.acrm_Normal;
 		this.CameraView.AudioCompressor           = 0;
 		this.CameraView.AudioDevice               = -1;
 		this.CameraView.AudioDeviceRendering      = false;
@@ -644,7 +644,7 @@ public sealed class VideoPreviewForm2 : Form
 		this.CameraView.TunerMode                 = TTunerMode.tm_TVTuner;
 		this.CameraView.TVChannel                 = 0;
 		this.CameraView.TVCountryCode             = 0;
-		this.CameraView.TVTunerInputType          = TTunerInputType.TunerInputCable;
+		this.CameraView.TVTunerInputType          = TTunerInputType.TC_Cable;
 		this.CameraView.TVUseFrequencyOverrides   = false;
 		this.CameraView.UseClock                  = true;
 		this.CameraView.VCRHorizontalLocking      = false;
@@ -660,7 +660,7 @@ public sealed class VideoPreviewForm2 : Form
 		this.CameraView.VideoDelay                = 0L;
 		this.CameraView.VideoDevice               = -1;
 		this.CameraView.VideoFormat               = -1;
-		this.CameraView.VideoFromImages_BitmapsSortedBy = TFileSort.fs_TimeAsc;
+		this.CameraView.VideoFromImages_BitmapsSortedBy = TFileSort.fs_TimeModified;
 		this.CameraView.VideoFromImages_RepeatIndefinitely = false;
 		this.CameraView.VideoFromImages_SourceDirectory = StringResolver.LookupString(1204590131);
 		this.CameraView.VideoFromImages_TemporaryFile = StringResolver.LookupString(1204590109);

@@ -30,6 +30,24 @@ public sealed class VideoViewport : DrawableElement
   public bool IsZoomSaved;
   public Canvas contentCanvas;
   public MediaPreviewControl Overlay;
+  public PageTransition Transition;
+  public bool KeyboardEnabled;
+  public bool TimeoutEnabled;
+  public bool AllowTouch;
+  public bool AllowScroll;
+  public bool IsFixed;
+  public bool IsProtected;
+  public bool IsKioskMode;
+  public bool LoopsForever;
+  public bool IsUnattended;
+  public bool NeedsNext;
+  public bool IsOverlay;
+  public bool IsEditable;
+  public bool IsFullScreen;
+  public bool IsDefined;
+  public bool IsFlashEnabled;
+  public string StartScreen = string.Empty;
+  public MediaKind TimeoutAction = MediaKind.Nothing;
   public PlaybackController Playback;
   public Canvas backgroundCanvas = new Canvas();
   public Canvas foregroundCanvas = new Canvas();
@@ -54,7 +72,7 @@ public sealed class VideoViewport : DrawableElement
   {
     Overlay = new MediaPreviewControl();
     Playback = new PlaybackController(x);
-    layoutMode = LayoutMode.Video;
+    Mode = LayoutMode.Screen;
     SetContent(backgroundCanvas);
     ElementExtensions.ResetPosition(backgroundCanvas);
     backgroundCanvas.Children.Add(maskCanvas);
@@ -70,12 +88,12 @@ public sealed class VideoViewport : DrawableElement
     imageBrush.Transform = transformGroup;
   }
 
-  public bool GetShowDetails()
+  public bool GetPrintMode()
   {
     return showDetails;
   }
 
-  public void SetShowDetails(bool x)
+  public void SetPrintMode(bool x)
   {
     showDetails = x;
   }
@@ -96,12 +114,12 @@ public sealed class VideoViewport : DrawableElement
     }
     if (num / num2 > 1.0)
     {
-      ApplyWidth(2000.0);
-      ApplyHeight(num2 * GetWidth() / num);
+      SetWidth(2000.0);
+      SetHeight(num2 * GetWidth() / num);
       return;
     }
-    ApplyHeight(2000.0);
-    ApplyWidth(num * GetHeight() / num2);
+    SetHeight(2000.0);
+    SetWidth(num * GetHeight() / num2);
   }
 
   public string GetCaption()
@@ -115,23 +133,23 @@ public sealed class VideoViewport : DrawableElement
     RefreshLayout();
   }
 
-  public double GetContentWidth()
+  public double GetPageWidth()
   {
     return contentWidth;
   }
 
-  public void SetContentWidth(double x)
+  public void SetPageWidth(double x)
   {
     contentWidth = x;
     RefreshLayout();
   }
 
-  public double GetContentHeight()
+  public double GetPageHeight()
   {
     return contentHeight;
   }
 
-  public void SetContentHeight(double x)
+  public void SetPageHeight(double x)
   {
     contentHeight = x;
     RefreshLayout();
@@ -188,32 +206,32 @@ public sealed class VideoViewport : DrawableElement
     viewMode = x;
   }
 
-  public ViewState GetFitMode()
+  public ViewState GetViewState()
   {
     return fitMode;
   }
 
-  public void SetFitMode(ViewState x)
+  public void SetViewState(ViewState x)
   {
     fitMode = x;
   }
 
-  public double GetZoomStep()
+  public double GetLayoutTime()
   {
     return zoomStep;
   }
 
-  public void SetZoomStep(double x)
+  public void SetLayoutTime(double x)
   {
     zoomStep = x;
   }
 
-  public double GetRotationStep()
+  public double GetVideoTime()
   {
     return rotationStep;
   }
 
-  public void SetRotationStep(double x)
+  public void SetVideoTime(double x)
   {
     rotationStep = x;
   }
@@ -260,10 +278,10 @@ public sealed class VideoViewport : DrawableElement
     BoothScreens.CurrentFitScale = FitScale;
   }
 
-  public override void StartLoading()
+  public override void Activate()
   {
-    PrepareLoad();
-    Overlay.OnActivated();
+    base.Activate();
+    Overlay.Activate();
     if (BoothScreens.MediaStartDelay != TimeSpan.Zero)
     {
       if (delayTimer == null)
@@ -276,18 +294,19 @@ public sealed class VideoViewport : DrawableElement
     }
     else
     {
-      Playback.StartLoading();
+      Playback.Activate();
     }
   }
 
   private void OnDelayTimerTick(object x, EventArgs y)
   {
     delayTimer.Stop();
-    Playback.StartLoading();
+    Playback.Activate();
   }
 
-  public override void ApplyWidth(double x)
+  public override void SetWidth(double x)
   {
+    base.SetWidth(x);
     Width = x;
     backgroundCanvas.Width = x;
     maskCanvas.Width = x;
@@ -299,8 +318,9 @@ public sealed class VideoViewport : DrawableElement
     }
   }
 
-  public override void ApplyHeight(double x)
+  public override void SetHeight(double x)
   {
+    base.SetHeight(x);
     Height = x;
     backgroundCanvas.Height = x;
     maskCanvas.Height = x;
@@ -312,11 +332,11 @@ public sealed class VideoViewport : DrawableElement
     }
   }
 
-  public override void ApplyOpacity(double x)
+  public override void SetOpacity(double x)
   {
     opacityValue = x;
     maskCanvas.Opacity = x;
-    Overlay.ApplyOpacity(x);
+    Overlay.SetOpacity(x);
   }
 
   public override void ApplyOpacityMask()
@@ -341,86 +361,86 @@ public sealed class VideoViewport : DrawableElement
   {
   }
 
-  public override bool GetFlippedX()
+  public override bool IsFlippedHorizontal()
   {
     return isFlippedX;
   }
 
-  public override void SetFlippedX(bool x)
+  public override void SetFlipHorizontal(bool x)
   {
     isFlippedX = x;
     if (isFlippedX)
     {
       flipTranslate.X = GetWidth();
       flipScale.ScaleX = -1.0;
-      Overlay.SetFlippedX(true);
+      Overlay.SetFlipHorizontal(true);
     }
     else
     {
       flipTranslate.X = 0.0;
       flipScale.ScaleX = 1.0;
-      Overlay.SetFlippedX(false);
+      Overlay.SetFlipHorizontal(false);
     }
   }
 
-  public override bool GetFlippedY()
+  public override bool IsFlippedVertical()
   {
     return isFlippedY;
   }
 
-  public override void SetFlippedY(bool x)
+  public override void SetFlipVertical(bool x)
   {
     isFlippedY = x;
     if (isFlippedY)
     {
       flipTranslate.Y = GetHeight();
       flipScale.ScaleY = -1.0;
-      Overlay.SetFlippedY(true);
+      Overlay.SetFlipVertical(true);
     }
     else
     {
       flipTranslate.Y = 0.0;
       flipScale.ScaleY = 1.0;
-      Overlay.SetFlippedY(false);
+      Overlay.SetFlipVertical(false);
     }
   }
 
-  public override void OnSourceChanged(string x)
+  public override void LoadSource(string x)
   {
-    base.OnSourceChanged(x);
+    base.LoadSource(x);
     if (GetBackgroundType() == 3)
     {
       UpdateBackground();
     }
   }
 
-  public override void ApplyOverlayValue(double x)
+  public override void OnVolumeChanged(double x)
   {
-    base.ApplyOverlayValue(x);
+    base.OnVolumeChanged(x);
     Overlay.OnVolumeChanged(x);
   }
 
-  public override void ApplyOverlayLevel(double x)
+  public override void OnSpeedChanged(double x)
   {
-    base.ApplyOverlayLevel(x);
-    Overlay.ApplyOverlayLevel(x);
+    base.OnSpeedChanged(x);
+    Overlay.OnSpeedChanged(x);
   }
 
-  public override void ApplyOverlayFlag(bool x)
+  public override void OnMutedChanged(bool x)
   {
-    base.ApplyOverlayFlag(x);
+    base.OnMutedChanged(x);
     Overlay.OnMutedChanged(x);
   }
 
-  public override void ApplyOverlayBorder(double x)
+  public override void OnTimeChanged(double x)
   {
-    base.ApplyOverlayBorder(x);
+    base.OnTimeChanged(x);
     Overlay.OnTimeChanged(x);
   }
 
-  public override void ApplyOverlayBorderFlag(bool x)
+  public override void OnAutoPlayChanged(bool x)
   {
-    base.ApplyOverlayBorderFlag(x);
+    base.OnAutoPlayChanged(x);
     Overlay.OnAutoPlayChanged(x);
   }
 
@@ -460,7 +480,7 @@ public sealed class VideoViewport : DrawableElement
     Playback.ApplyMediaVolume(x);
   }
 
-  public override void ReleaseMedia()
+  public override void Release()
   {
     DetachMedia();
     frameBrush.ImageSource = null;
@@ -480,11 +500,11 @@ public sealed class VideoViewport : DrawableElement
       {
         backgroundCanvas.Children.Remove(Overlay);
       }
-      Overlay.ReleaseMedia();
+      Overlay.Release();
     }
     if (Playback != null)
     {
-      Playback.ReleaseMedia();
+      Playback.Release();
     }
   }
 
@@ -533,8 +553,8 @@ public sealed class VideoViewport : DrawableElement
           if (Overlay.Parent == null)
           {
             backgroundCanvas.Children.Add(Overlay);
-            Overlay.OnWidthChanged(Width);
-            Overlay.OnHeightChanged(Height);
+            Overlay.SetWidth(Width);
+            Overlay.SetHeight(Height);
             Panel.SetZIndex(Overlay, 0);
             Panel.SetZIndex(foregroundCanvas, 1);
           }
@@ -569,14 +589,14 @@ public sealed class VideoViewport : DrawableElement
     topMargin = x;
   }
 
-  public override int GetLayerOrder()
+  public override int GetLayer()
   {
-    return base.GetLayerOrder();
+    return base.GetLayer();
   }
 
-  public override void SetLayerOrder(int x)
+  public override void SetLayer(int x)
   {
-    layerOrder = x;
+    LayerIndex = x;
   }
 
   public bool GetFirstToggle()
@@ -636,22 +656,22 @@ public sealed class VideoViewport : DrawableElement
     x.AppendLine(StringResolver.LookupString(1204605074) + (int)GetViewMode());
     x.AppendLine(StringResolver.LookupString(1204605154) + showDetails);
     x.AppendLine(StringResolver.LookupString(1204605174) + IsLocked);
-    x.AppendLine(StringResolver.LookupString(1204605129) + (int)GetFitMode());
-    int num = Convert.ToInt32(GetZoomStep());
+    x.AppendLine(StringResolver.LookupString(1204605129) + (int)GetViewState());
+    int num = Convert.ToInt32(GetLayoutTime());
     if (num == 0)
     {
       num = 1;
     }
     x.AppendLine(StringResolver.LookupString(1204605148) + num);
-    num = Convert.ToInt32(GetRotationStep());
+    num = Convert.ToInt32(GetVideoTime());
     if (num == 0)
     {
       num = 1;
     }
     x.AppendLine(StringResolver.LookupString(1204604971) + num);
-    x.AppendLine(StringResolver.LookupString(1204604987) + GetZoomStep());
-    x.AppendLine(StringResolver.LookupString(1204604939) + GetRotationStep());
-    x.AppendLine(DescribeCommon(true));
+    x.AppendLine(StringResolver.LookupString(1204604987) + GetLayoutTime());
+    x.AppendLine(StringResolver.LookupString(1204604939) + GetVideoTime());
+    x.AppendLine(GetSettingsText(true));
     x.AppendLine(StringResolver.LookupString(1204604956) + GetMediaEnabled());
     x.AppendLine(StringResolver.LookupString(1204613570) + GetBackgroundColor());
     x.AppendLine(StringResolver.LookupString(1204613556) + GetFillEnabled());
@@ -672,16 +692,17 @@ public sealed class VideoViewport : DrawableElement
     if (showDetails)
     {
       x.AppendLine(StringResolver.LookupString(1204606758) + GetCaption());
-      x.AppendLine(StringResolver.LookupString(1204606775) + GetContentWidth());
-      x.AppendLine(StringResolver.LookupString(1204606731) + GetContentHeight());
+      x.AppendLine(StringResolver.LookupString(1204606775) + GetPageWidth());
+      x.AppendLine(StringResolver.LookupString(1204606731) + GetPageHeight());
       x.AppendLine(StringResolver.LookupString(1204606751) + GetPortrait());
       x.AppendLine(StringResolver.LookupString(1204606832) + IsZoomSaved);
       x.AppendLine(StringResolver.LookupString(1204606847) + ZoomSlot);
     }
+    x.Append(DescribePageFlags());
     return x.ToString();
   }
 
-  public override void ApplyProperty(string x, string y)
+  public override void SetProperty(string x, string y)
   {
     if (x == StringResolver.LookupString(1204606799))
     {
@@ -700,7 +721,7 @@ public sealed class VideoViewport : DrawableElement
     }
     if (x == StringResolver.LookupString(1204606604))
     {
-      SetShowDetails(Convert.ToBoolean(y));
+      SetPrintMode(Convert.ToBoolean(y));
       return;
     }
     if (x == StringResolver.LookupString(1204606623))
@@ -711,30 +732,30 @@ public sealed class VideoViewport : DrawableElement
     }
     if (x == StringResolver.LookupString(1204606705))
     {
-      SetFitMode((ViewState)Convert.ToInt32(y));
+      SetViewState((ViewState)Convert.ToInt32(y));
       return;
     }
     if (x == StringResolver.LookupString(1204606659))
     {
-      SetZoomStep(Convert.ToInt32(y));
+      SetLayoutTime(Convert.ToInt32(y));
       return;
     }
     if (x == StringResolver.LookupString(1204606673))
     {
-      SetRotationStep(Convert.ToInt32(y));
+      SetVideoTime(Convert.ToInt32(y));
       return;
     }
     if (x == StringResolver.LookupString(1204606496))
     {
-      SetZoomStep(BoothScreens.ParseDouble(y));
+      SetLayoutTime(BoothScreens.ParseDouble(y));
       return;
     }
     if (x == StringResolver.LookupString(1204606511))
     {
-      SetRotationStep(BoothScreens.ParseDouble(y));
+      SetVideoTime(BoothScreens.ParseDouble(y));
       return;
     }
-    if (ApplyCommonProperty(x, y))
+    if (HandleMediaProperty(x, y))
     {
       return;
     }
@@ -775,14 +796,14 @@ public sealed class VideoViewport : DrawableElement
     }
     if (x == StringResolver.LookupString(1204606560))
     {
-      if (BoothScreens.IsFeatureAvailable(2, false, true))
+      if (BoothScreens.IsLicensedFor(2, false, true))
       {
         IsRulerVisible = Convert.ToBoolean(y);
       }
     }
     else if (x == StringResolver.LookupString(1204606576))
     {
-      if (BoothScreens.IsFeatureAvailable(2, false, true))
+      if (BoothScreens.IsLicensedFor(2, false, true))
       {
         IsGuideVisible = Convert.ToBoolean(y);
       }
@@ -836,12 +857,12 @@ public sealed class VideoViewport : DrawableElement
       }
       if (x == StringResolver.LookupString(1204606413))
       {
-        SetContentWidth(BoothScreens.ParseDouble(y));
+        SetPageWidth(BoothScreens.ParseDouble(y));
         return;
       }
       if (x == StringResolver.LookupString(1204606240))
       {
-        SetContentHeight(BoothScreens.ParseDouble(y));
+        SetPageHeight(BoothScreens.ParseDouble(y));
         return;
       }
       if (x == StringResolver.LookupString(1204606259))
@@ -864,22 +885,22 @@ public sealed class VideoViewport : DrawableElement
       }
       else if (x == StringResolver.LookupString(1204570389))
       {
-        if (BoothScreens.IsFeatureAvailable(2, false, true))
+        if (BoothScreens.IsLicensedFor(2, false, true))
         {
           SetColorMode(Convert.ToInt32(y));
           Refresh();
         }
       }
-      else
+      else if (!ApplyPageFlag(x, y))
       {
-        base.ApplyProperty(x, y);
+        base.SetProperty(x, y);
       }
     }
   }
 
-  public override void SetCursor(Cursor x)
+  public override void ApplyCursor(Cursor x)
   {
-    base.SetCursor(x);
+    base.ApplyCursor(x);
   }
 
   public void ResetDefaults()
@@ -891,17 +912,17 @@ public sealed class VideoViewport : DrawableElement
     SetBackgroundColor(Colors.Gray);
     SetGradientColor(Color.FromRgb(54, 54, 54));
     SetFillEnabled(true);
-    SetBorderThickness(0);
-    ApplyOpacity(1.0);
+    SetBorderWidth(0);
+    SetOpacity(1.0);
     SetRotation(0);
     SetMaskStrength(0.5);
-    SetFlippedX(false);
-    SetFlippedY(false);
+    SetFlipHorizontal(false);
+    SetFlipVertical(false);
   }
 
-  public override void ResetState()
+  public override void Reset()
   {
-    base.ResetState();
+    base.Reset();
     ResetDefaults();
     IsFirstToggleOn = false;
     IsSecondToggleOn = false;
@@ -915,16 +936,16 @@ public sealed class VideoViewport : DrawableElement
     IsPreviewEnabled = false;
     IsInitialized = false;
     IsOutlineVisible = false;
-    SetShowDetails(false);
-    Overlay.ResetView();
-    Playback.ResetState();
-    isModified = false;
+    SetPrintMode(false);
+    Overlay.Reset();
+    Playback.Reset();
+    IsModified = false;
     SetLeftMargin(0.5);
     SetTopMargin(1.0);
     SetBaseOffset(0.0);
     viewMode = AnimationKind.All;
-    SetFitMode(ViewState.Stop);
-    SetZoomStep(60.0);
+    SetViewState(ViewState.Stop);
+    SetLayoutTime(60.0);
     IsLocked = false;
     Overlay.SetStretchMode(3);
     Playback.ApplyMediaSource(string.Empty);
@@ -932,20 +953,140 @@ public sealed class VideoViewport : DrawableElement
     Playback.ApplyMediaPosition(1.0);
     Playback.ApplyMediaValue(0.5);
     Playback.ApplyMediaVolume(0.0);
-    SetFlippedX(false);
-    SetFlippedY(false);
-    ApplyWidth(BoothScreens.DefaultElementWidth);
-    ApplyHeight(BoothScreens.DefaultElementHeight);
+    SetFlipHorizontal(false);
+    SetFlipVertical(false);
+    SetWidth(BoothScreens.DefaultElementWidth);
+    SetHeight(BoothScreens.DefaultElementHeight);
     IsZoomSaved = false;
     ZoomSlot = 1;
+    ResetPageFlags();
   }
 
   public void EnsureScale()
   {
-    if (GetContentWidth() == 0.0)
+    if (GetPageWidth() == 0.0)
     {
-      SetContentWidth(PrintJob.marginOffsetX);
-      SetContentHeight(PrintJob.marginOffsetY);
+      SetPageWidth(PrintJob.marginOffsetX);
+      SetPageHeight(PrintJob.marginOffsetY);
     }
+  }
+  // The canvas the elements of the screen are placed on
+  public Canvas Surface
+  {
+    get
+    {
+      return foregroundCanvas;
+    }
+  }
+
+  // The screen flashes when a photo is taken
+  public void SetFlashEnabled(bool x)
+  {
+    IsFlashEnabled = x;
+  }
+
+  // The page transition is the animation of the screen
+  public override int GetTransitionType()
+  {
+    return (int)GetViewMode();
+  }
+
+  private void ResetPageFlags()
+  {
+    KeyboardEnabled = false;
+    TimeoutEnabled = false;
+    AllowTouch = false;
+    AllowScroll = false;
+    IsFixed = false;
+    IsProtected = false;
+    IsKioskMode = false;
+    LoopsForever = false;
+    IsUnattended = false;
+    NeedsNext = false;
+    IsOverlay = false;
+    IsEditable = false;
+    IsDefined = false;
+    IsFlashEnabled = false;
+    StartScreen = string.Empty;
+    TimeoutAction = MediaKind.Nothing;
+  }
+
+  // Settings of the screen that have no key of their own in the string table
+  private string DescribePageFlags()
+  {
+    StringBuilder x = new StringBuilder();
+    x.AppendLine("KeyboardEnabled=" + KeyboardEnabled);
+    x.AppendLine("TimeoutEnabled=" + TimeoutEnabled);
+    x.AppendLine("AllowTouch=" + AllowTouch);
+    x.AppendLine("AllowScroll=" + AllowScroll);
+    x.AppendLine("Fixed=" + IsFixed);
+    x.AppendLine("Protected=" + IsProtected);
+    x.AppendLine("KioskMode=" + IsKioskMode);
+    x.AppendLine("LoopsForever=" + LoopsForever);
+    x.AppendLine("Unattended=" + IsUnattended);
+    x.AppendLine("NeedsNext=" + NeedsNext);
+    x.AppendLine("Overlay=" + IsOverlay);
+    x.AppendLine("Editable=" + IsEditable);
+    x.AppendLine("Defined=" + IsDefined);
+    x.AppendLine("Flash=" + IsFlashEnabled);
+    x.AppendLine("StartScreen=" + StartScreen);
+    x.AppendLine("TimeoutAction=" + (int)TimeoutAction);
+    return x.ToString();
+  }
+
+  private bool ApplyPageFlag(string x, string y)
+  {
+    switch (x)
+    {
+      case "KeyboardEnabled":
+        KeyboardEnabled = Convert.ToBoolean(y);
+        return true;
+      case "TimeoutEnabled":
+        TimeoutEnabled = Convert.ToBoolean(y);
+        return true;
+      case "AllowTouch":
+        AllowTouch = Convert.ToBoolean(y);
+        return true;
+      case "AllowScroll":
+        AllowScroll = Convert.ToBoolean(y);
+        return true;
+      case "Fixed":
+        IsFixed = Convert.ToBoolean(y);
+        return true;
+      case "Protected":
+        IsProtected = Convert.ToBoolean(y);
+        return true;
+      case "KioskMode":
+        IsKioskMode = Convert.ToBoolean(y);
+        return true;
+      case "LoopsForever":
+        LoopsForever = Convert.ToBoolean(y);
+        return true;
+      case "Unattended":
+        IsUnattended = Convert.ToBoolean(y);
+        return true;
+      case "NeedsNext":
+        NeedsNext = Convert.ToBoolean(y);
+        return true;
+      case "Overlay":
+        IsOverlay = Convert.ToBoolean(y);
+        return true;
+      case "Editable":
+        IsEditable = Convert.ToBoolean(y);
+        return true;
+      case "Defined":
+        IsDefined = Convert.ToBoolean(y);
+        return true;
+      case "Flash":
+        IsFlashEnabled = Convert.ToBoolean(y);
+        return true;
+      case "StartScreen":
+        StartScreen = y;
+        return true;
+      case "TimeoutAction":
+        TimeoutAction = (MediaKind)Convert.ToInt32(y);
+        return true;
+    }
+    return false;
   }
 }

@@ -512,24 +512,24 @@ public sealed class VirtualKeyboard : OptionPanel
 			if (this.isMemorizing && key.isBlank)
 			{
 				Brush brush = Brushes.White;
-				if (Editor.MainWindow.ActiveKeyboard.HasStrokeColor())
+				if (Editor.MainWindow.ActiveText.HasBorder())
 				{
-					brush = new SolidColorBrush(Editor.MainWindow.ActiveKeyboard.GetStrokeColor());
+					brush = new SolidColorBrush(Editor.MainWindow.ActiveText.GetBorderColor());
 				}
 				ImageLoader.SetBorder(key.thumbnail, brush, 1, 3);
 				System.Windows.Forms.SendKeys.Send(StringResolver.LookupString(1204564566));
 				System.Windows.Forms.Application.DoEvents();
-				RichTextBox richTextBox = (object)Editor.MainWindow.FocusedElement as RichTextBox;
+				RichTextBox richTextBox = (object)Editor.MainWindow.ResultBox as RichTextBox;
 				if (richTextBox != null)
 				{
-					if (Editor.MainWindow.ActiveKeyboard.Command == CommandId.TextEntry || Editor.MainWindow.ActiveKeyboard.Command == CommandId.RichTextEntry)
+					if (Editor.MainWindow.ActiveText.CommandCode == CommandId.TextEntry || Editor.MainWindow.ActiveText.CommandCode == CommandId.RichTextEntry)
 					{
 						richTextBox.Paste();
 					}
 				}
 				else
 				{
-					((RichTextBox)(object)Editor.MainWindow.FocusedElement).Paste();
+					((RichTextBox)(object)Editor.MainWindow.ResultBox).Paste();
 				}
 				this.HideInstructionLabel();
 				BoothScreens.commandHandler.ReleaseDragCapture();
@@ -587,7 +587,7 @@ public sealed class VirtualKeyboard : OptionPanel
 		ElementExtensions.SetPosition(this.Items[i].canvas, ElementExtensions.GetLeft(this.Items[j].canvas) + this.Items[j].GetWidth() + this.Spacing(), ElementExtensions.GetTop(this.Items[j].canvas));
 	}
 
-	private readonly string[] memorizeSounds = BoothScreens.GetFilePaths(BoothScreens.AssetsPath + ThemeManager.GetLocalizedString(20037) + StringResolver.LookupString(1204564239), BoothScreens.SoundFilePattern, SearchOption.TopDirectoryOnly, 0);
+	private readonly string[] memorizeSounds = BoothScreens.GetFilePaths(BoothScreens.AssetFolder + ThemeManager.GetLocalizedString(20037) + StringResolver.LookupString(1204564239), BoothScreens.SoundFilePattern, SearchOption.TopDirectoryOnly, 0);
 
 	private bool capsEnabled = true;
 

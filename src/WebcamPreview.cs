@@ -10,7 +10,7 @@ public static class WebcamPreview
 
     private static CameraManager manager;
 
-    private static PreviewDevice device;
+    private static CameraDevice device;
 
     private static FileStream videoStream;
 
@@ -29,7 +29,7 @@ public static class WebcamPreview
     public static void NotifyStatus(string x, int y)
     {
         StatusText = x;
-        BoothScreens.ShowStatusMessage(7, y, x);
+        BoothScreens.WriteLog(7, y, x);
     }
 
     public static void FillComboBox(System.Windows.Forms.ComboBox x)
@@ -76,7 +76,7 @@ public static class WebcamPreview
 
     public static void Connect(string x)
     {
-        if (BoothScreens.CameraSource == 2 && x != string.Empty && (WebcamPreview.SelectedName != x || WebcamPreview.manager == null))
+        if (BoothScreens.CameraType == 2 && x != string.Empty && (WebcamPreview.SelectedName != x || WebcamPreview.manager == null))
         {
             WebcamPreview.SelectedName = x;
             WebcamPreview.Disconnect();
@@ -209,13 +209,13 @@ public static class WebcamPreview
         }
     }
 
-    private static void OnDeviceRemoved(CameraManager x, PreviewDevice y)
+    private static void OnDeviceRemoved(CameraManager x, CameraDevice y)
     {
         WebcamPreview.IsActive = false;
         WebcamPreview.ReleaseDevice();
     }
 
-    private static void OnDeviceAdded(CameraManager x, PreviewDevice y)
+    private static void OnDeviceAdded(CameraManager x, CameraDevice y)
     {
         WebcamPreview.device = y;
         WebcamPreview.device.Subscribe(new VideoDataHandler(WebcamPreview.OnDeviceEvent));
@@ -224,7 +224,7 @@ public static class WebcamPreview
         WebcamPreview.IsActive = true;
     }
 
-    private static void OnDeviceEvent(PreviewDevice x, PartialTransfer y)
+    private static void OnDeviceEvent(CameraDevice x, PartialTransfer y)
     {
         if (y.IsEmpty())
         {
@@ -243,14 +243,15 @@ public static class WebcamPreview
         }
     }
 
-    private static void OnDeviceEvent(PreviewDevice x, int y)
+    private static void OnDeviceEvent(CameraDevice x, int y)
     {
     }
 
-    private static void OnDeviceEvent(PreviewDevice x, ImageData y)
+    private static void OnDeviceEvent(CameraDevice x, ImageData y)
     {
         using FileStream fileStream = new FileStream(CaptureSettings.BaseDirectory + StringResolver.LookupString(1204580056), FileMode.Create, FileAccess.Write);
         fileStream.Write(y.GetBytes(), 0, y.GetBytes().Length);
+        fileStream.Close();
         CaptureSettings.SnapshotTaken = true;
         if (WebcamPreview.wasStreaming)
         {

@@ -12,7 +12,7 @@ internal sealed class WorkerThread
 
     internal WorkerThread(string name) {
 
-        thread = new Thread(new ParameterizedThreadStart(ThreadMain)) { Name = name };
+        thread = new Thread(new ParameterizedThreadStart(ThreadMain)) { Name = name, IsBackground = true };
         thread.Start();
     }
 

@@ -43,18 +43,18 @@ public sealed class ZoomableImage : DrawableElement
 		this.scaleTransform = new ScaleTransform();
 		this.panEnabled = true;
 		this.isOriginalSize = true;
-		this.Layout = LayoutMode.Image;
+		this.Mode = LayoutMode.Camera;
 		this.image = new Image();
 		this.image.MouseDown += new MouseButtonEventHandler(this.Image_MouseDown);
 		this.image.MouseMove += new MouseEventHandler(this.Image_MouseMove);
 		this.image.RenderTransformOrigin = new Point(0.5, 0.5);
 		this.image.RenderTransform = this.scaleTransform;
 		this.level = 0;
-		base.ContentPanel.Children.Add(this.image);
+		base.ContentCanvas.Children.Add(this.image);
 		this.overlayImage = new Image();
-		base.ContentPanel.Children.Add(this.overlayImage);
-		this.ApplyClip(base.ContentPanel);
-		this.ResetView();
+		base.ContentCanvas.Children.Add(this.overlayImage);
+		this.ApplyClip(base.ContentCanvas);
+		this.Reset();
 		this.showTimer.Interval = TimeSpan.FromSeconds(0.5d);
 		this.showTimer.Tick += new EventHandler(this.ShowTimer_Tick);
 	}
@@ -70,33 +70,33 @@ public sealed class ZoomableImage : DrawableElement
 				this.CurrentVariant.OnLoaded();
 				return;
 			case 2:
-				this.overlayImage.Source = ImageLoader.Load(BoothScreens.AssetFolder + StringResolver.LookupString(1204601357), 0);
+				this.overlayImage.Source = ImageLoader.LoadImage(BoothScreens.AssetFolder + StringResolver.LookupString(1204601357), 0);
 				this.overlayImage.Stretch = Stretch.Fill;
 				ElementExtensions.Show(this.overlayImage);
-				this.UpdateDisplay();
+				this.RefreshLayout();
 				return;
 		}
 	}
 
-	public override void OnActivated()
+	public override void Activate()
 	{
 		ElementExtensions.Hide(this.overlayImage);
 		this.CurrentVariant.OnClosed();
 		if (BoothScreens.ShowPlaceholder && !BoothScreens.IsRunning)
 		{
-			this.image.Source = ImageLoader.Load(BoothScreens.AssetFolder + StringResolver.LookupString(1204601357), 0);
+			this.image.Source = ImageLoader.LoadImage(BoothScreens.AssetFolder + StringResolver.LookupString(1204601357), 0);
 			this.image.Stretch = Stretch.Fill;
 		}
-		base.OnActivated();
+		base.Activate();
 	}
 
-	public override void Detach()
+	public override void Release()
 	{
 		foreach (DisplayTarget target in DisplayTarget.All)
 		{
 			target.RemoveImage(this.image);
 		}
-		base.Detach();
+		base.Release();
 	}
 
 	public void SetScale(double x)
@@ -133,33 +133,33 @@ public sealed class ZoomableImage : DrawableElement
 	{
 		this.scaleX = 1d;
 		this.scaleY = 1d;
-		if (this.image.Source != null && base.GetFlipHorizontal())
+		if (this.image.Source != null && base.IsFlippedHorizontal())
 		{
 			double x;
 			double y;
-			BoothScreens.FitSize(this.image.Source.Width, this.image.Source.Height, base.GetElementWidth(), base.GetElementHeight(), out x, out y);
-			this.scaleX = base.GetElementWidth() / x;
-			this.scaleY = base.GetElementHeight() / y;
+			BoothScreens.FitSize(this.image.Source.Width, this.image.Source.Height, base.GetWidth(), base.GetHeight(), out x, out y);
+			this.scaleX = base.GetWidth() / x;
+			this.scaleY = base.GetHeight() / y;
 		}
 	}
 
-	public override void OnHeightChanged(double x)
+	public override void SetHeight(double x)
 	{
-		base.OnHeightChanged(x);
-		this.FitElement(this.image);
-		this.FitElement(this.overlayImage);
+		base.SetHeight(x);
+		this.FitChild(this.image);
+		this.FitChild(this.overlayImage);
 	}
 
-	public override void OnWidthChanged(double x)
+	public override void SetWidth(double x)
 	{
-		base.OnWidthChanged(x);
-		this.FitElement(this.overlayImage);
+		base.SetWidth(x);
+		this.FitChild(this.overlayImage);
 	}
 
-	public override string BuildDescription()
+	public override string DescribeState()
 	{
 		StringBuilder stringBuilder = new StringBuilder();
-		stringBuilder.AppendLine(base.BuildDescription());
+		stringBuilder.AppendLine(base.DescribeState());
 		stringBuilder.AppendLine(StringResolver.LookupString(1204601373) + this.GetLevel().ToString());
 		if (!this.CurrentVariant.IsDrawn)
 		{
@@ -169,11 +169,11 @@ public sealed class ZoomableImage : DrawableElement
 		return stringBuilder.ToString();
 	}
 
-	public override void SetOption(string x, string y)
+	public override void SetProperty(string x, string y)
 	{
 		if (x == StringResolver.LookupString(1204601417) || x == StringResolver.LookupString(1204601434))
 		{
-			if (BoothScreens.IsFeatureAvailable(3, false, true))
+			if (BoothScreens.IsLicensedFor(3, false, true))
 			{
 				this.SetLevel(Convert.ToInt32(y));
 				return;
@@ -182,22 +182,22 @@ public sealed class ZoomableImage : DrawableElement
 		}
 		else
 		{
-			base.SetOption(x, y);
+			base.SetProperty(x, y);
 		}
 	}
 
-	public override void SetCursorOverride(Cursor x)
+	public override void ApplyCursor(Cursor x)
 	{
-		base.SetCursorOverride(x);
+		base.ApplyCursor(x);
 		if (this.image != null)
 		{
 			this.ApplyCursor(this.image, x);
 		}
 	}
 
-	public override void ResetView()
+	public override void Reset()
 	{
-		base.ResetView();
+		base.Reset();
 		this.SetKeepAspectRatio(true);
 		this.SetLevel(0);
 	}
@@ -230,6 +230,17 @@ public sealed class ZoomableImage : DrawableElement
 		}
 		this.flipVertical = x;
 		base.SetFlipVertical(false);
+	}
+
+	// The camera picture is mirrored by the element, or by the capture when the picture is not drawn here
+	public override bool IsFlippedHorizontal()
+	{
+		return base.IsFlippedHorizontal() || this.flipHorizontal;
+	}
+
+	public override bool IsFlippedVertical()
+	{
+		return base.IsFlippedVertical() || this.flipVertical;
 	}
 
 	public int GetLevel()
@@ -354,7 +365,7 @@ public sealed class ZoomableImage : DrawableElement
 				this.UpdateFitRatios();
 				int num3 = (int)(y.GetPosition(this.image).X * this.scaleX / this.image.Width * (double)num);
 				int num4 = (int)(y.GetPosition(this.image).Y * this.scaleY / this.image.Height * (double)num2);
-				StrokeRecorder.BeginStroke(num3, num4, (int)(StrokeRecorder.Surface.PenSize * (double)num / this.image.Width), StrokeRecorder.Surface.PenColor, StrokeRecorder.Surface.PenAlpha);
+				StrokeRecorder.BeginStroke(num3, num4, (int)(StrokeRecorder.Surface.SliderValue * (double)num / this.image.Width), StrokeRecorder.Surface.SelectedColor, StrokeRecorder.Surface.SelectedIndex);
 				StrokeRecorder.AddPoint(num3 + 1, num4 + 1);
 			}
 			catch

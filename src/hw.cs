@@ -59,12 +59,12 @@ public sealed class MediaPreviewControl : DrawableElement
             watermarkText = new FormattedText(ThemeManager.GetLocalizedString(20), System.Globalization.CultureInfo.CurrentUICulture, ImageLoader.GetFlowDirection(), new Typeface(new System.Windows.Media.FontFamily(StringResolver.LookupString(1204602639)), FontStyles.Normal, FontWeights.Bold, FontStretches.Normal), 32, new SolidColorBrush(System.Windows.Media.Colors.Black));
         }
 
-        ElementLayout = LayoutMode.Video;
+        Mode = LayoutMode.Media;
         restartDelayTimer.Tick += OnRestartDelayElapsed;
         endOfStreamTimer.Tick += OnEndOfStreamTimerTick;
         endOfStreamTimer.Interval = TimeSpan.FromSeconds(0.01);
-        AddChild(ContentPanel);
-        ContentPanel.Children.Add(frameImage);
+        SetContent(ContentCanvas);
+        ContentCanvas.Children.Add(frameImage);
         if (BoothScreens.UseVideoGrabber)
         {
             videoGrabber = new VideoGrabberWPF() { FrameGrabberRGBFormat = TFrameGrabberRGBFormat.fgf_RGB32 };
@@ -79,11 +79,11 @@ public sealed class MediaPreviewControl : DrawableElement
             mediaElement = new MediaElement() { LoadedBehavior = MediaState.Manual };
             mediaElement.MediaEnded += OnMediaElementEnded;
             mediaElement.MediaOpened += OnMediaElementOpened;
-            ContentPanel.Children.Add(mediaElement);
+            ContentCanvas.Children.Add(mediaElement);
             ElementExtensions.Show(mediaElement);
         }
 
-        ContentPanel.Children.Add(messageBox);
+        ContentCanvas.Children.Add(messageBox);
         messageBox.HorizontalContentAlignment = HorizontalAlignment.Center;
         messageBox.VerticalContentAlignment = VerticalAlignment.Center;
         messageBox.TextWrapping = TextWrapping.Wrap;
@@ -117,9 +117,9 @@ public sealed class MediaPreviewControl : DrawableElement
         while (y != snapshot);
     }
 
-    public override void OnActivated()
+    public override void Activate()
     {
-        base.OnActivated();
+        base.Activate();
         StartPlayback();
     }
 
@@ -131,9 +131,9 @@ public sealed class MediaPreviewControl : DrawableElement
         mediaPlayer.SpeedRatio = PlaybackSpeed;
     }
 
-    public override void OnWidthChanged(Double x)
+    public override void SetWidth(Double x)
     {
-        base.OnWidthChanged(x);
+        base.SetWidth(x);
         FitChild(messageBox);
         FitChild(frameImage);
         if (mediaElement != null)
@@ -142,9 +142,9 @@ public sealed class MediaPreviewControl : DrawableElement
         }
     }
 
-    public override void OnHeightChanged(Double x)
+    public override void SetHeight(Double x)
     {
-        base.OnHeightChanged(x);
+        base.SetHeight(x);
         FitChild(messageBox);
         FitChild(frameImage);
         if (mediaElement != null)
@@ -153,9 +153,9 @@ public sealed class MediaPreviewControl : DrawableElement
         }
     }
 
-    public override void OnStretchChanged(Boolean value)
+    public override void SetKeepAspectRatio(Boolean value)
     {
-        base.OnStretchChanged(value);
+        base.SetKeepAspectRatio(value);
         if (value)
         {
             frameImage.Stretch = Stretch.Uniform;
@@ -176,8 +176,9 @@ public sealed class MediaPreviewControl : DrawableElement
         RefreshLayout();
     }
 
-    public void SetStretchMode(Int32 x)
+    public override void SetStretchMode(Int32 x)
     {
+        base.SetStretchMode(x);
         switch (x)
         {
             case 0:
@@ -224,7 +225,7 @@ public sealed class MediaPreviewControl : DrawableElement
         }
     }
 
-    public override void StopMedia()
+    public override void Release()
     {
         CurrentFrame = null;
         frameImage.Source = null;
@@ -255,6 +256,7 @@ public sealed class MediaPreviewControl : DrawableElement
         }
 
         IsPlaying = false;
+        base.Release();
     }
 
     public override void RefreshSource()
@@ -266,10 +268,10 @@ public sealed class MediaPreviewControl : DrawableElement
     {
         ElementExtensions.Hide(messageBox);
 
-        SourceName = x;
+        MediaFile = x;
 
         String y = x;
-        if (SourceKind == 0)
+        if (SourceType == 0)
         {
             y = BoothScreens.GetSetting(SettingKey);
 
@@ -285,13 +287,13 @@ public sealed class MediaPreviewControl : DrawableElement
                 }
             }
 
-            base.ApplySource(y, null);
+            base.RegisterResource(y, null);
 
-            if (Command == CommandId.SampleVideo)
+            if (CommandCode == CommandId.SampleVideo)
             {
                 if (BoothScreens.IsEditing)
                 {
-                    y = BoothScreens.SampleFolder + StringResolver.LookupString(1204606049);
+                    y = BoothScreens.SamplesFolder + StringResolver.LookupString(1204606049);
                 }
                 else
                 {
@@ -315,7 +317,7 @@ public sealed class MediaPreviewControl : DrawableElement
                 ElementExtensions.Hide(messageBox);
             }
         }
-        else if (SourceKind == 1)
+        else if (SourceType == 1)
         {
             if (BoothScreens.IsEditing)
             {
@@ -330,7 +332,7 @@ public sealed class MediaPreviewControl : DrawableElement
                 }
             }
         }
-        else if (SourceKind == 2)
+        else if (SourceType == 2)
         {
             if (BoothScreens.IsEditing)
             {
@@ -338,10 +340,10 @@ public sealed class MediaPreviewControl : DrawableElement
             }
             else
             {
-                y = MainWindow.CurrentSubFile;
+                y = MainWindow.AlternatePath;
             }
         }
-        else if (SourceKind == 3)
+        else if (SourceType == 3)
         {
             y = BoothScreens.PlaceholderImages[DisplayTarget.Current.Index];
         }
@@ -535,28 +537,28 @@ public sealed class MediaPreviewControl : DrawableElement
         }
     }
 
-    public override String GetStatusText()
+    public override String DescribeState()
     {
-        return base.GetStatusText() + GetSettingsText(true);
+        return base.DescribeState() + GetSettingsText(true);
     }
 
-    public override void TryLoadSource(String x, String y)
+    public override void SetProperty(String x, String y)
     {
         if (!HandleMediaProperty(x, y))
         {
-            base.TryLoadSource(x, y);
+            base.SetProperty(x, y);
         }
     }
 
-    public override void OnCursorChanged(System.Windows.Input.Cursor x)
+    public override void ApplyCursor(System.Windows.Input.Cursor x)
     {
-        base.OnCursorChanged(x);
+        base.ApplyCursor(x);
 
-        SetChildCursor(frameImage, x);
+        ApplyCursor(frameImage, x);
 
         if (mediaElement != null)
         {
-            SetChildCursor(mediaElement, x);
+            ApplyCursor(mediaElement, x);
         }
     }
 
@@ -658,10 +660,10 @@ public sealed class MediaPreviewControl : DrawableElement
         BoothScreens.WriteLog(1, logLevel, y.infoMsg);
     }
 
-    public override void ResetView()
+    public override void Reset()
     {
-        base.ResetView();
-        OnStretchChanged(true);
+        base.Reset();
+        SetKeepAspectRatio(true);
         SetStretchMode(3);
         IsPlaying = false;
     }
@@ -770,7 +772,7 @@ public sealed class MediaPreviewControl : DrawableElement
             {
                 drawingContext.DrawVideo(mediaPlayer, new Rect(0, 0, ai, bi));
 
-                if (!BoothScreens.IsRegistered(3, false, true))
+                if (!BoothScreens.IsLicensedFor(3, false, true))
                 {
                     drawingContext.PushOpacity(0.7);
                     drawingContext.DrawText(watermarkText, new System.Windows.Point((ai - watermarkText.Width) / 2.0, (bi - watermarkText.Height) / 2.0));
@@ -810,7 +812,7 @@ public sealed class MediaPreviewControl : DrawableElement
 
             for (Int32 i = 0; i < MainWindow.Regions.Count; i++)
             {
-                if (MainWindow.Regions[i].Element == this)
+                if (MainWindow.Regions[i].Source == this)
                 {
                     SaveFrame(outputBitmap);
 

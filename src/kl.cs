@@ -17,27 +17,27 @@ public sealed class ImageViewer : DrawableElement
 
     public ImageViewer()
     {
-        fkw = default(LayoutMode);
-        hck(canvas);
+        Mode = default(LayoutMode);
+        SetContent(canvas);
         canvas.Children.Add(mainImage);
         canvas.Children.Add(stampImage);
         stampImage.IsHitTestVisible = false;
     }
 
-    public override void Unload()
+    public override void Release()
     {
         mainImage.Source = null;
         stampImage.Source = null;
-        base.Unload();
+        base.Release();
     }
 
     public void LoadPreviewImage()
     {
         String path;
 
-        if (FilePath.ToLower().Contains(BoothScreens.bqg.ToLower()))
+        if (GetFilePath().ToLower().Contains(BoothScreens.bqg.ToLower()))
         {
-            path = BoothScreens.bqg + StringResolver.LookupString(1204588319) + Path.GetFileName(FilePath);
+            path = BoothScreens.bqg + StringResolver.LookupString(1204588319) + Path.GetFileName(GetFilePath());
             if (File.Exists(path))
             {
                 mainImage.LoadImage(path, Quality);
@@ -46,8 +46,8 @@ public sealed class ImageViewer : DrawableElement
             return;
         }
 
-        path = BoothScreens.EnsureTrailingSlash(Path.GetDirectoryName(FilePath)) + Path.GetFileNameWithoutExtension(FilePath) + StringResolver.LookupString(1204601594) +
-              Path.GetExtension(FilePath);
+        path = BoothScreens.EnsureTrailingSlash(Path.GetDirectoryName(GetFilePath())) + Path.GetFileNameWithoutExtension(GetFilePath()) + StringResolver.LookupString(1204601594) +
+              Path.GetExtension(GetFilePath());
 
         if (File.Exists(path))
         {
@@ -57,24 +57,22 @@ public sealed class ImageViewer : DrawableElement
 
     public void ShowImage()
     {
-        mainImage.LoadImage(FilePath, Quality);
+        mainImage.LoadImage(GetFilePath(), Quality);
         UpdateStampLayout(false);
     }
 
 
-    public override string FilePath
+    public override void SetFilePath(string value)
     {
-        set
-        {
             if (BoothScreens.bhg == 2)
             {
-                base.FilePath = value;
+                base.SetFilePath(value);
                 return;
             }
 
             if (!File.Exists(value))
             {
-                value = BoothScreens.cca(value);
+                value = BoothScreens.ResolvePath(value);
                 if (!File.Exists(value))
                 {
                     value = BoothScreens.bqg + value;
@@ -86,15 +84,14 @@ public sealed class ImageViewer : DrawableElement
                 }
             }
 
-            base.FilePath = value;
+            base.SetFilePath(value);
 
-            if (FilePath != String.Empty)
+            if (GetFilePath() != String.Empty)
             {
                 ShowImage();
             }
 
-            base.fnb(value, null);
-        }
+            base.RegisterResource(value, null);
     }
 
     public string GetStampName()
@@ -113,8 +110,8 @@ public sealed class ImageViewer : DrawableElement
             return;
         }
 
-        String layout = BoothScreens.cbs(this.fiv);
-        stampImage.Source = ImageLoader.lfo(BoothScreens.bqi + stampName + StringResolver.LookupString(1204564239) + layout + StringResolver.LookupString(1204580699));
+        String layout = BoothScreens.GetButtonCaption(this.Kind);
+        stampImage.Source = ImageLoader.LoadImage(BoothScreens.bqi + stampName + StringResolver.LookupString(1204564239) + layout + StringResolver.LookupString(1204580699));
         stampWidth = BoothScreens.blx;
         this.stampHeight = BoothScreens.bly;
         ElementExtensions.Show(stampImage);
@@ -133,30 +130,30 @@ public sealed class ImageViewer : DrawableElement
         }
 
 
-        if (stampName == string.Empty || !File.Exists(FilePath))
+        if (stampName == string.Empty || !File.Exists(GetFilePath()))
         {
             return;
         }
 
 
-        String[] pattern = FilePath.Split('#');
+        String[] pattern = GetFilePath().Split('#');
         double width;
         double height;
 
         if (mainImage.Stretch == Stretch.Uniform)
         {
-            BoothScreens.cbs(mainImage.Bitmap.PixelWidth, mainImage.Bitmap.PixelHeight, ViewWidth, ViewHeight, out width, out height);
+            BoothScreens.FitSize(mainImage.Bitmap.PixelWidth, mainImage.Bitmap.PixelHeight, GetWidth(), GetHeight(), out width, out height);
         }
         else
-            if (ViewWidth < ViewHeight)
+            if (GetWidth() < GetHeight())
             {
-                width = ViewWidth;
-                height = ViewHeight;
+                width = GetWidth();
+                height = GetHeight();
             }
             else
             {
-                width = ViewHeight;
-                height = ViewHeight;
+                width = GetHeight();
+                height = GetHeight();
             }
 
         if (pattern.Length < 4)
@@ -165,7 +162,7 @@ public sealed class ImageViewer : DrawableElement
             height *= 3 / 4.0;
             stampImage.Width = width;
             stampImage.Height = height;
-            ElementExtensions.SetPosition(stampImage, (ViewWidth - width) / 2, (ViewHeight - height) / 2);
+            ElementExtensions.SetPosition(stampImage, (GetWidth() - width) / 2, (GetHeight() - height) / 2);
             return;
         }
 
@@ -177,19 +174,18 @@ public sealed class ImageViewer : DrawableElement
         }
 
         double fittedWidth;
-        BoothScreens.cbs(stampWidth, stampHeight, ViewWidth, ViewHeight, out fittedWidth, out height);
+        BoothScreens.FitSize(stampWidth, stampHeight, GetWidth(), GetHeight(), out fittedWidth, out height);
 
         stampImage.Width = size;
         stampImage.Height = size;
 
-        ElementExtensions.SetPosition(stampImage, (ViewWidth - size) / 2, (ViewHeight - height) / 2 + offset);
+        ElementExtensions.SetPosition(stampImage, (GetWidth() - size) / 2, (GetHeight() - height) / 2 + offset);
     }
 
-    public override bool KeepAspectRatio
+    public override void SetKeepAspectRatio(bool value)
     {
-        set
         {
-            base.KeepAspectRatio = value;
+            base.SetKeepAspectRatio(value);
             if (value)
             {
                 mainImage.Stretch = Stretch.Uniform;
@@ -200,22 +196,20 @@ public sealed class ImageViewer : DrawableElement
         }
     }
 
-    public override double ViewHeight
+    public override void SetHeight(double value)
     {
-        set
         {
-            base.ViewHeight = value;
-            this.fnb(mainImage);
+            base.SetHeight(value);
+            this.FitChild(mainImage);
             UpdateStampLayout(false);
         }
     }
 
-    public override double ViewWidth
+    public override void SetWidth(double value)
     {
-        set
         {
-            base.ViewWidth = value;
-            this.fnb(mainImage);
+            base.SetWidth(value);
+            this.FitChild(mainImage);
             UpdateStampLayout(false);
         }
     }
@@ -228,19 +222,19 @@ public sealed class ImageViewer : DrawableElement
         }
     }
 
-    public override string GetDescription()
+    public override string DescribeState()
     {
         StringBuilder res = new StringBuilder();
 
-        res.AppendLine(base.GetDescription());
+        res.AppendLine(base.DescribeState());
 
         res.AppendLine(StringResolver.LookupString(1204601541) + GetStampName());
-        res.AppendLine(StringResolver.LookupString(1204601558) + FilePath);
+        res.AppendLine(StringResolver.LookupString(1204601558) + GetFilePath());
 
         return res.ToString();
     }
 
-    public override void ApplySetting(string property, string value)
+    public override void SetProperty(string property, string value)
     {
         if (property == StringResolver.LookupString(1204601382))
         {
@@ -249,19 +243,19 @@ public sealed class ImageViewer : DrawableElement
         else
             if (property == StringResolver.LookupString(1204581800))
             {
-                FilePath = value;
+                SetFilePath(value);
             }
             else
             {
-                base.ApplySetting(property, value);
+                base.SetProperty(property, value);
             }
     }
 
     public override void ApplyCursor(Cursor value)
     {
         base.ApplyCursor(value);
-        this.fnb(mainImage, value);
-        this.fnb(stampImage, value);
+        this.ApplyCursor(mainImage, value);
+        this.ApplyCursor(stampImage, value);
     }
 
     public override void Reset()
@@ -270,9 +264,9 @@ public sealed class ImageViewer : DrawableElement
 
         SetStamp(string.Empty);
 
-        FilePath = StringResolver.LookupString(1204601398);
-        fkv = false;
-        KeepAspectRatio = true;
+        SetFilePath(StringResolver.LookupString(1204601398));
+        IsModified = false;
+        SetKeepAspectRatio(true);
     }
 }
 

@@ -73,7 +73,7 @@ public static class CaptureEngine {
             }
         }
         if (matched) {
-            if (object.ReferenceEquals(target, DisplayTarget.CaptureProfileTwo)) {
+            if (object.ReferenceEquals(target, DisplayTarget.Extra)) {
                 settingsIndex += 2;
             }
             ColorTolerance = BoothScreens.KeyTolerances[settingsIndex] * BoothScreens.KeyTolerances[settingsIndex];
@@ -139,17 +139,17 @@ public static class CaptureEngine {
     }
 
     public static void RenderToFile(string photoPath) {
-        if (!System.IO.File.Exists(BoothScreens.SecondaryBackgrounds[DisplayTarget.CaptureProfileTwo.Index] + StringResolver.LookupString(1204582700))) {
+        if (!System.IO.File.Exists(BoothScreens.SecondaryBackgrounds[DisplayTarget.Extra.Index] + StringResolver.LookupString(1204582700))) {
             return;
         }
         System.Drawing.Bitmap photo;
-        System.Drawing.Bitmap keyImage = BoothScreens.LoadBitmap(BoothScreens.SecondaryBackgrounds[DisplayTarget.CaptureProfileTwo.Index] + StringResolver.LookupString(1204582700));
+        System.Drawing.Bitmap keyImage = BoothScreens.LoadBitmap(BoothScreens.SecondaryBackgrounds[DisplayTarget.Extra.Index] + StringResolver.LookupString(1204582700));
         System.Drawing.Bitmap background;
         System.Drawing.Imaging.BitmapData photoData;
         System.Drawing.Imaging.BitmapData keyData = keyImage.LockBits(new System.Drawing.Rectangle(0, 0, keyImage.Width, keyImage.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, keyImage.PixelFormat);
         System.Drawing.Imaging.BitmapData backgroundData;
         string backgroundPath = BoothScreens.TempFolder + StringResolver.LookupString(1204582715);
-        BoothScreens.CreateScaledBackground(DisplayTarget.CaptureProfileTwo, DisplayTarget.CaptureProfileTwo.LastKey, backgroundPath, DisplayTarget.CaptureProfileTwo.SecondaryMaxWidth, DisplayTarget.CaptureProfileTwo.SecondaryMaxHeight, false);
+        BoothScreens.CreateScaledBackground(DisplayTarget.Extra, DisplayTarget.Extra.LastKey, backgroundPath, DisplayTarget.Extra.SecondaryMaxWidth, DisplayTarget.Extra.SecondaryMaxHeight, false);
         background = BoothScreens.LoadBitmap(backgroundPath);
         backgroundData = background.LockBits(new System.Drawing.Rectangle(0, 0, background.Width, background.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, background.PixelFormat);
         photo = BoothScreens.LoadBitmap(photoPath);
@@ -170,8 +170,8 @@ public static class CaptureEngine {
         byte* overlay;
         byte* source = (byte*)(void*)sourceData.Scan0;
         byte* mask = (byte*)(void*)maskData.Scan0;
-        if (DisplayTarget.SourceSlot.IsDirty) {
-            overlay = (byte*)(void*)DisplayTarget.SourceSlot.Preview.LockedData.Scan0;
+        if (DisplayTarget.Current.IsDirty) {
+            overlay = (byte*)(void*)DisplayTarget.Current.Preview.LockedBits.Scan0;
         } else {
             overlay = (byte*)(void*)overlayData.Scan0;
         }
@@ -205,12 +205,12 @@ public static class CaptureEngine {
         uint* target = (uint*)(void*)frame;
         source = (byte*)(void*)sourceData.Scan0;
         byte* mask = (byte*)(void*)maskData.Scan0;
-        if (DisplayTarget.SourceSlot.IsDirty) {
-            overlay = (uint*)(void*)DisplayTarget.SourceSlot.Preview.LockedData.Scan0;
+        if (DisplayTarget.Current.IsDirty) {
+            overlay = (uint*)(void*)DisplayTarget.Current.Preview.LockedBits.Scan0;
         } else {
             overlay = (uint*)(void*)overlayData.Scan0;
         }
-        bool showAll = DisplayTarget.SourceSlot.ShouldShowOverlay();
+        bool showAll = DisplayTarget.Current.ShouldShowOverlay();
         for (i = 0; (i < (height * width)); i++) {
             if ((showAll == true) || (mask[i] == 1)) {
                 int dr = source[2] - pixel[2];
@@ -229,8 +229,8 @@ public static class CaptureEngine {
         byte* pixel = (byte*)(void*)frame;
         byte* overlay;
         byte* keyPixel = (byte*)(void*)key;
-        if (DisplayTarget.SourceSlot.IsDirty) {
-            overlay = (byte*)(void*)DisplayTarget.SourceSlot.Preview.LockedData.Scan0;
+        if (DisplayTarget.Current.IsDirty) {
+            overlay = (byte*)(void*)DisplayTarget.Current.Preview.LockedBits.Scan0;
         } else {
             overlay = (byte*)(void*)background;
         }
@@ -253,8 +253,8 @@ public static class CaptureEngine {
         byte* pixel = (byte*)(void*)frame;
         byte* overlay;
         byte* keyPixel = (byte*)(void*)key;
-        if (DisplayTarget.SourceSlot.IsDirty) {
-            overlay = (byte*)(void*)DisplayTarget.SourceSlot.Preview.LockedData.Scan0;
+        if (DisplayTarget.Current.IsDirty) {
+            overlay = (byte*)(void*)DisplayTarget.Current.Preview.LockedBits.Scan0;
         } else {
             overlay = (byte*)(void*)background;
         }
@@ -290,8 +290,8 @@ public static class CaptureEngine {
         uint* overlay;
         uint* target = (uint*)(void*)frame;
         source = (byte*)(void*)sourceData.Scan0;
-        if (DisplayTarget.SourceSlot.IsDirty) {
-            overlay = (uint*)(void*)DisplayTarget.SourceSlot.Preview.LockedData.Scan0;
+        if (DisplayTarget.Current.IsDirty) {
+            overlay = (uint*)(void*)DisplayTarget.Current.Preview.LockedBits.Scan0;
         } else {
             overlay = (uint*)(void*)overlayData.Scan0;
         }
@@ -322,8 +322,8 @@ public static class CaptureEngine {
         int dg, db;
         uint* target = (uint*)(void*)frame;
         source = (byte*)(void*)sourceData.Scan0;
-        if (DisplayTarget.SourceSlot.IsDirty) {
-            overlay = (uint*)(void*)DisplayTarget.SourceSlot.Preview.LockedData.Scan0;
+        if (DisplayTarget.Current.IsDirty) {
+            overlay = (uint*)(void*)DisplayTarget.Current.Preview.LockedBits.Scan0;
         } else {
             overlay = (uint*)(void*)overlayData.Scan0;
         }
@@ -365,8 +365,8 @@ public static class CaptureEngine {
         int rowStart, rowOffset;
         bool gapClosed;
         bool inMask = true;
-        if (DisplayTarget.SourceSlot.IsDirty) {
-            overlay = (byte*)(void*)DisplayTarget.SourceSlot.Preview.LockedData.Scan0;
+        if (DisplayTarget.Current.IsDirty) {
+            overlay = (byte*)(void*)DisplayTarget.Current.Preview.LockedBits.Scan0;
         } else {
             overlay = (byte*)(void*)background;
         }
@@ -614,9 +614,9 @@ public static class CaptureEngine {
                 int borderBytes, gapLength, mergeCol;
                 uint* frameWords = (uint*)(void*)frame;
                 keyPixel = (byte*)(void*)sourceData.Scan0;
-                if (DisplayTarget.SourceSlot.IsDirty) {
-                    overlay = (byte*)(void*)DisplayTarget.SourceSlot.Preview.LockedData.Scan0;
-                    overlayWords = (uint*)(void*)DisplayTarget.SourceSlot.Preview.LockedData.Scan0;
+                if (DisplayTarget.Current.IsDirty) {
+                    overlay = (byte*)(void*)DisplayTarget.Current.Preview.LockedBits.Scan0;
+                    overlayWords = (uint*)(void*)DisplayTarget.Current.Preview.LockedBits.Scan0;
                 } else {
                     overlay = (byte*)(void*)overlayData.Scan0;
                     overlayWords = (uint*)(void*)overlayData.Scan0;
@@ -651,7 +651,7 @@ public static class CaptureEngine {
                         Dialogs2.ShowMessage(ex.Message, false, false, false);
                     }
                 }
-                bool showAll = DisplayTarget.SourceSlot.ShouldShowOverlay();
+                bool showAll = DisplayTarget.Current.ShouldShowOverlay();
                 for (row = 0; (row < height); row++) {
                     dr = keyPixel[2] - pixel[2];
                     dg = keyPixel[1] - pixel[1];

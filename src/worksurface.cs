@@ -41,6 +41,21 @@ public sealed partial class AppWindow : Form
         public int StartIndex;
 
         public int EndIndex;
+
+        // Worker thread of OnStartClick: the background video converted to StartIndex x EndIndex (its width and height,
+        // fitted to the display) into the owner's file; OnTimerTick polls MediaConverter.ProgressPercent until 100
+        public void Run()
+        {
+            try
+            {
+                new MediaConverter().PrepareTileLayout(BoothScreens.SourceVideoPath, this.Owner.savedPath, false, true, this.StartIndex, this.EndIndex, 0, 0, false, 0, BoothScreens.VideoQuality, 0);
+            }
+            catch (Exception ex)
+            {
+                BoothScreens.WriteLog(6, 2, ex.Message);
+            }
+            MediaConverter.ProgressPercent = 100;
+        }
     }
 
     [StructLayout(LayoutKind.Auto)]
@@ -170,7 +185,7 @@ internal sealed class ResolveCommand : CommandAction
         {
             NativeApi.NativeStatus dataType;
             int num2;
-            num = NativeApi.GetPropertySize(this.context.Handle, id, 0, out dataType, out num2);
+            num = NativeApi.GetPropertySize(this.context.Handle(), id, 0, out dataType, out num2);
             bool flag18 = num == 0u;
             if (flag18)
             {
@@ -178,7 +193,7 @@ internal sealed class ResolveCommand : CommandAction
                 if (flag19)
                 {
                     uint b;
-                    num = NativeApi.GetPropertyData(this.context.Handle, id, 0, out b);
+                    num = NativeApi.GetPropertyData(this.context.Handle(), id, 0, out b);
                     bool flag20 = num == 0u;
                     if (flag20)
                     {
@@ -191,7 +206,7 @@ internal sealed class ResolveCommand : CommandAction
                     bool flag21 = dataType == NativeApi.NativeStatus.Int32;
                     if (flag21)
                     {
-                        num = NativeApi.GetPropertyData(this.context.Handle, id, 0, out num3);
+                        num = NativeApi.GetPropertyData(this.context.Handle(), id, 0, out num3);
                         bool flag22 = num == 0u;
                         if (flag22)
                         {
@@ -204,7 +219,7 @@ internal sealed class ResolveCommand : CommandAction
                         if (flag23)
                         {
                             string text;
-                            num = NativeApi.GetPropertyData(this.context.Handle, id, 0, out text);
+                            num = NativeApi.GetPropertyData(this.context.Handle(), id, 0, out text);
                             bool flag24 = num == 0u;
                             if (flag24)
                             {
@@ -217,7 +232,7 @@ internal sealed class ResolveCommand : CommandAction
                             if (flag25)
                             {
                                 NativeApi.EdsFocusInfo value;
-                                num = NativeApi.GetPropertyData(this.context.Handle, id, 0, out value);
+                                num = NativeApi.GetPropertyData(this.context.Handle(), id, 0, out value);
                                 bool flag26 = num == 0u;
                                 if (flag26)
                                 {
@@ -230,7 +245,7 @@ internal sealed class ResolveCommand : CommandAction
                                 if (flag27)
                                 {
                                     byte[] array;
-                                    num = NativeApi.GetPropertyData(this.context.Handle, id, 0, out array);
+                                    num = NativeApi.GetPropertyData(this.context.Handle(), id, 0, out array);
                                     bool flag28 = num == 0u;
                                     if (flag28)
                                     {
@@ -247,7 +262,7 @@ internal sealed class ResolveCommand : CommandAction
                 bool flag29 = dataType == NativeApi.NativeStatus.FocusInfo || num == 80u;
                 if (flag29)
                 {
-                    this.context.FocusInfo = default(NativeApi.EdsFocusInfo);
+                    this.context.FocusInfo(default(NativeApi.EdsFocusInfo));
                     num = 0u;
                 }
             }
@@ -276,7 +291,13 @@ public static partial class ImageAnimator
 
     private static void BuildWithHelper(string outputPath)
     {
-        BoothScreens.LoadImageSize(BoothScreens.ShotFiles[0]);
+        if (!File.Exists(BoothScreens.AppFolder + StringResolver.LookupString(1204611593)))
+        {
+            // No helper program beside this one: the same GIF is made here
+            ImageAnimator.BuildFrames(outputPath);
+            return;
+        }
+        BoothScreens.ReadImageSize(BoothScreens.ShotFiles[0]);
         string text = BoothScreens.TempFolder + StringResolver.LookupString(1204611642);
         string contents = outputPath + StringResolver.LookupString(1204576752) + ImageAnimator.AddReverseFrames.ToString() + StringResolver.LookupString(1204576752) + ImageAnimator.UseQuantize.ToString() + StringResolver.LookupString(1204576752) + ImageAnimator.QualityPercent.ToString() + StringResolver.LookupString(1204576752) + ImageAnimator.FrameDelaySeconds.ToString() + StringResolver.LookupString(1204576752) + BoothScreens.ImageWidth.ToString() + StringResolver.LookupString(1204576752) + BoothScreens.ImageHeight.ToString();
         for (int i = 0; i < BoothScreens.ShotCount; i++)
@@ -285,7 +306,7 @@ public static partial class ImageAnimator
         }
         File.WriteAllText(text, contents);
         Process.Start(BoothScreens.AppFolder + StringResolver.LookupString(1204611593), "\"" + text + "\"").WaitForExit();
-        Editor.MainWindow.LastOutputFile = outputPath;
+        Editor.MainWindow.LastFile = outputPath;
         ImageAnimator.IsBusy = false;
     }
 
@@ -315,7 +336,7 @@ public static partial class ImageAnimator
     private static void BuildFrames(string outputPath)
     {
         ImageAnimator.FramePaths.Clear();
-        BoothScreens.LoadImageSize(BoothScreens.ShotFiles[0]);
+        BoothScreens.ReadImageSize(BoothScreens.ShotFiles[0]);
         int num = BoothScreens.ImageWidth;
         int num2 = BoothScreens.ImageHeight;
         bool flag = ImageAnimator.QualityPercent < 100;
@@ -330,7 +351,7 @@ public static partial class ImageAnimator
             for (int i = 0; i < BoothScreens.ShotCount; i++)
             {
                 string text = BoothScreens.TempFolder + StringResolver.LookupString(1204572646) + i.ToString() + StringResolver.LookupString(1204564247);
-                BoothScreens.SaveScaledImage(BoothScreens.ShotFiles[i], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
+                BoothScreens.ScaleImageFile(BoothScreens.ShotFiles[i], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
                 ImageAnimator.FramePaths.Add(text);
             }
         }
@@ -342,7 +363,7 @@ public static partial class ImageAnimator
                 if (flag3)
                 {
                     string text = BoothScreens.TempFolder + StringResolver.LookupString(1204572646) + j.ToString() + StringResolver.LookupString(1204564247);
-                    BoothScreens.SaveScaledImage(BoothScreens.ShotFiles[j], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
+                    BoothScreens.ScaleImageFile(BoothScreens.ShotFiles[j], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
                     ImageAnimator.FramePaths.Add(text);
                 }
                 else
@@ -354,7 +375,7 @@ public static partial class ImageAnimator
             if (flag4)
             {
                 string text = BoothScreens.TempFolder + StringResolver.LookupString(1204572646) + BoothScreens.ShotCount.ToString() + StringResolver.LookupString(1204564247);
-                BoothScreens.SaveScaledImage(BoothScreens.ShotFiles[0], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
+                BoothScreens.ScaleImageFile(BoothScreens.ShotFiles[0], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
                 ImageAnimator.FramePaths.Add(text);
             }
         }
@@ -367,7 +388,7 @@ public static partial class ImageAnimator
                 if (flag6)
                 {
                     string text = BoothScreens.TempFolder + StringResolver.LookupString(1204572646) + (k + BoothScreens.ShotCount - 1).ToString() + StringResolver.LookupString(1204564247);
-                    BoothScreens.SaveScaledImage(BoothScreens.ShotFiles[k], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
+                    BoothScreens.ScaleImageFile(BoothScreens.ShotFiles[k], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
                     ImageAnimator.FramePaths.Add(text);
                 }
                 else
@@ -379,7 +400,7 @@ public static partial class ImageAnimator
             if (flag7)
             {
                 string text = BoothScreens.TempFolder + StringResolver.LookupString(1204572646) + (BoothScreens.ShotCount * 2 - 2).ToString() + StringResolver.LookupString(1204564247);
-                BoothScreens.SaveScaledImage(BoothScreens.ShotFiles[0], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
+                BoothScreens.ScaleImageFile(BoothScreens.ShotFiles[0], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
                 ImageAnimator.FramePaths.Add(text);
             }
         }
@@ -393,7 +414,7 @@ public static partial class ImageAnimator
             MediaConverter converter = new MediaConverter();
             converter.PrepareWithFrameRate(BoothScreens.TempFolder + StringResolver.LookupString(1204611608), outputPath, (double)((int)(1.0 / ImageAnimator.FrameDelaySeconds)), false, 0, 0);
         }
-        Editor.MainWindow.LastOutputFile = outputPath;
+        Editor.MainWindow.LastFile = outputPath;
         ImageAnimator.IsBusy = false;
     }
 
@@ -422,13 +443,18 @@ public static partial class ImageAnimator
 
     public static void WriteAnimation(string outputPath)
     {
+        if (ImageAnimator.UseFfmpegForGif)
+        {
+            ImageAnimator.WriteAnimationWithFfmpeg(outputPath);
+            return;
+        }
         ImageMagick.MagickImageCollection magickImageCollection = new ImageMagick.MagickImageCollection();
         try
         {
             for (int i = 0; i < ImageAnimator.FramePaths.Count; i++)
             {
                 magickImageCollection.Add(ImageAnimator.FramePaths[i]);
-                magickImageCollection[i].AnimationDelay = (int)(ImageAnimator.FrameDelaySeconds * 120.0);
+                magickImageCollection[i].AnimationDelay = (uint)(ImageAnimator.FrameDelaySeconds * 120.0);
             }
             bool useQuantize = ImageAnimator.UseQuantize;
             if (useQuantize)
@@ -447,6 +473,31 @@ public static partial class ImageAnimator
         {
             magickImageCollection.Dispose();
         }
+    }
+
+    // Under Mono, Magick.NET's native library aborts the process when it loads after System.Drawing's libgdiplus
+    // (each brings its own GLib), and Windows Forms loads libgdiplus first: there ffmpeg makes the GIF.
+    private static readonly bool UseFfmpegForGif = Type.GetType("Mono.Runtime") != null;
+
+    // The frames, numbered in their order, go to ffmpeg at one frame per FrameDelaySeconds
+    private static void WriteAnimationWithFfmpeg(string outputPath)
+    {
+        string folder = BoothScreens.TempFolder + "gifframes" + Path.DirectorySeparatorChar;
+        if (Directory.Exists(folder))
+        {
+            Directory.Delete(folder, true);
+        }
+        Directory.CreateDirectory(folder);
+        for (int i = 0; i < ImageAnimator.FramePaths.Count; i++)
+        {
+            using (Image frame = Image.FromFile(ImageAnimator.FramePaths[i]))
+            {
+                frame.Save(folder + "frame" + i.ToString() + ".png", ImageFormat.Png);
+            }
+        }
+        MediaConverter converter = new MediaConverter();
+        converter.PrepareWithFrameRate(folder + "frame%d.png", outputPath, 1.0 / ImageAnimator.FrameDelaySeconds, false, 0, 0);
+        BoothScreens.WaitUntilFileReadable(outputPath);
     }
 
     public static void SharpenImage(string sourcePath, string targetPath)
@@ -488,11 +539,45 @@ public static partial class ImageAnimator
     private sealed partial class AnimationJobArgs
     {
         public string SourcePath;
+
+        // The job's thread: StartBuild waits, pumping messages, until IsBusy goes false
+        public void Run()
+        {
+            try
+            {
+                ImageAnimator.BuildWithHelper(this.SourcePath);
+            }
+            catch (Exception ex)
+            {
+                BoothScreens.WriteLog(6, 1, ex.Message);
+            }
+            finally
+            {
+                ImageAnimator.IsBusy = false;
+            }
+        }
     }
 
     private sealed partial class BuildJobArgs
     {
         public string SourcePath;
+
+        // The job's thread: StartBuildThread waits, pumping messages, until IsBusy goes false
+        public void Run()
+        {
+            try
+            {
+                ImageAnimator.BuildFrames(this.SourcePath);
+            }
+            catch (Exception ex)
+            {
+                BoothScreens.WriteLog(6, 1, ex.Message);
+            }
+            finally
+            {
+                ImageAnimator.IsBusy = false;
+            }
+        }
     }
 }
 
@@ -552,7 +637,7 @@ public static class BuildInfo
             {
             '.'
             });
-            bool flag = BoothScreens.AppVersion.Major == Convert.ToInt32(array[0]) && BoothScreens.AppVersion.Minor == Convert.ToInt32(array[1]) && BoothScreens.AppVersion.Build == Convert.ToInt32(array[2]);
+            bool flag = BoothScreens.AssemblyVersion.Major == Convert.ToInt32(array[0]) && BoothScreens.AssemblyVersion.Minor == Convert.ToInt32(array[1]) && BoothScreens.AssemblyVersion.Build == Convert.ToInt32(array[2]);
             if (flag)
             {
                 return new DateTime(Convert.ToInt32(array[5]), Convert.ToInt32(array[4]), Convert.ToInt32(array[3]));
@@ -588,18 +673,18 @@ internal sealed class ColorTableInitializer : CommandAction
     public ColorTableInitializer(ref CameraProperties camera) : base(ref camera) { }
     public override bool CanExecute()
     {
-        NativeApi.SetPropertyData(this.context.Handle, 16777216u, 344198641, 4, 16778261u);
-        NativeApi.SetPropertyData(this.context.Handle, 16777216u, 95646733, 4, 16778564u);
-        NativeApi.SetPropertyData(this.context.Handle, 16777216u, 397354417, 4, 16778274u);
-        NativeApi.SetPropertyData(this.context.Handle, 16777216u, 705434228, 4, 16778275u);
-        NativeApi.SetPropertyData(this.context.Handle, 16777216u, 1697663145, 4, 16778502u);
-        NativeApi.SetPropertyData(this.context.Handle, 16777216u, 551368201, 4, 16777732u);
-        NativeApi.SetPropertyData(this.context.Handle, 16777216u, 1367279965, 4, 16778296u);
-        NativeApi.SetPropertyData(this.context.Handle, 16777216u, 14759065, 4, 16778273u);
-        NativeApi.SetPropertyData(this.context.Handle, 16777216u, 1373447830, 4, 16777238u);
-        NativeApi.SetPropertyData(this.context.Handle, 16777216u, 16413175, 4, 16777239u);
-        NativeApi.SetPropertyData(this.context.Handle, 16777216u, 158860912, 4, 16777240u);
-        NativeApi.CommitSettings(this.context.Handle);
+        NativeApi.SetPropertyData(this.context.Handle(), 16777216u, 344198641, 4, 16778261u);
+        NativeApi.SetPropertyData(this.context.Handle(), 16777216u, 95646733, 4, 16778564u);
+        NativeApi.SetPropertyData(this.context.Handle(), 16777216u, 397354417, 4, 16778274u);
+        NativeApi.SetPropertyData(this.context.Handle(), 16777216u, 705434228, 4, 16778275u);
+        NativeApi.SetPropertyData(this.context.Handle(), 16777216u, 1697663145, 4, 16778502u);
+        NativeApi.SetPropertyData(this.context.Handle(), 16777216u, 551368201, 4, 16777732u);
+        NativeApi.SetPropertyData(this.context.Handle(), 16777216u, 1367279965, 4, 16778296u);
+        NativeApi.SetPropertyData(this.context.Handle(), 16777216u, 14759065, 4, 16778273u);
+        NativeApi.SetPropertyData(this.context.Handle(), 16777216u, 1373447830, 4, 16777238u);
+        NativeApi.SetPropertyData(this.context.Handle(), 16777216u, 16413175, 4, 16777239u);
+        NativeApi.SetPropertyData(this.context.Handle(), 16777216u, 158860912, 4, 16777240u);
+        NativeApi.CommitSettings(this.context.Handle());
         bool flag = false;
         uint num = 2u;
         bool flag2 = !CaptureSettings.ShowPreview;
@@ -607,11 +692,11 @@ internal sealed class ColorTableInitializer : CommandAction
         {
             num = 3u;
         }
-        uint num2 = NativeApi.SetPropertyData(this.context.Handle, 11u, 0, 4, num);
+        uint num2 = NativeApi.SetPropertyData(this.context.Handle(), 11u, 0, 4, num);
         bool flag3 = num2 == 0u;
         if (flag3)
         {
-            num2 = NativeApi.SendStatusCommand(this.context.Handle, 0u, 0);
+            num2 = NativeApi.SendStatusCommand(this.context.Handle(), 0u, 0);
         }
         bool flag4 = num2 == 0u;
         if (flag4)
@@ -625,12 +710,12 @@ internal sealed class ColorTableInitializer : CommandAction
             capacity.NumberOfFreeClusters = 2147483647;
             capacity.BytesPerSector = 4096;
             capacity.Reset = 1;
-            num2 = NativeApi.SetCapacity(this.context.Handle, capacity);
+            num2 = NativeApi.SetCapacity(this.context.Handle(), capacity);
         }
         bool flag6 = flag;
         if (flag6)
         {
-            num2 = NativeApi.SendStatusCommand(this.context.Handle, 1u, 0);
+            num2 = NativeApi.SendStatusCommand(this.context.Handle(), 1u, 0);
         }
         bool flag7 = num2 > 0u;
         if (flag7)

@@ -24,7 +24,7 @@ namespace Editor
             {
                 this.MainCanvas.Background = new SolidColorBrush(Color.FromRgb(44, 44, 47));
             }
-            string text = Path.GetFileNameWithoutExtension(BoothScreens.bxu);
+            string text = Path.GetFileNameWithoutExtension(BoothScreens.EventFile);
             this.sourceFolder = BoothScreens.GetOutputFolder();
             if (BoothScreens.bhw)
             {
@@ -35,7 +35,7 @@ namespace Editor
                 }
                 else
                 {
-                    Dialogs2.adc(ThemeManager.GetLocalizedString(4593) + StringResolver.LookupString(1204576752) + BoothScreens.bhx, false, false, false);
+                    Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(4593) + StringResolver.LookupString(1204576752) + BoothScreens.bhx, false, false, false);
                 }
             }
             base.Title = base.Title + StringResolver.LookupString(1204564566) + text;
@@ -69,7 +69,7 @@ namespace Editor
             this.VideoPlayer.LoadedBehavior = MediaState.Manual;
             this.VideoPlayer.MediaOpened += this.VideoPlayer_MediaOpened;
             ElementExtensions.SetBounds(this.PreviewImage, ElementExtensions.GetLeft(this.VideoPlayer), ElementExtensions.GetTop(this.VideoPlayer), this.VideoPlayer.Width, this.VideoPlayer.Height);
-            this.PreviewImage.Source = ImageLoader.lfo(BoothScreens.bmi + StringResolver.LookupString(1204613999));
+            this.PreviewImage.Source = ImageLoader.LoadImage(BoothScreens.AppFolder + StringResolver.LookupString(1204613999));
             this.videoTimer.Tick += this.VideoTimer_Tick;
             this.videoTimer.Interval = TimeSpan.FromSeconds(0.5);
             this.exportTimer.Tick += this.ExportTimer_Tick;
@@ -113,14 +113,14 @@ namespace Editor
                     this.previewPath = file + StringResolver.LookupString(1204613904);
                     if (File.Exists(this.previewPath))
                     {
-                        this.PreviewImage.Source = ImageLoader.lfo(this.previewPath);
+                        this.PreviewImage.Source = ImageLoader.LoadImage(this.previewPath);
                         Panel.SetZIndex(this.PreviewImage, 0);
                     }
                     else if (this.fileKinds[this.fileIndex] == 0)
                     {
                         ElementExtensions.Show(this.PreviewImage);
-                        BoothScreens.cbs(file, this.previewPath, 320, 240, System.Drawing.Imaging.ImageFormat.Jpeg, true, 80L, false);
-                        this.PreviewImage.Source = ImageLoader.lfo(this.previewPath);
+                        BoothScreens.ScaleImageFile(file, this.previewPath, 320, 240, System.Drawing.Imaging.ImageFormat.Jpeg, true, 80L, false);
+                        this.PreviewImage.Source = ImageLoader.LoadImage(this.previewPath);
                     }
                     else
                     {
@@ -146,7 +146,7 @@ namespace Editor
                 this.exporting = false;
                 this.cancelRequested = true;
                 this.videoTimer.Stop();
-                Dialogs2.adc(ThemeManager.GetLocalizedString(1359) + StringResolver.LookupString(1204576752) + ex.Message, false, false, false);
+                Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(1359) + StringResolver.LookupString(1204576752) + ex.Message, false, false, false);
             }
             if (this.cancelRequested)
             {
@@ -162,7 +162,7 @@ namespace Editor
                 this.fileIndex++;
                 if (this.fileIndex >= this.files.Count)
                 {
-                    File.Copy(BoothScreens.bmi + this.indexFileName, this.targetFolder + this.indexFileName, true);
+                    File.Copy(BoothScreens.AppFolder + this.indexFileName, this.targetFolder + this.indexFileName, true);
                     string backgroundCopy = string.Empty;
                     if (this.ImageRadio.IsChecked.Value)
                     {
@@ -195,7 +195,7 @@ namespace Editor
                     this.Cursor = Cursors.Arrow;
                     this.CancelButton.Content = ThemeManager.GetLocalizedString(19);
                     this.StatusLabel.Content = ThemeManager.GetLocalizedString(1361);
-                    if (Dialogs2.adc(ThemeManager.GetLocalizedString(1362)))
+                    if (Dialogs2.Confirm(ThemeManager.GetLocalizedString(1362)))
                     {
                         System.Diagnostics.Process.Start(this.targetFolder + this.indexFileName);
                     }
@@ -303,7 +303,7 @@ namespace Editor
             if (vistaFolderBrowserDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 this.targetFolder = vistaFolderBrowserDialog.SelectedPath + StringResolver.LookupString(1204564239);
-                if (BoothScreens.lna(this.targetFolder, true))
+                if (BoothScreens.IsFolderWritable(this.targetFolder, true))
                 {
                     this.exporting = true;
                     this.StatusLabel.Content = ThemeManager.GetLocalizedString(1364);

@@ -32,6 +32,7 @@ namespace Editor
       this._contentLoaded = true;
       var resourceLocater = new System.Uri(StringResolver.LookupString(1204615267), System.UriKind.Relative);
       System.Windows.Application.LoadComponent(this, resourceLocater);
+      ComponentLinker.Link(this, new string[] { "Outline" });
     }
 
     [System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0")]

@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.IO;
 using System.Windows.Threading;
-using Microsoft.WindowsAPICodePack.Shell;
 
 namespace Editor
 {
@@ -182,7 +181,7 @@ namespace Editor
                     if (ok)
                     {
                         Array.Resize(ref returnFiles, returnFiles.Length + 1);
-                        returnFiles[returnFiles.Length - 1] = BoothScreens.LeftPart(file, file.Length - 4) + StringResolver.LookupString(1204564247);
+                        returnFiles[returnFiles.Length - 1] = BoothScreens.TakeLeft(file, file.Length - 4) + StringResolver.LookupString(1204564247);
                     }
                 }
                 files = returnFiles;
@@ -221,7 +220,7 @@ namespace Editor
                 string[] parts = path.Split('#');
                 if (parts.Count() > 4)
                 {
-                    overlay.FilePath(BoothScreens.ResolvePath(parts[2]));
+                    overlay.SetFilePath(BoothScreens.ResolvePath(parts[2]));
                     overlay.Kind = MediaKind.Video;
                     overlay.SetStamp(parts[3]);
 
@@ -455,8 +454,8 @@ namespace Editor
             CurrentPath = startPath.ToLower();
             ThumbnailCanvas.Width = canvasWidth;
             ThumbnailCanvas.Height = 600;
-            Left = (BoothScreens.ScreenWidth - canvasWidth) / 2;
-            Top = (BoothScreens.ScreenHeight - 700) / 2;
+            Left = (BoothScreens.screenWidth - canvasWidth) / 2;
+            Top = (BoothScreens.screenHeight - 700) / 2;
             ListFolders(folderPath, 0);
             if (FolderList.SelectedItem != null)
             {
@@ -497,7 +496,7 @@ namespace Editor
                     z1.IsHitTestVisible = false;
                     ThumbnailCanvas.Children.Add(z1);
                     ThumbnailOverlays.Add(z1);
-                    z1.Place(leftMargin + ((i % columns) * (thumbWidth + 5)) + 5, 20 + ((int)(i / columns) * (thumbHeight + 5)) + (thumbHeight - (thumbWidth / 3)) - 5, (thumbWidth / 3), (thumbWidth / 3), 1, 0);
+                    z1.SetPlacement(leftMargin + ((i % columns) * (thumbWidth + 5)) + 5, 20 + ((int)(i / columns) * (thumbHeight + 5)) + (thumbHeight - (thumbWidth / 3)) - 5, (thumbWidth / 3), (thumbWidth / 3), 1, 0);
 
                     System.Windows.Controls.TextBlock txt = new System.Windows.Controls.TextBlock();
                     txt.Text = ThemeManager.GetLocalizedString(1008);
@@ -557,7 +556,7 @@ namespace Editor
         private void BrowseButton_Click(object sender, RoutedEventArgs e)
         {
             string[] z;
-            z = BoothScreens.BrowseForFiles(ref BoothScreens.LastBrowseFolder, BoothScreens.ImageFileDialogFilter, !singleSelect);
+            z = BoothScreens.ShowOpenFileDialog(ref BoothScreens.LastBrowseFolder, BoothScreens.ImageFileDialogFilter, !singleSelect);
             if (z != null)
             {
                 if (singleSelect)

@@ -13,21 +13,13 @@ namespace Editor
 {
     public sealed partial class MainWindow : Window, IComponentConnector
     {
-        public static int CurrentPage = 0;
-
         public static MediaKind CurrentKind = MediaKind.Video;
         public static MediaKind HoveredItem = MediaKind.Video;
         private static bool MirroredX = false;
         private static bool MirroredY = false;
-        private static int RunState = 0;
-        private static string PreviousCategory;
-        private bool IsLookupPending = false;
-        internal ListBox FirstList;
         private string LastSoundPath = string.Empty;
 
         public static Phase State = Phase.Starting;
-
-        public static string AlternatePath = string.Empty;
 
         public static int MailCountA = -1;
 
@@ -43,67 +35,29 @@ namespace Editor
 
         public static int MessageStep = -1;
 
-        public static string CurrentFile = string.Empty;
-
-        public static string OutputFile = string.Empty;
-
-        public static string PendingFile = string.Empty;
-
         public static string LastFile;
 
         public static string Category = StringResolver.LookupString(1204582210);
 
-        public static MediaPlayer Player = new MediaPlayer();
-
-        public static List<MaskedRegion> Regions = new List<MaskedRegion>();
-
-        public static List<string> History = new List<string>();
-
         public static int FailureCount = -1;
-
-        public static int Mode = 0;
-
-        public static bool AllowAll = false;
-
-        public static int ItemCount = 0;
 
         public static string Keyword;
 
-        private static readonly List<HotRegion> PrimaryHotspots = new List<HotRegion>();
-
-        private static readonly List<HotRegion> Entries = new List<HotRegion>();
-
-        private static bool HotspotsEnabled = false;
-
         private static string ArchivePath;
-
-        private static bool IsBusy = false;
 
         private static int PendingCode = 2;
 
         private static string NextPath;
 
-        public static bool IsLocked = false;
-
         private static string SearchText;
 
         private static string DefaultMessage;
-
-        public static DrawableElement[] Elements;
-
-        private static int MatchCount;
-
-        private static int StoredIndex;
 
         public static bool CanSkip = true;
 
         public static bool CanRetake = true;
 
-        private static bool SkipPreviewCheck = false;
-
         private static bool IsTranscoding = false;
-
-        public static readonly DispatcherTimer IdleTimer = new DispatcherTimer();
 
         private void SaveCapture(bool convert, bool finish)
         {
@@ -139,7 +93,7 @@ namespace Editor
                         extension = Path.GetExtension(CurrentFile);
                         if (DisplayTarget.Current.ExceedsLimits())
                         {
-                            BoothScreens.FitWithin(width, height, BoothScreens.MaxVideoWidth, BoothScreens.MaxVideoHeight, out width, out height);
+                            BoothScreens.FitSize(width, height, BoothScreens.MaxVideoWidth, BoothScreens.MaxVideoHeight, out width, out height);
                             width = BoothScreens.RoundDownToStep(width, 4);
                             height = BoothScreens.RoundDownToStep(height, 2);
                         }
@@ -162,7 +116,7 @@ namespace Editor
                         {
                             locked = DisplayTarget.Extra.IsLocked;
                             muted = DisplayTarget.Extra.IsMuted;
-                            if (DisplayTarget.Extra.UseOverlay)
+                            if (DisplayTarget.Extra.IsQueued)
                             {
                                 overlayPath = BoothScreens.OverlayImagePath;
                                 BoothScreens.RenderOverlay(BoothScreens.OverlayImage, width, height, false).Save(overlayPath, System.Drawing.Imaging.ImageFormat.Png);
@@ -361,11 +315,11 @@ namespace Editor
                 }
             }
             DisposeItems();
-            BoothScreens.LoadProject(path);
+            BoothScreens.LoadEvent(path);
             DeleteTempFiles();
-            BoothScreens.FirstStrip.Load(BoothScreens.FirstStripSource, BoothScreens.FirstStripSettings, 2, BoothScreens.FirstStripColor, true);
-            BoothScreens.SecondStrip.Load(BoothScreens.SecondStripSource, BoothScreens.SecondStripSettings, 3, BoothScreens.SecondStripColor, true);
-            BoothScreens.ThirdStrip.Load(BoothScreens.ThirdStripSource, BoothScreens.ThirdStripSettings, 4, BoothScreens.ThirdStripColor, true);
+            BoothScreens.MonitorOne.Load();
+            BoothScreens.MonitorTwo.Load();
+            BoothScreens.MonitorThree.Load();
             RebuildOptionLists(option);
         }
         
@@ -478,7 +432,7 @@ namespace Editor
             }
             catch (Exception ex)
             {
-                BoothScreens.ShowMessage(MessageType.Error, 0, ex.Message);
+                BoothScreens.ShowMessage((int)MessageType.Error, 0, ex.Message);
             }
         }
 
@@ -515,7 +469,7 @@ namespace Editor
         private void BuildRegions()
         {
             
-                if (!BoothScreens.CheckFeature(Edition.Professional, false, true))
+                if (!BoothScreens.IsLicensedFor((int)Edition.Professional, false, true))
                 {
                     return;
                 }
@@ -544,8 +498,8 @@ namespace Editor
                     if (image != null && image.panEnabled)
                     {
                         target = image;
-                        MirroredX = ((DrawableElement)image).IsMirroredX();
-                        MirroredY = ((DrawableElement)image).IsMirroredY();
+                        MirroredX = ((DrawableElement)image).IsFlippedHorizontal();
+                        MirroredY = ((DrawableElement)image).IsFlippedVertical();
                         break;
                     }
                 }
@@ -568,9 +522,9 @@ namespace Editor
                     maxY;
                 double outputWidth = DisplayTarget.Current.GetWidth(true, true);
                 double outputHeight = DisplayTarget.Current.GetHeight(true, true);
-                if (target.IsAspectLocked())
+                if (target.GetKeepAspectRatio())
                 {
-                    BoothScreens.FitWithin(outputWidth, outputHeight, frameWidth, frameHeight, out fittedWidth, out fittedHeight);
+                    BoothScreens.FitSize(outputWidth, outputHeight, frameWidth, frameHeight, out fittedWidth, out fittedHeight);
                     point = frame[0];
                     double left = point.X;
                     point = frame[2];
@@ -579,10 +533,10 @@ namespace Editor
                     double top = point.Y;
                     point = frame[2];
                     centerY = (top + point.Y) / 2d;
-                    frame[0] = ImageLoader.TransformPoint(centerX - (fittedWidth / 2d), centerY - (fittedHeight / 2d), centerX, centerY, target.IsMirroredX());
-                    frame[1] = ImageLoader.TransformPoint(centerX + (fittedWidth / 2d), centerY - (fittedHeight / 2d), centerX, centerY, target.IsMirroredX());
-                    frame[2] = ImageLoader.TransformPoint(centerX + (fittedWidth / 2d), centerY + (fittedHeight / 2d), centerX, centerY, target.IsMirroredX());
-                    frame[3] = ImageLoader.TransformPoint(centerX - (fittedWidth / 2d), centerY + (fittedHeight / 2d), centerX, centerY, target.IsMirroredX());
+                    frame[0] = ImageLoader.TransformPoint(centerX - (fittedWidth / 2d), centerY - (fittedHeight / 2d), centerX, centerY, target.IsFlippedHorizontal());
+                    frame[1] = ImageLoader.TransformPoint(centerX + (fittedWidth / 2d), centerY - (fittedHeight / 2d), centerX, centerY, target.IsFlippedHorizontal());
+                    frame[2] = ImageLoader.TransformPoint(centerX + (fittedWidth / 2d), centerY + (fittedHeight / 2d), centerX, centerY, target.IsFlippedHorizontal());
+                    frame[3] = ImageLoader.TransformPoint(centerX - (fittedWidth / 2d), centerY + (fittedHeight / 2d), centerX, centerY, target.IsFlippedHorizontal());
                     frameWidth = fittedWidth;
                     frameHeight = fittedHeight;
                 }
@@ -698,7 +652,7 @@ namespace Editor
         private void BuildHotspots(DrawableElement element, int slot)
         {
             
-                if (!BoothScreens.CheckFeature(Edition.Professional, false, true))
+                if (!BoothScreens.IsLicensedFor((int)Edition.Professional, false, true))
                 {
                     return;
                 }
@@ -757,9 +711,9 @@ namespace Editor
                     outputWidth = BoothScreens.ImageWidth;
                     outputHeight = BoothScreens.ImageHeight;
                 }
-                if (element.IsAspectLocked())
+                if (element.GetKeepAspectRatio())
                 {
-                    BoothScreens.FitWithin(outputWidth, outputHeight, frameWidth, frameHeight, out fittedWidth, out fittedHeight);
+                    BoothScreens.FitSize(outputWidth, outputHeight, frameWidth, frameHeight, out fittedWidth, out fittedHeight);
                     point = frame[0];
                     double left = point.X;
                     point = frame[2];
@@ -768,10 +722,10 @@ namespace Editor
                     double top = point.Y;
                     point = frame[2];
                     centerY = (top + point.Y) / 2d;
-                    frame[0] = ImageLoader.TransformPoint(centerX - (fittedWidth / 2d), centerY - (fittedHeight / 2d), centerX, centerY, element.IsMirroredX());
-                    frame[1] = ImageLoader.TransformPoint(centerX + (fittedWidth / 2d), centerY - (fittedHeight / 2d), centerX, centerY, element.IsMirroredX());
-                    frame[2] = ImageLoader.TransformPoint(centerX + (fittedWidth / 2d), centerY + (fittedHeight / 2d), centerX, centerY, element.IsMirroredX());
-                    frame[3] = ImageLoader.TransformPoint(centerX - (fittedWidth / 2d), centerY + (fittedHeight / 2d), centerX, centerY, element.IsMirroredX());
+                    frame[0] = ImageLoader.TransformPoint(centerX - (fittedWidth / 2d), centerY - (fittedHeight / 2d), centerX, centerY, element.IsFlippedHorizontal());
+                    frame[1] = ImageLoader.TransformPoint(centerX + (fittedWidth / 2d), centerY - (fittedHeight / 2d), centerX, centerY, element.IsFlippedHorizontal());
+                    frame[2] = ImageLoader.TransformPoint(centerX + (fittedWidth / 2d), centerY + (fittedHeight / 2d), centerX, centerY, element.IsFlippedHorizontal());
+                    frame[3] = ImageLoader.TransformPoint(centerX - (fittedWidth / 2d), centerY + (fittedHeight / 2d), centerX, centerY, element.IsFlippedHorizontal());
                     frameWidth = fittedWidth;
                     frameHeight = fittedHeight;
                 }
@@ -850,9 +804,9 @@ namespace Editor
                             }
                             if (!other.IsPrepared())
                             {
-                                other.SetBorderThickness(0);
+                                other.SetBorderWidth(0);
                                 other.SetBackgroundColor(Colors.Transparent);
-                                other.Refresh(true);
+                                other.Refresh();
                                 other.ApplyStyle();
                             }
                             minX = 10000d;
@@ -905,7 +859,7 @@ namespace Editor
 
         private void RefreshHotspots()
         {
-            if (!BoothScreens.IsPreviewMode && HotspotsEnabled && BoothScreens.CheckFeature(Edition.Professional, false, true))
+            if (!BoothScreens.IsPreviewMode && HotspotsEnabled && BoothScreens.IsLicensedFor((int)Edition.Professional, false, true))
             {
                 for (int index = 0; index < ItemCount; index++)
                 {
@@ -1016,7 +970,7 @@ namespace Editor
                 }
                 if (DisplayTarget.Current.Columns == 0 || DisplayTarget.Current.Columns == 3)
                 {
-                    BoothScreens.ResaveImage(path, format);
+                    BoothScreens.SaveAsFormat(path, format);
                 }
             
         }
@@ -1127,7 +1081,7 @@ namespace Editor
 
         private void WriteThumbnail(string path, int page)
         {
-            BoothScreens.SaveThumbnail(path, BoothScreens.ThumbnailPaths[page], 960, 540, System.Drawing.Imaging.ImageFormat.Jpeg, true, 100L, true);
+            BoothScreens.ScaleImageFile(path, BoothScreens.ThumbnailPaths[page], 960, 540, System.Drawing.Imaging.ImageFormat.Jpeg, true, 100L, true);
         }
 
         public void PlaySound(int kind, string path)

@@ -141,7 +141,7 @@ namespace Editor {
             MainWindow.PendingRefresh = false;
             if (BoothScreens.OutputMode == 1 || BoothScreens.SaveCopy || BoothScreens.SendCopy || BoothScreens.ShareCopy || BoothScreens.KeepCopy) {
                 if (BoothScreens.SaveCopy || BoothScreens.ShareCopy || BoothScreens.SendCopy) {
-                    MainWindow.AlternatePath = BoothScreens.GetOutputFolder() + this.BuildLogName(ThemeManager.GetLocalizedString(852), 0) + BoothScreens.GetImageExtension();
+                    MainWindow.AlternatePath = BoothScreens.GetOutputFolder() + this.BuildLogName(ThemeManager.GetLocalizedString(852), 0) + BoothScreens.GetPhotoExtension();
                     this.LogEntry(MainWindow.AlternatePath);
                 } else {
                     MainWindow.AlternatePath = BoothScreens.DefaultTrackPath;
@@ -154,7 +154,7 @@ namespace Editor {
                 }
                 this.ExportPage(StringResolver.LookupString(1204576325), MainWindow.AlternatePath, dpi, true);
                 for (int i = 0; i < MainWindow.Entries.Count; i++) {
-                    MainWindow.Entries[i].NeedsUpdate = true;
+                    MainWindow.Entries[i].IsPending = true;
                 }
                 MainWindow.RunState = 1;
                 this.SaveRenderedImage();
@@ -165,10 +165,10 @@ namespace Editor {
         private string CompleteStep() {
             StrokeRecorder.ClearStrokes();
             FaceDetector.Reset(false);
-            BoothScreens.StartWorkerThread(MainWindow.LastFile, 1, this.GetPageIndex() + 1);
-            BoothScreens.StartWorkerThread(MainWindow.LastFile, 2, this.GetPageIndex() + 1);
-            if (this.GetPageIndex() < BoothScreens.PhotoCount - 1) {
-                this.SetPageIndex(this.GetPageIndex() + 1);
+            BoothScreens.StartWorkerThread(MainWindow.LastFile, 1, GetPageIndex() + 1);
+            BoothScreens.StartWorkerThread(MainWindow.LastFile, 2, GetPageIndex() + 1);
+            if (GetPageIndex() < BoothScreens.PhotoCount - 1) {
+                SetPageIndex(GetPageIndex() + 1);
                 MainWindow.LastFile = string.Empty;
                 if (MainWindow.Mode == 3) {
                     return StringResolver.LookupString(1204576761);
@@ -183,7 +183,7 @@ namespace Editor {
                     return StringResolver.LookupString(1204576593);
                 }
                 if (this.HasPhotoItem()) {
-                    if (this.GetPageIndex() > 0) {
+                    if (GetPageIndex() > 0) {
                         return StringResolver.LookupString(1204567403);
                     }
                     return StringResolver.LookupString(1204576417);
@@ -271,10 +271,10 @@ namespace Editor {
         }
 
         private void ResizeLists() {
-            this.UpdateTooltips(this.FirstList);
-            this.UpdateTooltips(this.ModeList);
-            this.UpdateTooltips(this.LayerList);
-            this.UpdateTooltips(this.FourthList);
+            UpdateTooltips(this.FirstList);
+            UpdateTooltips(this.ModeList);
+            UpdateTooltips(this.LayerList);
+            UpdateTooltips(this.FourthList);
         }
 
         private void ResizeFrame(double deltaX, double deltaY) {
@@ -288,7 +288,7 @@ namespace Editor {
                 this.ResizeLists();
             }
             size = this.FramePanel.Height + deltaY;
-            if (size > 339.0 && size < BoothScreens.ScreenHeight - 100.0) {
+            if (size > 339.0 && size < BoothScreens.screenHeight - 100.0) {
                 BoothScreens.FrameHeight = this.FramePanel.Height = size;
                 this.FirstList.Height += deltaY;
                 ElementExtensions.SetTop(this.DragHandle, ElementExtensions.GetTop(this.DragHandle) + deltaY);

@@ -116,10 +116,10 @@ namespace Editor {
 
 		private void CreateNewLayer(object x, System.Windows.RoutedEventArgs y)
 		{
-			if (BoothScreens.CheckFeatureLevel(2, true, true))
+			if (BoothScreens.IsLicensedFor(2, true, true))
 			{
 				BoothScreens.IsAddingElement = true;
-				this.AddButton(EditMode.None, (Diagram.GetWidth() - 170) / 2, (Diagram.GetHeight() - 40) / 2, 340, 80).StartLoading();
+				this.AddButton(CommandId.None, (Diagram.GetWidth() - 170) / 2, (Diagram.GetHeight() - 40) / 2, 340, 80).Activate();
 				BoothScreens.IsAddingElement = false;
 				AdvanceHistory();
 				NavigateTo(Category);
@@ -218,11 +218,11 @@ namespace Editor {
 
 		private void ApplyFillSettings(object x, System.Windows.RoutedEventArgs y)
 		{
-			if (BoothScreens.CheckFeatureLevel(2, true, true))
+			if (BoothScreens.IsLicensedFor(2, true, true))
 			{
 				BoothScreens.IsAddingElement = true;
-				Timeline timeline = (Timeline)(object)this.CreateElement(ElementKind.Timeline, true);
-				timeline.Place(20, 20, 100, 100, 1, 0);
+				IndicatorShape timeline = (IndicatorShape)(object)this.CreateElement(LayoutMode.Drawing, true);
+				timeline.SetPlacement(20, 20, 100, 100, 1, 0);
 				ElementExtensions.DimAndDisable(SelectButton);
 				ElementExtensions.DimAndDisable(ApplyButton);
 				BoothScreens.IsAddingElement = false;
@@ -238,10 +238,10 @@ namespace Editor {
 
 		private void OpenSizedDialog(object x, System.Windows.RoutedEventArgs y)
 		{
-			if (BoothScreens.CheckFeatureLevel(3, true, true))
+			if (BoothScreens.IsLicensedFor(3, true, true))
 			{
 				BoothScreens.IsAddingElement = true;
-				var panel = this.AddImage(EditMode.None, (Diagram.GetWidth() - 800) / 2, (Diagram.GetHeight() - 600) / 2, 800, 600);
+				var panel = this.AddImage(CommandId.None, (Diagram.GetWidth() - 800) / 2, (Diagram.GetHeight() - 600) / 2, 800, 600);
 				BoothScreens.IsAddingElement = false;
 				AdvanceHistory();
 				NavigateTo(Category);
@@ -257,10 +257,10 @@ namespace Editor {
 		
 		private void ShowPropertiesDialog(object x, System.Windows.RoutedEventArgs y) 
 		{
-			if (BoothScreens.CheckFeatureLevel(3, true, true)) 
+			if (BoothScreens.IsLicensedFor(3, true, true)) 
 			{
 				BoothScreens.IsAddingElement = true;
-				this.AddDialogButton(EditMode.None, BoothScreens.ButtonFont, BoothScreens.ButtonText, ElementKind2.Nothing, Diagram.GetWidth() / 2 - 40, Diagram.GetHeight() / 2 - 40, BoothScreens.GetUnitWidth(), BoothScreens.GetUnitWidth());
+				this.AddDialogButton(CommandId.None, BoothScreens.ButtonFont, BoothScreens.ButtonText, MediaKind.Nothing, Diagram.GetWidth() / 2 - 40, Diagram.GetHeight() / 2 - 40, BoothScreens.GetUnitWidth(), BoothScreens.GetUnitWidth());
 				BoothScreens.IsAddingElement = false;
 				AdvanceHistory();
 				NavigateTo(Category);
@@ -273,7 +273,7 @@ namespace Editor {
 		
 		private void ImportFromFile(object x, System.Windows.RoutedEventArgs y) 
 		{
-			if (BoothScreens.CheckFeatureLevel(3, true, true)) 
+			if (BoothScreens.IsLicensedFor(3, true, true)) 
 			{
 				string str = BoothScreens.TemplatesFolder + ThemeManager.GetLocalizedString(20067);
 				ImagePickerWindow arb = new ImagePickerWindow(str, false, str, true, true, false, true, true, true, false, true, false, false, 0);
@@ -281,13 +281,13 @@ namespace Editor {
 				{
 					BoothScreens.IsAddingElement = true;
 					string[] array = System.IO.File.ReadAllLines(arb.SelectedPaths[0] + StringResolver.LookupString(1204576661));
-					var bg = this.AddImage(EditMode.None, (Diagram.GetWidth() - 800) / 2, (Diagram.GetHeight() - 600) / 2, 800, 600);
+					var bg = this.AddImage(CommandId.None, (Diagram.GetWidth() - 800) / 2, (Diagram.GetHeight() - 600) / 2, 800, 600);
 					bg.ApplyClip(true);
 					bg.NavigateTo(array[0]);
 					if (array.Length > 2) 
 					{
-						bg.ApplyWidth(System.Convert.ToInt32(array[1]));
-						bg.ApplyHeight(System.Convert.ToInt32(array[2]));
+						bg.SetWidth(System.Convert.ToInt32(array[1]));
+						bg.SetHeight(System.Convert.ToInt32(array[2]));
 						bg.Left = (Diagram.GetWidth() - bg.GetWidth()) / 2;
 						bg.Top = (Diagram.GetHeight() - bg.GetHeight()) / 2;
 					}
@@ -306,10 +306,10 @@ namespace Editor {
 		
 		private void ShowSmallDialog(object x, System.Windows.RoutedEventArgs y) 
 		{
-			if (BoothScreens.CheckFeatureLevel(3, true, true)) 
+			if (BoothScreens.IsLicensedFor(3, true, true)) 
 			{
 				BoothScreens.IsAddingElement = true;
-				this.AddFrame(EditMode.None, Diagram.GetWidth() / 2 - 20, Diagram.GetHeight() / 2 - 50, 40, 200, true);
+				this.AddFrame(CommandId.None, Diagram.GetWidth() / 2 - 20, Diagram.GetHeight() / 2 - 50, 40, 200, true);
 				BoothScreens.IsAddingElement = false;
 				AdvanceHistory();
 				NavigateTo(Category);
@@ -364,7 +364,7 @@ namespace Editor {
 
 		private void ShowMediumDialog(object x, System.Windows.RoutedEventArgs y)
 		{
-			if (BoothScreens.CheckFeatureLevel(3, true, true))
+			if (BoothScreens.IsLicensedFor(3, true, true))
 			{
 				BoothScreens.IsAddingElement = true;
 				this.AddLabelElement((Diagram.GetWidth() - 500) / 2, (Diagram.GetHeight() - 400) / 2, 500, 400, false);
@@ -395,12 +395,12 @@ namespace Editor {
 		private void CutSelection(object x, System.Windows.RoutedEventArgs y)
 		{
 			SaveProject();
-			this.OnDelete(null, null);
+			this.OnRemoveClick(null, null);
 		}
 		
 		private void AddLeftPanel(object x, System.Windows.RoutedEventArgs y) 
 		{
-			if (BoothScreens.CheckFeatureLevel(3, true, true)) 
+			if (BoothScreens.IsLicensedFor(3, true, true)) 
 			{
 				BoothScreens.IsAddingElement = true;
 				this.AddLineElement(50, 50, 200, 600);
@@ -412,7 +412,7 @@ namespace Editor {
 
 		private void AddRightPanel(object x, System.Windows.RoutedEventArgs y)
 		{
-			if (BoothScreens.CheckFeatureLevel(3, true, true))
+			if (BoothScreens.IsLicensedFor(3, true, true))
 			{
 				BoothScreens.IsAddingElement = true;
 				this.AddArrowElement(50, 50, 200, 600);
@@ -463,7 +463,7 @@ namespace Editor {
 					}
 					if (flag)
 					{
-						this.OnDelete(null, null);
+						this.OnRemoveClick(null, null);
 					}
 					this.OnActionSelected(1);
 				}
@@ -524,12 +524,12 @@ namespace Editor {
 		
 		private void ShowFullDialog(object x, System.Windows.RoutedEventArgs y)
 		{
-			if (BoothScreens.CheckFeatureLevel(3, true, true))
+			if (BoothScreens.IsLicensedFor(3, true, true))
 			{
 				BoothScreens.IsAddingElement = true;
-				DiagramElement ekc = this.CreateElement(ElementKind.Frame, false);
-				ekc.Place((Diagram.GetWidth() - 800) / 2, (Diagram.GetHeight() - 600) / 2, 800, 600, 1, 0);
-				ekc.SetBaseTopMargin(4);
+				DrawableElement ekc = this.CreateElement(LayoutMode.Playlist, false);
+				ekc.SetPlacement((Diagram.GetWidth() - 800) / 2, (Diagram.GetHeight() - 600) / 2, 800, 600, 1, 0);
+				ekc.SetPadding(4);
 				BoothScreens.IsAddingElement = false;
 				AdvanceHistory();
 				NavigateTo(Category);
@@ -544,21 +544,21 @@ namespace Editor {
 			{
 				text = ThemeManager.GetLocalizedString(725);
 			}
-			text = BoothScreens.ShowSaveDialog(newValue, lastName, text + StringResolver.LookupString(1204580759));
+			text = BoothScreens.ShowSaveFileDialog(newValue, lastName, text + StringResolver.LookupString(1204580759));
 			if (text != string.Empty)
 			{
 				if (text.ToLower().Contains(newValue.ToLower()))
 				{
 					System.IO.File.WriteAllText(text, SerializeLayout(false));
-					text = BoothScreens.Truncate(text, text.Length - 4);
+					text = BoothScreens.TakeLeft(text, text.Length - 4);
 					this.CaptureSnapshot(text + StringResolver.LookupString(1204564247), 24);
 					if (Category == StringResolver.LookupString(1204576325))
 					{
 						System.IO.File.WriteAllText(text + StringResolver.LookupString(1204580836), string.Concat(new string[]
 						{
-							Diagram.GetContentWidth().ToString(),
+							Diagram.GetPageWidth().ToString(),
 							StringResolver.LookupString(1204576744),
-							Diagram.GetContentHeight().ToString(),
+							Diagram.GetPageHeight().ToString(),
 							StringResolver.LookupString(1204576744),
 							BoothScreens.VideoLength.ToString(),
 							StringResolver.LookupString(1204576744),
@@ -589,13 +589,13 @@ namespace Editor {
 					{
 						if (ElementExtensions.IsHitTestable(PrevButton))
 						{
-							this.OnUndo(null, null);
+							this.BtnSlider_Left_Click(null, null);
 						}
 					}else if (e.Key == System.Windows.Input.Key.Y)
 					{
 						if (ElementExtensions.IsHitTestable(NextButton))
 						{
-							this.OnRedo(null, null);
+							this.BtnSlider_Right_Click(null, null);
 						}
 					}else if (e.Key == System.Windows.Input.Key.Left)
 					{
@@ -659,7 +659,7 @@ namespace Editor {
 				{
 					if (e.Key == System.Windows.Input.Key.F5)
 					{
-						BoothScreens.PreviewPlayer.Restart();
+						this.ReloadState(true);
 					}
 				}
 				else if (!BoothScreens.IsDialogOpen)
@@ -680,7 +680,7 @@ namespace Editor {
 					{
 						if (ElementExtensions.IsHitTestable(DeleteButton))
 						{
-							this.OnDelete(null, null);
+							this.OnRemoveClick(null, null);
 						}
 					}else if (e.Key == System.Windows.Input.Key.F1)
 					{
@@ -739,7 +739,7 @@ namespace Editor {
             Board.MoveForward();
         }
 
-        private void StartRefreshTimer(DiagramElement element)
+        private void StartRefreshTimer(DrawableElement element)
 		{
 			ExitTimer.Start();
 			element.Refresh();

@@ -19,6 +19,41 @@ namespace Editor
 {
     public sealed partial class MainWindow : Window, IComponentConnector
     {
+        // Connection ids of MainWindow.xaml (see ComponentLinker): id 1 is the window, ids 2..125 its named elements.
+        private static readonly string[] ConnectionNames = new string[]
+        {
+            null, "DragArea", "PageImage", "CanvasScroller", "ContentCanvas", "FramePanel", "FrameLabel", "FirstList",
+            "ModeList", "LayerList", "FourthList", "ColumnPanel", "ListSelector", "ItemOne", "ItemTwo", "ItemThree",
+            "PlayButton", "PauseButton", "SkipButton", "PageSpinner", "PageLabel", "DragHandle", "ActionButton",
+            "PopupCheck", "ClearCheck", "Thumbnail", "CancelButton", "ConfirmButton", "PrevButton", "NextButton",
+            "ZoomSlider", "OpacitySlider", "AddItemButton", "RemoveItemButton", "DeleteButton", "DuplicateButton",
+            "UngroupButton", "PasteSelectionButton", "ConfirmButton2", "OptionPanel", "ReplayOption", "AltRadio",
+            "LockCheck", "HintCheck", "EmailCheck", "PhoneCheck", "LoopCheck", "SaveAsNewButton", "ExportLevelButton",
+            "FirstCanvas", "FirstLabel", "LeftOptionCheck", "Button1", "Button3", "Button2", "Button4", "Button5",
+            "Button6", "Button7", "Button8", "Button9", "Button10", "Button11", "ConfirmButton3", "ApplyButton",
+            "Button14", "Button15", "MoveButton", "ScaleButton", "RotateButton", "Button19", "FlipButton", "Button21",
+            "MirrorButton", "Button23", "GridCanvas", "SecondLabel", "RightOptionCheck", "Button48", "Button49",
+            "Button24", "Button25", "Button26", "Button27", "CloseButton", "Button29", "Button30", "Button31",
+            "Button32", "Button33", "SelectButton", "Button35", "FillButton", "StretchButton", "AlignButton",
+            "GroupButton", "Button39", "Button40", "Button41", "OutlineButton", "LastButton", "BackgroundVideo",
+            "BottomPanel", "ThirdLabel", "Button44", "Button45", "Button46", "Button47", "OkButton", "Caption1",
+            "InfoButton", "HelpButton", "Caption2", "ResetButton", "Caption8", "BrowseButton", "Caption3",
+            "LoadDefaultsButton", "CopyButton", "PasteButton", "Caption4", "ShowCheck", "Caption5", "ShuffleCheck",
+            "AutoCheck"
+        };
+
+        [DebuggerNonUserCode]
+        public void InitializeComponent()
+        {
+            if (this.IsInitialized)
+            {
+                return;
+            }
+            this.IsInitialized = true;
+            Application.LoadComponent(this, new Uri("/RightBooth;component/src/editor/mainwindow.xaml", UriKind.Relative));
+            ComponentLinker.Link(this, ConnectionNames);
+        }
+
         [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
         [EditorBrowsable(EditorBrowsableState.Never)]
         [DebuggerNonUserCode]
@@ -121,7 +156,7 @@ namespace Editor
                     return;
                 case 23:
                     this.ActionButton = (Button)y;
-                    this.ActionButton.Click += new RoutedEventHandler(this.OnNextShotTick);
+                    this.ActionButton.Click += new RoutedEventHandler(this.OnCloseClick);
                     return;
                 case 24:
                     this.PopupCheck = (System.Windows.Controls.CheckBox)y;
@@ -129,8 +164,8 @@ namespace Editor
                     return;
                 case 25:
                     this.ClearCheck = (System.Windows.Controls.CheckBox)y;
-                    this.ClearCheck.Unchecked += new RoutedEventHandler(ApplyModeRestrictions);
-                    this.ClearCheck.Click += new RoutedEventHandler(OnFocusTick);
+                    this.ClearCheck.Unchecked += new RoutedEventHandler(this.OnEmptyClick);
+                    this.ClearCheck.Click += new RoutedEventHandler(this.OnClearCheckClick);
                     return;
                 case 26:
                     this.Thumbnail = (Image)y;
@@ -145,29 +180,31 @@ namespace Editor
                     return;
                 case 29:
                     this.PrevButton = (Button)y;
-                    this.PrevButton.Click += new RoutedEventHandler(this.OnIdleTick);
+                    this.PrevButton.Click += new RoutedEventHandler(this.BtnSlider_Left_Click);
                     return;
                 case 30:
                     this.NextButton = (Button)y;
-                    this.NextButton.Click += new RoutedEventHandler(this.OnDelayTick);
+                    this.NextButton.Click += new RoutedEventHandler(this.BtnSlider_Right_Click);
                     return;
                 case 31:
                     this.ZoomSlider = (IItemView)y;
+                    this.ZoomSlider.ValueChanged += new IItemView.ValueChangedHandler(this.OnZoomChanged);
                     return;
                 case 32:
                     this.OpacitySlider = (IItemView)y;
+                    this.OpacitySlider.ValueChanged += new IItemView.ValueChangedHandler(this.OnOpacityChanged);
                     return;
                 case 33:
-                    this.AddButton = (Button)y;
-                    this.AddButton.Click += new RoutedEventHandler(OnRefreshRequested);
+                    this.AddItemButton = (Button)y;
+                    this.AddItemButton.Click += new RoutedEventHandler(this.OnMoveUpClick);
                     return;
                 case 34:
-                    this.RemoveButton = (Button)y;
-                    this.RemoveButton.Click += new RoutedEventHandler(ShiftSelectedItem);
+                    this.RemoveItemButton = (Button)y;
+                    this.RemoveItemButton.Click += new RoutedEventHandler(ShiftSelectedItem);
                     return;
                 case 35:
                     this.DeleteButton = (Button)y;
-                    this.DeleteButton.Click += new RoutedEventHandler(this.OnSaveTimerTick);
+                    this.DeleteButton.Click += new RoutedEventHandler(this.OnRemoveClick);
                     return;
                 case 36:
                     this.DuplicateButton = (Button)y;
@@ -190,11 +227,11 @@ namespace Editor
                     return;
                 case 41:
                     this.ReplayOption = (RadioButton)y;
-                    this.ReplayOption.Click += new RoutedEventHandler(OnHideTick);
+                    this.ReplayOption.Click += new RoutedEventHandler(this.OnShowAnswerClick);
                     return;
                 case 42:
                     this.AltRadio = (RadioButton)y;
-                    this.AltRadio.Click += new RoutedEventHandler(OnSurfaceStateChanged);
+                    this.AltRadio.Click += new RoutedEventHandler(this.OnHideAnswerClick);
                     return;
                 case 43:
                     this.LockCheck = (System.Windows.Controls.CheckBox)y;
@@ -254,35 +291,35 @@ namespace Editor
                     return;
                 case 56:
                     this.Button4 = (Button)y;
-                    this.Button4.Click += new RoutedEventHandler(this.OnDelayTimerTick);
+                    this.Button4.Click += new RoutedEventHandler(this.OnAddPanelClick);
                     return;
                 case 57:
                     this.Button5 = (Button)y;
-                    this.Button5.Click += new RoutedEventHandler(this.OnActionTimerTick);
+                    this.Button5.Click += new RoutedEventHandler(this.OnAddCaptionClick);
                     return;
                 case 58:
                     this.Button6 = (Button)y;
-                    this.Button6.Click += new RoutedEventHandler(OnRefreshTick);
+                    this.Button6.Click += new RoutedEventHandler(this.OnAddCustomFieldClick);
                     return;
                 case 59:
                     this.Button7 = (Button)y;
-                    this.Button7.Click += new RoutedEventHandler(this.OnStateTick);
+                    this.Button7.Click += new RoutedEventHandler(this.OnAddImageClick);
                     return;
                 case 60:
                     this.Button8 = (Button)y;
-                    this.Button8.Click += new RoutedEventHandler(OnFrameTick);
+                    this.Button8.Click += new RoutedEventHandler(this.OnAddFieldClick);
                     return;
                 case 61:
                     this.Button9 = (Button)y;
-                    this.Button9.Click += new RoutedEventHandler(this.OnStopMonitorTick);
+                    this.Button9.Click += new RoutedEventHandler(this.OnAddStrokeClick);
                     return;
                 case 62:
                     this.Button10 = (Button)y;
-                    this.Button10.Click += new RoutedEventHandler(OnContextMenuTick);
+                    this.Button10.Click += new RoutedEventHandler(this.OnAddIconFieldClick);
                     return;
                 case 63:
                     this.Button11 = (Button)y;
-                    this.Button11.Click += new RoutedEventHandler(OnAdvanceTick);
+                    this.Button11.Click += new RoutedEventHandler(this.OnAddArrowClick);
                     return;
                 case 64:
                     this.ConfirmButton3 = (Button)y;
@@ -349,27 +386,27 @@ namespace Editor
                     return;
                 case 79:
                     this.Button48 = (Button)y;
-                    this.Button48.Click += new RoutedEventHandler(this.OnDelayTimerTick);
+                    this.Button48.Click += new RoutedEventHandler(this.OnAddPanelClick);
                     return;
                 case 80:
                     this.Button49 = (Button)y;
-                    this.Button49.Click += new RoutedEventHandler(this.OnActionTimerTick);
+                    this.Button49.Click += new RoutedEventHandler(this.OnAddCaptionClick);
                     return;
                 case 81:
                     this.Button24 = (Button)y;
-                    this.Button24.Click += new RoutedEventHandler(this.OnStopMonitorTick);
+                    this.Button24.Click += new RoutedEventHandler(this.OnAddStrokeClick);
                     return;
                 case 82:
                     this.Button25 = (Button)y;
-                    this.Button25.Click += new RoutedEventHandler(OnFrameTick);
+                    this.Button25.Click += new RoutedEventHandler(this.OnAddFieldClick);
                     return;
                 case 83:
                     this.Button26 = (Button)y;
-                    this.Button26.Click += new RoutedEventHandler(OnAdvanceTick);
+                    this.Button26.Click += new RoutedEventHandler(this.OnAddArrowClick);
                     return;
                 case 84:
                     this.Button27 = (Button)y;
-                    this.Button27.Click += new RoutedEventHandler(OnContextMenuTick);
+                    this.Button27.Click += new RoutedEventHandler(this.OnAddIconFieldClick);
                     return;
                 case 85:
                     this.CloseButton = (Button)y;
@@ -381,7 +418,7 @@ namespace Editor
                     return;
                 case 87:
                     this.Button30 = (Button)y;
-                    this.Button30.Click += new RoutedEventHandler(OnRefreshTick);
+                    this.Button30.Click += new RoutedEventHandler(this.OnAddCustomFieldClick);
                     return;
                 case 88:
                     this.Button31 = (Button)y;
@@ -393,7 +430,7 @@ namespace Editor
                     return;
                 case 90:
                     this.Button33 = (Button)y;
-                    this.Button33.Click += new RoutedEventHandler(this.OnStateTick);
+                    this.Button33.Click += new RoutedEventHandler(this.OnAddImageClick);
                     return;
                 case 91:
                     this.SelectButton = (Button)y;
@@ -550,36 +587,36 @@ namespace Editor
             switch (x)
             {
                 case 0:
-                    if (y.Item != CommandId.TakePhotos)
+                    if (y.Item != CommandId.Title)
                     {
                         return;
                     }
                     y.Index = 12;
                     return;
                 case 1:
-                    if (y.Item != CommandId.TakePhotos)
+                    if (y.Item != CommandId.Title)
                     {
                         if (y.Item != CommandId.RecordVideo)
                         {
                             return;
                         }
-                        y.Index = ((BoothScreens.LayoutMode == 1) ? 33 : 34);
+                        y.Index = ((BoothScreens.ScreenLayoutMode == 1) ? 33 : 34);
                         return;
                     }
                     else
                     {
-                        y.Index = ((BoothScreens.LayoutMode == 1) ? 18 : 24);
+                        y.Index = ((BoothScreens.ScreenLayoutMode == 1) ? 18 : 24);
                         return;
                     }
                 case 2:
-                    if (y.Item != CommandId.TakePhotos)
+                    if (y.Item != CommandId.Title)
                     {
                         return;
                     }
                     y.Index = 30;
                     return;
                 case 3:
-                    if (y.Item != CommandId.TakePhotos)
+                    if (y.Item != CommandId.Title)
                     {
                         return;
                     }
@@ -685,15 +722,15 @@ namespace Editor
                     MainWindow.TryResolveFile(ref browser.currentAddress, ref y);
                 }
             }
-            if (x.UsesSoundFile())
+            if (x.GetMediaEnabled())
             {
                 MainWindow.TryResolveFile(ref x.SoundFile, ref y);
             }
-            if (x.GetBackgroundKind() == 2)
+            if (x.GetBackgroundType() == 2)
             {
                 MainWindow.TryResolveFile(ref x.BackgroundFile, ref y);
             }
-            else if (x.GetBackgroundKind() == 3)
+            else if (x.GetBackgroundType() == 3)
             {
                 MainWindow.TryResolveFile(ref x.MediaFile, ref y);
             }
@@ -765,11 +802,11 @@ namespace Editor
             {
                 this.AddFileToPackage(BoothScreens.ThirdSourceFile, 1, ref x);
             }
-            BoothScreens.ShowProgress(string.Empty, true);
+            BoothScreens.ShowProgressText(string.Empty, true);
             this.SetStatusText(ref x);
             for (int listIndex = 0; listIndex < ActiveList.Items.Count; listIndex++)
             {
-                string text = ThemeManager.GetDisplayName(((System.Windows.Controls.ListBoxItem)this.ActiveList.Items[listIndex]).Content.ToString());
+                string text = ThemeManager.GetDisplayName(((System.Windows.Controls.ListBoxItem)ActiveList.Items[listIndex]).Content.ToString());
                 if (text != StringResolver.LookupString(1204578051))
                 {
                     if (text == StringResolver.LookupString(1204576433) || text == StringResolver.LookupString(1204576384))
@@ -792,41 +829,41 @@ namespace Editor
                         Command command = Elements[elementIndex] as Command;
                         if (command != null)
                         {
-                            for (int i = 0; i < command.FilePaths.Count; i++)
+                            for (int i = 0; i < command.Items.Count; i++)
                             {
-                                this.TryAddPackageFile(command.FilePaths[i], ref x);
-                                if (System.IO.File.Exists(command.FilePaths[i] + StringResolver.LookupString(1204581075)))
+                                this.TryAddPackageFile(command.Items[i], ref x);
+                                if (System.IO.File.Exists(command.Items[i] + StringResolver.LookupString(1204581075)))
                                 {
-                                    this.TryAddPackageFile(command.FilePaths[i] + StringResolver.LookupString(1204581075), ref x);
+                                    this.TryAddPackageFile(command.Items[i] + StringResolver.LookupString(1204581075), ref x);
                                 }
-                                if (System.IO.File.Exists(command.FilePaths[i] + StringResolver.LookupString(1204581587)))
+                                if (System.IO.File.Exists(command.Items[i] + StringResolver.LookupString(1204581587)))
                                 {
-                                    this.TryAddPackageFile(command.FilePaths[i] + StringResolver.LookupString(1204581587), ref x);
+                                    this.TryAddPackageFile(command.Items[i] + StringResolver.LookupString(1204581587), ref x);
                                 }
                             }
                         }
                         else
                         {
                             ItemEntry entry = Elements[elementIndex] as ItemEntry;
-                            if (entry != null && !(entry is Arrow2) && entry.Mode == 1)
+                            if (entry != null && !(entry is Arrow2) && entry.EntryType == 1)
                             {
-                                for (int j = 0; j < entry.PrimaryFiles.Count; j++)
+                                for (int j = 0; j < entry.Options.Count; j++)
                                 {
-                                    this.TryAddPackageFile(entry.PrimaryFiles[j], ref x);
+                                    this.TryAddPackageFile(entry.Options[j], ref x);
                                 }
-                                for (int k = 0; k < entry.SecondaryFiles.Count; k++)
+                                for (int k = 0; k < entry.Answers.Count; k++)
                                 {
-                                    this.TryAddPackageFile(entry.SecondaryFiles[k], ref x);
+                                    this.TryAddPackageFile(entry.Answers[k], ref x);
                                 }
                             }
                         }
-                        if (Elements[elementIndex].ActionKind == MediaKind.PlayEvent)
+                        if (Elements[elementIndex].Kind == MediaKind.PlayEvent)
                         {
-                            this.AddFileToPackage(Elements[elementIndex].ActionTarget, 2, ref x);
+                            this.AddFileToPackage(Elements[elementIndex].Target, 2, ref x);
                         }
-                        else if (Elements[elementIndex].ActionKind == MediaKind.RunProgram || Elements[elementIndex].ActionKind == MediaKind.RunProgramMax || Elements[elementIndex].ActionKind == MediaKind.RunProgramHidden)
+                        else if (Elements[elementIndex].Kind == MediaKind.RunProgram || Elements[elementIndex].Kind == MediaKind.RunProgramMax || Elements[elementIndex].Kind == MediaKind.RunProgramHidden)
                         {
-                            this.AddLogEntry(Elements[elementIndex].ActionTarget, 3, ref x);
+                            this.AddLogEntry(Elements[elementIndex].Target, 3, ref x);
                         }
                         this.SetStatusText(ref x);
                     }
@@ -880,15 +917,15 @@ namespace Editor
                     this.TryAddPackageFile(x.ImageFile, ref y);
                 }
             }
-            if (x.UsesSoundFile())
+            if (x.GetMediaEnabled())
             {
                 this.TryAddPackageFile(x.SoundFile, ref y);
             }
-            if (x.GetBackgroundKind() == 2)
+            if (x.GetBackgroundType() == 2)
             {
                 this.TryAddPackageFile(x.BackgroundFile, ref y);
             }
-            else if (x.GetBackgroundKind() == 3)
+            else if (x.GetBackgroundType() == 3)
             {
                 this.TryAddPackageFile(x.MediaFile, ref y);
             }
@@ -900,7 +937,7 @@ namespace Editor
 
         private void SetStatusText(ref MainWindow.ExtractState2 x)
         {
-            ProgressSplash.StatusText = ThemeManager.GetLocalizedString(75) + Path.GetFileNameWithoutExtension(BoothScreens.CurrentEventFile) + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(93) + (x.FileCount + 1).ToString() + StringResolver.LookupString(1204581415) + x.Found.Count.ToString() + StringResolver.LookupString(1204581424) + Path.GetFileNameWithoutExtension(BoothScreens.ProjectFile);
+            ProgressSplash.StatusText = ThemeManager.GetLocalizedString(75) + Path.GetFileNameWithoutExtension(BoothScreens.EventFile) + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(93) + (x.FileCount + 1).ToString() + StringResolver.LookupString(1204581415) + x.Found.Count.ToString() + StringResolver.LookupString(1204581424) + Path.GetFileNameWithoutExtension(BoothScreens.ProjectFile);
         }
 
         private void AddLogEntry(string x, int y, ref MainWindow.ExtractState2 @as)

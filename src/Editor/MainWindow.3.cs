@@ -9,7 +9,7 @@ using System.Windows.Media.Animation;
 namespace Editor {
     public sealed partial class MainWindow : Window, System.Windows.Markup.IComponentConnector {
         public void HandleCommand(bool x) {
-            if (InputBlocked) return; // To prevent double click.
+            if (BoothScreens.InputBlocked) return; // To prevent double click.
             if (ExitTimer.IsEnabled) return; // To prevent double click.
             if (IsLookupPending) return;
             IsLookupPending = true;
@@ -45,7 +45,7 @@ namespace Editor {
                 SetTimersEnabled(false);
                 ProbeTimer.Stop();
                 PollTimer.Stop();
-                if (BoothScreens.RequestAccess(3, true, true)) {
+                if (BoothScreens.IsLicensedFor(3, true, true)) {
                     InfoDialog ar = new InfoDialog(1);
                     ar.ShowDialog();
                 }
@@ -54,7 +54,7 @@ namespace Editor {
                 return;
             }
             if (HoveredItem == MediaKind.Minimize) {
-                if (BoothScreens.RequestAccess(3, true, true)) {
+                if (BoothScreens.IsLicensedFor(3, true, true)) {
                     SetTimersEnabled(false);
                     reopenPending = true;
                     WindowState = WindowState.Minimized;
@@ -63,14 +63,14 @@ namespace Editor {
                 return;
             }
             if (HoveredItem == MediaKind.Stop) {
-                if (BoothScreens.RequestAccess(3, true, true)) {
+                if (BoothScreens.IsLicensedFor(3, true, true)) {
                     Close();
                 }
                 IsLookupPending = false;
                 return;
             }
             if (HoveredItem == MediaKind.Exit) {
-                if (BoothScreens.RequestAccess(3, true, true)) {
+                if (BoothScreens.IsLicensedFor(3, true, true)) {
                     BoothScreens.ExitRequested = true;
                     Close();
                 }
@@ -94,7 +94,7 @@ namespace Editor {
             }
 
             if (HoveredItem == MediaKind.Language) {
-                if (BoothScreens.RequestAccess(3, true, true)) {
+                if (BoothScreens.IsLicensedFor(3, true, true)) {
                     BoothScreens.SetLanguage(SelectedLanguage);
                     if (SelectedLanguage == 0 || BoothScreens.LanguageIndex == 3) {
                         BoothScreens.LanguageIndex = SelectedLanguage;
@@ -105,7 +105,7 @@ namespace Editor {
                 return;
             }
             if (HoveredItem == MediaKind.SwitchRelays) {
-                if (BoothScreens.RequestAccess(3, true, true)) {
+                if (BoothScreens.IsLicensedFor(3, true, true)) {
                     if (BoothScreens.UseRelayDriver) {
                         RelayDriver.Switch(TargetName);
                     } else if (BoothScreens.UseRelayBoard) {
@@ -116,7 +116,7 @@ namespace Editor {
                 return;
             }
             if (HoveredItem == MediaKind.ResetRelays) {
-                if (BoothScreens.RequestAccess(3, true, true) && !BoothScreens.UseRelayDriver && BoothScreens.UseRelayBoard) {
+                if (BoothScreens.IsLicensedFor(3, true, true) && !BoothScreens.UseRelayDriver && BoothScreens.UseRelayBoard) {
                     RelayBoard.ResetAll();
                 }
                 IsLookupPending = false;
@@ -128,9 +128,9 @@ namespace Editor {
                 return;
             }
             if (HoveredItem == MediaKind.PlayEvent) {
-                if (BoothScreens.RequestAccess(3, true, true)) {
+                if (BoothScreens.IsLicensedFor(3, true, true)) {
                     RecordHistory();
-                    History.Add(BoothScreens.CurrentEventFile);
+                    History.Add(BoothScreens.EventFile);
                     LastKind = MediaKind.Nothing;
                     OpenFile(TargetName, string.Empty);
                 }
@@ -179,7 +179,7 @@ namespace Editor {
                     CopyCount += step;
                     for (i = 0; i < ItemCount; i++) {
                         if (Elements[i] is ButtonItem) { // Show Print count
-                            Elements[i].SetCaption(Elements[i].GetCaption()); // Redisplay
+                            Elements[i].SetText(Elements[i].GetText()); // Redisplay
                         }
                     }
                 }
@@ -199,8 +199,8 @@ namespace Editor {
                 return;
             }
 
-            if (HoveredItem >= MediaKind.Wait1 && HoveredItem <= MediaKind.Wait10) {
-                CopyCount = BoothScreens.WaitValues[(ushort)HoveredItem - (ushort)MediaKind.Wait1];
+            if (HoveredItem >= MediaKind.Print_Copies_1 && HoveredItem <= MediaKind.Print_Copies_10) {
+                CopyCount = BoothScreens.MediaCounts[(ushort)HoveredItem - (ushort)MediaKind.Print_Copies_1];
             }
             bool skipped = false;
             if (HoveredItem == MediaKind.Next && LastAction != MediaKind.Nothing) {
@@ -239,7 +239,7 @@ namespace Editor {
                     StrokeRecorder.IsDrawing = false;
                     if (CaptureSettings.ClearOnStart) {
                         RestoreActivation();
-                        State = Phase.VideoNext;
+                        State = Phase.WaitingForFile;
                         WaitTarget = (WaitCount + 1) * CaptureSettings.RetryDelay / 100;
                         WaitElapsed = 0;
                     } else {
@@ -250,7 +250,7 @@ namespace Editor {
                                 ElementExtensions.Hide(lm);
                             }
                         }
-                        DisplayTarget.Current.Stop();
+                        DisplayTarget.Current.CancelPending();
                         StrokeRecorder.ClearStrokes();
                         if (Category == StringResolver.LookupString(1204576397) || Category == StringResolver.LookupString(1204576480)) {
                             if (BoothScreens.HasPendingChanges()) {
@@ -262,7 +262,7 @@ namespace Editor {
                                     NextPath = Category;
                                     IsLookupPending = false;
                                     NavigateTo(StringResolver.LookupString(1204578074));
-                                    State = Phase.VideoReplay;
+                                    State = Phase.Reviewing;
                                     new System.Threading.Thread(new System.Threading.ThreadStart(RefreshDisplay)).Start();
                                     IdleTimer.Start();
                                     return;
@@ -270,13 +270,13 @@ namespace Editor {
                             }
                         }
                     }
-                    BoothScreens.FirstChannel.Reset();
-                    BoothScreens.SecondChannel.Reset();
-                    BoothScreens.ThirdChannel.Reset();
+                    BoothScreens.MonitorOne.Reset();
+                    BoothScreens.MonitorTwo.Reset();
+                    BoothScreens.MonitorThree.Reset();
                 }
             }
             if (HoveredItem == MediaKind.ShowScreen) {
-                if (BoothScreens.RequestAccess(3, true, true)) {
+                if (BoothScreens.IsLicensedFor(3, true, true)) {
                     LastKind = MediaKind.Nothing;
                     string[] query = TargetName.Split('/');
                     if (query.Count() > 1) {
@@ -291,7 +291,7 @@ namespace Editor {
                             } else if (CurrentKind == MediaKind.Photo) {
                                 if (key == StringResolver.LookupString(1204580813)) {
                                     if (GetPageIndex() > 0) {
-                                        ShotCount--;
+                                        BoothScreens.ShotCount--;
                                         LastShot--;
                                         RedoShotCount--;
                                         RedoLastShot--;
@@ -301,7 +301,7 @@ namespace Editor {
                                         PhoneCountB = 0;
                                     }
                                 } else if (key == StringResolver.LookupString(1204580825)) {
-                                    ShotCount = 0;
+                                    BoothScreens.ShotCount = 0;
                                     LastShot = -1;
                                     RedoShotCount = 0;
                                     RedoLastShot = -1;
@@ -340,7 +340,7 @@ namespace Editor {
                 if (previousScreen == StringResolver.LookupString(1204576567)) {
                     NavigateTo(ResolveSource());
                 }
-                if (previousFile == BoothScreens.CurrentEventFile) {
+                if (previousFile == BoothScreens.EventFile) {
                     NavigateTo(previousScreen);
                 } else {
                     OpenFile(previousFile, previousScreen);
@@ -368,22 +368,22 @@ namespace Editor {
                 HoveredItem = LastKind;
             }
             LastKind = MediaKind.Nothing;
-            if (HoveredItem >= MediaKind.OMS_Quad && HoveredItem <= (MediaKind.OMS_Quad + 9)) {
-                i = (int)(HoveredItem - MediaKind.OMS_Quad);
+            if (HoveredItem >= MediaKind.Menu_Item_1 && HoveredItem <= (MediaKind.Menu_Item_1 + 9)) {
+                i = (int)(HoveredItem - MediaKind.Menu_Item_1);
                 RecordHistory();
                 OpenExternal(BoothScreens.ShortcutPaths[i], BoothScreens.ShortcutArguments[i]);
                 IsLookupPending = false;
                 return;
             }
 
-            if (LastAction >= MediaKind.OCM_Quad && LastAction < (MediaKind.OCM_Quad + 10) && HoveredItem != MediaKind.Skip) {
+            if (LastAction >= MediaKind.Multi_Choice_1 && LastAction < (MediaKind.Multi_Choice_1 + 10) && HoveredItem != MediaKind.Skip) {
                 if (Diagram.NeedsNext && !skipped) {
                     IsLookupPending = false;
                     return;
                 }
-                j = (int)(LastAction - MediaKind.OCM_Quad);
+                j = (int)(LastAction - MediaKind.Multi_Choice_1);
                 RecordNavigator.SaveResult(j, RecordNavigator.ContentLines[j].Contains(StringResolver.LookupString(1204580669))); // set value
-                AppendLog(DateTime.Now.ToString(StringResolver.LookupString(1204581212)) + BoothScreens.LogSeparator + DateTime.Now.ToString(StringResolver.LookupString(1204581028)) + BoothScreens.LogSeparator + BoothScreens.FirstName + BoothScreens.LogSeparator + BoothScreens.LastName + BoothScreens.LogSeparator + BoothScreens.MailAddress + BoothScreens.LogSeparator + RecordNavigator.CurrentId + BoothScreens.LogSeparator + RecordNavigator.CurrentFields[1] + BoothScreens.LogSeparator + (j + 1) + BoothScreens.LogSeparator + RecordNavigator.ContentLines[j].Replace(StringResolver.LookupString(1204580669), string.Empty));
+                AppendLog(DateTime.Now.ToString(StringResolver.LookupString(1204581212)) + BoothScreens.FieldSeparator + DateTime.Now.ToString(StringResolver.LookupString(1204581028)) + BoothScreens.FieldSeparator + BoothScreens.FirstName + BoothScreens.FieldSeparator + BoothScreens.LastName + BoothScreens.FieldSeparator + BoothScreens.MailAddress + BoothScreens.FieldSeparator + RecordNavigator.CurrentId + BoothScreens.FieldSeparator + RecordNavigator.CurrentFields[1] + BoothScreens.FieldSeparator + (j + 1) + BoothScreens.FieldSeparator + RecordNavigator.ContentLines[j].Replace(StringResolver.LookupString(1204580669), string.Empty));
                 string choice = RecordNavigator.ExtraLines[j];
                 if (RecordNavigator.ShuffleIndex == RecordNavigator.VisitCount || (StringResolver.LookupString(1204580616).Contains(choice) && RecordNavigator.VisitCount == RecordNavigator.Records.Count || StringResolver.LookupString(1204580716).Contains(choice))) {
                     if (MoveToNextItem()) {
@@ -410,7 +410,7 @@ namespace Editor {
                 ReplayToggled = false;
                 DisplayTarget.Current.IsQueued = false;
                 DisplayTarget.Current.IsLoaded = false;
-                StatusMessage = string.Empty;
+                BoothScreens.StatusMessage = string.Empty;
                 redo = true;
             }
 
@@ -438,24 +438,24 @@ namespace Editor {
                         FocusableItem lm = Elements[i] as FocusableItem;
                         if (lm != null && lm.IsVisible) {
                             lm.CommitText();
-                            string text = lm.GetCaption().Trim();
+                            string text = lm.GetText().Trim();
                             if (text == string.Empty) {
-                                if (Elements[i].fks == CommandId.CreateUserID) {
+                                if (Elements[i].CommandCode == CommandId.NameInput) {
                                     if (BoothScreens.RequireUserId) {
                                         StartRefreshTimer(lm);
                                         return;
                                     }
-                                } else if (Elements[i].fks == CommandId.CreatePassword) {
+                                } else if (Elements[i].CommandCode == CommandId.PhoneInput) {
                                     if (BoothScreens.RequirePassword) {
                                         StartRefreshTimer(lm);
                                         return;
                                     }
-                                } else if (Elements[i].fks != CommandId.Login) {
+                                } else if (Elements[i].CommandCode != CommandId.EmailInput) {
                                     StartRefreshTimer(lm);
                                     return;
                                 }
                             }
-                            if (Elements[i].fks == CommandId.Login) {
+                            if (Elements[i].CommandCode == CommandId.EmailInput) {
                                 if (BoothScreens.ValidateEmail || Category == StringResolver.LookupString(1204578281)) {
                                     if (!BoothScreens.IsValidEmail(text)) {
                                         StartRefreshTimer(lm);
@@ -463,23 +463,23 @@ namespace Editor {
                                     }
                                 }
                             }
-                            if (Elements[i].fks == CommandId.PhoneNumber) {
+                            if (Elements[i].CommandCode == CommandId.PhoneNumber) {
                                 phoneInstance = lm;
                                 phoneValue = text;
                             }
                         }
                     }
                     if (Category == StringResolver.LookupString(1204578252)) {
-                        if (CarrierList.GetSelectedIndex() == -1 || RecordList.Records.Count == 0) {
-                            StartRefreshTimer(CarrierList);
+                        if (caption.SelectedIndex() == -1 || RecordList.Records.Count == 0) {
+                            StartRefreshTimer(caption);
                             return;
                         }
                         UInt64 number;
-                        if (!UInt64.TryParse(phoneValue, out number) || phoneValue.Length != RecordList.GetWeight(CarrierList.GetSelectedRecord())) {
+                        if (!UInt64.TryParse(phoneValue, out number) || phoneValue.Length != RecordList.GetWeight(caption.SelectedIndex())) {
                             StartRefreshTimer(phoneInstance);
                             return;
                         }
-                        BoothScreens.PhoneNumber = phoneValue + RecordList.GetDescription(CarrierList.GetSelectedRecord());
+                        BoothScreens.PhoneNumber = phoneValue + RecordList.GetDescription(caption.SelectedIndex());
                     }
                 }
             } else if (Category == StringResolver.LookupString(1204576567)) {
@@ -737,7 +737,7 @@ namespace Editor {
                     System.IO.File.Copy(ArchivePath, LastFile, true);
                 } else {
                     if (RepeatCount > 12) {
-                        BoothScreens.ResizeImage(ArchivePath, ArchivePath, 960, 540, null, true, 100L, false); // shrink for speedy convert
+                        BoothScreens.ScaleImageFile(ArchivePath, ArchivePath, 960, 540, null, true, 100L, false); // shrink for speedy convert
                     }
                     ImageCache.MakeAnimation(ArchivePath, ThumbnailPath, RepeatCount);
                     System.IO.File.Copy(ThumbnailPath, LastFile, true);

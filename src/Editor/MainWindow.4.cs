@@ -34,14 +34,14 @@ namespace Editor
 
             if (Category == StringResolver.LookupString(1204576433))
             {
-                Diagram.fiv = MediaKind.Next;
+                Diagram.Kind = MediaKind.Next;
 
                 //Validate if result is foundz
                 if (RecordNavigator.CurrentFields != null)
                 {
                     if (StringResolver.LookupString(1204580518).Contains(RecordNavigator.CurrentFields[4]) || StringResolver.LookupString(1204580542).Contains(RecordNavigator.CurrentFields[4]))
                     {
-                        Diagram.fiv = MediaKind.Nothing;
+                        Diagram.Kind = MediaKind.Nothing;
                     }
                 }
 
@@ -93,12 +93,12 @@ namespace Editor
                             if (IsAnswerShown)
                             {
                                 if (Category == StringResolver.LookupString(1204576384))
-                                    Diagram.SetFitMode(ViewState.Thank_You__Answer);
+                                    Diagram.SetViewState(ViewState.Thank_You__Answer);
                                 else
-                                    Diagram.SetFitMode(ViewState.Next__Answer);
+                                    Diagram.SetViewState(ViewState.Next__Answer);
                             }
                             else
-                                Diagram.SetFitMode(ViewState.Next__No_Answer);
+                                Diagram.SetViewState(ViewState.Next__No_Answer);
                         }
 
                     }
@@ -132,25 +132,25 @@ namespace Editor
             if (Category == StringResolver.LookupString(1204576397))
             {
                 if (BoothScreens.bya)
-                   Diagram.fiv = MediaKind.Next;
+                   Diagram.Kind = MediaKind.Next;
                 else
-                   Diagram.fiv = MediaKind.Nothing;
+                   Diagram.Kind = MediaKind.Nothing;
             }
             else if (Category == StringResolver.LookupString(1204576480))
             {
                 if (BoothScreens.byf)
-                    Diagram.fiv = MediaKind.Next;
+                    Diagram.Kind = MediaKind.Next;
                 else
-                   Diagram.fiv = MediaKind.Nothing;
+                   Diagram.Kind = MediaKind.Nothing;
             }
             else if (Category == StringResolver.LookupString(1204576384))
             {
                 if (IsAnswerShown)
                 {
                    if (BoothScreens.byh)
-                        Diagram.fiv = MediaKind.Next;
+                        Diagram.Kind = MediaKind.Next;
                     else
-                        Diagram.fiv = MediaKind.Nothing;
+                        Diagram.Kind = MediaKind.Nothing;
                 }
             }
             else if (Category == StringResolver.LookupString(1204576501))
@@ -177,8 +177,8 @@ namespace Editor
                 element = Elements[index];
                 ElementExtensions.Show(element);
 
-                state.Item = element.fks;
-                action = element.fiv;
+                state.Item = element.CommandCode;
+                action = element.Kind;
 
                 if (element is ZoomableImage)
                     RecordingController.EnableFrameBitmaps = true;
@@ -188,7 +188,7 @@ namespace Editor
                     PagedView = (Command)element;
                 else if (element is BannerItem)
                 {
-                    if (element.fkd > 1 && element.fkd < 12 && element.fkd > BoothScreens.byi + 1)
+                    if (element.Slot > 1 && element.Slot < 12 && element.Slot > BoothScreens.byi + 1)
                         ElementExtensions.Hide(element);
                 }
                 else if (element is ImageViewer)
@@ -200,24 +200,24 @@ namespace Editor
                 }
                 else if ((textItem = (element as FocusableItem)) != null)
                 {
-                    textItem.aet.IsReadOnly = false;
+                    textItem.InputBox.IsReadOnly = false;
 
                     //=======================>Texts
                     if (BoothScreens.bqz)
                     {
-                        element.__n12c59571aed21a1d1b5c818c(BoothScreens.bix);
+                        element.SetText(BoothScreens.bix);
                     }
                     else if ((int)state.Item == 201)
-                    { element.__n12c59571aed21a1d1b5c818c(BoothScreens.bmm); }
+                    { element.SetText(BoothScreens.bmm); }
                     else if ((int)state.Item == 204)
-                    { element.__n12c59571aed21a1d1b5c818c(BoothScreens.bmn); }
+                    { element.SetText(BoothScreens.bmn); }
                     else if ((int)state.Item == 200)
-                    { element.__n12c59571aed21a1d1b5c818c(BoothScreens.bmo); }
+                    { element.SetText(BoothScreens.bmo); }
                     else if ((int)state.Item == 205)
-                    { element.__n12c59571aed21a1d1b5c818c(string.Empty); }
+                    { element.SetText(string.Empty); }
                     else if ((int)state.Item == 202)
                     {
-                        ResultBox = textItem.aet;
+                        ResultBox = textItem.InputBox;
                         ActiveText = textItem;
 
                         textItem.aew(BoothScreens.bmq);
@@ -231,23 +231,23 @@ namespace Editor
                 }
                 else if ((button = element as ButtonItem) != null)
                 {
-                    if (Mode == 3 && button.gei == 0)
+                    if (Mode == 3 && button.TextIndex == 0)
                     {
                         ElementExtensions.Hide(button);
                     }
-                    else if (button.gei == 72)
+                    else if (button.TextIndex == 72)
                     {
-                        if (element.fiv != MediaKind.Keep)
+                        if (element.Kind != MediaKind.Keep)
                         {
-                            element.fiv = MediaKind.Keep;
+                            element.Kind = MediaKind.Keep;
                             for (keepIndex = 0; keepIndex < ItemCount; keepIndex++)
                             {
-                                if (Elements[keepIndex] is ImageViewer && Elements[keepIndex].fiv == MediaKind.OK)
-                                { Elements[keepIndex].fiv = MediaKind.Keep; break; }
+                                if (Elements[keepIndex] is ImageViewer && Elements[keepIndex].Kind == MediaKind.OK)
+                                { Elements[keepIndex].Kind = MediaKind.Keep; break; }
                             }
                         }
                     }
-                    else if (button.gei == 84 || button.gei == 152 || button.gei == 184)
+                    else if (button.TextIndex == 84 || button.TextIndex == 152 || button.TextIndex == 184)
                     {
                         ActiveButton = button;
                     }
@@ -263,7 +263,7 @@ namespace Editor
                     marker = foundMarker;
                     if (!BoothScreens.IsDefaultLayout())
                     {
-                        marker.gdt();
+                        marker.removeTimerProperties();
                     }
                 }
 
@@ -299,7 +299,7 @@ namespace Editor
 
                     if (BoothScreens.bqz)
                     {
-                        element.__n12c59571aed21a1d1b5c818c(BoothScreens.bix);
+                        element.SetText(BoothScreens.bix);
                     }
                     else
                     {
@@ -307,13 +307,13 @@ namespace Editor
                         if (textItem != null)
                         {
                             textItem.aew(BoothScreens.bms);
-                            textItem.aet.IsReadOnly = true;
+                            textItem.InputBox.IsReadOnly = true;
                         }
                     }
                 }
                 else if ((int)state.Item == 319)
                 {
-                    ((CaptionItem)element).fpn = RecordList.GetNames();
+                    ((CaptionItem)element).Items = RecordList.GetNames();
                 }
 
 
@@ -329,21 +329,21 @@ namespace Editor
                 //button set
                 if (action == MediaKind.Cancel)
                 {
-                    if (!Diagram.IsBorderEnabled && (int)element.fks != -1) { ElementExtensions.Hide(element); }
+                    if (!Diagram.IsBorderEnabled && (int)element.CommandCode != -1) { ElementExtensions.Hide(element); }
 
                 }
                 else if (action == MediaKind.Back)
                 {
-                    if (!Diagram.IsAnimated && (int)element.fks != -1) { ElementExtensions.Hide(element); }
+                    if (!Diagram.IsAnimated && (int)element.CommandCode != -1) { ElementExtensions.Hide(element); }
                 }
                 else if (action == MediaKind.Next)
                 {
                     
-                    if (!Diagram.IsPreviewEnabled && (int)element.fks != -1) { ElementExtensions.Hide(element); }
+                    if (!Diagram.IsPreviewEnabled && (int)element.CommandCode != -1) { ElementExtensions.Hide(element); }
                 }
                 else if (action == MediaKind.OK)
                 {
-                    if (!Diagram.fut && (int)element.fks != -1) { ElementExtensions.Hide(element); }
+                    if (!Diagram.IsShadowEnabled && (int)element.CommandCode != -1) { ElementExtensions.Hide(element); }
                 }
 
                 category = Category;
@@ -528,7 +528,7 @@ namespace Editor
                     if ((int)state.Item == 314)
                     {
                         PagedView = (Command)element;
-                        PagedView.fqi(BoothScreens.bre, false);
+                        PagedView.SetItems(BoothScreens.bre, false);
                     }
 
                     if (BoothScreens.bny > 3)
@@ -544,7 +544,7 @@ namespace Editor
                     if ((int)state.Item == 315)
                     {
                         PagedView = (Command)element;
-                        PagedView.fqi(BoothScreens.brf, false);
+                        PagedView.SetItems(BoothScreens.brf, false);
 
                     }
 
@@ -603,14 +603,14 @@ namespace Editor
                         }
                         else
                         {
-                            element.__n12c59571aed21a1d1b5c818c(RecordNavigator.CurrentFields[1]);
+                            element.SetText(RecordNavigator.CurrentFields[1]);
                         }
                     }
                     else if ((int)state.Item == 310)
                     {
                         if (StringResolver.LookupString(1204580490).Contains(RecordNavigator.CurrentFields[3]))
                         {
-                            element.__nd8366d6e186023f0e056abec();
+                            element.Release();
 
                             ElementExtensions.Hide(element);
                         }
@@ -647,7 +647,7 @@ namespace Editor
                             else if ((int)state.Item == 116)
                             {
                                 questionText = RecordNavigator.ContentLines[(int)action - 40];
-                                element.__n12c59571aed21a1d1b5c818c(questionText.Replace(StringResolver.LookupString(1204580669), string.Empty));
+                                element.SetText(questionText.Replace(StringResolver.LookupString(1204580669), string.Empty));
                             }
                         }
                         else
@@ -660,7 +660,7 @@ namespace Editor
                 {
                     if (element is Arrow2)
                     {
-                        element.__n7f8079d0be91c11296a419de(BoothScreens.bxl);
+                        ((Arrow2)element).__n7f8079d0be91c11296a419de(BoothScreens.bxl);
                     }
                     else if (element is LeftBoundedPanel)
                     {
@@ -689,7 +689,7 @@ namespace Editor
                         }
                         else
                         {
-                            element.__n12c59571aed21a1d1b5c818c(RecordNavigator.CurrentFields[1]);
+                            element.SetText(RecordNavigator.CurrentFields[1]);
                         }
                     }
 
@@ -797,7 +797,7 @@ namespace Editor
 
                         if (BoothScreens.bqz)
                         {
-                            element.__n12c59571aed21a1d1b5c818c(BoothScreens.bix);
+                            element.SetText(BoothScreens.bix);
                         }
                         else
                         {
@@ -805,7 +805,7 @@ namespace Editor
                             if (textItem != null)
                             {
                                 textItem.aew(BoothScreens.bmq);
-                                textItem.aet.IsReadOnly = true;
+                                textItem.InputBox.IsReadOnly = true;
                             }
                         }
                     }
@@ -831,7 +831,7 @@ namespace Editor
                     }
                     else if ((int)state.Item == 311)
                     {
-                        element.__nd8f83c7f9129a99c2d04649d(string.Empty);
+                        element.LoadSource(string.Empty);
                         ElementExtensions.Hide(element);
                     }
 
@@ -851,22 +851,22 @@ namespace Editor
                 {
                     if (action == MediaKind.MailOption)
                     {
-                        if (!BoothScreens.bum)
+                        if (!BoothScreens.VideoMailLimitEnabled)
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.bum && MailCountA == BoothScreens.buu && BoothScreens.buu != 0)
+                        else if (!BoothScreens.bqz && BoothScreens.VideoMailLimitEnabled && MailCountA == BoothScreens.VideoMailLimit && BoothScreens.VideoMailLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
                     }
                     else if (action == MediaKind.SendToPhoneOption)
                     {
-                        if (!BoothScreens.buy)
+                        if (!BoothScreens.VideoPhoneLimitEnabled)
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.buy && PhoneCountA == BoothScreens.bvg && BoothScreens.bvg != 0)
+                        else if (!BoothScreens.bqz && BoothScreens.VideoPhoneLimitEnabled && PhoneCountA == BoothScreens.VideoPhoneLimit && BoothScreens.VideoPhoneLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
@@ -880,33 +880,33 @@ namespace Editor
                 {
                     if (action == MediaKind.Print)
                     {
-                        if (!BoothScreens.bwz)
+                        if (!BoothScreens.PhotoCountLimitEnabled)
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.bwz && PhotoIndex == BoothScreens.byk && BoothScreens.byk != 0)
+                        else if (!BoothScreens.bqz && BoothScreens.PhotoCountLimitEnabled && PhotoIndex == BoothScreens.PhotoCountLimit && BoothScreens.PhotoCountLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
                     }
                     else if (action == MediaKind.MailOption)
                     {
-                        if (!BoothScreens.bun)
+                        if (!BoothScreens.PhotoMailLimitEnabled)
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.bun && MailCountB == BoothScreens.bus && BoothScreens.bus != 0)
+                        else if (!BoothScreens.bqz && BoothScreens.PhotoMailLimitEnabled && MailCountB == BoothScreens.PhotoMailLimit && BoothScreens.PhotoMailLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
                     }
                     else if (action == MediaKind.SendToPhoneOption)
                     {
-                        if (!BoothScreens.buz)
+                        if (!BoothScreens.PhotoPhoneLimitEnabled)
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.buz && PhoneCountB == BoothScreens.bve && BoothScreens.bve != 0)
+                        else if (!BoothScreens.bqz && BoothScreens.PhotoPhoneLimitEnabled && PhoneCountB == BoothScreens.PhotoPhoneLimit && BoothScreens.PhotoPhoneLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
@@ -927,7 +927,7 @@ namespace Editor
 
                         if (BoothScreens.bqz)
                         {
-                            element.__n12c59571aed21a1d1b5c818c(BoothScreens.bix);
+                            element.SetText(BoothScreens.bix);
                         }
                         else
                         {
@@ -935,29 +935,29 @@ namespace Editor
                             if (textItem != null)
                             {
                                 textItem.aew(BoothScreens.bmq);
-                                textItem.aet.IsReadOnly = true;
+                                textItem.InputBox.IsReadOnly = true;
                             }
                         }
                     }
 
                     if (action == MediaKind.MailOption)
                     {
-                        if (!BoothScreens.buo)
+                        if (!BoothScreens.MessageMailLimitEnabled)
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.buo && MailCountC == BoothScreens.but && BoothScreens.but != 0)
+                        else if (!BoothScreens.bqz && BoothScreens.MessageMailLimitEnabled && MailCountC == BoothScreens.MessageMailLimit && BoothScreens.MessageMailLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
                     }
                     else if (action == MediaKind.SendToPhoneOption)
                     {
-                        if (!BoothScreens.bva)
+                        if (!BoothScreens.MessageStepLimitEnabled)
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.bva && MessageStep == BoothScreens.bvf && BoothScreens.bvf != 0)
+                        else if (!BoothScreens.bqz && BoothScreens.MessageStepLimitEnabled && MessageStep == BoothScreens.MessageStepLimit && BoothScreens.MessageStepLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
@@ -969,14 +969,14 @@ namespace Editor
                 }
                 else if (category == StringResolver.LookupString(1204578301))
                 {
-                    if (!BoothScreens.bqz && ((CurrentKind == MediaKind.Video || CurrentKind == MediaKind.Karaoke) && BoothScreens.buj == 3
+                    if (!BoothScreens.bqz && ((CurrentKind == MediaKind.Video || CurrentKind == MediaKind.Karaoke) && BoothScreens.VideoMailMode == 3
                         ||
-                        CurrentKind == MediaKind.Photo && BoothScreens.buk == 3
+                        CurrentKind == MediaKind.Photo && BoothScreens.PhotoMailMode == 3
                         ||
-                        CurrentKind == MediaKind.Message && BoothScreens.bul == 3))
+                        CurrentKind == MediaKind.Message && BoothScreens.MessageMailMode == 3))
                     {
                         button = element as ButtonItem;
-                        if (button != null && button.gei == 152)
+                        if (button != null && button.TextIndex == 152)
                         {
                             state.Index = 178;
                         }
@@ -984,14 +984,14 @@ namespace Editor
                 }
                 else if (category == StringResolver.LookupString(1204578271))
                 {
-                    if (!BoothScreens.bqz && ((CurrentKind == MediaKind.Video || CurrentKind == MediaKind.Karaoke) && BoothScreens.buv == 3
+                    if (!BoothScreens.bqz && ((CurrentKind == MediaKind.Video || CurrentKind == MediaKind.Karaoke) && BoothScreens.VideoUploadMode == 3
                         ||
-                        CurrentKind == MediaKind.Photo && BoothScreens.buw == 3
+                        CurrentKind == MediaKind.Photo && BoothScreens.PhotoUploadMode == 3
                         ||
-                        CurrentKind == MediaKind.Message && BoothScreens.bux == 3))
+                        CurrentKind == MediaKind.Message && BoothScreens.MessageUploadMode == 3))
                     {
                         button = element as ButtonItem;
-                        if (button != null && button.gei == 184)
+                        if (button != null && button.TextIndex == 184)
                         {
                             state.Index = 178;
                         }
@@ -1024,7 +1024,7 @@ namespace Editor
                     if (!BoothScreens.bqz)
                     {
                         button = element as ButtonItem;
-                        if (button != null && button.gei == 85)
+                        if (button != null && button.TextIndex == 85)
                         {
                             state.Index = PendingCode;
                         }
@@ -1034,8 +1034,8 @@ namespace Editor
                 if (state.Index > -1)
                 {
                     //modify background
-                    ((ButtonItem)element).gei = state.Index;
-                    element.__n12c59571aed21a1d1b5c818c(string.Empty);
+                    ((ButtonItem)element).TextIndex = state.Index;
+                    element.SetText(string.Empty);
                 }
             }
 
@@ -1053,20 +1053,20 @@ namespace Editor
 
             if (marker != null)
             {
-                marker.gds.Clear();
+                marker._kernelList.Clear();
                 for (markerIndex = 0; markerIndex < ItemCount; markerIndex++)
                 {
-                    if (Elements[markerIndex].fkw == LayoutMode.vCanvasType
-                        && Elements[markerIndex].fiv != 0
+                    if (Elements[markerIndex].Mode == LayoutMode.Button
+                        && Elements[markerIndex].Kind != 0
                         && Elements[markerIndex].IsVisible)
                     {
-                        marker.gds.Add(Elements[markerIndex]);
+                        marker._kernelList.Add(Elements[markerIndex]);
                     }
                 }
-                if (marker.gds.Count == 0)
+                if (marker._kernelList.Count == 0)
                 {
-                    marker.gdq.Stop();
-                    marker.gdt();
+                    marker._timerMaster.Stop();
+                    marker.removeTimerProperties();
                 }
             }
 
@@ -1078,10 +1078,10 @@ namespace Editor
                     //Hide [<<] [>>]arrows
                     if (Elements[arrowIndex].IsVisible)
                     {
-                        if (Elements[arrowIndex].fiv == MediaKind.More
-                            || Elements[arrowIndex].fiv == MediaKind.Previous)
+                        if (Elements[arrowIndex].Kind == MediaKind.More
+                            || Elements[arrowIndex].Kind == MediaKind.Previous)
                         {
-                            if (PagedView.lrr() * PagedView.fqm() >= PagedView.fpn.Count)
+                            if (PagedView.RowCount() * PagedView.ColumnCount() >= PagedView.Items.Count)
                             {
                                 ElementExtensions.Hide(Elements[arrowIndex]);
                             }
@@ -1094,7 +1094,7 @@ namespace Editor
 
             if (!BoothScreens.bqz)
             {
-                if (BoothScreens.cbs(3, false, true))
+                if (BoothScreens.IsLicensedFor(3, false, true))
                 {
                     for (int filterIndex = 0; filterIndex < ItemCount; filterIndex++)
                     {
@@ -1141,7 +1141,7 @@ namespace Editor
             ButtonItem button = widget as ButtonItem;
             if (button != null)
             {
-                if (button.gei == 54)
+                if (button.TextIndex == 54)
                 {
                     PendingItem = widget;
                     PendingFlag = booleanCondition;

@@ -16,11 +16,11 @@ namespace Editor
             string res = CaptureSettings.FindFirstCapture();
             if (res != string.Empty)
             {
-                captureWaitTimer.Stop();
+                SaveTimer.Stop();
                 if (CaptureSettings.SaveSnapshots)
                 {
                     string destPath = BoothScreens.EnsureTrailingSlash(Path.GetDirectoryName(DestinationPath)) + StringResolver.LookupString(1204580570);
-                    BoothScreens.EnsureFolder(destPath);
+                    BoothScreens.CreateFolder(destPath);
                     destPath += Path.GetFileName(DestinationPath);
                     string srcJPG = BoothScreens.TempFolder + StringResolver.LookupString(1204583870);
                     if (File.Exists(srcJPG))
@@ -36,7 +36,7 @@ namespace Editor
 
                 SaveImage(res, true);
                 PollTimer.Stop();
-                PollTimer.Interval = TimeSpan.FromSeconds(Diagram.GetReviewSeconds());
+                PollTimer.Interval = TimeSpan.FromSeconds(Diagram.GetLayoutTime());
                 PollTimer.Start();
             }
             else
@@ -44,9 +44,9 @@ namespace Editor
                 captureWaitTicks++;
                 if (captureWaitTicks == CaptureSettings.RetryCount * 10)
                 {
-                    captureWaitTimer.Stop();
+                    SaveTimer.Stop();
                     SaveImage(BoothScreens.ScreenFiles[4], false);
-                    BoothScreens.ShowNotice(7, 0, CaptureSettings.Caption);
+                    BoothScreens.ShowMessage(7, 0, CaptureSettings.Caption);
                     OnAdvanceTick(null, null);
                 }
             }
@@ -85,13 +85,13 @@ namespace Editor
                 ResetDisplayedItems();
                 captureWaitTicks = 0;
 
-                captureWaitTimer.Start();
+                SaveTimer.Start();
                 Thread captureThread = new Thread(new ThreadStart(CaptureInBackground));
                 captureThread.Start();
             }
             else
             {
-                if (DisplayTarget.Current.SetText(capturePath))
+                if (DisplayTarget.Current.TakePhoto(capturePath))
                 {
                     ResetDisplayedItems();
                     SaveImage(capturePath, false);
@@ -103,6 +103,19 @@ namespace Editor
             }
         }
 
+        // A camera that saves its pictures to a folder (CaptureSettings) takes one; OnSaveTimerTick waits for the file.
+        private static void CaptureInBackground()
+        {
+            if (BoothScreens.PreviewMode == 1)
+            {
+                ControlPanelForm.TryThirdAction();
+            }
+            else
+            {
+                WebcamPreview.TriggerUpdate();
+            }
+        }
+
         private void OnDelayTimerTick(object sender, EventArgs e)
         {
             RetryTimer.Stop();
@@ -111,7 +124,7 @@ namespace Editor
 
         private void OnActionTimerTick(object sender, EventArgs e)
         {
-            actionTimer.Stop();
+            ActionTimer.Stop();
             SetAllItemsState(50);
 
             #region Process Photo
@@ -195,7 +208,7 @@ namespace Editor
                     File.WriteAllText(crPath, PendingFile);
                     if (BoothScreens.VideoMailMode == 3)
                     {
-                        ReportMailer.WriteLogFile(ReportMailer.NextLogNumber(), StringResolver.LookupString(1204581246), true, crPath, BoothScreens.MailSender, BoothScreens.MailSubject, BoothScreens.MailBody);
+                        ReportMailer.WriteLogFile(ReportMailer.NextLogNumber(), StringResolver.LookupString(1204581246), true, crPath, BoothScreens.FirstName, BoothScreens.LastName, BoothScreens.MailAddress);
                     }
                     else
                     {
@@ -217,9 +230,9 @@ namespace Editor
                         }
                     }
 
-                    if (BoothScreens.AttachExtraMail && File.Exists(extraAttachment))
+                    if (BoothScreens.AttachExtraMail && File.Exists(BoothScreens.ExtraFile))
                     {
-                        str += extraAttachment + StringResolver.LookupString(1204576752);
+                        str += BoothScreens.ExtraFile + StringResolver.LookupString(1204576752);
                     }
                     if (BoothScreens.AttachAlternateMail && File.Exists(AlternatePath))
                     {
@@ -229,7 +242,7 @@ namespace Editor
                     File.WriteAllText(crPath, str);
                     if (BoothScreens.PhotoMailMode == 3)
                     {
-                        ReportMailer.WriteLogFile(ReportMailer.NextLogNumber(), StringResolver.LookupString(1204581147), true, crPath, BoothScreens.MailSender, BoothScreens.MailSubject, BoothScreens.MailBody);
+                        ReportMailer.WriteLogFile(ReportMailer.NextLogNumber(), StringResolver.LookupString(1204581147), true, crPath, BoothScreens.FirstName, BoothScreens.LastName, BoothScreens.MailAddress);
                     }
                     else
                     {
@@ -240,7 +253,7 @@ namespace Editor
                 {
                     if (BoothScreens.MessageMailMode == 3)
                     {
-                        ReportMailer.WriteLogFile(ReportMailer.NextLogNumber(), StringResolver.LookupString(1204583425), true, BoothScreens.MessageText, BoothScreens.MailSender, BoothScreens.MailSubject, BoothScreens.MailBody);
+                        ReportMailer.WriteLogFile(ReportMailer.NextLogNumber(), StringResolver.LookupString(1204583425), true, BoothScreens.MessageText, BoothScreens.FirstName, BoothScreens.LastName, BoothScreens.MailAddress);
                     }
                     else
                     {
@@ -260,7 +273,7 @@ namespace Editor
                     File.WriteAllText(crPath, PendingFile);
                     if (BoothScreens.VideoUploadMode == 3)
                     {
-                        ReportMailer.WriteLogFile(ReportMailer.NextLogNumber(), StringResolver.LookupString(1204581246), true, crPath, BoothScreens.MailSender, BoothScreens.MailSubject, BoothScreens.UploadBody);
+                        ReportMailer.WriteLogFile(ReportMailer.NextLogNumber(), StringResolver.LookupString(1204581246), true, crPath, BoothScreens.FirstName, BoothScreens.LastName, BoothScreens.PhoneNumber);
                     }
                     else
                     {
@@ -282,9 +295,9 @@ namespace Editor
                         }
                     }
 
-                    if (BoothScreens.AttachExtraUpload && File.Exists(extraAttachment))
+                    if (BoothScreens.AttachExtraUpload && File.Exists(BoothScreens.ExtraFile))
                     {
-                        str += extraAttachment + StringResolver.LookupString(1204576752);
+                        str += BoothScreens.ExtraFile + StringResolver.LookupString(1204576752);
                     }
                     if (BoothScreens.AttachAlternateUpload && File.Exists(AlternatePath))
                     {
@@ -294,7 +307,7 @@ namespace Editor
                     File.WriteAllText(crPath, str);
                     if (BoothScreens.PhotoUploadMode == 3)
                     {
-                        ReportMailer.WriteLogFile(ReportMailer.NextLogNumber(), StringResolver.LookupString(1204581147), true, crPath, BoothScreens.MailSender, BoothScreens.MailSubject, BoothScreens.UploadBody);
+                        ReportMailer.WriteLogFile(ReportMailer.NextLogNumber(), StringResolver.LookupString(1204581147), true, crPath, BoothScreens.FirstName, BoothScreens.LastName, BoothScreens.PhoneNumber);
                     }
                     else
                     {
@@ -305,7 +318,7 @@ namespace Editor
                 {
                     if (BoothScreens.MessageUploadMode == 3)
                     {
-                        ReportMailer.WriteLogFile(ReportMailer.NextLogNumber(), StringResolver.LookupString(1204583425), true, BoothScreens.MessageText, BoothScreens.MailSender, BoothScreens.MailSubject, BoothScreens.UploadBody);
+                        ReportMailer.WriteLogFile(ReportMailer.NextLogNumber(), StringResolver.LookupString(1204583425), true, BoothScreens.MessageText, BoothScreens.FirstName, BoothScreens.LastName, BoothScreens.PhoneNumber);
                     }
                     else
                     {
@@ -331,27 +344,27 @@ namespace Editor
                     PhotoIndex++;
                 }
 
-                BoothScreens.PrintMonitorA.Begin(StringResolver.LookupString(1204577982));
-                BoothScreens.PrintMonitorB.Begin(StringResolver.LookupString(1204578008));
-                BoothScreens.PrintMonitorC.Begin(StringResolver.LookupString(1204577908));
+                BoothScreens.MonitorOne.Begin(StringResolver.LookupString(1204577982));
+                BoothScreens.MonitorTwo.Begin(StringResolver.LookupString(1204578008));
+                BoothScreens.MonitorThree.Begin(StringResolver.LookupString(1204577908));
 
                 if (PrintJob.rotatePrinters && PrintJob.rotationMode == 2)
                 {
-                    for (int k = 0; k < printCopies; k++)
+                    for (int k = 0; k < CopyCount; k++)
                     {
-                        new PrintJob(AlternatePath, 1, true, false, Diagram.GetPrinterName());
+                        new PrintJob(AlternatePath, 1, true, false, Diagram.GetCaption());
                     }
                     return;
                 }
 
-                new PrintJob(AlternatePath, printCopies, true, false, Diagram.GetPrinterName());
+                new PrintJob(AlternatePath, CopyCount, true, false, Diagram.GetCaption());
             }
             #endregion
         }
 
         private static void RefreshCounterText()
         {
-            ActiveButton.CaptionText.Text = BoothScreens.GetCaption(ActiveButton.CaptionKey) + StringResolver.LookupString(1204576752) + MediaConverter.ProgressPercent.ToString() + StringResolver.LookupString(1204568058);
+            ActiveButton._labelText.Text = BoothScreens.GetText(ActiveButton.TextIndex) + StringResolver.LookupString(1204576752) + MediaConverter.ProgressPercent.ToString() + StringResolver.LookupString(1204568058);
         }
 
         public static void BeginIdleState()
@@ -366,7 +379,7 @@ namespace Editor
             if (CaptureSettings.IsActivated)
             {
                 string backupPath = BoothScreens.EnsureTrailingSlash(Path.GetDirectoryName(PendingFile)) + StringResolver.LookupString(1204580570);
-                BoothScreens.EnsureFolder(backupPath);
+                BoothScreens.CreateFolder(backupPath);
                 File.Copy(file, backupPath + Path.GetFileName(PendingFile) + Path.GetExtension(file), true);
             }
             PendingFile = BoothScreens.BuildOutputPath(PendingFile, Path.GetExtension(file));
@@ -408,8 +421,8 @@ namespace Editor
                 string res = CaptureSettings.FindFirstCapture();
                 if (res == string.Empty)
                 {
-                    fileWaitTicks++;
-                    if (fileWaitTicks == fileWaitLimit)
+                    WaitElapsed++;
+                    if (WaitElapsed == WaitTarget)
                     {
                         QueueNextItem();
                     }
@@ -440,10 +453,10 @@ namespace Editor
 
         private void OnStopMonitorTick(object sender, EventArgs e)
         {
-            monitorStopTimer.Stop();
-            BoothScreens.PrintMonitorA.Stop();
-            BoothScreens.PrintMonitorB.Stop();
-            BoothScreens.PrintMonitorC.Stop();
+            PauseTimer.Stop();
+            BoothScreens.MonitorOne.Reset();
+            BoothScreens.MonitorTwo.Reset();
+            BoothScreens.MonitorThree.Reset();
         }
 
         private void StopCaptureTimer()
@@ -566,9 +579,9 @@ namespace Editor
                 {
                     if (Category == StringResolver.LookupString(1204576374))
                     {
-                        BoothScreens.PrintMonitorA.Cancel();
-                        BoothScreens.PrintMonitorB.Cancel();
-                        BoothScreens.PrintMonitorC.Cancel();
+                        BoothScreens.MonitorOne.Reset();
+                        BoothScreens.MonitorTwo.Reset();
+                        BoothScreens.MonitorThree.Reset();
                     }
                     b = false;
                     if (CheckLimits())
@@ -661,7 +674,7 @@ namespace Editor
                     PollTimer.Stop();
                     blankTicks = 0;
                     guideRect.Opacity = 0.7;
-                    guideRect.Place(0, 0, Diagram.GetWidth(), Diagram.GetHeight(), 1, 0);
+                    guideRect.SetPlacement(0, 0, Diagram.GetWidth(), Diagram.GetHeight(), 1, 0);
                     guideRect.IsHitTestVisible = true;
                     countdownActive = true;
                     countdownValue = BoothScreens.CountdownStart;
@@ -675,18 +688,18 @@ namespace Editor
                 if (countdownValue == -1)
                 {
                     countdownActive = false;
-                    ImageLoader.Restore(guideRect, Diagram.GetWidth(), Diagram.GetHeight());
+                    ImageLoader.Place(guideRect, Diagram.GetWidth(), Diagram.GetHeight());
                     PollTimer.Start();
                 }
             }
 
             if (BoothScreens.ShowErrorWindow)
             {
-                if (BoothScreens.ErrorWindow == null)
+                if (BoothScreens.ErrorDialogInstance == null)
                 {
-                    BoothScreens.ErrorWindow = new ErrorDialog();
+                    BoothScreens.ErrorDialogInstance = new ErrorDialog();
                 }
-                BoothScreens.ErrorWindow.Show();
+                BoothScreens.ErrorDialogInstance.Show();
             }
 
             minuteTicks++;
@@ -765,7 +778,7 @@ namespace Editor
             holdTimer.Stop();
             if (Board.IsCanvasTarget)
             {
-                SetMenuItemVisible(pasteMenuItem, pasteButton.IsHitTestVisible);
+                SetMenuItemVisible(pasteMenuItem, PasteSelectionButton.IsHitTestVisible);
                 SetMenuItemVisible(pasteImageMenuItem, Clipboard.ContainsImage());
                 SetMenuItemVisible(presetMenuItem, Diagram.IsKioskMode);
 
@@ -773,7 +786,7 @@ namespace Editor
             }
             else
             {
-                SetMenuItemVisible(textMenuItem, Board.HasSelection && Board.Selection.Count == 1 && Board.Selection[0].Command == CommandId.None);
+                SetMenuItemVisible(textMenuItem, Board.HasSelection && Board.Selection.Count == 1 && Board.Selection[0].CommandCode == CommandId.None);
                 elementMenu.IsOpen = true;
             }
         }
@@ -832,13 +845,13 @@ namespace Editor
                 string s = BoothScreens.SaveClipboardImage();
                 if (s != string.Empty)
                 {
-                    BoothScreens.MeasureImage(s);
+                    BoothScreens.ReadImageSize(s);
 
-                    double imgWidth = BoothScreens.MeasuredWidth;
-                    double imgHeight = BoothScreens.MeasuredHeight;
+                    double imgWidth = BoothScreens.ImageWidth;
+                    double imgHeight = BoothScreens.ImageHeight;
                     if (imgWidth > Diagram.GetWidth() || imgHeight > Diagram.GetHeight())
                     {
-                        BoothScreens.FitInside(imgWidth, imgHeight, Diagram.GetWidth(), Diagram.GetHeight(), out imgWidth, out imgHeight);
+                        BoothScreens.FitSize(imgWidth, imgHeight, Diagram.GetWidth(), Diagram.GetHeight(), out imgWidth, out imgHeight);
                     }
 
                     AddLabelText(CommandId.None, s, (Diagram.GetWidth() - imgWidth) / 2, (Diagram.GetHeight() - imgHeight) / 2, imgWidth, imgHeight, false, 0);
@@ -859,7 +872,7 @@ namespace Editor
                 CopySelection(null, null);
                 return;
             }
-            else if (i == 102 && pasteButton.IsHitTestVisible)
+            else if (i == 102 && PasteSelectionButton.IsHitTestVisible)
             {
                 PasteSelection(null, null);
                 return;
@@ -883,7 +896,7 @@ namespace Editor
                     {
                         if (i == 20)
                         {
-                            LoadFile(textTemplate, true);
+                            LoadFile(DataFilePath, true);
                             ButtonItem item = (ButtonItem)Elements[ItemCount - 1];
 
                             item.SetText(paths[j]);
@@ -921,7 +934,7 @@ namespace Editor
                         {
                             continue;
                         }
-                        DeleteSelection(null, null);
+                        OnRemoveClick(null, null);
                     }
                     else if (i == 3)
                     {
@@ -979,7 +992,7 @@ namespace Editor
 
         private void OnRefreshTick(object sender, EventArgs e)
         {
-            refreshDelayTimer.Stop();
+            AnimationTimer.Stop();
             refreshTimer.Stop();
             LoadPage(Category, true);
         }
@@ -998,7 +1011,7 @@ namespace Editor
 
         private void OnHideTick(object sender, EventArgs e)
         {
-            hideTimer.Stop();
+            HideTimer.Stop();
             ProbeWindows();
         }
 
@@ -1019,54 +1032,54 @@ namespace Editor
         private void ApplyOptionStates()
         {
             HintCheck.IsChecked = BoothScreens.FirstOption;
-            secondOptionCheck.IsChecked = BoothScreens.SecondOption;
-            thirdOptionCheck.IsChecked = BoothScreens.ThirdOption;
-            fourthOptionCheck.IsChecked = BoothScreens.FourthOption;
+            ShowCheck.IsChecked = BoothScreens.SecondOption;
+            ShuffleCheck.IsChecked = BoothScreens.ThirdOption;
+            AutoCheck.IsChecked = BoothScreens.FourthOption;
 
             if (BoothScreens.FirstSectionEnabled)
-                ElementExtensions.ShowFully(firstSection);
-            else ElementExtensions.DimAndDisable(firstSection);
+                ElementExtensions.ShowFully(Caption1);
+            else ElementExtensions.DimAndDisable(Caption1);
             if (BoothScreens.SecondSectionEnabled)
-                ElementExtensions.ShowFully(secondSection);
-            else ElementExtensions.DimAndDisable(secondSection);
+                ElementExtensions.ShowFully(Caption2);
+            else ElementExtensions.DimAndDisable(Caption2);
             if (BoothScreens.ThirdSectionEnabled)
-                ElementExtensions.ShowFully(thirdSection);
-            else ElementExtensions.DimAndDisable(thirdSection);
+                ElementExtensions.ShowFully(Caption8);
+            else ElementExtensions.DimAndDisable(Caption8);
 
-            if (!BoothScreens.IsFeatureEnabled(2, false, true))
+            if (!BoothScreens.IsLicensedFor(2, false, true))
             {
-                ElementExtensions.Dim(basicButton1);
-                ElementExtensions.Dim(basicButton2);
-                ElementExtensions.Dim(basicButton3);
-                ElementExtensions.Dim(basicButton4);
-                ElementExtensions.Dim(basicButton5);
-                ElementExtensions.Dim(basicButton6);
+                ElementExtensions.Dim(Button30);
+                ElementExtensions.Dim(Button6);
+                ElementExtensions.Dim(Button25);
+                ElementExtensions.Dim(Button8);
+                ElementExtensions.Dim(Button27);
+                ElementExtensions.Dim(Button10);
                 ElementExtensions.Dim(CloseButton);
                 ElementExtensions.Dim(ConfirmButton3);
                 ElementExtensions.Dim(SelectButton);
                 ElementExtensions.Dim(ApplyButton);
-                ElementExtensions.DimAndDisable(firstSection);
+                ElementExtensions.DimAndDisable(Caption1);
             }
-            if (!BoothScreens.IsFeatureEnabled(3, false, true))
+            if (!BoothScreens.IsLicensedFor(3, false, true))
             {
                 ElementExtensions.Dim(FillButton);
                 ElementExtensions.Dim(RotateButton);
-                ElementExtensions.Dim(advancedButton1);
-                ElementExtensions.Dim(advancedButton2);
+                ElementExtensions.Dim(Button35);
+                ElementExtensions.Dim(Button14);
                 ElementExtensions.Dim(OutlineButton);
                 ElementExtensions.Dim(MirrorButton);
-                ElementExtensions.Dim(advancedButton3);
-                ElementExtensions.Dim(advancedButton4);
-                ElementExtensions.Dim(advancedButton5);
-                ElementExtensions.Dim(advancedButton6);
-                ElementExtensions.Dim(advancedButton7);
-                ElementExtensions.Dim(advancedButton8);
+                ElementExtensions.Dim(Button40);
+                ElementExtensions.Dim(Button15);
+                ElementExtensions.Dim(Button39);
+                ElementExtensions.Dim(Button19);
+                ElementExtensions.Dim(Button41);
+                ElementExtensions.Dim(Button21);
                 ElementExtensions.Dim(GroupButton);
                 ElementExtensions.Dim(FlipButton);
-                ElementExtensions.Dim(advancedButton9);
-                ElementExtensions.Dim(advancedButton10);
-                ElementExtensions.DimAndDisable(secondSection);
-                ElementExtensions.DimAndDisable(thirdSection);
+                ElementExtensions.Dim(LastButton);
+                ElementExtensions.Dim(Button23);
+                ElementExtensions.DimAndDisable(Caption2);
+                ElementExtensions.DimAndDisable(Caption8);
             }
         }
         #endregion
@@ -1120,7 +1133,7 @@ namespace Editor
 
         private void OpenFile(string path, bool modal)
         {
-            Dialogs2.Open(path, false, false, modal);
+            Dialogs2.ShowMessage(path, false, false, modal);
             this.Focus();
         }
 
@@ -1163,17 +1176,17 @@ namespace Editor
                 {
                     if (BoothScreens.RandomOverlay)
                     {
-                        currentOverlay = BoothScreens.Overlays[BoothScreens.RandomBelow(BoothScreens.Overlays.Count)];
-                        BoothScreens.ApplyOverlay(false, false, false, 0, 0);
+                        ExtraInfo = BoothScreens.Overlays[BoothScreens.RandomBelow(BoothScreens.Overlays.Count)];
+                        BoothScreens.RefreshOverlay(false, false, false, 0, 0);
                     }
                     else
                     {
-                        currentOverlay = BoothScreens.Overlays[overlayIndex];
-                        BoothScreens.ApplyOverlay(false, false, false, 0, 0);
-                        overlayIndex++;
-                        if (overlayIndex == BoothScreens.Overlays.Count)
+                        ExtraInfo = BoothScreens.Overlays[Limit];
+                        BoothScreens.RefreshOverlay(false, false, false, 0, 0);
+                        Limit++;
+                        if (Limit == BoothScreens.Overlays.Count)
                         {
-                            overlayIndex = 0;
+                            Limit = 0;
                         }
                     }
 

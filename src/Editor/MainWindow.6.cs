@@ -51,6 +51,7 @@ namespace Editor
                 BoothScreens.IdleTicks = 0;
                 HoldCounter = 0;
                 ProbeTimer.Start();
+                KeyboardHook.Start();
                 BoothScreens.ZoomFactor = 1;
                 ApplyZoom();
             }
@@ -157,8 +158,8 @@ namespace Editor
                 BaseHeight = area.Height;
             }
 
-            BoothScreens.ScreenWidth = area.Width;
-            BoothScreens.ScreenHeight = area.Height;
+            BoothScreens.screenWidth = area.Width;
+            BoothScreens.screenHeight = area.Height;
             if (BoothScreens.UseCustomBounds)
             {
                 this.Left = ViewportLeft;
@@ -192,20 +193,20 @@ namespace Editor
                 this.PositionWithinCanvas(rulerControl, BoothScreens.RulerPosition.X, BoothScreens.RulerPosition.Y);
                 ElementExtensions.SetVisible(SelectButton, BoothScreens.ShowAdvancedTools);
                 ElementExtensions.SetVisible(ApplyButton, BoothScreens.ShowAdvancedTools);
-                ElementExtensions.SetVisible(ToolButtonI, BoothScreens.ShowAdvancedTools);
-                ElementExtensions.SetVisible(ToolIconI, BoothScreens.ShowAdvancedTools);
-                ElementExtensions.SetVisible(ToolButtonJ, BoothScreens.ShowAdvancedTools);
-                ElementExtensions.SetVisible(ToolIconJ, BoothScreens.ShowAdvancedTools);
-                ElementExtensions.SetVisible(ToolButtonK, BoothScreens.ShowAdvancedTools);
-                ElementExtensions.SetVisible(ToolIconK, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(Button40, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(Button15, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(Button39, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(Button19, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(Button41, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(Button21, BoothScreens.ShowAdvancedTools);
                 ElementExtensions.SetVisible(StretchButton, BoothScreens.ShowAdvancedTools);
                 ElementExtensions.SetVisible(MoveButton, BoothScreens.ShowAdvancedTools);
                 ElementExtensions.SetVisible(AlignButton, BoothScreens.ShowAdvancedTools);
                 ElementExtensions.SetVisible(ScaleButton, BoothScreens.ShowAdvancedTools);
                 ElementExtensions.SetVisible(GroupButton, BoothScreens.ShowAdvancedTools && BoothScreens.AllowGrouping);
                 ElementExtensions.SetVisible(FlipButton, BoothScreens.ShowAdvancedTools && BoothScreens.AllowGrouping);
-                ElementExtensions.SetVisible(ToolButtonL, BoothScreens.ShowAdvancedTools);
-                ElementExtensions.SetVisible(ToolIconL, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(LastButton, BoothScreens.ShowAdvancedTools);
+                ElementExtensions.SetVisible(Button23, BoothScreens.ShowAdvancedTools);
             }
         }
 
@@ -228,26 +229,26 @@ namespace Editor
                 ElementExtensions.Hide(PhoneCheck);
                 ElementExtensions.Hide(Board);
                 ElementExtensions.Hide(rulerControl);
-                ElementExtensions.DimAndDisable(ToolButtonA);
-                ElementExtensions.DimAndDisable(ToolIconA);
-                ElementExtensions.DimAndDisable(ToolButtonB);
-                ElementExtensions.DimAndDisable(ToolIconB);
-                ElementExtensions.DimAndDisable(ToolButtonC);
-                ElementExtensions.DimAndDisable(ToolIconC);
-                ElementExtensions.DimAndDisable(ToolButtonD);
-                ElementExtensions.DimAndDisable(ToolIconD);
+                ElementExtensions.DimAndDisable(Button48);
+                ElementExtensions.DimAndDisable(Button4);
+                ElementExtensions.DimAndDisable(Button49);
+                ElementExtensions.DimAndDisable(Button5);
+                ElementExtensions.DimAndDisable(Button33);
+                ElementExtensions.DimAndDisable(Button7);
+                ElementExtensions.DimAndDisable(Button24);
+                ElementExtensions.DimAndDisable(Button9);
                 ElementExtensions.DimAndDisable(StretchButton);
                 ElementExtensions.DimAndDisable(MoveButton);
                 ElementExtensions.DimAndDisable(AlignButton);
                 ElementExtensions.DimAndDisable(ScaleButton);
                 if (BoothScreens.IsLicensedFor(2, false, true))
                 {
-                    ElementExtensions.DimAndDisable(ToolButtonE);
-                    ElementExtensions.DimAndDisable(ToolIconE);
-                    ElementExtensions.DimAndDisable(ToolButtonF);
-                    ElementExtensions.DimAndDisable(ToolIconF);
-                    ElementExtensions.DimAndDisable(ToolButtonG);
-                    ElementExtensions.DimAndDisable(ToolIconG);
+                    ElementExtensions.DimAndDisable(Button30);
+                    ElementExtensions.DimAndDisable(Button6);
+                    ElementExtensions.DimAndDisable(Button25);
+                    ElementExtensions.DimAndDisable(Button8);
+                    ElementExtensions.DimAndDisable(Button27);
+                    ElementExtensions.DimAndDisable(Button10);
                     ElementExtensions.DimAndDisable(CloseButton);
                     ElementExtensions.DimAndDisable(ConfirmButton3);
                     ElementExtensions.DimAndDisable(SelectButton);
@@ -258,24 +259,24 @@ namespace Editor
                 {
                     ElementExtensions.DimAndDisable(FillButton);
                     ElementExtensions.DimAndDisable(RotateButton);
-                    ElementExtensions.DimAndDisable(ToolButtonH);
-                    ElementExtensions.DimAndDisable(ToolIconH);
+                    ElementExtensions.DimAndDisable(Button35);
+                    ElementExtensions.DimAndDisable(Button14);
                     ElementExtensions.DimAndDisable(OutlineButton);
                     ElementExtensions.DimAndDisable(MirrorButton);
-                    ElementExtensions.DimAndDisable(ToolButtonI);
-                    ElementExtensions.DimAndDisable(ToolIconI);
-                    ElementExtensions.DimAndDisable(ToolButtonJ);
-                    ElementExtensions.DimAndDisable(ToolIconJ);
-                    ElementExtensions.DimAndDisable(ToolButtonK);
-                    ElementExtensions.DimAndDisable(ToolIconK);
+                    ElementExtensions.DimAndDisable(Button40);
+                    ElementExtensions.DimAndDisable(Button15);
+                    ElementExtensions.DimAndDisable(Button39);
+                    ElementExtensions.DimAndDisable(Button19);
+                    ElementExtensions.DimAndDisable(Button41);
+                    ElementExtensions.DimAndDisable(Button21);
                     ElementExtensions.DimAndDisable(GroupButton);
                     ElementExtensions.DimAndDisable(FlipButton);
-                    ElementExtensions.DimAndDisable(ToolButtonL);
-                    ElementExtensions.DimAndDisable(ToolIconL);
+                    ElementExtensions.DimAndDisable(LastButton);
+                    ElementExtensions.DimAndDisable(Button23);
                 }
 
-                ElementExtensions.DimAndDisable(ToolButtonM);
-                ElementExtensions.DimAndDisable(ToolIconM);
+                ElementExtensions.DimAndDisable(Button26);
+                ElementExtensions.DimAndDisable(Button11);
                 ElementExtensions.DimAndDisable(AddItemButton);
                 ElementExtensions.DimAndDisable(RemoveItemButton);
                 ResetCanvas();
@@ -309,20 +310,20 @@ namespace Editor
             if (LicenseManager.IsRestricted() && (!BoothScreens.IsEditorMode || BoothScreens.IsEditorMode && BoothScreens.UseCustomBounds))
             {
                 overlayHidden = false;
-                ImageLoader.Place(guideRect, ((DrawableElement)Diagram).ResetState(), ((DrawableElement)Diagram).Release());
+                ImageLoader.Place(guideRect, Diagram.GetWidth(), Diagram.GetHeight());
             }
             else if (LicenseManager.licenseCount > 1)
             {
                 overlayHidden = false;
                 BoothScreens.StatusMessage = ThemeManager.GetLocalizedString(10008);
-                ImageLoader.Place(guideRect, ((DrawableElement)Diagram).ResetState(), ((DrawableElement)Diagram).Release());
+                ImageLoader.Place(guideRect, Diagram.GetWidth(), Diagram.GetHeight());
             }
             else
             {
                 ElementExtensions.Hide(guideRect);
             }
 
-            BoothScreens.UpdateStatusBar(false, false, false, 0, 0);
+            BoothScreens.RefreshOverlay(false, false, false, 0, 0);
             isResetting = false;
         }
 
@@ -395,50 +396,50 @@ namespace Editor
 
         public void ShowItem(string category, AnimationKind animation, ViewState view, string background, double horizontal, double vertical, bool horizontalEnabled, bool verticalEnabled, bool option)
         {
-            ElementExtensions.Hide(BusyIndicator);
+            ElementExtensions.Hide(PreviewHostElement);
             NavigateTo(category);
             if (BoothScreens.UseFixedBackground)
             {
-                Diagram.SetBackgroundMode(0);
-                Diagram.SetBackground(BoothScreens.FixedBackgroundColor);
+                Diagram.SetBackgroundType(0);
+                Diagram.SetBackgroundColor(BoothScreens.FixedBackgroundColor);
             }
             else if (background == "")
             {
                 if (ChoiceForm.CurrentState == AppMode.Kiosk)
                 {
-                    Diagram.SetBackgroundMode(0);
-                    Diagram.SetBackground(System.Windows.Media.Colors.Black);
+                    Diagram.SetBackgroundType(0);
+                    Diagram.SetBackgroundColor(System.Windows.Media.Colors.Black);
                 }
                 else
                 {
-                    Diagram.SetBackgroundMode(1);
+                    Diagram.SetBackgroundType(1);
                 }
             }
             else
             {
-                if (BoothScreens.LeftPart(background, 1) == StringResolver.LookupString(1204582061))
+                if (BoothScreens.TakeLeft(background, 1) == StringResolver.LookupString(1204582061))
                 {
-                    Diagram.SetBackgroundMode(0);
+                    Diagram.SetBackgroundType(0);
                     Diagram.SetBackgroundImage(background.Substring(1));
                 }
                 else
                 {
-                    Diagram.SetBackgroundMode(2);
+                    Diagram.SetBackgroundType(2);
                     Diagram.SetBackgroundImage(background);
                 }
 
-                Diagram.SetBackground(BoothScreens.FixedBackgroundColor);
+                Diagram.SetBackgroundColor(BoothScreens.FixedBackgroundColor);
             }
 
-            Diagram.ActiveKind = MediaKind.Nothing;
-            Diagram.ApplyHorizontal(horizontalEnabled);
-            Diagram.ApplyVertical(verticalEnabled);
-            Diagram.ApplyOption(option);
-            Diagram.Apply(view);
-            Diagram.Apply(animation);
-            Diagram.ApplyHorizontal(horizontal);
-            Diagram.ApplyVertical(vertical);
-            Diagram.IsReady = true;
+            Diagram.Kind = MediaKind.Nothing;
+            Diagram.SetFirstToggle(horizontalEnabled);
+            Diagram.SetSecondToggle(verticalEnabled);
+            Diagram.SetThirdToggle(option);
+            Diagram.SetViewState(view);
+            Diagram.SetViewMode(animation);
+            Diagram.SetLayoutTime(horizontal);
+            Diagram.SetVideoTime(vertical);
+            Diagram.IsInitialized = true;
             StrokeRecorder.IsEnabled = false;
         }
 
@@ -478,21 +479,21 @@ namespace Editor
             }
 
             Diagram.Surface.Children.Clear();
-            Diagram.SetBackground(0);
+            Diagram.SetBackgroundType(0);
             int zero = 0;
-            ChannelCount = zero;
-            PortCount = zero;
+            focusableCount = zero;
+            selectorCount = zero;
             ViewMode = zero;
-            RetryCount = zero;
-            ScoreCount = zero;
-            RankCount = zero;
-            BucketCount = zero;
-            KindCount = zero;
-            ZoneCount = zero;
-            GroupCount = zero;
-            TimerCount = zero;
-            LaneCount = zero;
-            SlotCount = zero;
+            listCount = zero;
+            arrowCount = zero;
+            playbackCount = zero;
+            mediaCount = zero;
+            buttonCount = zero;
+            bannerCount = zero;
+            zoomImageCount = zero;
+            playlistCount = zero;
+            spriteCount = zero;
+            clockCount = zero;
             MaxItems = zero;
             ItemCount = zero;
             DisplayTarget.ClearAllTargets();
@@ -552,7 +553,7 @@ namespace Editor
                                 {
                                     for (entryIndex = 0; entryIndex < Board.Entries.Count; entryIndex++)
                                     {
-                                        if (Board.Entries[entryIndex].Command == CommandId.None && Elements[elementIndex] == Board.Entries[entryIndex])
+                                        if (Board.Entries[entryIndex].CommandCode == CommandId.None && Elements[elementIndex] == Board.Entries[entryIndex])
                                         {
                                             result += Elements[elementIndex].DescribeState();
                                         }
@@ -636,7 +637,7 @@ namespace Editor
         public void RenderToImage(System.Windows.Controls.Image target)
         {
             Diagram.Measure(new System.Windows.Size(double.PositiveInfinity, double.PositiveInfinity));
-            Diagram.Arrange(new System.Windows.Rect(new System.Windows.Size(BoothScreens.ScreenWidth, BoothScreens.ScreenHeight)));
+            Diagram.Arrange(new System.Windows.Rect(new System.Windows.Size(BoothScreens.screenWidth, BoothScreens.screenHeight)));
             System.Windows.Media.DrawingContext context;
             double dpi;
             System.Windows.Media.Imaging.RenderTargetBitmap bitmap;
@@ -666,26 +667,26 @@ namespace Editor
 
         void HideAllElements()
         {
-            ElementExtensions.ShowFully(ToolButtonA);
-            ElementExtensions.ShowFully(ToolIconA);
-            ElementExtensions.ShowFully(ToolButtonB);
-            ElementExtensions.ShowFully(ToolIconB);
-            ElementExtensions.ShowFully(ToolButtonC);
-            ElementExtensions.ShowFully(ToolIconC);
-            ElementExtensions.ShowFully(ToolButtonD);
-            ElementExtensions.ShowFully(ToolIconD);
+            ElementExtensions.ShowFully(Button48);
+            ElementExtensions.ShowFully(Button4);
+            ElementExtensions.ShowFully(Button49);
+            ElementExtensions.ShowFully(Button5);
+            ElementExtensions.ShowFully(Button33);
+            ElementExtensions.ShowFully(Button7);
+            ElementExtensions.ShowFully(Button24);
+            ElementExtensions.ShowFully(Button9);
             ElementExtensions.ShowFully(StretchButton);
             ElementExtensions.ShowFully(MoveButton);
             ElementExtensions.ShowFully(AlignButton);
             ElementExtensions.ShowFully(ScaleButton);
             if (BoothScreens.IsLicensedFor(2, false, true))
             {
-                ElementExtensions.ShowFully(ToolButtonE);
-                ElementExtensions.ShowFully(ToolIconE);
-                ElementExtensions.ShowFully(ToolButtonF);
-                ElementExtensions.ShowFully(ToolIconF);
-                ElementExtensions.ShowFully(ToolButtonG);
-                ElementExtensions.ShowFully(ToolIconG);
+                ElementExtensions.ShowFully(Button30);
+                ElementExtensions.ShowFully(Button6);
+                ElementExtensions.ShowFully(Button25);
+                ElementExtensions.ShowFully(Button8);
+                ElementExtensions.ShowFully(Button27);
+                ElementExtensions.ShowFully(Button10);
                 ElementExtensions.ShowFully(CloseButton);
                 ElementExtensions.ShowFully(ConfirmButton3);
                 ElementExtensions.ShowFully(SelectButton);
@@ -696,30 +697,30 @@ namespace Editor
             {
                 ElementExtensions.ShowFully(FillButton);
                 ElementExtensions.ShowFully(RotateButton);
-                ElementExtensions.ShowFully(ToolButtonH);
-                ElementExtensions.ShowFully(ToolIconH);
+                ElementExtensions.ShowFully(Button35);
+                ElementExtensions.ShowFully(Button14);
                 ElementExtensions.ShowFully(OutlineButton);
                 ElementExtensions.ShowFully(MirrorButton);
-                ElementExtensions.ShowFully(ToolButtonI);
-                ElementExtensions.ShowFully(ToolIconI);
-                ElementExtensions.ShowFully(ToolButtonJ);
-                ElementExtensions.ShowFully(ToolIconJ);
-                ElementExtensions.ShowFully(ToolButtonK);
-                ElementExtensions.ShowFully(ToolIconK);
+                ElementExtensions.ShowFully(Button40);
+                ElementExtensions.ShowFully(Button15);
+                ElementExtensions.ShowFully(Button39);
+                ElementExtensions.ShowFully(Button19);
+                ElementExtensions.ShowFully(Button41);
+                ElementExtensions.ShowFully(Button21);
                 ElementExtensions.ShowFully(GroupButton);
                 ElementExtensions.ShowFully(FlipButton);
-                ElementExtensions.ShowFully(ToolButtonL);
-                ElementExtensions.ShowFully(ToolIconL);
+                ElementExtensions.ShowFully(LastButton);
+                ElementExtensions.ShowFully(Button23);
             }
 
-            ElementExtensions.ShowFully(ToolButtonM);
-            ElementExtensions.ShowFully(ToolIconM);
+            ElementExtensions.ShowFully(Button26);
+            ElementExtensions.ShowFully(Button11);
         }
 
         public void ReloadState(bool release)
         {
             ResetCanvas();
-            ((DrawableElement)Diagram).ResetState();
+            ((DrawableElement)Diagram).Reset();
             StoredIndex = System.Convert.ToInt32(System.IO.File.ReadAllText(string.Concat(BoothScreens.PagesFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582229))));
             OpenDocument(string.Concat(BoothScreens.PagesFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582051), StoredIndex.ToString()));
             if (release)
@@ -767,11 +768,11 @@ namespace Editor
         {
             if (!BoothScreens.IsEditorMode && !SkipHistory && Category != StringResolver.LookupString(1204564441) && Category != StringResolver.LookupString(1204576417) && Category != StringResolver.LookupString(1204576593) && Category != StringResolver.LookupString(1204576374) && Category != StringResolver.LookupString(1204578301) && Category != StringResolver.LookupString(1204578271) && Category != StringResolver.LookupString(1204576325))
             {
-                HistoryCategories.Add(Category);
-                HistoryItems.Add(BoothScreens.CurrentItemName);
-                HistoryPages.Add(GetPageIndex());
-                HistoryRecords.Add(RecordNavigator.PreviousIndex);
-                HistoryKinds.Add(LastKind);
+                BackScreens.Add(Category);
+                BackFiles.Add(BoothScreens.CurrentItemName);
+                BackPages.Add(GetPageIndex());
+                BackRecords.Add(RecordNavigator.PreviousIndex);
+                BackKinds.Add(LastKind);
             }
         }
 
@@ -814,7 +815,7 @@ namespace Editor
             }
 
             Category = category;
-            navigateTimer.Start();
+            AnimationTimer.Start();
         }
 
         public void LoadPage(string category, bool record)
@@ -844,7 +845,7 @@ namespace Editor
                 {
                     if (ActionBar != null)
                     {
-                        ActionBar.Clear();
+                        ActionBar.HideEditor();
                     }
 
                     if (TransitionType > 0)
@@ -887,7 +888,7 @@ namespace Editor
 
                 StoredIndex = 0;
                 ResetCanvas();
-                ((DrawableElement)Diagram).ResetState();
+                ((DrawableElement)Diagram).Reset();
                 SaveStepCounter();
                 SaveModeFile(string.Concat(BoothScreens.PagesFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582218)));
             }
@@ -973,7 +974,7 @@ namespace Editor
                     for (int index = 0; index < ItemCount; index++)
                     {
                         BannerItem banner = Elements[index] as BannerItem;
-                        if (banner != null && banner.ButtonAction == 12)
+                        if (banner != null && banner.SourceType == 12)
                         {
                             if (System.IO.File.Exists(BoothScreens.ErrorImagePath))
                             {
@@ -1016,11 +1017,11 @@ namespace Editor
                     MediaPreviewControl preview = Elements[index] as MediaPreviewControl;
                     if (preview != null)
                     {
-                        preview.LoadSource(preview.SourcePath);
+                        preview.LoadSource(preview.GetSourcePath());
                     }
                     else
                     {
-                        Elements[index].OnActivated();
+                        Elements[index].Activate();
                     }
 
                     ElementExtensions.Show(Elements[index]);

@@ -58,16 +58,16 @@ namespace Editor
                         if (Category == StringResolver.LookupString(1204576397))
                         {
                             if (!CaptureSettings.ClearOnStart)
-                                DisplayTarget.All[i].Clear();
+                                DisplayTarget.All[i].ResetState();
                         }
                         else if (!DisplayTarget.Current.IsPending)
                         {
-                            DisplayTarget.All[i].Clear();
+                            DisplayTarget.All[i].ResetState();
                         }
                     }
                     else
                     {
-                        DisplayTarget.All[i].Clear();
+                        DisplayTarget.All[i].ResetState();
                     }
 
             HideOverlay();
@@ -80,7 +80,7 @@ namespace Editor
                     continue;
                 }
 
-                if (Elements[i].Kind != MediaKind.None || Elements[i] is Command || Elements[i].Mode == LayoutMode.Drawing)
+                if (Elements[i].Kind != MediaKind.Nothing || Elements[i] is Command || Elements[i].Mode == LayoutMode.Drawing)
                     Elements[i].ApplyCursor(Cursors.Hand);
                 else
                     Elements[i].ApplyCursor(Cursors.Arrow);
@@ -161,7 +161,7 @@ namespace Editor
                 {
                     if (BoothScreens.ClipOnQuestion == 1) CycleNextClip();
                     if (BoothScreens.PhotoOnQuestion == 1) CycleNextPhoto();
-                    IsQuestionLoaded = true;
+                    awaitingNextShot = true;
                     if (CaptureSettings.ClearOnExit)
                     {
                         CaptureSettings.DeleteCaptures();
@@ -222,10 +222,10 @@ namespace Editor
                 }
             }
 
-            if (!BoothScreens.IsEditorMode) LayoutTimer.Start();
-            DisplayTarget.Options.Apply();
+            if (!BoothScreens.IsEditorMode) ActionTimer.Start();
+            DisplayTarget.Options.ApplyPictureInPictureLayout();
             var assetTimers = BoothScreens.AssetTimersEnabled;
-            if (assetTimers && !BoothScreens.IsEditorMode) AssetTimer.Start();
+            if (assetTimers && !BoothScreens.IsEditorMode) HideTimer.Start();
         }
 
         private void ShowChildWindow()
@@ -277,7 +277,7 @@ namespace Editor
                 return;
             }
 
-            if (DisplayTarget.Current.Columns == 0 || DisplayTarget.Current.Columns == 3) BoothScreens.ReencodeImage(x, imageFormat);
+            if (DisplayTarget.Current.Columns == 0 || DisplayTarget.Current.Columns == 3) BoothScreens.SaveAsFormat(x, imageFormat);
         }
 
         private void HandleMouseWheel(object x, MouseWheelEventArgs y)
@@ -293,21 +293,21 @@ namespace Editor
                 BoothScreens.ZoomLevel -= 0.1;
             }
 
-            ZoomSlider.SetZoom(BoothScreens.ZoomLevel);
+            ZoomSlider.SetNumber(BoothScreens.ZoomLevel);
             ApplyZoom();
             y.Handled = true;
         }
 
         private void ApplyZoom()
         {
-            Diagram.SetScale(BoothScreens.ZoomLevel);
+            Diagram.ApplyZoom(BoothScreens.ZoomLevel);
             UpdateScrollBars(BoothScreens.ZoomLevel);
         }
 
         private void UpdateScrollBars(double x)
         {
-            var num = Diagram.GetDesignWidth() / Width;
-            var num2 = Diagram.GetDesignHeight() / Height;
+            var num = Diagram.GetWidth() / Width;
+            var num2 = Diagram.GetHeight() / Height;
             double num3;
             var flag = true;
             if (num > num2)
@@ -325,12 +325,12 @@ namespace Editor
                 if (flag)
                 {
                     CanvasScroller.HorizontalScrollBarVisibility = ScrollBarVisibility.Visible;
-                    if (Diagram.GetDesignHeight() * x / num3 > BoothScreens.ScreenHeight)
+                    if (Diagram.GetHeight() * x / num3 > BoothScreens.screenHeight)
                         CanvasScroller.VerticalScrollBarVisibility = ScrollBarVisibility.Visible;
                     return;
                 }
 
-                if (Diagram.GetDesignWidth() * x / num3 > BoothScreens.ScreenWidth)
+                if (Diagram.GetWidth() * x / num3 > BoothScreens.screenWidth)
                     CanvasScroller.HorizontalScrollBarVisibility = ScrollBarVisibility.Visible;
                 CanvasScroller.VerticalScrollBarVisibility = ScrollBarVisibility.Visible;
                 return;
@@ -366,7 +366,7 @@ namespace Editor
             if (x is ImageViewer || x is ButtonItem)
             {
                 var element = (DrawableElement)x;
-                if (element.Kind >= MediaKind.Q1 && element.Kind <= MediaKind.Q10) ResetVisiblePanels();
+                if (element.Kind >= MediaKind.Multi_Choice_1 && element.Kind <= MediaKind.Multi_Choice_10) ResetVisiblePanels();
                 UpdateRelatedPanels((DrawableElement)x, true);
             }
             else
@@ -401,14 +401,14 @@ namespace Editor
             if (x is ButtonItem && !(x is ClockWindow))
             {
                 var button = x as ButtonItem;
-                if (ActionBar.IsVisible && button != ActionBar.CurrentButton) ActionBar.Close();
-                if (ActionBar.IsVisible || isDoubleClick) ActionBar.Open(button);
+                if (ActionBar.IsVisible && button != ActionBar.CurrentItem) ActionBar.HideEditor();
+                if (ActionBar.IsVisible || isDoubleClick) ActionBar.ShowItem(button);
             }
             else if (x is BrowserPanel)
             {
                 var browser = x as BrowserPanel;
-                if (ActionBar.IsVisible && browser != ActionBar.CurrentBrowser) ActionBar.Close();
-                if (ActionBar.IsVisible || isDoubleClick) ActionBar.Open(browser);
+                if (ActionBar.IsVisible && browser != ActionBar.CurrentSource) ActionBar.HideEditor();
+                if (ActionBar.IsVisible || isDoubleClick) ActionBar.ShowTextSource(browser);
             }
             else
             {
@@ -442,7 +442,7 @@ namespace Editor
                         else if (command2 is ArrowElement)
                             type = EditorKind.CountDown;
                         else
-                            switch (command2.Action)
+                            switch (command2.CommandCode)
                             {
                                 case CommandId.Picture_in_Code:
                                     type = EditorKind.TakePic;
@@ -489,7 +489,7 @@ namespace Editor
                         if (banner.SourceType == 0)
                         {
                             Mouse.Capture(null);
-                            var text = BoothScreens.ImageFolder;
+                            var text = BoothScreens.imageFolder;
                             if (x is Marker) text = BoothScreens.MarkerFolder;
                             var picker =
                                 new ImagePickerWindow(text, true, BoothScreens.LastImagePath, true, true, false, true, false,
@@ -540,7 +540,7 @@ namespace Editor
                             entry.IsRequired = editor2.ResultRequired;
                             entry.IsNumeric = editor2.ResultNumeric;
                             OnActionSelected(0);
-                            ((DrawableElement)entry).RefreshContent();
+                            ((DrawableElement)entry).Refresh();
                         }
                     }
                     else
@@ -548,12 +548,12 @@ namespace Editor
                         var preview = x as MediaPreviewControl;
                         if (preview != null && ((DrawableElement)x).SourceType == 0)
                         {
-                            var array = BoothScreens.PickMediaFiles(ref BoothScreens.MediaFolder, BoothScreens.MediaFilter, false);
+                            var array = BoothScreens.ShowOpenFileDialog(ref BoothScreens.MediaFolder, BoothScreens.MediaFilter, false);
                             if (array != null)
                             {
                                 preview.LoadSource(array[0]);
-                                preview.SetDisplayMode(3);
-                                if (preview.Action == CommandId.QR_Code)
+                                preview.SetStretchMode(3);
+                                if (preview.CommandCode == CommandId.QR_Code)
                                 {
                                     RecordNavigator.CurrentFields[2] = array[0];
                                     RecordNavigator.BuildRecord();
@@ -607,9 +607,9 @@ namespace Editor
 
         private void UpdateRelatedPanels(DrawableElement x, bool y)
         {
-            if (x.Kind >= MediaKind.Q1 && x.Kind <= MediaKind.Q10) LastAction = x.Kind;
+            if (x.Kind >= MediaKind.Multi_Choice_1 && x.Kind <= MediaKind.Multi_Choice_10) LastAction = x.Kind;
             if (x.Kind == MediaKind.Video_Answer || x.Kind == MediaKind.Text_Answer) RightAction = x.Kind;
-            if (x.Kind == MediaKind.None) return;
+            if (x.Kind == MediaKind.Nothing) return;
             for (var i = 0; i < ItemCount; i++)
             {
                 var viewer = Elements[i] as ImageViewer;
@@ -661,7 +661,7 @@ namespace Editor
                 IsDragged = true;
                 CenterX += num;
                 CenterY += num2;
-                Board.MoveBy(num, num2, false);
+                Board.MoveSelection(num, num2, false);
             }
 
             y.Handled = true;
@@ -687,7 +687,7 @@ namespace Editor
             if (x is ImageViewer || x is ButtonItem)
             {
                 var element = (DrawableElement)x;
-                if (element.Kind < MediaKind.Q1 || element.Kind > MediaKind.Q10) UpdateRelatedPanels(element, false);
+                if (element.Kind < MediaKind.Multi_Choice_1 || element.Kind > MediaKind.Multi_Choice_10) UpdateRelatedPanels(element, false);
             }
 
             if (BoothScreens.IsEditorMode)
@@ -737,10 +737,10 @@ namespace Editor
                         OnHandleMouseUp(null, null);
                     }
 
-                    if (Elements[i].Kind == MediaKind.None) break;
+                    if (Elements[i].Kind == MediaKind.Nothing) break;
                     HoveredItem = Elements[i].Kind;
-                    TargetName = Elements[i].TargetName;
-                    if (HoveredItem == MediaKind.Language) SelectedLanguage = Elements[i].LanguageCode;
+                    TargetName = Elements[i].Target;
+                    if (HoveredItem == MediaKind.Language) int.TryParse(Elements[i].LanguageCode, out SelectedLanguage);
                     HandleCommand(true);
                     y.Handled = true;
                     return;
@@ -784,8 +784,8 @@ namespace Editor
                 {
                     if (inkLayer == null) inkLayer = new InkAnnotationLayer();
                     element = inkLayer;
-                    ElementExtensions.DimAndDisable(InkButton);
-                    ElementExtensions.DimAndDisable(InkButton2);
+                    ElementExtensions.DimAndDisable(Button35);
+                    ElementExtensions.DimAndDisable(Button14);
                     break;
                 }
                 case LayoutMode.Marker:
@@ -833,8 +833,8 @@ namespace Editor
                         bannerCount++;
                         if (bannerCount == 50)
                         {
-                            ElementExtensions.DimAndDisable(BannerButton);
-                            ElementExtensions.DimAndDisable(BannerButton2);
+                            ElementExtensions.DimAndDisable(Button33);
+                            ElementExtensions.DimAndDisable(Button7);
                         }
                     }
                     else
@@ -847,10 +847,10 @@ namespace Editor
                 case LayoutMode.Progress:
                 {
                     if (Timeline == null) Timeline = new ProgressBar2();
-                    HasProgressBar = true;
+                    ShowAudioMeter = true;
                     element = Timeline;
-                    ElementExtensions.DimAndDisable(ProgressButton);
-                    ElementExtensions.DimAndDisable(ProgressButton2);
+                    ElementExtensions.DimAndDisable(Button41);
+                    ElementExtensions.DimAndDisable(Button21);
                     break;
                 }
                 case LayoutMode.Sprite:
@@ -867,8 +867,8 @@ namespace Editor
                         spriteCount++;
                         if (spriteCount == 4)
                         {
-                            ElementExtensions.DimAndDisable(SpriteButton);
-                            ElementExtensions.DimAndDisable(SpriteButton2);
+                            ElementExtensions.DimAndDisable(Button25);
+                            ElementExtensions.DimAndDisable(Button8);
                         }
                     }
                     else
@@ -887,8 +887,8 @@ namespace Editor
                         playlistCount++;
                         if (playlistCount == 4)
                         {
-                            ElementExtensions.DimAndDisable(PlaylistButton);
-                            ElementExtensions.DimAndDisable(PlaylistButton2);
+                            ElementExtensions.DimAndDisable(Button39);
+                            ElementExtensions.DimAndDisable(Button19);
                         }
                     }
                     else
@@ -912,8 +912,8 @@ namespace Editor
                         listCount++;
                         if (listCount == 4)
                         {
-                            ElementExtensions.DimAndDisable(ListButton);
-                            ElementExtensions.DimAndDisable(ListButton2);
+                            ElementExtensions.DimAndDisable(Button27);
+                            ElementExtensions.DimAndDisable(Button10);
                         }
                     }
                     else
@@ -932,8 +932,8 @@ namespace Editor
                         selectorCount++;
                         if (selectorCount == 4)
                         {
-                            ElementExtensions.DimAndDisable(SelectorButton);
-                            ElementExtensions.DimAndDisable(SelectorButton2);
+                            ElementExtensions.DimAndDisable(Button30);
+                            ElementExtensions.DimAndDisable(Button6);
                         }
                     }
                     else
@@ -975,8 +975,8 @@ namespace Editor
                         boundedPanel.SetCallback(ApplyCommand);
                     }
 
-                    ElementExtensions.DimAndDisable(PanelButton);
-                    ElementExtensions.DimAndDisable(PanelButton2);
+                    ElementExtensions.DimAndDisable(Button40);
+                    ElementExtensions.DimAndDisable(Button15);
                     element = boundedPanel;
                     InitializeElement(boundedPanel);
                     break;
@@ -989,8 +989,8 @@ namespace Editor
                         arrowShape.SetCallback(ApplyCommand);
                     }
 
-                    ElementExtensions.DimAndDisable(ArrowShapeButton);
-                    ElementExtensions.DimAndDisable(ArrowShapeButton2);
+                    ElementExtensions.DimAndDisable(LastButton);
+                    ElementExtensions.DimAndDisable(Button23);
                     element = arrowShape;
                     InitializeElement(arrowShape);
                     break;
@@ -1032,13 +1032,13 @@ namespace Editor
                 {
                     if (zoomImageCount < GetColumnCount())
                     {
-                        if (zoomImages[zoomImageCount] == null) zoomImages[zoomImageCount] = new ZoomableImage();
-                        element = zoomImages[zoomImageCount];
+                        if (ZoomImages[zoomImageCount] == null) ZoomImages[zoomImageCount] = new ZoomableImage();
+                        element = ZoomImages[zoomImageCount];
                         zoomImageCount++;
                         if (zoomImageCount == GetColumnCount())
                         {
-                            ElementExtensions.DimAndDisable(CameraButton);
-                            ElementExtensions.DimAndDisable(CameraButton2);
+                            ElementExtensions.DimAndDisable(Button48);
+                            ElementExtensions.DimAndDisable(Button4);
                         }
                     }
                     else
@@ -1093,8 +1093,8 @@ namespace Editor
                         buttonCount++;
                         if (buttonCount == 50)
                         {
-                            ElementExtensions.DimAndDisable(ButtonToolButton);
-                            ElementExtensions.DimAndDisable(ButtonToolButton2);
+                            ElementExtensions.DimAndDisable(Button24);
+                            ElementExtensions.DimAndDisable(Button9);
                         }
                     }
                     else
@@ -1118,8 +1118,8 @@ namespace Editor
                         mediaCount++;
                         if (mediaCount == 8)
                         {
-                            ElementExtensions.DimAndDisable(MediaButton);
-                            ElementExtensions.DimAndDisable(MediaButton2);
+                            ElementExtensions.DimAndDisable(Button49);
+                            ElementExtensions.DimAndDisable(Button5);
                         }
                     }
                     else
@@ -1158,8 +1158,8 @@ namespace Editor
                         arrowCount++;
                         if (arrowCount == 1)
                         {
-                            ElementExtensions.DimAndDisable(ArrowButton);
-                            ElementExtensions.DimAndDisable(ArrowButton2);
+                            ElementExtensions.DimAndDisable(Button26);
+                            ElementExtensions.DimAndDisable(Button11);
                         }
                     }
                     else

@@ -19,7 +19,7 @@ namespace Editor
                     if (value != ExtraInfo)
                     {
                         ExtraInfo = value;
-                        BoothScreens.UpdateDisplay(false, false, false, 0, 0);
+                        BoothScreens.RefreshOverlay(false, false, false, 0, 0);
                     }
                     break;
                 case CommandId.SetExtraText:
@@ -35,7 +35,7 @@ namespace Editor
                                 Elements[i].SetFrameIndex(0);
                                 RepeatCount = System.Convert.ToInt32(System.IO.Path.GetFileNameWithoutExtension(value));
                                 BoothScreens.CopyFile(BoothScreens.TempFolder + StringResolver.LookupString(1204580435).Substring(1) + RepeatCount + System.IO.Path.GetExtension(LastFile), LastFile, true);
-                                Elements[i].Text();
+                                Elements[i].Refresh();
                             }
                         }
                     }
@@ -59,7 +59,7 @@ namespace Editor
                             break;
                         }
                     }
-                    FaceDetector.AddOverlay(value, hasBanner, Step == 2 || CaptureSettings.ClearOnExit);
+                    FaceDetector.AddOverlay(value, hasBanner, SecondaryLayoutMode == 2 || CaptureSettings.ClearOnExit);
                 }
 
                 if (FaceDetector.CurrentFrame != null)
@@ -87,7 +87,7 @@ namespace Editor
 
                             WriteThumbnail(LastFile, GetPageIndex());
                             
-                            Elements[i].Text();
+                            Elements[i].Refresh();
                         }
                     }
                 }
@@ -187,7 +187,7 @@ namespace Editor
             {
                 if (Elements[index] == sender)
                 {
-                    if (Elements[index].Layout == LayoutMode.Action)
+                    if (Elements[index].Mode == LayoutMode.Action)
                     {
                         return;
                     }
@@ -239,7 +239,7 @@ namespace Editor
                 display.ResetFlags();
             }
 
-            DisplayTarget.Extra.Clear();
+            DisplayTarget.Extra.ResetState();
 
             if (BoothScreens.AutoPlay)
             {
@@ -252,7 +252,7 @@ namespace Editor
 
             ItemIndex = 0;
 
-            BoothScreens.PendingKey = WindowsInput.Native.VirtualKeyCode.VK_NONAME;
+            BoothScreens.PendingKey = WindowsInput.Native.VirtualKeyCode.NONAME;
             BoothScreens.LoadSettings2();
 
             PhotoPending = false;
@@ -261,7 +261,7 @@ namespace Editor
             IsBusy = false;
 
             SkipPreviewCheck = false;
-            Closing = false;
+            isClosing = false;
 
             AlternatePath = string.Empty;
 
@@ -312,17 +312,17 @@ namespace Editor
 
             for (int x = 0; x < 4; x++)
             {
-                if (Badges[x] != null)
+                if (ZoomImages[x] != null)
                 {
-                    Badges[x].ResetAndStart();
+                    ZoomImages[x].ResetAndStart();
                 }
             }
 
             for (int x = 0; x < 6; x++)
             {
-                if (Cells[x] != null)
+                if (focusables[x] != null)
                 {
-                    Cells[x].SetCaption(string.Empty);
+                    focusables[x].SetText(string.Empty);
                 }
             }
 
@@ -342,16 +342,16 @@ namespace Editor
 
         private void ResetSlots()
         {
-            if (Target != null)
+            if (inkLayer != null)
             {
-                Target.SetState(3);
+                inkLayer.SetState(3);
             }
 
             for (int x = 0; x < 50; x++)
             {
-                if (Frames[x] != null)
+                if (banners[x] != null)
                 {
-                    Frames[x].SetState(3);
+                    banners[x].SetState(3);
                 }
             }
         }
@@ -384,12 +384,12 @@ namespace Editor
                 if (BoothScreens.RandomPhotoOverlay)
                 {
                     ExtraInfo = BoothScreens.PhotoOverlays[BoothScreens.RandomBelow(BoothScreens.PhotoOverlays.Count)];
-                    BoothScreens.UpdateDisplay(false, false, false, 0, 0);
+                    BoothScreens.RefreshOverlay(false, false, false, 0, 0);
                 }
                 else
                 {
                     ExtraInfo = BoothScreens.PhotoOverlays[Limit];
-                    BoothScreens.UpdateDisplay(false, false, false, 0, 0);
+                    BoothScreens.RefreshOverlay(false, false, false, 0, 0);
                     Limit++;
 
                     if (Limit == BoothScreens.PhotoOverlays.Count)
@@ -444,11 +444,11 @@ namespace Editor
 
         private void ClearLists()
         {
-            Queue2.Clear();
-            Names.Clear();
-            Starts.Clear();
-            Ends.Clear();
-            Pending.Clear();
+            BackScreens.Clear();
+            BackFiles.Clear();
+            BackPages.Clear();
+            BackRecords.Clear();
+            BackKinds.Clear();
             RecordNavigator.PreviousIndex = 0;
         }
 
@@ -549,23 +549,23 @@ namespace Editor
                 new WindowsInput.InputSimulator().Keyboard.KeyPress(WindowsInput.Native.VirtualKeyCode.NUMPAD0);
             }
 
-            BoothScreens.PendingKey = WindowsInput.Native.VirtualKeyCode.VK_NONAME;
+            BoothScreens.PendingKey = WindowsInput.Native.VirtualKeyCode.NONAME;
         }
 
         private void CloneItem(DrawableElement source)
         {
-            FocusableItem copy = this.AddText(source.CommandCode, source.Left, source.Top, source.GetWidth(), source.GetHeight(), source.Text(), (int)source.GetFontStyle(), source.GetMaxLength(), 1);
+            FocusableItem copy = this.AddText(source.CommandCode, source.Left, source.Top, source.GetWidth(), source.GetHeight(), source.GetFontFamily(), (int)source.GetFontSize(), source.GetTextAlignment(), 1);
 
-            copy.StrokeColor(source.StrokeColor());
-            copy.Text(source.Text());
-            copy.StrokeColor(source.StrokeColor());
+            copy.SetForeColor(source.GetForeColor());
+            copy.SetText(source.GetText());
+            copy.SetBackgroundColor(source.GetBackgroundColor());
             copy.SetWidth(source.GetWidth());
-            copy.StrokeColor(source.StrokeColor());
-            copy.FilePath(source.FilePath());
+            copy.SetBorderColor(source.GetBorderColor());
+            copy.SetFilePath(source.GetFilePath());
             copy.SetState(source.GetState());
             copy.SetLabel(source.GetLabel());
 
-            source.CommandCode = CommandId.Unassigned;
+            source.CommandCode = CommandId.None;
             source.WasCloned = true;
 
             SaveCurrentState();
@@ -601,14 +601,14 @@ namespace Editor
             {
                 if (!reloading)
                 {
-                    ((DrawableElement)Diagram).GetWidth();
+                    ((DrawableElement)Diagram).Reset();
                 }
 
                 while ((line = reader.ReadLine()) != null)
                 {
                     if (line != string.Empty)
                     {
-                        string[] parts = line.Split(BoothScreens.Separators, 2);
+                        string[] parts = line.Split(BoothScreens.keyValueSeparator, 2);
 
                         if (parts[0].ToLower() == StringResolver.LookupString(1204581922))
                         {
@@ -677,7 +677,7 @@ namespace Editor
 
                     if (needsKeyboard)
                     {
-                        AddToolElement((BoothScreens.ScreenWidth - VirtualKeyboard.KeyboardWidth()) / 2d, BoothScreens.ScreenHeight - VirtualKeyboard.KeyboardHeight() - 150d, 1d, false);
+                        AddToolElement((BoothScreens.screenWidth - VirtualKeyboard.KeyboardWidth()) / 2d, BoothScreens.screenHeight - VirtualKeyboard.KeyboardHeight() - 150d, 1d, false);
                     }
                 }
 
@@ -717,7 +717,7 @@ namespace Editor
 
                     if (needsOption)
                     {
-                        BoothScreens.AddOptionButton(5, 5, MediaKind.SendToPhoneOption, 185, CommandId.None, CommandId.SendToPhone);
+                        BoothScreens.AddActionButton(5, 5, MediaKind.SendToPhoneOption, 185, CommandId.None, CommandId.SendToPhone);
                         AdvanceHistory();
                         OpenNumberedFile(1);
                     }
@@ -743,11 +743,11 @@ namespace Editor
             DeleteButton.ToolTip = ThemeManager.GetLocalizedString(732);
             DuplicateButton.ToolTip = ThemeManager.GetLocalizedString(733);
             UngroupButton.ToolTip = ThemeManager.GetLocalizedString(734);
-            ApplyChangesButton.ToolTip = ThemeManager.GetLocalizedString(735);
+            PasteSelectionButton.ToolTip = ThemeManager.GetLocalizedString(735);
             PrevButton.ToolTip = ThemeManager.GetLocalizedString(1563);
             NextButton.ToolTip = ThemeManager.GetLocalizedString(3015);
             AddItemButton.ToolTip = ThemeManager.GetLocalizedString(726);
-            RemoveButton.ToolTip = ThemeManager.GetLocalizedString(727);
+            RemoveItemButton.ToolTip = ThemeManager.GetLocalizedString(727);
             Button2.ToolTip = ThemeManager.GetLocalizedString(751);
             Button4.ToolTip = ThemeManager.GetLocalizedString(61);
 
@@ -797,20 +797,20 @@ namespace Editor
                     LoadFile(name, false);
                     this.RefreshScreen();
 
-                    ModeButtonA.ToolTip = ThemeManager.GetLocalizedString(715);
-                    ModeButtonB.ToolTip = ThemeManager.GetLocalizedString(716);
+                    SaveAsNewButton.ToolTip = ThemeManager.GetLocalizedString(715);
+                    ExportLevelButton.ToolTip = ThemeManager.GetLocalizedString(716);
                     ElementExtensions.Show(HintCheck);
                     ElementExtensions.Show(LockCheck);
 
                     if (Category == StringResolver.LookupString(1204576325))
                     {
-                        ModeButtonA.ToolTip = ThemeManager.GetLocalizedString(717);
-                        ModeButtonB.ToolTip = ThemeManager.GetLocalizedString(718);
+                        SaveAsNewButton.ToolTip = ThemeManager.GetLocalizedString(717);
+                        ExportLevelButton.ToolTip = ThemeManager.GetLocalizedString(718);
                         ElementExtensions.Hide(HintCheck);
                         ElementExtensions.Hide(LockCheck);
-                        ElementExtensions.DimAndDisable(ExtraButtonA);
+                        ElementExtensions.DimAndDisable(Button48);
                         ElementExtensions.DimAndDisable(Button4);
-                        ElementExtensions.DimAndDisable(ExtraButtonB);
+                        ElementExtensions.DimAndDisable(Button49);
                         ElementExtensions.DimAndDisable(Button5);
                         ElementExtensions.DimAndDisable(Button30);
                         ElementExtensions.DimAndDisable(Button6);
@@ -824,7 +824,7 @@ namespace Editor
                         ElementExtensions.DimAndDisable(Button14);
                         ElementExtensions.DimAndDisable(FillButton);
                         ElementExtensions.DimAndDisable(RotateButton);
-                        ElementExtensions.DimAndDisable(Button40);
+                        ElementExtensions.DimAndDisable(Button39);
                         ElementExtensions.DimAndDisable(Button19);
                         ElementExtensions.DimAndDisable(OutlineButton);
                         ElementExtensions.DimAndDisable(MirrorButton);
@@ -832,7 +832,7 @@ namespace Editor
                         ElementExtensions.DimAndDisable(MoveButton);
                         ElementExtensions.DimAndDisable(AlignButton);
                         ElementExtensions.DimAndDisable(ScaleButton);
-                        ElementExtensions.DimAndDisable(Button41);
+                        ElementExtensions.DimAndDisable(Button40);
                         ElementExtensions.DimAndDisable(Button15);
                         ElementExtensions.DimAndDisable(LastButton);
                         ElementExtensions.DimAndDisable(Button23);
@@ -846,7 +846,7 @@ namespace Editor
 
                     if (Category != StringResolver.LookupString(1204576397) && Category != StringResolver.LookupString(1204576480))
                     {
-                        ElementExtensions.DimAndDisable(Button42);
+                        ElementExtensions.DimAndDisable(Button41);
                         ElementExtensions.DimAndDisable(Button21);
                     }
                 }
@@ -897,7 +897,7 @@ namespace Editor
 
         private void SaveProject()
         {
-            if (Board.IsFull)
+            if (Board.IsCanvasTarget)
             {
                 if (Diagram.IsDefined)
                 {
@@ -906,7 +906,7 @@ namespace Editor
                     BoothScreens.CopyFile(basePath + StringResolver.LookupString(1204581986), BoothScreens.SettingsFolder + StringResolver.LookupString(1204582000), true);
                     BoothScreens.CopyFile(basePath + StringResolver.LookupString(1204582229), BoothScreens.SettingsFolder + StringResolver.LookupString(1204581957), true);
                     Busy = true;
-                    ElementExtensions.ShowFully(ApplyChangesButton);
+                    ElementExtensions.ShowFully(PasteSelectionButton);
                 }
                 else
                 {
@@ -915,18 +915,18 @@ namespace Editor
             }
             else
             {
-                for (int i = 0; i < Board.RequiredItems.Count; ++i)
+                for (int i = 0; i < Board.Selection.Count; ++i)
                 {
-                    if (Board.RequiredItems[i].CommandCode != CommandId.Unassigned)
+                    if (Board.Selection[i].CommandCode != CommandId.None)
                     {
                         this.OpenFile(ThemeManager.GetLocalizedString(856), false);
                         return;
                     }
                 }
 
-                System.IO.File.WriteAllText(LastStatus, SerializeLayout(true));
+                System.IO.File.WriteAllText(DataFilePath, SerializeLayout(true));
                 Busy = false;
-                ElementExtensions.ShowFully(ApplyChangesButton);
+                ElementExtensions.ShowFully(PasteSelectionButton);
             }
         }
 
@@ -945,10 +945,10 @@ namespace Editor
             }
             else
             {
-                if (System.IO.File.Exists(LastStatus))
+                if (System.IO.File.Exists(DataFilePath))
                 {
                     PrepareReload();
-                    LoadFile(LastStatus, true);
+                    LoadFile(DataFilePath, true);
                     RefreshAfterLoad();
                 }
             }
@@ -1011,17 +1011,17 @@ namespace Editor
             SaveListOrders();
             IdleTimer2.Stop();
             refreshTimer.Stop();
-            BlinkTimer.Stop();
+            HideTimer.Stop();
             ExitTimer.Stop();
             PauseTimer.Stop();
             PollTimer.Stop();
             StopTimer();
-            SeekTimer.Stop();
+            SaveTimer.Stop();
             flashTimer.Stop();
-            RepeatTimer.Stop();
+            RetryTimer.Stop();
             DelayTimer.Stop();
             ElementExtensions.Hide(HeaderBanner);
-            RepeatTimer.Stop();
+            ActionTimer.Stop();
             ProbeTimer.Stop();
             DisplayTarget.ResetDisplays(resetAll);
 
@@ -1030,9 +1030,9 @@ namespace Editor
                 BoothScreens.PumpMessages(50);
             }
 
-            if (BoothScreens.ExternalDevice != null)
+            if (BoothScreens.ErrorDialogInstance != null)
             {
-                BoothScreens.ExternalDevice.Close();
+                BoothScreens.ErrorDialogInstance.Close();
             }
 
             if (BoothScreens.PendingCommand == string.Empty)
@@ -1045,6 +1045,7 @@ namespace Editor
             }
 
             KeyboardHook.Stop();
+            ReportMailer.StartResend();
             SpeechInput.StopRecognition();
             IsLookupPending = false;
         }
@@ -1190,7 +1191,7 @@ namespace Editor
 
                 Diagram.IsDefined = true;
 
-                this.SetMenuItemVisible(ActiveTarget, BoothScreens.AutoStart);
+                this.MoveToScreen(ActiveTarget, BoothScreens.AutoStart);
 
                 AdvanceHistory();
 
@@ -1198,8 +1199,8 @@ namespace Editor
                 {
                     if (BoothScreens.AutoStart)
                     {
-                        BoothScreens.ResetDisplay();
-                        BoothScreens.RefreshScreens(true, true, true, false, 150);
+                        BoothScreens.PrepareScreen();
+                        BoothScreens.FinishScreen(true, true, true, false, 150);
                     }
                 }
 
@@ -1219,7 +1220,7 @@ namespace Editor
             if (!IdleTimer.IsEnabled)
             {
                 ReleaseDragCapture();
-                Diagram.MediaPlayer.Stop();
+                Diagram.Overlay.Release();
 
                 if (BoothScreens.IsDesigning)
                 {
@@ -1261,7 +1262,7 @@ namespace Editor
         {
             for (int i = 0; i < SelectedParts.Count() - 1; ++i)
             {
-                string[] parts = SelectedParts[i].Split(BoothScreens.Separators, 2);
+                string[] parts = SelectedParts[i].Split(BoothScreens.keyValueSeparator, 2);
 
                 if (parts.Count() == 2)
                 {
@@ -1278,7 +1279,7 @@ namespace Editor
                             break;
 
                         case 2:
-                            if (!BoothScreens.StyleKeys.Contains(parts[0]) || element.Kind != SelectedKind || element.Layout != SelectedLayer || element.CommandCode != SelectedMode)
+                            if (!BoothScreens.StyleKeys.Contains(parts[0]) || element.Kind != SelectedKind || element.Mode != SelectedLayer || element.CommandCode != SelectedMode)
                             {
                                 continue;
                             }
@@ -1287,7 +1288,7 @@ namespace Editor
 
                             if (styleButton != null)
                             {
-                                if (styleButton.Variant != SelectedIndex)
+                                if (styleButton.TextIndex != SelectedIndex)
                                 {
                                     continue;
                                 }
@@ -1302,7 +1303,7 @@ namespace Editor
                             break;
 
                         case 3:
-                            if (!BoothScreens.SizeKeys.Contains(parts[0]) || element.Kind != SelectedKind || element.Layout != SelectedLayer || element.CommandCode != SelectedMode)
+                            if (!BoothScreens.SizeKeys.Contains(parts[0]) || element.Kind != SelectedKind || element.Mode != SelectedLayer || element.CommandCode != SelectedMode)
                             {
                                 continue;
                             }
@@ -1311,7 +1312,7 @@ namespace Editor
 
                             if (sizeButton != null)
                             {
-                                if (sizeButton.Variant != SelectedIndex)
+                                if (sizeButton.TextIndex != SelectedIndex)
                                 {
                                     continue;
                                 }

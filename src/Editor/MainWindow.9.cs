@@ -24,12 +24,12 @@ namespace Editor
                     MainWindow.Diagram.ResetDefaults();
                     if (BoothScreens.UseBlackBackground)
                     {
-                        MainWindow.Diagram.SetBackgroundMode(0);
+                        MainWindow.Diagram.SetBackgroundType(0);
                         MainWindow.Diagram.SetBackgroundColor(Colors.Black);
                     }
                     else
                     {
-                        MainWindow.Diagram.SetBackgroundMode(2);
+                        MainWindow.Diagram.SetBackgroundType(2);
                         MainWindow.Diagram.SetBackgroundImage(BoothScreens.BackgroundImage);
                     }
                     color = BoothScreens.ForegroundColor;
@@ -55,7 +55,7 @@ namespace Editor
                         ImageViewer imageViewer = MainWindow.Elements[i] as ImageViewer;
                         if (imageViewer != null)
                         {
-                            MainWindow.Elements[i].FilePath(BoothScreens.PlaceholderImage);
+                            MainWindow.Elements[i].SetFilePath(BoothScreens.PlaceholderImage);
                             imageViewer.SetStamp(BoothScreens.StampText);
                         }
                         else if (MainWindow.Elements[i] is ZoomableImage)
@@ -64,14 +64,14 @@ namespace Editor
                         }
                     }
                 }
-                else if (step > 1 && MainWindow.Elements[i].Layer == MainWindow.SelectedLayer)
+                else if (step > 1 && MainWindow.Elements[i].Mode == MainWindow.SelectedLayer)
                 {
                     bool matches = false;
-                    if (MainWindow.SelectedKind == MediaKind.None && MainWindow.Elements[i].Kind == MediaKind.None)
+                    if (MainWindow.SelectedKind == MediaKind.Nothing && MainWindow.Elements[i].Kind == MediaKind.Nothing)
                     {
                         matches = true;
                     }
-                    if (MainWindow.SelectedKind != MediaKind.None && MainWindow.Elements[i].Kind != MediaKind.None)
+                    if (MainWindow.SelectedKind != MediaKind.Nothing && MainWindow.Elements[i].Kind != MediaKind.Nothing)
                     {
                         matches = true;
                     }
@@ -102,10 +102,10 @@ namespace Editor
         {
             try
             {
-                if (BoothScreens.EmbedCapture)
+                if (BoothScreens.UseExternalRecorder)
                 {
-                    BoothScreens.CaptureWindow = new CaptureForm2();
-                    BoothScreens.CaptureWindow.EmbedInWindow(new WindowInteropHelper(Window.GetWindow(this)).EnsureHandle());
+                    BoothScreens.ExternalRecorder = new CaptureForm2();
+                    BoothScreens.ExternalRecorder.EmbedInWindow(new WindowInteropHelper(Window.GetWindow(this)).EnsureHandle());
                 }
             }
             catch
@@ -115,8 +115,8 @@ namespace Editor
 
         private void SetDiagramSize(double width, double height)
         {
-            MainWindow.Diagram.ApplyWidth(width);
-            MainWindow.Diagram.ApplyHeight(height);
+            MainWindow.Diagram.SetWidth(width);
+            MainWindow.Diagram.SetHeight(height);
             AdvanceHistory();
         }
 
@@ -190,7 +190,7 @@ namespace Editor
                     }
                 }
             }
-            BoothScreens.ShowProgress(string.Empty, false);
+            BoothScreens.ShowProgressText(string.Empty, false);
             BoothScreens.IsBusy = true;
             BoothScreens.SuppressRefresh = true;
             ElementExtensions.Hide(MainWindow.Diagram.foregroundCanvas);
@@ -228,21 +228,21 @@ namespace Editor
                             CollectReferencedFiles(MainWindow.Elements[m], ref state);
                             if (MainWindow.Elements[m].SourceType == 0)
                             {
-                                TryResolveFile(ref MainWindow.Elements[m].SourcePath, ref state);
+                                TryResolveFile(ref MainWindow.Elements[m].ImageFile, ref state);
                             }
-                            TryResolveFile(ref MainWindow.Elements[m].BackgroundPath, ref state);
-                            TryResolveFile(ref MainWindow.Elements[m].MediaPath, ref state);
-                            TryResolveFile(ref MainWindow.Elements[m].FillPath, ref state);
-                            TryResolveFile(ref MainWindow.Elements[m].BorderPath, ref state);
+                            TryResolveFile(ref MainWindow.Elements[m].SoundFile, ref state);
+                            TryResolveFile(ref MainWindow.Elements[m].MediaFile, ref state);
+                            TryResolveFile(ref MainWindow.Elements[m].BackgroundFile, ref state);
+                            TryResolveFile(ref MainWindow.Elements[m].OverlayFile, ref state);
                             Command command = MainWindow.Elements[m] as Command;
                             if (command != null)
                             {
-                                for (int n = 0; n < command.Paths.Count; n++)
+                                for (int n = 0; n < command.Items.Count; n++)
                                 {
-                                    text = command.Paths[n];
+                                    text = command.Items[n];
                                     if (TryResolveFile(ref text, ref state))
                                     {
-                                        command.Paths[n] = text;
+                                        command.Items[n] = text;
                                     }
                                 }
                             }
@@ -437,7 +437,7 @@ namespace Editor
             ElementExtensions.DimAndDisable(BottomPanel);
             ElementExtensions.DimAndDisable(MainWindow.Board);
             BoothScreens.ImportReport = string.Empty;
-            BoothScreens.ShowProgress(ThemeManager.GetLocalizedString(815), false);
+            BoothScreens.ShowProgressText(ThemeManager.GetLocalizedString(815), false);
             for (int i = 0; i < ActiveList.Items.Count; i++)
             {
                 string text = ThemeManager.GetDisplayName(((ListBoxItem)ActiveList.Items[i]).Content.ToString());
@@ -463,14 +463,14 @@ namespace Editor
                         {
                             if (element.SourceType == 0)
                             {
-                                element.SourcePath = BoothScreens.ImportFile(MainWindow.Elements[k].SourcePath);
+                                element.ImageFile = BoothScreens.ImportFile(MainWindow.Elements[k].ImageFile);
                             }
                         }
                         else if (element is MediaPreviewControl)
                         {
                             if (element.SourceType == 0)
                             {
-                                element.MediaPath = BoothScreens.ImportFile(element.MediaPath);
+                                element.MediaFile = BoothScreens.ImportFile(element.MediaFile);
                             }
                         }
                         else
@@ -481,28 +481,28 @@ namespace Editor
                                 browser.currentAddress = BoothScreens.ImportFile(browser.currentAddress);
                             }
                         }
-                        if (element.HasBackgroundImage())
+                        if (element.GetMediaEnabled())
                         {
-                            element.BackgroundPath = BoothScreens.ImportFile(element.BackgroundPath);
+                            element.SoundFile = BoothScreens.ImportFile(element.SoundFile);
                         }
-                        if (element.GetFillType() == 2)
+                        if (element.GetBackgroundType() == 2)
                         {
-                            element.FillPath = BoothScreens.ImportFile(element.FillPath);
+                            element.BackgroundFile = BoothScreens.ImportFile(element.BackgroundFile);
                         }
-                        else if (element.GetFillType() == 3)
+                        else if (element.GetBackgroundType() == 3)
                         {
-                            element.MediaPath = BoothScreens.ImportFile(element.MediaPath);
+                            element.MediaFile = BoothScreens.ImportFile(element.MediaFile);
                         }
-                        if (element.GetBorderType() == 2)
+                        if (element.GetOverlayKind() == 2)
                         {
-                            element.BorderPath = BoothScreens.ImportFile(element.BorderPath);
+                            element.OverlayFile = BoothScreens.ImportFile(element.OverlayFile);
                         }
                         Command command = element as Command;
                         if (command != null)
                         {
-                            for (int l = 0; l < command.Paths.Count; l++)
+                            for (int l = 0; l < command.Items.Count; l++)
                             {
-                                command.Paths[l] = BoothScreens.ImportFile(command.Paths[l]);
+                                command.Items[l] = BoothScreens.ImportFile(command.Items[l]);
                             }
                         }
                         else
@@ -569,7 +569,7 @@ namespace Editor
                 ElementExtensions.DimAndDisable(MainWindow.Board);
                 double width = MainWindow.Diagram.GetWidth();
                 double height = MainWindow.Diagram.GetHeight();
-                BoothScreens.ShowProgress(ThemeManager.GetLocalizedString(815), false);
+                BoothScreens.ShowProgressText(ThemeManager.GetLocalizedString(815), false);
                 for (int i = 0; i < ActiveList.Items.Count; i++)
                 {
                     string text = ThemeManager.GetDisplayName(((ListBoxItem)ActiveList.Items[i]).Content.ToString());
@@ -632,7 +632,7 @@ namespace Editor
             {
                 text = text + ThemeManager.ReverseLookupName(MainWindow.Category) + StringResolver.LookupString(1204564239);
             }
-            BoothScreens.EnsureFolder(text);
+            BoothScreens.CreateFolder(text);
             return text;
         }
 
@@ -649,8 +649,8 @@ namespace Editor
             string[] spec = BoothScreens.SplitSpecList(File.ReadAllText(baseName + StringResolver.LookupString(1204580836)));
             double oldWidth = MainWindow.Diagram.GetWidth();
             double oldHeight = MainWindow.Diagram.GetHeight();
-            double contentWidth = MainWindow.Diagram.GetContentWidth();
-            double contentHeight = MainWindow.Diagram.GetContentHeight();
+            double contentWidth = MainWindow.Diagram.GetPageWidth();
+            double contentHeight = MainWindow.Diagram.GetPageHeight();
             double ratio = oldWidth / oldHeight;
             bool matches;
             double fileRatio;
@@ -658,9 +658,9 @@ namespace Editor
             {
                 if (silent)
                 {
-                    MainWindow.Diagram.ApplyWidth(width);
+                    MainWindow.Diagram.SetWidth(width);
                     oldWidth = width;
-                    MainWindow.Diagram.ApplyHeight(height);
+                    MainWindow.Diagram.SetHeight(height);
                     oldHeight = height;
                     ratio = oldWidth / oldHeight;
                 }
@@ -694,7 +694,7 @@ namespace Editor
                 }
                 if (!rescale && !Dialogs2.Confirm(ThemeManager.GetLocalizedString(722)))
                 {
-                    Dialogs2.Confirm(ThemeManager.GetLocalizedString(723), false, false, false);
+                    Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(723), false, false, false);
                 }
             }
             OpenDocument(baseName);
@@ -706,13 +706,13 @@ namespace Editor
                     double scaleY = oldHeight / MainWindow.Diagram.GetHeight();
                     if (mode == 1)
                     {
-                        MainWindow.Diagram.SetContentWidth(contentWidth);
-                        MainWindow.Diagram.SetContentHeight(contentHeight);
+                        MainWindow.Diagram.SetPageWidth(contentWidth);
+                        MainWindow.Diagram.SetPageHeight(contentHeight);
                     }
                     else
                     {
-                        MainWindow.Diagram.ApplyWidth(oldWidth);
-                        MainWindow.Diagram.ApplyHeight(oldHeight);
+                        MainWindow.Diagram.SetWidth(oldWidth);
+                        MainWindow.Diagram.SetHeight(oldHeight);
                     }
                     for (int i = 0; i < MainWindow.ItemCount; i++)
                     {
@@ -726,12 +726,12 @@ namespace Editor
                 }
                 if (mode == 1)
                 {
-                    MainWindow.Diagram.SetContentWidth(contentWidth);
-                    MainWindow.Diagram.SetContentHeight(contentHeight);
+                    MainWindow.Diagram.SetPageWidth(contentWidth);
+                    MainWindow.Diagram.SetPageHeight(contentHeight);
                     return;
                 }
-                MainWindow.Diagram.ApplyWidth(oldWidth);
-                MainWindow.Diagram.ApplyHeight(oldHeight);
+                MainWindow.Diagram.SetWidth(oldWidth);
+                MainWindow.Diagram.SetHeight(oldHeight);
             }
         }
 
@@ -746,24 +746,24 @@ namespace Editor
 
         private void LoadSelection(int step, bool confirm)
         {
-            if (step > 1 && (MainWindow.Board.SelectedItems.Count != 1 || MainWindow.Board.IsGroupSelected))
+            if (step > 1 && (MainWindow.Board.Selection.Count != 1 || MainWindow.Board.IsGroupSelected))
             {
                 OpenFile(ThemeManager.GetLocalizedString(816), false);
                 return;
             }
-            MainWindow.SelectedLayer = MainWindow.Board.SelectedItems[0].Layer;
-            MainWindow.SelectedKind = MainWindow.Board.SelectedItems[0].Kind;
-            MainWindow.SelectedMode = MainWindow.Board.SelectedItems[0].CommandCode;
-            ButtonItem button = MainWindow.Board.SelectedItems[0] as ButtonItem;
+            MainWindow.SelectedLayer = MainWindow.Board.Selection[0].Mode;
+            MainWindow.SelectedKind = MainWindow.Board.Selection[0].Kind;
+            MainWindow.SelectedMode = MainWindow.Board.Selection[0].CommandCode;
+            ButtonItem button = MainWindow.Board.Selection[0] as ButtonItem;
             if (button != null)
             {
-                MainWindow.SelectedIndex = button.Index;
+                MainWindow.SelectedIndex = button.TextIndex;
             }
             else
             {
                 MainWindow.SelectedIndex = -1;
             }
-            MainWindow.SelectedParts = Regex.Split(MainWindow.Board.SelectedItems[0].GetDescription(), StringResolver.LookupString(1204576752));
+            MainWindow.SelectedParts = Regex.Split(MainWindow.Board.Selection[0].DescribeState(), StringResolver.LookupString(1204576752));
             RunSteps(step, confirm);
         }
 
@@ -841,7 +841,7 @@ namespace Editor
             }
             for (int j = 0; j < MainWindow.ItemCount; j++)
             {
-                if (MainWindow.Elements[j].Kind != MediaKind.None && MainWindow.Elements[j].IsVisible)
+                if (MainWindow.Elements[j].Kind != MediaKind.Nothing && MainWindow.Elements[j].IsVisible)
                 {
                     for (int k = 0; k < BoothScreens.KeyKinds.Count; k++)
                     {
@@ -850,7 +850,7 @@ namespace Editor
                         {
                             MainWindow.HoveredItem = MainWindow.Elements[j].Kind;
                             MainWindow.TargetName = MainWindow.Elements[j].Target;
-                            if (MainWindow.HoveredItem >= MediaKind.Choice1 && MainWindow.HoveredItem <= MediaKind.Choice10)
+                            if (MainWindow.HoveredItem >= MediaKind.Multi_Choice_1 && MainWindow.HoveredItem <= MediaKind.Multi_Choice_10)
                             {
                                 MainWindow.LastAction = MainWindow.HoveredItem;
                             }
@@ -881,10 +881,10 @@ namespace Editor
             for (int i = 0; i < MainWindow.ItemCount; i++)
             {
                 ButtonItem button = MainWindow.Elements[i] as ButtonItem;
-                if (button != null && MainWindow.Elements[i].IsVisible && MainWindow.Elements[i].Kind != MediaKind.None)
+                if (button != null && MainWindow.Elements[i].IsVisible && MainWindow.Elements[i].Kind != MediaKind.Nothing)
                 {
                     this.ProbeElements.Add(MainWindow.Elements[i]);
-                    this.ProbeNames.Add(button.Caption.Text.Trim().ToLower());
+                    this.ProbeNames.Add(button._labelText.Text.Trim().ToLower());
                 }
             }
             if (this.ProbeNames.Count == 0)
@@ -972,7 +972,7 @@ namespace Editor
                 MainWindow.hasPendingFailure = false;
                 MainWindow.FailureCount++;
             }
-            AppendLog(DateTime.Now.ToString(StringResolver.LookupString(1204581212)) + BoothScreens.LogSeparator + DateTime.Now.ToString(StringResolver.LookupString(1204581028)) + BoothScreens.LogSeparator + BoothScreens.UserField1 + BoothScreens.LogSeparator + BoothScreens.UserField2 + BoothScreens.LogSeparator + BoothScreens.UserField3 + BoothScreens.LogSeparator + text);
+            AppendLog(DateTime.Now.ToString(StringResolver.LookupString(1204581212)) + BoothScreens.FieldSeparator + DateTime.Now.ToString(StringResolver.LookupString(1204581028)) + BoothScreens.FieldSeparator + BoothScreens.UserField1 + BoothScreens.FieldSeparator + BoothScreens.UserField2 + BoothScreens.FieldSeparator + BoothScreens.UserField3 + BoothScreens.FieldSeparator + text);
         }
 
         private string BuildLogName(string suffix, int number)

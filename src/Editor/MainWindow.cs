@@ -27,21 +27,21 @@ namespace Editor
             {
             }
             ThemeManager.ApplyWpfThemeTo(this, DragArea);
-            if (ThemeManager.IsDarkTheme) { Thumbnail.Source = ImageLoader.lfo(BoothScreens.bmi + StringResolver.LookupString(1204580952)); }
+            if (ThemeManager.IsDarkTheme) { Thumbnail.Source = ImageLoader.LoadImage(BoothScreens.AppFolder + StringResolver.LookupString(1204580952)); }
             AttemptCount = 0;
             FailureCount = 0;
             LoopCheck.IsChecked = BoothScreens.bhf;
             SetToolTips();
-            ElementExtensions.DimAndDisable(ShareButton);
+            ElementExtensions.DimAndDisable(PasteSelectionButton);
 
             ExitTimer.Interval = TimeSpan.FromSeconds(0.5);
             ExitTimer.Tick += OnIdleTick;
-            this.FlowDirection = ImageLoader.lfp();
+            this.FlowDirection = ImageLoader.GetFlowDirection();
             BuildContextMenus();
             EnsureOverlay();
             holdTimer.Interval = TimeSpan.FromSeconds(0.1);
             holdTimer.Tick += OnContextMenuTick;
-            DataFilePath = BoothScreens.bmh + StringResolver.LookupString(1204580776);
+            DataFilePath = BoothScreens.DataFolder + StringResolver.LookupString(1204580776);
             ActionTimer.Interval = TimeSpan.FromSeconds(0.01);
             ActionTimer.Tick += OnActionTimerTick;
             ProbeTimer.Interval = TimeSpan.FromSeconds(1);
@@ -62,9 +62,9 @@ namespace Editor
             RetryTimer.Tick += OnDelayTimerTick;
             HideTimer.Interval = TimeSpan.FromMilliseconds(1);
             HideTimer.Tick += OnHideTick;
+            PauseTimer.Tick += OnStopMonitorTick;
         }
-        public static MainWindow.Phase State = default(MainWindow.Phase);
-        public static string[] ToolLabels = new string[]
+        public static string[] Language1Texts = new string[]
             {
         StringResolver.LookupString(1204576761),
         StringResolver.LookupString(1204576709),
@@ -103,9 +103,9 @@ namespace Editor
         StringResolver.LookupString(1204564441),
         StringResolver.LookupString(1204576374),
         StringResolver.LookupString(1204576325)};
-        public static string[] LeftLabels = new string[] { StringResolver.LookupString(1204578112), StringResolver.LookupString(1204578126), StringResolver.LookupString(1204577958), StringResolver.LookupString(1204577982) };
-        public static string[] RightLabels = new string[] { StringResolver.LookupString(1204577942), StringResolver.LookupString(1204578020), StringResolver.LookupString(1204578046), StringResolver.LookupString(1204578008) };
-        public static string[] TopLabels = new string[] { StringResolver.LookupString(1204577842), StringResolver.LookupString(1204577792), StringResolver.LookupString(1204577818), StringResolver.LookupString(1204577908) };
+        public static string[] Language2Texts = new string[] { StringResolver.LookupString(1204578112), StringResolver.LookupString(1204578126), StringResolver.LookupString(1204577958), StringResolver.LookupString(1204577982) };
+        public static string[] Language3Texts = new string[] { StringResolver.LookupString(1204577942), StringResolver.LookupString(1204578020), StringResolver.LookupString(1204578046), StringResolver.LookupString(1204578008) };
+        public static string[] Language4Texts = new string[] { StringResolver.LookupString(1204577842), StringResolver.LookupString(1204577792), StringResolver.LookupString(1204577818), StringResolver.LookupString(1204577908) };
         public static string EmptyText = string.Empty;
         public static bool ShowLabels;
         private static readonly List<HotRegion> PrimaryHotspots = new List<HotRegion>();
@@ -116,49 +116,36 @@ namespace Editor
         private static bool IsStarted = false;
         private static bool HotspotsEnabled = false;
         private static bool reopenPending = false;
-        private static string ArchivePath = string.Empty;
         private static int RepeatCount = 0;
         private static bool isSuspended = false;
         private static bool IsBusy = false;
         public static int Speed = 1;
         public static string AlternatePath = String.Empty;
         public static int CurrentPage;
-        private static int PendingCode = 0;
         private static string lastName = string.Empty;
         private static int lastIndex = 0;
         private static bool IsWaiting = false;
         private static int WaitCount = 0;
-        private static int WaitTotal = 0;
-        private static int WaitStep = 0;
+        private static int WaitTarget = 0;
+        private static int WaitElapsed = 0;
         private static bool IsRedoPending = false;
-        private static string NextPath = string.Empty;
         public static string ExtraInfo = String.Empty;
         public static string SourceName = string.Empty;
-        public static int MailCountA = 0;
-        public static int MailCountB = 0;
-        public static int MailCountC = 0;
-        public static int PhotoIndex = 0;
-        public static int PhoneCountA = 0;
-        public static int PhoneCountB = 0;
-        public static int MessageStep = 0;
         public static string CurrentFile = string.Empty;
         public static string OutputFile = string.Empty;
         public static string PendingFile = string.Empty;
-        public static string LastFile = string.Empty;
-        public static string Category = String.Empty;
-        public static bool IsShown = false;
+        public static bool ShowAudioMeter = false;
         public static System.Windows.Media.MediaPlayer Player = new System.Windows.Media.MediaPlayer();
         public static List<MaskedRegion> Regions = new List<MaskedRegion>();
         public static ListPanel SharedListPanel = new ListPanel();
         public static List<string> History = new List<string>();
-        public static System.Windows.Media.VisualBrush Pattern = null;
-        public static MediaKind CurrentKind;
+        public static System.Windows.Media.VisualBrush PreviewBrush = null;
         private static bool pendingCancel = false;
         private static bool pendingClose = false;
         private static bool pendingSave = false;
         private static bool pendingReload = false;
         private static int SequenceIndex;
-        private static bool isPendingShow = false;
+        private static bool awaitingNextShot = false;
         private static bool suppressPopup = true;
         private static readonly AnimatedBadge PreviewHostElement = new AnimatedBadge();
         public static bool PhotoPending = false;
@@ -169,10 +156,10 @@ namespace Editor
         private static double selTop;
         private static double selWidth;
         private static double selHeight;
-        private static readonly List<string> QueuedNames = new List<string>();
-        private static readonly List<string> Names = new List<string>();
-        private static readonly List<int> Starts = new List<int>();
-        private static readonly List<int> Ends = new List<int>();
+        private static readonly List<string> BackScreens = new List<string>();
+        private static readonly List<string> BackFiles = new List<string>();
+        private static readonly List<int> BackPages = new List<int>();
+        private static readonly List<int> BackRecords = new List<int>();
         public static int BaseLeft;
         public static int BaseTop;
         public static int BaseWidth;
@@ -182,13 +169,11 @@ namespace Editor
         public static int ViewportWidth = 0;
         public static int ViewportHeight = 0;
         public static int AttemptCount = 0;
-        public static int FailureCount = 0;
         private string titleText = string.Empty;
-        public static System.Windows.FrameworkElement ActiveElement;
+        public static System.Windows.FrameworkElement InputTarget;
         public static DrawableElement ActiveItem;
-        public static MediaKind HoveredItem;
         public static MediaKind LastAction;
-        private static readonly List<MediaKind> RecentKinds = new List<MediaKind>();
+        private static readonly List<MediaKind> BackKinds = new List<MediaKind>();
         public static MediaKind RightAction;
         public static int Mode = 0;
         public static bool AllowAll = false;
@@ -196,43 +181,42 @@ namespace Editor
         public static int ItemIndex;
         public static int ItemCount = 0;
         public static int MaxItems = 0;
-        public static int Slot = 0;
-        public static int Lane = 0;
-        public static int Timeout = 0;
-        public static int Retry = 0;
-        public static int Port = 0;
-        public static int Channel = 0;
-        public static int Group = 0;
-        public static int SlotCount = 0;
-        public static int Kind2 = 0;
-        public static int Bucket = 0;
-        public static int Rank = 0;
-        public static int Score = 0;
+        public static int bannerCount = 0;
+        public static int spriteCount = 0;
+        public static int playlistCount = 0;
+        public static int listCount = 0;
+        public static int selectorCount = 0;
+        public static int focusableCount = 0;
+        public static int zoomImageCount = 0;
+        public static int clockCount = 0;
+        public static int buttonCount = 0;
+        public static int mediaCount = 0;
+        public static int playbackCount = 0;
+        public static int arrowCount = 0;
         public static int ViewMode = 0;
         public static SelectionPanelControl Board;
         public static NoteEditor ActionBar;
-        public static string Keyword = string.Empty;
         public static string SecondKeyword = string.Empty;
-        public static int FrameNumber = 0;
-        public static int StepNumber = 0;
-        public static bool UseCustomSize = false;
-        public static int PhotoWidth = 720;
-        public static int PhotoHeight = 720;
-        public static bool PhotoKeepRatio = false;
-        public static int PrintWidth = 720;
-        public static int PrintHeight = 720;
-        public static bool PrintStretch = false;
-        public static int PreviewWidth = 480;
-        public static int PreviewHeight = 480;
-        public static bool Snapping = false;
-        public static int CanvasWidth = 1000;
-        public static int CanvasHeight = 1000;
+        public static int PrimaryLayoutMode = 0;
+        public static int SecondaryLayoutMode = 0;
+        public static bool UsePrimaryAltSize = false;
+        public static int PrimaryAltWidth = 480;
+        public static int PrimaryAltHeight = 480;
+        public static bool UsePrimaryFixedSize = false;
+        public static int PrimaryFixedWidth = 1000;
+        public static int PrimaryFixedHeight = 1000;
+        public static bool UseSecondaryAltSize = false;
+        public static int SecondaryAltWidth = 480;
+        public static int SecondaryAltHeight = 480;
+        public static bool UseSecondaryFixedSize = false;
+        public static int SecondaryFixedWidth = 1000;
+        public static int SecondaryFixedHeight = 1000;
         public static VideoViewport Diagram;
         public static VideoViewport DiagramBackup;
         private static bool hasPendingFailure;
         private static bool hasPendingSuccess;
         private static bool hasPendingRetry;
-        private static bool isHidden;
+        private static bool IsHidden;
         private static bool isFrozen;
         private static int RunState;
         private static int StepIndex;
@@ -240,7 +224,7 @@ namespace Editor
         private static DrawableElement PendingItem;
         private static Command PagedView;
         private static string PreviousCategory;
-        private static bool isResizing = false;
+        private static bool isResetting = false;
         private static int edgeStage = 0;
         private static int cornerStage = 0;
         private static int centerStage = 0;
@@ -258,11 +242,9 @@ namespace Editor
         private static string SourcePath;
         public static bool IsLocked = false;
         public static bool IsLocked2 = false;
-        private static int EntryCount;
-        private static int EntryLimit;
+        private static int Count2;
+        private static int Limit;
         private static string namePrefix = string.Empty;
-        private static string SearchText = string.Empty;
-        private static string DefaultMessage = string.Empty;
         private static string ExtraText = string.Empty;
         private static int selectionCount = 0;
         private static bool RetryPending;
@@ -270,7 +252,7 @@ namespace Editor
         private static int HandleSize = 20;
         private static bool isRefreshing = false;
         private static string TargetName = string.Empty;
-        private static int displayDuration = BoothScreens.bnt;
+        private static int displayDuration = BoothScreens.DefaultLanguage;
         private static MediaKind LastKind = MediaKind.Nothing;
         private static MediaKind CachedKind = MediaKind.Nothing;
         public static int ActiveTarget = BoothScreens.bsh;
@@ -279,8 +261,8 @@ namespace Editor
         private static int KeyIndex;
         private static int DragState = 0;
         private static System.Windows.Controls.Canvas OverlayCanvas;
-        private static double dragOffsetX;
-        private static double dragOffsetY;
+        private static double dragX;
+        private static double dragY;
         private static double CenterX;
         private static double CenterY;
         private static double ElementLeft;
@@ -290,24 +272,24 @@ namespace Editor
         private static double TargetAngle;
         private static double StartAngle;
         public static DrawableElement[] Elements = new DrawableElement[199];
-        private static System.Windows.Shapes.Ellipse rotateKnob;
+        private static System.Windows.Shapes.Ellipse RotateHandle;
         private static bool keysLocked;
-        private static System.Windows.Controls.ContextMenu ItemMenu;
-        private static System.Windows.Controls.ContextMenu ListMenu;
+        private static System.Windows.Controls.ContextMenu elementMenu;
+        private static System.Windows.Controls.ContextMenu canvasMenu;
         private static DrawableElement SelectedItem = null;
         private static System.Windows.FrameworkElement SelectedBox = null;
         private static System.Windows.FrameworkElement ActiveHandle = null;
         private static readonly System.Windows.Shapes.Rectangle[] Handles = new System.Windows.Shapes.Rectangle[8];
         private static bool IsDragged = false;
-        private static Marker hoverMarker;
+        private static Marker markerElement;
         public static ProgressBar2 Timeline;
-        private static GridThumbnailRenderer thumbnailRenderer;
-        private static PageImageGenerator pageGenerator;
-        private static LeftBoundedPanel leftPanel;
-        private static ArrowElement arrowElement;
-        public static CaptionItem CaptionElement;
-        private static readonly DualBufferSelector[] bufferSelectors = new DualBufferSelector[4];
-        private static IndicatorShape indicator;
+        private static GridThumbnailRenderer gridRenderer;
+        private static PageImageGenerator pageImage;
+        private static LeftBoundedPanel boundedPanel;
+        private static ArrowElement arrowShape;
+        public static CaptionItem caption;
+        private static readonly DualBufferSelector[] selectors = new DualBufferSelector[4];
+        private static IndicatorShape drawingLayer;
         private static InkAnnotationLayer inkLayer;
         private static readonly ButtonItem guideRect = new ButtonItem();
         private static readonly BannerItem HeaderBanner = new BannerItem();
@@ -320,19 +302,19 @@ namespace Editor
         private static double savedHeight;
         private static int MatchCount = 0;
         private static int StoredIndex = 0;
-        private static readonly ListBox2[] listBoxes = new ListBox2[4];
-        private static readonly ClockWindow[] clockWindows = new ClockWindow[1];
-        private static readonly PlaylistPanel[] playlistPanels = new PlaylistPanel[4];
-        private static readonly BrowserPanel[] browserPanels = new BrowserPanel[4];
+        private static readonly ListBox2[] lists = new ListBox2[4];
+        private static readonly ClockWindow[] clocks = new ClockWindow[1];
+        private static readonly PlaylistPanel[] playlists = new PlaylistPanel[4];
+        private static readonly BrowserPanel[] browsers = new BrowserPanel[4];
         private static readonly Sprite[] sprites = new Sprite[4];
         public static ZoomableImage[] ZoomImages = new ZoomableImage[4];
         private static readonly Arrow2[] arrows = new Arrow2[1];
-        private static readonly PlaybackController[] playbackControllers = new PlaybackController[1];
+        private static readonly PlaybackController[] playbacks = new PlaybackController[1];
         private static readonly MediaPreviewControl[] mediaPreviews = new MediaPreviewControl[8];
-        private static readonly FocusableItem[] focusItems = new FocusableItem[6];
-        private static readonly ButtonItem[] buttonItems = new ButtonItem[50];
+        private static readonly FocusableItem[] focusables = new FocusableItem[6];
+        private static readonly ButtonItem[] buttons = new ButtonItem[50];
         private static readonly BannerItem[] banners = new BannerItem[50];
-        private static readonly ImageViewer[] imageViewers = new ImageViewer[50];
+        private static readonly ImageViewer[] images = new ImageViewer[50];
         private static bool hasPendingChange = false;
         private static readonly System.Windows.Threading.DispatcherTimer holdTimer = new System.Windows.Threading.DispatcherTimer();
         private static int animationStep;
@@ -343,17 +325,16 @@ namespace Editor
         private static double animationScale;
         private static string DataFilePath;
         private static bool isSilent;
-        private static System.Windows.Controls.RichTextBox ResultBox;
-        private static FocusableItem focusedItem;
+        public static System.Windows.Controls.RichTextBox ResultBox;
+        public static FocusableItem ActiveText;
         private static string ThumbnailPath = string.Empty;
         private static int thumbnailIndex;
-        public static bool CanSkip = false;
         private static ButtonItem ActiveButton;
-        private System.Windows.Controls.MenuItem FileMenu;
-        private System.Windows.Controls.MenuItem EditMenu;
-        private System.Windows.Controls.MenuItem ViewMenu;
-        private System.Windows.Controls.MenuItem ToolsMenu;
-        private System.Windows.Controls.MenuItem HelpMenu;
+        private System.Windows.Controls.MenuItem pasteMenuItem;
+        private System.Windows.Controls.MenuItem presetMenuItem;
+        private System.Windows.Controls.MenuItem pasteImageMenuItem;
+        private System.Windows.Controls.MenuItem cutMenuItem;
+        private System.Windows.Controls.MenuItem textMenuItem;
         private int Columns;
         private int Rows;
         private bool isProcessing = false;
@@ -361,12 +342,10 @@ namespace Editor
         private List<DrawableElement> ProbeElements;
         private bool IsLookupPending = false;
         public static bool IsDirty = false;
-        public static bool CanRetake = false;
         private static bool isClosing = false;
         private static bool SkipPreviewCheck = false;
         private double DragStartX;
         private double DragStartY;
-        private static bool IsTranscoding = true;
         private new bool IsInitialized;
         public static readonly System.Windows.Threading.DispatcherTimer IdleTimer = new System.Windows.Threading.DispatcherTimer();
         public static readonly System.Windows.Threading.DispatcherTimer PollTimer = new System.Windows.Threading.DispatcherTimer();
@@ -383,6 +362,53 @@ namespace Editor
         private static readonly System.Windows.Threading.DispatcherTimer ProbeTimer = new System.Windows.Threading.DispatcherTimer();
         private static readonly System.Windows.Threading.DispatcherTimer HideTimer = new System.Windows.Threading.DispatcherTimer();
 
+        private static int SelectedLanguage;
+        private static bool AcceptButtons;
+        private static int CopyCount = 1;
+        private static bool PendingRefresh;
+        private static bool PendingRedo;
+        private static bool ReplayToggled;
+        private static bool IsGoingBack;
+        private static string ScreenBeforeCancel = string.Empty;
+        private static bool SkipScreenRecord;
+        private static bool ProcessPending;
+        private static int LastShot = -1;
+        private static int RedoShotCount;
+        private static int RedoLastShot = -1;
+        private static int captureWaitTicks;
+        private static bool captureRequested;
+        private static bool discardRequested;
+        private static bool printAfterCapture;
+        private static bool blankRequested;
+        private static int blankTicks;
+        private static bool countdownActive;
+        private static int countdownValue;
+        private static int minuteTicks;
+        private static int mailTicks;
+        private static int pageIndex;
+        private static string pageNumberText = string.Empty;
+        private static bool Shake;
+        private static bool restrictedMode;
+        private static bool Visible2;
+        private static bool documentLoading;
+        private static bool commandClicked;
+        private static bool isDoubleClick;
+        private static bool isRightClick;
+        private static bool overlayHidden;
+        private static bool IsFirstPlacement;
+        private static bool SkipHistory;
+        private static int lastSelectedIndex;
+        private static int HoldCounter;
+        private static bool Busy;
+        private static int TransitionType;
+        private static double TransitionSpeed;
+        private static int TransitionDirection;
+        private static double TransitionX;
+        private static double TransitionY;
+        private static int TransitionEasing;
+        public static string MaskFileName = string.Empty;
+        public static int SavedZoomSlot;
+
         internal System.Windows.Controls.Canvas DragArea;
         internal System.Windows.Controls.Image PageImage;
         internal System.Windows.Controls.ScrollViewer CanvasScroller;
@@ -395,9 +421,9 @@ namespace Editor
         internal System.Windows.Controls.ListBox FourthList;
         internal System.Windows.Controls.Canvas ColumnPanel;
         internal System.Windows.Controls.ComboBox ListSelector;
-        internal System.Windows.Controls.ComboBoxItem SelectorItem1;
-        internal System.Windows.Controls.ComboBoxItem SelectorItem2;
-        internal System.Windows.Controls.ComboBoxItem SelectorItem3;
+        internal System.Windows.Controls.ComboBoxItem ItemOne;
+        internal System.Windows.Controls.ComboBoxItem ItemTwo;
+        internal System.Windows.Controls.ComboBoxItem ItemThree;
         internal System.Windows.Controls.Button PlayButton;
         internal System.Windows.Controls.Button PauseButton;
         internal System.Windows.Controls.Button SkipButton;
@@ -414,97 +440,97 @@ namespace Editor
         internal System.Windows.Controls.Button NextButton;
         internal IItemView ZoomSlider;
         internal IItemView OpacitySlider;
-        internal System.Windows.Controls.Button InsertButton;
+        internal System.Windows.Controls.Button AddItemButton;
         internal System.Windows.Controls.Button RemoveItemButton;
         internal System.Windows.Controls.Button DeleteButton;
         internal System.Windows.Controls.Button DuplicateButton;
         internal System.Windows.Controls.Button UngroupButton;
-        internal System.Windows.Controls.Button ShareButton;
+        internal System.Windows.Controls.Button PasteSelectionButton;
         internal System.Windows.Controls.Button ConfirmButton2;
         internal System.Windows.Controls.Canvas OptionPanel;
         internal System.Windows.Controls.RadioButton ReplayOption;
-        internal System.Windows.Controls.RadioButton ContinueOption;
+        internal System.Windows.Controls.RadioButton AltRadio;
         internal System.Windows.Controls.CheckBox LockCheck;
         internal System.Windows.Controls.CheckBox HintCheck;
         internal System.Windows.Controls.CheckBox EmailCheck;
         internal System.Windows.Controls.CheckBox PhoneCheck;
         internal System.Windows.Controls.CheckBox LoopCheck;
-        internal System.Windows.Controls.Button OptionButton1;
-        internal System.Windows.Controls.Button OptionButton2;
+        internal System.Windows.Controls.Button SaveAsNewButton;
+        internal System.Windows.Controls.Button ExportLevelButton;
         internal System.Windows.Controls.Canvas FirstCanvas;
         internal System.Windows.Controls.Label FirstLabel;
         internal System.Windows.Controls.CheckBox LeftOptionCheck;
-        internal System.Windows.Controls.Button ToolButton1;
-        internal System.Windows.Controls.Button ToolButton2;
-        internal System.Windows.Controls.Button ToolButton3;
-        internal System.Windows.Controls.Button ToolButton4;
-        internal System.Windows.Controls.Button ToolButton5;
-        internal System.Windows.Controls.Button ToolButton6;
-        internal System.Windows.Controls.Button ToolButton7;
-        internal System.Windows.Controls.Button ToolButton8;
-        internal System.Windows.Controls.Button ToolButton9;
-        internal System.Windows.Controls.Button ToolButton10;
-        internal System.Windows.Controls.Button ToolButton11;
+        internal System.Windows.Controls.Button Button1;
+        internal System.Windows.Controls.Button Button3;
+        internal System.Windows.Controls.Button Button2;
+        internal System.Windows.Controls.Button Button4;
+        internal System.Windows.Controls.Button Button5;
+        internal System.Windows.Controls.Button Button6;
+        internal System.Windows.Controls.Button Button7;
+        internal System.Windows.Controls.Button Button8;
+        internal System.Windows.Controls.Button Button9;
+        internal System.Windows.Controls.Button Button10;
+        internal System.Windows.Controls.Button Button11;
         internal System.Windows.Controls.Button ConfirmButton3;
         internal System.Windows.Controls.Button ApplyButton;
-        internal System.Windows.Controls.Button ToolButton12;
-        internal System.Windows.Controls.Button ToolButton13;
+        internal System.Windows.Controls.Button Button14;
+        internal System.Windows.Controls.Button Button15;
         internal System.Windows.Controls.Button MoveButton;
         internal System.Windows.Controls.Button ScaleButton;
         internal System.Windows.Controls.Button RotateButton;
-        internal System.Windows.Controls.Button ToolButton14;
+        internal System.Windows.Controls.Button Button19;
         internal System.Windows.Controls.Button FlipButton;
-        internal System.Windows.Controls.Button ToolButton15;
+        internal System.Windows.Controls.Button Button21;
         internal System.Windows.Controls.Button MirrorButton;
-        internal System.Windows.Controls.Button ToolButton16;
+        internal System.Windows.Controls.Button Button23;
         internal System.Windows.Controls.Canvas GridCanvas;
         internal System.Windows.Controls.Label SecondLabel;
         internal System.Windows.Controls.CheckBox RightOptionCheck;
-        internal System.Windows.Controls.Button GridButton1;
-        internal System.Windows.Controls.Button GridButton2;
-        internal System.Windows.Controls.Button GridButton3;
-        internal System.Windows.Controls.Button GridButton4;
-        internal System.Windows.Controls.Button GridButton5;
-        internal System.Windows.Controls.Button GridButton6;
+        internal System.Windows.Controls.Button Button48;
+        internal System.Windows.Controls.Button Button49;
+        internal System.Windows.Controls.Button Button24;
+        internal System.Windows.Controls.Button Button25;
+        internal System.Windows.Controls.Button Button26;
+        internal System.Windows.Controls.Button Button27;
         internal System.Windows.Controls.Button CloseButton;
-        internal System.Windows.Controls.Button GridButton7;
-        internal System.Windows.Controls.Button GridButton8;
-        internal System.Windows.Controls.Button GridButton9;
-        internal System.Windows.Controls.Button GridButton10;
-        internal System.Windows.Controls.Button GridButton11;
+        internal System.Windows.Controls.Button Button29;
+        internal System.Windows.Controls.Button Button30;
+        internal System.Windows.Controls.Button Button31;
+        internal System.Windows.Controls.Button Button32;
+        internal System.Windows.Controls.Button Button33;
         internal System.Windows.Controls.Button SelectButton;
-        internal System.Windows.Controls.Button GridButton12;
+        internal System.Windows.Controls.Button Button35;
         internal System.Windows.Controls.Button FillButton;
         internal System.Windows.Controls.Button StretchButton;
         internal System.Windows.Controls.Button AlignButton;
         internal System.Windows.Controls.Button GroupButton;
-        internal System.Windows.Controls.Button GridButton13;
-        internal System.Windows.Controls.Button GridButton14;
-        internal System.Windows.Controls.Button GridButton15;
+        internal System.Windows.Controls.Button Button39;
+        internal System.Windows.Controls.Button Button40;
+        internal System.Windows.Controls.Button Button41;
         internal System.Windows.Controls.Button OutlineButton;
-        internal System.Windows.Controls.Button GridButton16;
+        internal System.Windows.Controls.Button LastButton;
         internal System.Windows.Controls.MediaElement BackgroundVideo;
         internal System.Windows.Controls.Canvas BottomPanel;
         internal System.Windows.Controls.Label ThirdLabel;
-        internal System.Windows.Controls.Button BottomButton1;
-        internal System.Windows.Controls.Button BottomButton2;
-        internal System.Windows.Controls.Button BottomButton3;
-        internal System.Windows.Controls.Button BottomButton4;
+        internal System.Windows.Controls.Button Button44;
+        internal System.Windows.Controls.Button Button45;
+        internal System.Windows.Controls.Button Button46;
+        internal System.Windows.Controls.Button Button47;
         internal System.Windows.Controls.Button OkButton;
-        internal System.Windows.Controls.Label InfoLabel;
+        internal System.Windows.Controls.Label Caption1;
         internal System.Windows.Controls.Button InfoButton;
         internal System.Windows.Controls.Button HelpButton;
-        internal System.Windows.Controls.Label HelpLabel;
+        internal System.Windows.Controls.Label Caption2;
         internal System.Windows.Controls.Button ResetButton;
-        internal System.Windows.Controls.Label ResetLabel;
+        internal System.Windows.Controls.Label Caption8;
         internal System.Windows.Controls.Button BrowseButton;
-        internal System.Windows.Controls.Label BrowseLabel;
-        internal System.Windows.Controls.Button ShiftButton;
+        internal System.Windows.Controls.Label Caption3;
+        internal System.Windows.Controls.Button LoadDefaultsButton;
         internal System.Windows.Controls.Button CopyButton;
         internal System.Windows.Controls.Button PasteButton;
-        internal System.Windows.Controls.Label ClipboardLabel;
+        internal System.Windows.Controls.Label Caption4;
         internal System.Windows.Controls.CheckBox ShowCheck;
-        internal System.Windows.Controls.Label ShuffleLabel;
+        internal System.Windows.Controls.Label Caption5;
         internal System.Windows.Controls.CheckBox ShuffleCheck;
         internal System.Windows.Controls.CheckBox AutoCheck;
 
@@ -526,7 +552,7 @@ namespace Editor
         private void OnRemoveClick(object sender, System.Windows.RoutedEventArgs e)
         {
             int index;
-            if (Board.jev && Dialogs2.adc(Category + StringResolver.LookupString(1204576752) + ThemeManager.GetLocalizedString(857)))
+            if (Board.IsCanvasTarget && Dialogs2.Confirm(Category + StringResolver.LookupString(1204576752) + ThemeManager.GetLocalizedString(857)))
             {
                 foreach (string file in BoothScreens.GetFilePaths(BoothScreens.bpl, Category + StringResolver.LookupString(1204580737), System.IO.SearchOption.TopDirectoryOnly, 0))
                 {
@@ -575,26 +601,26 @@ namespace Editor
                 162,
                 176
                 };
-                for (index = 0; index < Board.jey.Count; index++)
+                for (index = 0; index < Board.Selection.Count; index++)
                 {
-                    if (Board.jey[index] is ButtonItem button)
+                    if (Board.Selection[index] is ButtonItem button)
                     {
-                        int id = button.gei;
+                        int id = button.TextIndex;
                         int[] array = fixedIds;
                         foreach (int fixedId in array)
                         {
                             if (id == fixedId)
                             {
-                                Board.jey[index].fkt = true;
+                                Board.Selection[index].ExcludeOnce = true;
                                 anyMarked = true;
                                 break;
                             }
                         }
-                        if (!Board.jey[index].fkt)
+                        if (!Board.Selection[index].ExcludeOnce)
                         {
-                            if (Board.jey[index].fks == CommandId.None)
+                            if (Board.Selection[index].CommandCode == CommandId.None)
                             {
-                                Board.jey[index].fkt = true;
+                                Board.Selection[index].ExcludeOnce = true;
                                 anyMarked = true;
                             }
                             else
@@ -603,9 +629,9 @@ namespace Editor
                             }
                         }
                     }
-                    else if (Board.jey[index].fks == CommandId.None || Board.jey[index] is OptionPanel _)
+                    else if (Board.Selection[index].CommandCode == CommandId.None || Board.Selection[index] is OptionPanel _)
                     {
-                        Board.jey[index].fkt = true;
+                        Board.Selection[index].ExcludeOnce = true;
                         anyMarked = true;
                     }
                     else
@@ -636,29 +662,29 @@ namespace Editor
         {
             DisplayTarget.ResetDisplays(false);
             BoothScreens.WaitWithMessagePump();
-            BoothScreens.bqw = true;
+            BoothScreens.IsDialogOpen = true;
             if (DisplayTarget.Current.Grouping == 0)
             {
-                this.AddPanel(CommandId.None, (Diagram.__n90743fc47bd2acf9b6083d33() - 640) / 2, (Diagram.__nd8366d6e186023f0e056abec() - 480) / 2, 640, 480, false, true);
+                this.AddPanel(CommandId.None, (Diagram.GetWidth() - 640) / 2, (Diagram.GetHeight() - 480) / 2, 640, 480, false, true);
             }
             else
             {
-                this.AddPanel(CommandId.None, (Diagram.__n90743fc47bd2acf9b6083d33() - 480) / 2, (Diagram.__nd8366d6e186023f0e056abec() - 640) / 2, 480, 640, false, true);
+                this.AddPanel(CommandId.None, (Diagram.GetWidth() - 480) / 2, (Diagram.GetHeight() - 640) / 2, 480, 640, false, true);
             }
-            BoothScreens.bqw = false;
+            BoothScreens.IsDialogOpen = false;
             AdvanceHistory();
             NavigateTo(Category);
         }
         private void OnAddCaptionClick(object sender, System.Windows.RoutedEventArgs e)
         {
             string path = BoothScreens.bpy;
-            string[] files = BoothScreens.cbs(ref path, BoothScreens.bjc, false);
+            string[] files = BoothScreens.ShowOpenFileDialog(ref path, BoothScreens.bjc, false);
             if (files != null)
             {
                 BoothScreens.bpy = path;
-                BoothScreens.bqw = true;
-                this.AddCaption(CommandId.None, (Diagram.__n90743fc47bd2acf9b6083d33() - 320) / 2, (Diagram.__nd8366d6e186023f0e056abec() - 240) / 2, 320, 240, files[0], false);
-                BoothScreens.bqw = false;
+                BoothScreens.IsDialogOpen = true;
+                this.AddCaption(CommandId.None, (Diagram.GetWidth() - 320) / 2, (Diagram.GetHeight() - 240) / 2, 320, 240, files[0], false);
+                BoothScreens.IsDialogOpen = false;
                 AdvanceHistory();
                 NavigateTo(Category);
             }
@@ -668,15 +694,15 @@ namespace Editor
             ImagePickerWindow picker = new ImagePickerWindow(BoothScreens.bpt, true, BoothScreens.bpw, false, true, false, true, false, false, false, true, false, true, 0);
             if (picker.IsReset)
             {
-                BoothScreens.bqw = true;
-                this.AddLabelText(CommandId.None, string.Empty, (Diagram.__n90743fc47bd2acf9b6083d33() - 300) / 2, (Diagram.__nd8366d6e186023f0e056abec() - 225) / 2, 300, 225, false, 0);
-                BoothScreens.bqw = false;
+                BoothScreens.IsDialogOpen = true;
+                this.AddLabelText(CommandId.None, string.Empty, (Diagram.GetWidth() - 300) / 2, (Diagram.GetHeight() - 225) / 2, 300, 225, false, 0);
+                BoothScreens.IsDialogOpen = false;
                 AdvanceHistory();
                 NavigateTo(Category);
             }
             if (picker.IsAccepted)
             {
-                BoothScreens.bqw = true;
+                BoothScreens.IsDialogOpen = true;
                 BoothScreens.bpw = picker.CurrentPath;
                 for (int i = 0; i < picker.SelectedPaths.Count; i++)
                 {
@@ -685,51 +711,51 @@ namespace Editor
                     {
                         if (BoothScreens.bkl == 1 || !imagePath.Contains(BoothScreens.bpr))
                         {
-                            imagePath = BoothScreens.lmb(imagePath);
+                            imagePath = BoothScreens.ScaleImage(imagePath);
                         }
                     }
-                    BoothScreens.lnh(imagePath);
+                    BoothScreens.ReadImageSize(imagePath);
                     double width = BoothScreens.bjx;
                     double height = BoothScreens.bjy;
-                    if (width > Diagram.__n90743fc47bd2acf9b6083d33() || height > Diagram.__nd8366d6e186023f0e056abec())
+                    if (width > Diagram.GetWidth() || height > Diagram.GetHeight())
                     {
-                        BoothScreens.cbs(width, height, Diagram.__n90743fc47bd2acf9b6083d33(), Diagram.__nd8366d6e186023f0e056abec(), out width, out height);
+                        BoothScreens.FitSize(width, height, Diagram.GetWidth(), Diagram.GetHeight(), out width, out height);
                     }
-                    this.AddLabelText(CommandId.None, imagePath, (Diagram.__n90743fc47bd2acf9b6083d33() - width) / 2, (Diagram.__nd8366d6e186023f0e056abec() - height) / 2, width, height, false, 0).fip = BoothScreens.bkl;
+                    this.AddLabelText(CommandId.None, imagePath, (Diagram.GetWidth() - width) / 2, (Diagram.GetHeight() - height) / 2, width, height, false, 0).ScaleMode = BoothScreens.bkl;
                 }
                 if (picker.SelectedPaths.Count == 1)
                 {
                     OnActionSelected(0);
                 }
-                BoothScreens.bqw = false;
+                BoothScreens.IsDialogOpen = false;
                 AdvanceHistory();
                 NavigateTo(Category);
             }
         }
         private void OnAddStrokeClick(object sender, System.Windows.RoutedEventArgs e)
         {
-            BoothScreens.bqw = true;
-            this.AddStroke(CommandId.None, -1, false, BoothScreens.biw, (Diagram.__n90743fc47bd2acf9b6083d33() - 500) / 2, (Diagram.__nd8366d6e186023f0e056abec() - 100) / 2, 500, 200, (double)BoothScreens.GetScaledIconSize(), 4, false, MediaKind.Nothing);
-            BoothScreens.bqw = false;
+            BoothScreens.IsDialogOpen = true;
+            this.AddStroke(CommandId.None, -1, false, BoothScreens.biw, (Diagram.GetWidth() - 500) / 2, (Diagram.GetHeight() - 100) / 2, 500, 200, (double)BoothScreens.GetScaledIconSize(), 4, false, MediaKind.Nothing);
+            BoothScreens.IsDialogOpen = false;
             AdvanceHistory();
             NavigateTo(Category);
         }
         private void OnAddArrowClick(object sender, System.Windows.RoutedEventArgs e)
         {
-            BoothScreens.bqw = true;
-            this.AddArrow(CommandId.None, 5, (Diagram.__n90743fc47bd2acf9b6083d33() - 200) / 2, (Diagram.__nd8366d6e186023f0e056abec() - 200) / 2, 200, 200, 200);
-            BoothScreens.bqw = false;
+            BoothScreens.IsDialogOpen = true;
+            this.AddArrow(CommandId.None, 5, (Diagram.GetWidth() - 200) / 2, (Diagram.GetHeight() - 200) / 2, 200, 200, 200);
+            BoothScreens.IsDialogOpen = false;
             AdvanceHistory();
             NavigateTo(Category);
         }
         private void OnAddFieldClick(object sender, System.Windows.RoutedEventArgs e)
         {
-            if (BoothScreens.cbs(2, true, true))
+            if (BoothScreens.IsLicensedFor(2, true, true))
             {
-                BoothScreens.bqw = true;
-                ItemEntry entry = (ItemEntry)this.CreateElement(LayoutMode.InputField, false);
-                entry.fnb((Diagram.__n90743fc47bd2acf9b6083d33() - 300) / 2, (Diagram.__nd8366d6e186023f0e056abec() - 225) / 2, 300, 225, 1, 0);
-                entry.__nff659efcdf3079a89cbd6656(4);
+                BoothScreens.IsDialogOpen = true;
+                ItemEntry entry = (ItemEntry)this.CreateElement(LayoutMode.Sprite, false);
+                entry.SetPlacement((Diagram.GetWidth() - 300) / 2, (Diagram.GetHeight() - 225) / 2, 300, 225, 1, 0);
+                entry.SetPadding(4);
                 if (Category == StringResolver.LookupString(1204576325))
                 {
                     entry.ayg = false;
@@ -737,21 +763,21 @@ namespace Editor
                     entry.__ncaca44a98d9767ec0411d19c(false);
                     entry.__na3469fac6fdaadb9b442d2ef(false);
                 }
-                BoothScreens.bqw = false;
+                BoothScreens.IsDialogOpen = false;
                 AdvanceHistory();
                 NavigateTo(Category);
             }
         }
         private void OnAddIconFieldClick(object sender, System.Windows.RoutedEventArgs e)
         {
-            if (BoothScreens.cbs(2, true, true))
+            if (BoothScreens.IsLicensedFor(2, true, true))
             {
-                BoothScreens.bqw = true;
-                ItemEntry entry = (ItemEntry)this.CreateElement(LayoutMode.IconField, false);
-                entry.__n9effd7ac62987af3ee3be4cd((double)BoothScreens.GetScaledIconSize());
-                entry.__neb49aa172805841027d04421(BoothScreens.bzh);
-                entry.fnb((Diagram.__n90743fc47bd2acf9b6083d33() - 300) / 2, (Diagram.__nd8366d6e186023f0e056abec() - 225) / 2, 300, 225, 1, 0);
-                entry.__nff659efcdf3079a89cbd6656(4);
+                BoothScreens.IsDialogOpen = true;
+                ItemEntry entry = (ItemEntry)this.CreateElement(LayoutMode.List, false);
+                entry.SetFontSize((double)BoothScreens.GetScaledIconSize());
+                entry.SetForeColor(BoothScreens.bzh);
+                entry.SetPlacement((Diagram.GetWidth() - 300) / 2, (Diagram.GetHeight() - 225) / 2, 300, 225, 1, 0);
+                entry.SetPadding(4);
                 if (Category == StringResolver.LookupString(1204576325))
                 {
                     entry.ayg = false;
@@ -759,29 +785,29 @@ namespace Editor
                     entry.__ncaca44a98d9767ec0411d19c(false);
                     entry.__na3469fac6fdaadb9b442d2ef(false);
                 }
-                BoothScreens.bqw = false;
+                BoothScreens.IsDialogOpen = false;
                 AdvanceHistory();
                 NavigateTo(Category);
             }
         }
         private void OnAddCustomFieldClick(object sender, System.Windows.RoutedEventArgs e)
         {
-            if (BoothScreens.cbs(2, true, true))
+            if (BoothScreens.IsLicensedFor(2, true, true))
             {
-                BoothScreens.bqw = true;
-                DrawableElement element = this.CreateElement(LayoutMode.CustomField, false);
-                element.fnb((Diagram.__n90743fc47bd2acf9b6083d33() - 300) / 2, (Diagram.__nd8366d6e186023f0e056abec() - 225) / 2, 300, 225, 1, 0);
-                element.__nff659efcdf3079a89cbd6656(4);
-                BoothScreens.bqw = false;
+                BoothScreens.IsDialogOpen = true;
+                DrawableElement element = this.CreateElement(LayoutMode.Selector, false);
+                element.SetPlacement((Diagram.GetWidth() - 300) / 2, (Diagram.GetHeight() - 225) / 2, 300, 225, 1, 0);
+                element.SetPadding(4);
+                BoothScreens.IsDialogOpen = false;
                 AdvanceHistory();
                 NavigateTo(Category);
             }
         }
-        private bool VerifyCheckBox(System.Windows.Controls.CheckBox checkBox, int feature)
+        private bool ConfirmOption(System.Windows.Controls.CheckBox checkBox, int feature)
         {
             if (checkBox.IsChecked.Value)
             {
-                checkBox.IsChecked = new bool?(BoothScreens.cbs(feature, true, true));
+                checkBox.IsChecked = new bool?(BoothScreens.IsLicensedFor(feature, true, true));
             }
             return checkBox.IsChecked.Value;
         }

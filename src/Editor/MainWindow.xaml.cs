@@ -12,17 +12,17 @@ namespace Editor
         public VirtualKeyboard AddToolElement(double x, double y, double a, bool boolean)
         {
             VirtualKeyboard type = (VirtualKeyboard)this.CreateElement(LayoutMode.Keyboard, false);
-            type.Action = CommandId.ShowKeyboard;
+            type.CommandCode = CommandId.ShowKeyboard;
             type.SetPlacement(x, y, type.GetContentWidth(), type.GetContentHeight(), a, 0.0);
             if (boolean)
             {
-                type.FillColor(BoothScreens.KeyboardForeColor);
-                type.BackColor(BoothScreens.KeyboardBackColor);
+                type.SetForeColor(BoothScreens.KeyboardForeColor);
+                type.SetBackgroundColor(BoothScreens.KeyboardBackColor);
                 if (ChoiceForm.CurrentState == AppMode.Tablet)
                 {
-                    type.ShowBorder(false);
+                    type.SetShowBorder(false);
                     type.Highlighted = true;
-                    type.StrokeColor(BoothScreens.KeyboardForeColor);
+                    type.SetBorderColor(BoothScreens.KeyboardForeColor);
                 }
             }
             return type;
@@ -37,12 +37,12 @@ namespace Editor
 
         public InkAnnotationLayer AddLabelElement(double x, double y, double a, double b, bool boolean)
         {
-            InkAnnotationLayer numeric = (InkAnnotationLayer)this.CreateElement(LayoutMode.InkLayer, false);
+            InkAnnotationLayer numeric = (InkAnnotationLayer)this.CreateElement(LayoutMode.Ink, false);
             if (numeric != null)
             {
                 numeric.SetPlacement(x, y, a, b, 1.0, 0.0);
-                numeric.BackgroundEnabled(true);
-                numeric.BackColor(Colors.White);
+                numeric.SetFillEnabled(true);
+                numeric.SetBackgroundColor(Colors.White);
                 this.AnimateSelection((DrawableElement)numeric, boolean);
             }
             return numeric;
@@ -50,7 +50,7 @@ namespace Editor
 
         public LeftBoundedPanel AddLineElement(double x, double y, double a, double b)
         {
-            LeftBoundedPanel type = (LeftBoundedPanel)this.CreateElement(LayoutMode.Panel, false);
+            LeftBoundedPanel type = (LeftBoundedPanel)this.CreateElement(LayoutMode.BoundedPanel, false);
             type.ResetLayout();
             type.SetPlacement(x, y, a, b, 1.0, 0.0);
             return type;
@@ -58,7 +58,7 @@ namespace Editor
 
         public ArrowElement AddArrowElement(double x, double y, double a, double b)
         {
-            ArrowElement type = (ArrowElement)this.CreateElement(LayoutMode.Arrow, false);
+            ArrowElement type = (ArrowElement)this.CreateElement(LayoutMode.ArrowShape, false);
             type.ResetLayout();
             type.SetPlacement(x, y, a, b, 1.0, 0.0);
             return type;
@@ -115,7 +115,7 @@ namespace Editor
         {
             Category = StringResolver.LookupString(1204576761);
             this.RefreshHandleVisibility();
-            ((DrawableElement)Diagram).ResetState();
+            ((DrawableElement)Diagram).Reset();
             if (boolean)
             {
                 this.SaveModeFile(string.Concat(BoothScreens.EventFolder, this.ResolveFileKey(Category), StringResolver.LookupString(1204582218)));
@@ -127,10 +127,10 @@ namespace Editor
 
         private void FlashSurface()
         {
-            HeaderBanner.BackgroundEnabled(true);
-            HeaderBanner.BackColor(Colors.White);
+            HeaderBanner.SetFillEnabled(true);
+            HeaderBanner.SetBackgroundColor(Colors.White);
             HeaderBanner.Opacity = 0.6;
-            HeaderBanner.SetPlacement(0.0, 0.0, ((DrawableElement)Diagram).ResetState(), ((DrawableElement)Diagram).GetFrameHeight(), 1.0, 0.0);
+            HeaderBanner.SetPlacement(0.0, 0.0, ((DrawableElement)Diagram).GetWidth(), ((DrawableElement)Diagram).GetHeight(), 1.0, 0.0);
             ElementExtensions.SetZIndex(HeaderBanner, 10000);
             ElementExtensions.Show(HeaderBanner);
         }
@@ -157,7 +157,7 @@ namespace Editor
         public void InitializeSurface()
         {
             Diagram = new VideoViewport(this.BackgroundVideo);
-            Diagram.Overlay.AddLoadedHandler(new EventHandler(this.ApplyModeRestrictions));
+            Diagram.Overlay.AddPlaybackEnded(new EventHandler(this.ApplyModeRestrictions));
             Diagram.Playback.AddStateChangedHandler(new EventHandler(this.OnSurfaceStateChanged));
             this.ContentCanvas.Children.Add(Diagram);
             this.ContentCanvas.Children.Add(guideRect);
@@ -174,7 +174,7 @@ namespace Editor
 
         private void OnSurfaceStateChanged(object sender, EventArgs e)
         {
-            if (!BoothScreens.IsEditing && Diagram.GetFitMode() == ViewState.Finished)
+            if (!BoothScreens.IsEditing && Diagram.GetViewState() == ViewState.Finished)
             {
                 this.ResumeKeyedDrag();
                 this.OnAdvanceTick(null, null);
@@ -258,7 +258,7 @@ namespace Editor
         {
             if (markerActive)
             {
-                ((DrawableElement)activeMarker).Deactivate();
+                ((DrawableElement)activeMarker).Release();
                 markerActive = false;
             }
         }
@@ -282,7 +282,7 @@ namespace Editor
                 this.RefreshHandleVisibility();
                 if (y.RightButton == MouseButtonState.Pressed)
                 {
-                    if (this.FirstList.SelectedIndex != -1 && Board.Items.Count > 0)
+                    if (this.FirstList.SelectedIndex != -1 && Board.Entries.Count > 0)
                     {
                         holdTimer.Start();
                     }
@@ -466,8 +466,8 @@ namespace Editor
             }
             if (!BoothScreens.IsEditing && BoothScreens.SessionState > 3 && !suppressPopup)
             {
-                HoveredItem = Diagram.CurrentKind;
-                TargetName = Diagram.CurrentTarget;
+                HoveredItem = Diagram.Kind;
+                TargetName = Diagram.Target;
                 this.HandleCommand(true);
             }
         }
@@ -530,7 +530,7 @@ namespace Editor
             this.SaveModeFile(boolean);
             this.SaveStepCounter();
             IsDragged = false;
-            BoothScreens.ShowCopiesScreen(true);
+            BoothScreens.screensChanged = true;
             this.ShowFallbackPage();
         }
 
@@ -586,7 +586,7 @@ namespace Editor
                 ElementExtensions.Hide(rulerControl);
             }
             ElementVisibility.ShowIfVisible(this.FramePanel, true);
-            this.ResizeFrame(BoothScreens.ScreenWidth - this.FramePanel.Width, BoothScreens.ScreenHeight - this.FramePanel.Height);
+            this.ResizeFrame(BoothScreens.screenWidth - this.FramePanel.Width, BoothScreens.screenHeight - this.FramePanel.Height);
             if (ActionBar == null)
             {
                 ActionBar = new NoteEditor(this.DragArea);

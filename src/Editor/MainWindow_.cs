@@ -56,56 +56,56 @@ namespace Editor
 			}
 			else if (DisplayTarget.Current.Columns == 3)
 			{
-				BoothScreens.cbs(imagePath, DestinationPath, true);
+				BoothScreens.CopyFile(imagePath, DestinationPath, true);
 			}
 			else
 			{
-				SaveImage(DestinationPath, (BitmapSource)(object)ImageLoader.lfo(imagePath));
+				SaveImage(DestinationPath, (BitmapSource)(object)ImageLoader.LoadImage(imagePath));
 			}
-			LogEntry(OutputPrefix + BoothScreens.llt());
+			LogEntry(OutputPrefix + BoothScreens.GetPhotoExtension());
 			BoothScreens.btb++;
 			CurrentPage++;
 			if (DestinationPath != SourcePath)
 			{
-				BoothScreens.cbs(DestinationPath, SourcePath, true);
+				BoothScreens.CopyFile(DestinationPath, SourcePath, true);
 				File.Delete(DestinationPath);
 			}
 			LastFile = SourcePath;
 			if (BoothScreens.brh && BoothScreens.brg.Count > 0 && ((GetPageIndex() == 0 && BoothScreens.bri == 0) || (GetPageIndex() == BoothScreens.byi - 1 && BoothScreens.bri == 1)))
 			{
-				BoothScreens.cbs(BoothScreens.brg[BoothScreens.RandomBelow(BoothScreens.brg.Count)], LastFile, true);
+				BoothScreens.CopyFile(BoothScreens.brg[BoothScreens.RandomBelow(BoothScreens.brg.Count)], LastFile, true);
 			}
-			if (BoothScreens.btx > 0)
+			if (BoothScreens.FlagMode > 0)
 			{
 				BoothScreens.DeleteTempFiles();
-				File.Copy(SourcePath, BoothScreens.bpk + StringResolver.LookupString(1204580435) + 0.ToString() + Path.GetExtension(SourcePath), true);
+				File.Copy(SourcePath, BoothScreens.TempFolder + StringResolver.LookupString(1204580435) + 0.ToString() + Path.GetExtension(SourcePath), true);
 			}
-			ArchivePath = BoothScreens.bpk + StringResolver.LookupString(1204582317) + Path.GetExtension(LastFile);
-			ThumbnailPath = BoothScreens.bpk + StringResolver.LookupString(1204582327) + Path.GetExtension(LastFile);
-			File.Copy(LastFile, BoothScreens.bpk + StringResolver.LookupString(1204580657), true);
+			ArchivePath = BoothScreens.TempFolder + StringResolver.LookupString(1204582317) + Path.GetExtension(LastFile);
+			ThumbnailPath = BoothScreens.TempFolder + StringResolver.LookupString(1204582327) + Path.GetExtension(LastFile);
+			File.Copy(LastFile, BoothScreens.TempFolder + StringResolver.LookupString(1204580657), true);
 			SaveBackup();
 			RefreshHotspots();
-			BoothScreens.bls.jxp(StringResolver.LookupString(1204577958));
-			BoothScreens.blt.jxp(StringResolver.LookupString(1204578046));
-			BoothScreens.blu.jxp(StringResolver.LookupString(1204577818));
+			BoothScreens.MonitorOne.Begin(StringResolver.LookupString(1204577958));
+			BoothScreens.MonitorTwo.Begin(StringResolver.LookupString(1204578046));
+			BoothScreens.MonitorThree.Begin(StringResolver.LookupString(1204577818));
 			IsHidden = false;
 		}
 
 		private void SaveBackup()
 		{
 			File.Copy(LastFile, ArchivePath, true);
-			if (BoothScreens.btx > 0)
+			if (BoothScreens.FlagMode > 0)
 			{
 				File.Copy(LastFile, ThumbnailPath, true);
 			}
 			BoothScreens.bng[GetPageIndex()] = SourcePath;
-			BoothScreens.bnh[GetPageIndex()] = BoothScreens.bmh + StringResolver.LookupString(1204582274) + GetPageIndex() + StringResolver.LookupString(1204564247);
+			BoothScreens.bnh[GetPageIndex()] = BoothScreens.DataFolder + StringResolver.LookupString(1204582274) + GetPageIndex() + StringResolver.LookupString(1204564247);
 			WriteThumbnail(SourcePath, GetPageIndex());
 		}
 
 		public void RunProcess(string command, bool maximized, bool hidden)
 		{
-			if (!BoothScreens.cbs(3, true, true))
+			if (!BoothScreens.IsLicensedFor(3, true, true))
 			{
 				return;
 			}
@@ -171,7 +171,7 @@ namespace Editor
 			}
 			catch (Exception ex)
 			{
-				BoothScreens.cbs(4, 0, ex.Message + StringResolver.LookupString(1204582977) + fileName);
+				BoothScreens.WriteLog(4, 0, ex.Message + StringResolver.LookupString(1204582977) + fileName);
 			}
 		}
 
@@ -184,9 +184,9 @@ namespace Editor
 			}
 			StepIndex = 0;
 			CaptureAndSave();
-			BoothScreens.bls.jxp(StringResolver.LookupString(1204578126));
-			BoothScreens.blt.jxp(StringResolver.LookupString(1204578020));
-			BoothScreens.blu.jxp(StringResolver.LookupString(1204577792));
+			BoothScreens.MonitorOne.Begin(StringResolver.LookupString(1204578126));
+			BoothScreens.MonitorTwo.Begin(StringResolver.LookupString(1204578020));
+			BoothScreens.MonitorThree.Begin(StringResolver.LookupString(1204577792));
 			if (CaptureSettings.ClearOnStart)
 			{
 				DisplayTarget.Extra.ApplyText(string.Empty, false);
@@ -197,7 +197,7 @@ namespace Editor
 			}
 			else
 			{
-				DisplayTarget.Current.ApplyText(PendingFile, CurrentKind == MediaKind.Karaoke && DisplayTarget.Options.fgt);
+				DisplayTarget.Current.ApplyText(PendingFile, CurrentKind == MediaKind.Karaoke && DisplayTarget.Options.IsMuted);
 			}
 		}
 
@@ -276,12 +276,12 @@ namespace Editor
 			}
 			ImageBrush rotateBrush = new ImageBrush
 			{
-				ImageSource = ImageLoader.aaq(BoothScreens.bmi + StringResolver.LookupString(1204582192), 0)
+				ImageSource = ImageLoader.LoadImage(BoothScreens.AppFolder + StringResolver.LookupString(1204582192), 0)
 			};
 			RotateHandle.Fill = rotateBrush;
 			ImageBrush resizeBrush = new ImageBrush
 			{
-				ImageSource = ImageLoader.aaq(BoothScreens.bmi + StringResolver.LookupString(1204582145), 0)
+				ImageSource = ImageLoader.LoadImage(BoothScreens.AppFolder + StringResolver.LookupString(1204582145), 0)
 			};
 			Handles[4].Fill = resizeBrush;
 		}
@@ -321,7 +321,7 @@ namespace Editor
 				OverlayCanvas = new Canvas();
 				RotateHandle = new Ellipse();
 				StyleHandle(RotateHandle);
-				RotateHandle.Cursor = new System.Windows.Input.Cursor(BoothScreens.bmi + StringResolver.LookupString(1204582160));
+				RotateHandle.Cursor = new System.Windows.Input.Cursor(BoothScreens.AppFolder + StringResolver.LookupString(1204582160));
 				for (int i = 0; i < 8; i++)
 				{
 					Handles[i] = new Rectangle();
@@ -348,8 +348,8 @@ namespace Editor
 
 		private void UpdateCenter()
 		{
-			CenterX = SelectedItem.fko.X + SelectedBox.Width / 2.0;
-			CenterY = SelectedItem.fko.Y + SelectedBox.Height / 2.0;
+			CenterX = SelectedItem.Left + SelectedBox.Width / 2.0;
+			CenterY = SelectedItem.Top + SelectedBox.Height / 2.0;
 		}
 
 		private void OnHandleMouseDown(object sender, MouseButtonEventArgs e)
@@ -368,12 +368,12 @@ namespace Editor
 			}
 			RotateHandle.Opacity = 0.0;
 			Board.jtd();
-			StartAngle = SelectedItem.fkq.Angle;
+			StartAngle = SelectedItem.GetAngle();
 		}
 
 		private void SetRotateCursor(FrameworkElement element)
 		{
-			double angle = SelectedItem.fkq.Angle;
+			double angle = SelectedItem.GetAngle();
 			if (angle < 25.0)
 			{
 				element.Cursor = System.Windows.Input.Cursors.SizeWE;
@@ -414,7 +414,7 @@ namespace Editor
 
 		private void SetResizeCursorNs(FrameworkElement element)
 		{
-			double angle = SelectedItem.fkq.Angle;
+			double angle = SelectedItem.GetAngle();
 			if (angle < 25.0)
 			{
 				element.Cursor = System.Windows.Input.Cursors.SizeNS;
@@ -455,7 +455,7 @@ namespace Editor
 
 		private void SetResizeCursorNwse(FrameworkElement element)
 		{
-			double angle = SelectedItem.fkq.Angle;
+			double angle = SelectedItem.GetAngle();
 			if (angle < 25.0)
 			{
 				element.Cursor = System.Windows.Input.Cursors.SizeNWSE;
@@ -496,7 +496,7 @@ namespace Editor
 
 		private void SetResizeCursorNesw(FrameworkElement element)
 		{
-			double angle = SelectedItem.fkq.Angle;
+			double angle = SelectedItem.GetAngle();
 			if (angle < 25.0)
 			{
 				element.Cursor = System.Windows.Input.Cursors.SizeNESW;
@@ -549,7 +549,7 @@ namespace Editor
 			LastPointerX = pointerX;
 			ElementTop += deltaY;
 			LastPointerY = pointerY;
-			Point delta = ImageLoader.aaq(deltaX, deltaY, 0.0, 0.0, 0.0 - StartAngle);
+			Point delta = ImageLoader.RotatePoint(deltaX, deltaY, 0.0, 0.0, 0.0 - StartAngle);
 			IsDragged = true;
 			if (ActiveHandle == RotateHandle)
 			{
@@ -563,7 +563,7 @@ namespace Editor
 				if (ImageLoader.aar())
 				{
 					Board.jsq((0.0 - delta.X) * 2.0, (0.0 - delta.Y) * 2.0, 2, false);
-					Board.jsq(delta.X, delta.Y, true);
+					Board.MoveSelection(delta.X, delta.Y, true);
 				}
 				else
 				{
@@ -575,7 +575,7 @@ namespace Editor
 				if (ImageLoader.aar())
 				{
 					Board.jsq(0.0, (0.0 - delta.Y) * 2.0, 2, false);
-					Board.jsq(0.0, delta.Y, true);
+					Board.MoveSelection(0.0, delta.Y, true);
 				}
 				else
 				{
@@ -587,7 +587,7 @@ namespace Editor
 				if (ImageLoader.aar())
 				{
 					Board.jsq(delta.X * 2.0, (0.0 - delta.Y) * 2.0, 3, false);
-					Board.jsq(0.0 - delta.X, delta.Y, true);
+					Board.MoveSelection(0.0 - delta.X, delta.Y, true);
 				}
 				else
 				{
@@ -599,7 +599,7 @@ namespace Editor
 				if (ImageLoader.aar())
 				{
 					Board.jsq(delta.X * 2.0, 0.0, 0, false);
-					Board.jsq(0.0 - delta.X, 0.0, true);
+					Board.MoveSelection(0.0 - delta.X, 0.0, true);
 				}
 				else
 				{
@@ -611,7 +611,7 @@ namespace Editor
 				if (ImageLoader.aar())
 				{
 					Board.jsq(delta.X * 2.0, delta.Y * 2.0, 0, false);
-					Board.jsq(0.0 - delta.X, 0.0 - delta.Y, true);
+					Board.MoveSelection(0.0 - delta.X, 0.0 - delta.Y, true);
 				}
 				else
 				{
@@ -623,7 +623,7 @@ namespace Editor
 				if (ImageLoader.aar())
 				{
 					Board.jsq(0.0, delta.Y * 2.0, 0, false);
-					Board.jsq(0.0, 0.0 - delta.Y, true);
+					Board.MoveSelection(0.0, 0.0 - delta.Y, true);
 				}
 				else
 				{
@@ -635,7 +635,7 @@ namespace Editor
 				if (ImageLoader.aar())
 				{
 					Board.jsq((0.0 - delta.X) * 2.0, delta.Y * 2.0, 1, false);
-					Board.jsq(delta.X, 0.0 - delta.Y, true);
+					Board.MoveSelection(delta.X, 0.0 - delta.Y, true);
 				}
 				else
 				{
@@ -647,7 +647,7 @@ namespace Editor
 				if (ImageLoader.aar())
 				{
 					Board.jsq((0.0 - delta.X) * 2.0, 0.0, 2, false);
-					Board.jsq(delta.X, 0.0, true);
+					Board.MoveSelection(delta.X, 0.0, true);
 				}
 				else
 				{
@@ -668,39 +668,39 @@ namespace Editor
 
 		private void PositionHandles()
 		{
-			if (Board.jey.Contains(SelectedItem) || !BoothScreens.bqz)
+			if (Board.Selection.Contains(SelectedItem) || !BoothScreens.bqz)
 			{
 				UpdateCenter();
 				LayoutHandles();
 				double offset = HandleSize / 2 / BoothScreens.bme * BoothScreens.cbc;
 				if (BoothScreens.bqz)
 				{
-					Point position = ImageLoader.aaq(CenterX - SelectedBox.Width * SelectedItem.__ncaca44a98d9767ec0411d19c() / 2.0 - offset, CenterY - SelectedBox.Height * SelectedItem.__ncaca44a98d9767ec0411d19c() / 2.0 - offset, CenterX, CenterY, SelectedItem.fkq.Angle);
+					Point position = ImageLoader.RotatePoint(CenterX - SelectedBox.Width * SelectedItem.GetScale() / 2.0 - offset, CenterY - SelectedBox.Height * SelectedItem.GetScale() / 2.0 - offset, CenterX, CenterY, SelectedItem.GetAngle());
 					ElementExtensions.SetPosition(Handles[0], position.X - offset, position.Y - offset);
 					ElementExtensions.Show(Handles[0]);
-					position = ImageLoader.aaq(CenterX + offset * 3.0, CenterY - SelectedBox.Height * SelectedItem.__ncaca44a98d9767ec0411d19c() / 2.0 - offset, CenterX, CenterY, SelectedItem.fkq.Angle);
+					position = ImageLoader.RotatePoint(CenterX + offset * 3.0, CenterY - SelectedBox.Height * SelectedItem.GetScale() / 2.0 - offset, CenterX, CenterY, SelectedItem.GetAngle());
 					ElementExtensions.SetPosition(Handles[1], position.X - offset, position.Y - offset);
 					ElementExtensions.Show(Handles[1]);
-					position = ImageLoader.aaq(CenterX + SelectedBox.Width * SelectedItem.__ncaca44a98d9767ec0411d19c() / 2.0 + offset, CenterY - SelectedBox.Height * SelectedItem.__ncaca44a98d9767ec0411d19c() / 2.0 - offset, CenterX, CenterY, SelectedItem.fkq.Angle);
+					position = ImageLoader.RotatePoint(CenterX + SelectedBox.Width * SelectedItem.GetScale() / 2.0 + offset, CenterY - SelectedBox.Height * SelectedItem.GetScale() / 2.0 - offset, CenterX, CenterY, SelectedItem.GetAngle());
 					ElementExtensions.SetPosition(Handles[2], position.X - offset, position.Y - offset);
 					ElementExtensions.Show(Handles[2]);
-					position = ImageLoader.aaq(CenterX + SelectedBox.Width * SelectedItem.__ncaca44a98d9767ec0411d19c() / 2.0 + offset, CenterY + offset, CenterX, CenterY, SelectedItem.fkq.Angle);
+					position = ImageLoader.RotatePoint(CenterX + SelectedBox.Width * SelectedItem.GetScale() / 2.0 + offset, CenterY + offset, CenterX, CenterY, SelectedItem.GetAngle());
 					ElementExtensions.SetPosition(Handles[3], position.X - offset, position.Y - offset);
 					ElementExtensions.Show(Handles[3]);
-					position = ImageLoader.aaq(CenterX, CenterY + SelectedBox.Height * SelectedItem.__ncaca44a98d9767ec0411d19c() / 2.0 + offset, CenterX, CenterY, SelectedItem.fkq.Angle);
+					position = ImageLoader.RotatePoint(CenterX, CenterY + SelectedBox.Height * SelectedItem.GetScale() / 2.0 + offset, CenterX, CenterY, SelectedItem.GetAngle());
 					ElementExtensions.SetPosition(Handles[5], position.X - offset, position.Y - offset);
 					ElementExtensions.Show(Handles[5]);
-					position = ImageLoader.aaq(CenterX - SelectedBox.Width * SelectedItem.__ncaca44a98d9767ec0411d19c() / 2.0 - offset, CenterY + SelectedBox.Height * SelectedItem.__ncaca44a98d9767ec0411d19c() / 2.0 + offset, CenterX, CenterY, SelectedItem.fkq.Angle);
+					position = ImageLoader.RotatePoint(CenterX - SelectedBox.Width * SelectedItem.GetScale() / 2.0 - offset, CenterY + SelectedBox.Height * SelectedItem.GetScale() / 2.0 + offset, CenterX, CenterY, SelectedItem.GetAngle());
 					ElementExtensions.SetPosition(Handles[6], position.X - offset, position.Y - offset);
 					ElementExtensions.Show(Handles[6]);
-					position = ImageLoader.aaq(CenterX - SelectedBox.Width * SelectedItem.__ncaca44a98d9767ec0411d19c() / 2.0 - offset, CenterY + offset, CenterX, CenterY, SelectedItem.fkq.Angle);
+					position = ImageLoader.RotatePoint(CenterX - SelectedBox.Width * SelectedItem.GetScale() / 2.0 - offset, CenterY + offset, CenterX, CenterY, SelectedItem.GetAngle());
 					ElementExtensions.SetPosition(Handles[7], position.X - offset, position.Y - offset);
 					ElementExtensions.Show(Handles[7]);
 				}
-				Point point = ImageLoader.aaq(CenterX + SelectedBox.Width * SelectedItem.__ncaca44a98d9767ec0411d19c() / 2.0 + offset, CenterY + SelectedBox.Height * SelectedItem.__ncaca44a98d9767ec0411d19c() / 2.0 + offset, CenterX, CenterY, SelectedItem.fkq.Angle);
+				Point point = ImageLoader.RotatePoint(CenterX + SelectedBox.Width * SelectedItem.GetScale() / 2.0 + offset, CenterY + SelectedBox.Height * SelectedItem.GetScale() / 2.0 + offset, CenterX, CenterY, SelectedItem.GetAngle());
 				ElementExtensions.SetPosition(Handles[4], point.X - offset, point.Y - offset);
 				ElementExtensions.Show(Handles[4]);
-				point = ImageLoader.aaq(CenterX, CenterY - SelectedBox.Height * SelectedItem.__ncaca44a98d9767ec0411d19c() / 2.0 - offset, CenterX, CenterY, SelectedItem.fkq.Angle);
+				point = ImageLoader.RotatePoint(CenterX, CenterY - SelectedBox.Height * SelectedItem.GetScale() / 2.0 - offset, CenterX, CenterY, SelectedItem.GetAngle());
 				ElementExtensions.SetPosition(RotateHandle, point.X - offset, point.Y - offset);
 				ElementExtensions.Show(RotateHandle);
 				SetResizeCursorNwse(Handles[0]);
@@ -728,16 +728,16 @@ namespace Editor
 			}
 			if (BoothScreens.bqz)
 			{
-				Board.jtc();
+				Board.Redraw();
 			}
 		}
 
 		public void AddLabel()
 		{
 			DrawableElement element = CreateElement((LayoutMode)12, false);
-			element.fnb(0.0, 0.0, 80.0, 60.0, 1.0, 0.0);
-			element.__nc14660d64d4c503106be5868(BoothScreens.bqh + StringResolver.LookupString(1204582241));
-			element.fks = (CommandId)300;
+			element.SetPlacement(0.0, 0.0, 80.0, 60.0, 1.0, 0.0);
+			element.SetFilePath(BoothScreens.bqh + StringResolver.LookupString(1204582241));
+			element.CommandCode = (CommandId)300;
 		}
 
 		private void AnimateSelection(DrawableElement element, bool highlighted)
@@ -748,17 +748,17 @@ namespace Editor
 				element.Top -= 5.0;
 				element.Width += 10.0;
 				element.Height += 10.0;
-				element.__n90743fc47bd2acf9b6083d33(true);
-				element.__nd1875c54ef3415d26aa983bb(5.0);
-				element.__na610d280d969361a65018b57(10.0);
-				element.__nd1875c54ef3415d26aa983bb(0);
-				element.__n7f8079d0be91c11296a419de(BoothScreens.bzh);
+				element.SetShadow(true);
+				element.SetShadowDistance(5.0);
+				element.SetShadowBlur(10.0);
+				element.SetShadowDepth(0);
+				element.SetShadowColor(BoothScreens.bzh);
 			}
 			else
 			{
-				element.__n90743fc47bd2acf9b6083d33(false);
-				element.__nd1875c54ef3415d26aa983bb(0.0);
-				element.__na610d280d969361a65018b57(0.0);
+				element.SetShadow(false);
+				element.SetShadowDistance(0.0);
+				element.SetShadowBlur(0.0);
 			}
 		}
 
@@ -767,10 +767,10 @@ namespace Editor
 			ZoomableImage panel = (ZoomableImage)CreateElement((LayoutMode)9, false);
 			if (panel != null)
 			{
-				panel.fnb(left, top, width, height, 1.0, 0.0);
-				panel.fks = command;
+				panel.SetPlacement(left, top, width, height, 1.0, 0.0);
+				panel.CommandCode = command;
 				panel.SetFlipHorizontal(flipped);
-				panel.__ndecb4bc2df14494bb4f40fcd(false);
+				panel.SetFlipVertical(false);
 				AnimateSelection(panel, highlighted);
 			}
 			return panel;
@@ -781,9 +781,9 @@ namespace Editor
 			ClockWindow clock = (ClockWindow)CreateElement((LayoutMode)16, false);
 			if (clock != null)
 			{
-				clock.fnb(left, top, width, height, 1.0, 0.0);
-				clock.fks = command;
-				clock.__neb49aa172805841027d04421(BoothScreens.bzh);
+				clock.SetPlacement(left, top, width, height, 1.0, 0.0);
+				clock.CommandCode = command;
+				clock.SetForeColor(BoothScreens.bzh);
 				ElementExtensions.DimAndDisable(CloseButton);
 				ElementExtensions.DimAndDisable(ConfirmButton3);
 			}
@@ -795,9 +795,9 @@ namespace Editor
 			MediaPreviewControl preview = (MediaPreviewControl)CreateElement((LayoutMode)6, false);
 			if (preview != null)
 			{
-				preview.fnb(left, top, width, height, 1.0, 0.0);
-				preview.fks = command;
-				preview.TryLoadSource(StringResolver.LookupString(1204582258), source);
+				preview.SetPlacement(left, top, width, height, 1.0, 0.0);
+				preview.CommandCode = command;
+				preview.SetProperty(StringResolver.LookupString(1204582258), source);
 				AnimateSelection(preview, highlighted);
 			}
 			return preview;
@@ -808,16 +808,16 @@ namespace Editor
 			Arrow2 arrow = (Arrow2)CreateElement((LayoutMode)8, false);
 			if (arrow != null)
 			{
-				arrow.fks = command;
-				arrow.fnb(left, top, width, height, 1.0, 0.0);
+				arrow.CommandCode = command;
+				arrow.SetPlacement(left, top, width, height, 1.0, 0.0);
 				arrow.__n7f8079d0be91c11296a419de(style);
-				arrow.__neb49aa172805841027d04421(BoothScreens.bzj);
-				arrow.__n9effd7ac62987af3ee3be4cd(size);
-				arrow.__neb49aa172805841027d04421(BoothScreens.bzh);
+				arrow.SetFontFamily(BoothScreens.bzj);
+				arrow.SetFontSize(size);
+				arrow.SetForeColor(BoothScreens.bzh);
 				if (BoothScreens.bzl)
 				{
-					arrow.__n12c59571aed21a1d1b5c818c(45.0);
-					arrow.__nb8b0659c6039b7cf6dd76d58(true);
+					arrow.SetGlowOpacity(45.0);
+					arrow.SetGlow(true);
 				}
 			}
 			return arrow;
@@ -828,8 +828,8 @@ namespace Editor
 			BrowserPanel browser = (BrowserPanel)CreateElement((LayoutMode)19, false);
 			if (browser != null)
 			{
-				browser.fks = command;
-				browser.fnb(left, top, width, height, 1.0, 0.0);
+				browser.CommandCode = command;
+				browser.SetPlacement(left, top, width, height, 1.0, 0.0);
 				browser.NavigateToLocalPage();
 			}
 			return browser;
@@ -838,9 +838,9 @@ namespace Editor
 		public ListBox2 AddListBox(List<string> items, double left, double top, double width, double height, bool scrollable, int columns, double spacing, double offset)
 		{
 			ListBox2 list = (ListBox2)CreateElement((LayoutMode)15, false);
-			list.fnb(left, top, width, height, 1.0, 0.0);
-			list.hch = false;
-			list.ayc = 1;
+			list.SetPlacement(left, top, width, height, 1.0, 0.0);
+			list.SetVisibleOnStart(true);
+			list.EntryType = 1;
 			list.__nd8f83c7f9129a99c2d04649d(false);
 			list.ayh = scrollable;
 			list.ayg = false;
@@ -852,7 +852,7 @@ namespace Editor
 			}
 			list.ayo(items);
 			list.__n7a44e8875c3e56e82e152941(spacing);
-			list.__nff659efcdf3079a89cbd6656(offset);
+			list.SetPadding(offset);
 			list.__ne6e032552aea7660accacc26(columns);
 			list.__nd8366d6e186023f0e056abec(0.8);
 			list.__n88ef4f2d5f13b57813a9d25c(19);
@@ -865,24 +865,24 @@ namespace Editor
 			ButtonItem button = (ButtonItem)CreateElement((LayoutMode)1, false);
 			if (button != null)
 			{
-				button.fks = command;
-				button.hch = hidden;
-				button.fiv = kind;
-				button.gei = index;
-				button.gej = enabled;
-				button.fnb(left, top, width, height, 1.0, 0.0);
-				button.__neb49aa172805841027d04421(BoothScreens.bzj);
-				button.__n9effd7ac62987af3ee3be4cd((fontSize != 0.0) ? fontSize : ((double)BoothScreens.brl));
-				button.__n90743fc47bd2acf9b6083d33(alignment);
+				button.CommandCode = command;
+				button.SetVisibleOnStart(!hidden);
+				button.Kind = kind;
+				button.TextIndex = index;
+				button.UsesSecondarySet = enabled;
+				button.SetPlacement(left, top, width, height, 1.0, 0.0);
+				button.SetFontFamily(BoothScreens.bzj);
+				button.SetFontSize((fontSize != 0.0) ? fontSize : ((double)BoothScreens.brl));
+				button.SetTextAlignment(alignment);
 				button.SetForeColor(BoothScreens.bzh);
 				if (index < 0)
 				{
-					button.__n12c59571aed21a1d1b5c818c(caption);
+					button.SetText(caption);
 				}
 				if (BoothScreens.bzl)
 				{
-					button.__n12c59571aed21a1d1b5c818c(45.0);
-					button.__nb8b0659c6039b7cf6dd76d58(true);
+					button.SetGlowOpacity(45.0);
+					button.SetGlow(true);
 				}
 				if (kind == MediaKind.OK)
 				{
@@ -897,10 +897,10 @@ namespace Editor
 			BannerItem banner = (BannerItem)CreateElement((LayoutMode)4, false);
 			if (banner != null)
 			{
-				banner.fnb(left, top, width, height, 1.0, 0.0);
-				banner.fks = command;
-				banner.fkd = index;
-				banner.__nc14660d64d4c503106be5868(path);
+				banner.SetPlacement(left, top, width, height, 1.0, 0.0);
+				banner.CommandCode = command;
+				banner.Slot = index;
+				banner.SetFilePath(path);
 				AnimateSelection(banner, highlighted);
 			}
 			return banner;
@@ -911,8 +911,8 @@ namespace Editor
 			ProgressBar2 bar = (ProgressBar2)CreateElement((LayoutMode)25, false);
 			if (bar != null)
 			{
-				bar.fnb(left, top, width, height, 1.0, 0.0);
-				bar.fks = command;
+				bar.SetPlacement(left, top, width, height, 1.0, 0.0);
+				bar.CommandCode = command;
 				AnimateSelection(bar, highlighted);
 			}
 			return bar;
@@ -921,42 +921,42 @@ namespace Editor
 		public GridThumbnailRenderer AddSticker(CommandId command, double left, double top, double width, double height)
 		{
 			GridThumbnailRenderer renderer = (GridThumbnailRenderer)CreateElement((LayoutMode)11, false);
-			renderer.lrs();
-			renderer.fnb(left, top, width, height, 1.0, 0.0);
-			renderer.fks = command;
+			renderer.ResetLayout();
+			renderer.SetPlacement(left, top, width, height, 1.0, 0.0);
+			renderer.CommandCode = command;
 			return renderer;
 		}
 
 		public PageImageGenerator AddGlyph(CommandId command, double left, double top, double width, double height)
 		{
 			PageImageGenerator generator = (PageImageGenerator)CreateElement((LayoutMode)21, false);
-			generator.lrs();
-			generator.fnb(left, top, width, height, 1.0, 0.0);
-			generator.fks = command;
+			generator.ResetLayout();
+			generator.SetPlacement(left, top, width, height, 1.0, 0.0);
+			generator.CommandCode = command;
 			return generator;
 		}
 
 		public CaptionItem AddHighlight(CommandId command, double left, double top, double width, double height)
 		{
 			CaptionItem caption = (CaptionItem)CreateElement((LayoutMode)17, false);
-			caption.lrs();
-			caption.__neb49aa172805841027d04421(BoothScreens.bzj);
+			caption.ResetLayout();
+			caption.SetFontFamily(BoothScreens.bzj);
 			Color color;
-			caption.fqi(color = BoothScreens.bzh);
-			caption.__neb49aa172805841027d04421(color);
-			caption.__na610d280d969361a65018b57(10.0);
-			caption.fnb(left, top, width, height, 1.0, 0.0);
-			caption.fks = command;
+			caption.SetSelectionColor(color = BoothScreens.bzh);
+			caption.SetForeColor(color);
+			caption.SetShadowBlur(10.0);
+			caption.SetPlacement(left, top, width, height, 1.0, 0.0);
+			caption.CommandCode = command;
 			return caption;
 		}
 
 		public ImageViewer AddDialogButton(CommandId command, string path, string stamp, MediaKind kind, double left, double top, double width, double height)
 		{
 			ImageViewer viewer = (ImageViewer)CreateElement((LayoutMode)0, false);
-			viewer.fks = command;
-			viewer.fnb(left, top, width, height, 1.0, 0.0);
-			viewer.FilePath(path);
-			viewer.fiv = kind;
+			viewer.CommandCode = command;
+			viewer.SetPlacement(left, top, width, height, 1.0, 0.0);
+			viewer.SetFilePath(path);
+			viewer.Kind = kind;
 			viewer.SetStamp(stamp);
 			if (kind == MediaKind.OK)
 			{
@@ -968,15 +968,15 @@ namespace Editor
 		public FocusableItem AddText(CommandId command, double left, double top, double width, double height, string text, int fontSize, int alignment, int index)
 		{
 			FocusableItem item = (FocusableItem)CreateElement((LayoutMode)2, false);
-			item.fks = command;
-			item.fnb(left, top, width, height, 1.0, 0.0);
-			item.__neb49aa172805841027d04421(text);
-			item.__n9effd7ac62987af3ee3be4cd((fontSize != 0) ? ((double)fontSize) : ((double)BoothScreens.brl));
-			item.__n90743fc47bd2acf9b6083d33(alignment);
-			item.__n12c59571aed21a1d1b5c818c(BoothScreens.bix);
-			item.__neb49aa172805841027d04421(Colors.Black);
-			item.__n8fede9b1a9307fdff30e1bd9(Colors.White);
-			item.__neb49aa172805841027d04421(true);
+			item.CommandCode = command;
+			item.SetPlacement(left, top, width, height, 1.0, 0.0);
+			item.SetFontFamily(text);
+			item.SetFontSize((fontSize != 0) ? ((double)fontSize) : ((double)BoothScreens.brl));
+			item.SetTextAlignment(alignment);
+			item.SetText(BoothScreens.bix);
+			item.SetForeColor(Colors.Black);
+			item.SetBackgroundColor(Colors.White);
+			item.SetBold(true);
 			item.aew(index);
 			item.aeu = false;
 			return item;

@@ -24,7 +24,7 @@ namespace Editor
       {
         state.Value = state.Source.Substring(index + key.Length);
 
-        state.Value = BoothScreens.lko(state.Value, state.Value.IndexOf(StringResolver.LookupString(1204576752)));
+        state.Value = BoothScreens.TakeLeft(state.Value, state.Value.IndexOf(StringResolver.LookupString(1204576752)));
         return true;
       }
       return false;
@@ -58,7 +58,7 @@ namespace Editor
 
     static double MeasureTextWidth(string text, System.Windows.Controls.ListBox listBox)
     {
-      var formattedText = new System.Windows.Media.FormattedText(text, System.Globalization.CultureInfo.CurrentUICulture, ImageLoader.lfp(), new System.Windows.Media.Typeface(listBox.FontFamily.ToString()), listBox.FontSize, null);
+      var formattedText = new System.Windows.Media.FormattedText(text, System.Globalization.CultureInfo.CurrentUICulture, ImageLoader.GetFlowDirection(), new System.Windows.Media.Typeface(listBox.FontFamily.ToString()), listBox.FontSize, null);
       return formattedText.Width;
     }
 
@@ -94,6 +94,12 @@ namespace Editor
     {
       public MainWindow Owner;
       public bool IsComplete;
+
+      // StartProcessing's worker: finish the capture (converting it when its source is ready).
+      public void Run()
+      {
+        Owner.SaveCapture(IsComplete, true);
+      }
     }
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
     struct ConfigParseState

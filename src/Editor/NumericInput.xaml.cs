@@ -64,17 +64,17 @@ namespace Editor
             {
                 this.ValueTextBox_LostFocus(null, null);
             }
-            BoothScreens.brn = true;
+            BoothScreens.IsTextEntryActive = true;
         }
 
         private void ValueTextBox_GotFocus(object sender, RoutedEventArgs e)
         {
-            BoothScreens.brn = true;
+            BoothScreens.IsTextEntryActive = true;
         }
 
         private void ValueTextBox_LostFocus(object sender, RoutedEventArgs e)
         {
-            BoothScreens.brn = false;
+            BoothScreens.IsTextEntryActive = false;
             this.value = ImageLoader.aaq(this.ValueTextBox, this.minimum, this.maximum);
             this.CommitText();
         }

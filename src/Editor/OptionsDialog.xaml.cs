@@ -107,20 +107,20 @@ namespace Editor
             previewWidth = width;
             previewHeight = height;
 
-            ColumnsSlider.jen(1, 10, 1, 0);
-            RowsSlider.jen(1, 10, 1, 0);
-            SpacingSlider.jen(0, 500, 1, 0);
-            MarginSlider.jen(0, 500, 1, 0);
+            ColumnsSlider.SetRange(1, 10, 1, 0);
+            RowsSlider.SetRange(1, 10, 1, 0);
+            SpacingSlider.SetRange(0, 500, 1, 0);
+            MarginSlider.SetRange(0, 500, 1, 0);
 
-            RowsSlider.jen(Rows);
-            ColumnsSlider.jen(Columns);
-            SpacingSlider.jen(Spacing);
-            MarginSlider.jen(Margin);
+            RowsSlider.SetNumber(Rows);
+            ColumnsSlider.SetNumber(Columns);
+            SpacingSlider.SetNumber(Spacing);
+            MarginSlider.SetNumber(Margin);
             ColumnMajorCheckBox.IsChecked = ColumnMajor;
             ModeComboBox.SelectedIndex = Mode;
             LayoutComboBox.SelectedIndex = Layout;
 
-            sampleImage = ImageLoader.lfo(BoothScreens.brz[DisplayTarget.Current.Index]);
+            sampleImage = ImageLoader.LoadImage(BoothScreens.brz[DisplayTarget.Current.Index]);
 
             RenderPreview();
             initializing = false;
@@ -144,7 +144,7 @@ namespace Editor
             Layout = savedLayout;
             Close();
         }
-        void OnRowsChanged(IRefreshable sender, double value, bool fromUser) {
+        void OnRowsChanged(IItemView sender, double value, bool fromUser) {
             if (!initializing) {
                 Rows = (int) value;
                 RenderPreview();
@@ -153,7 +153,7 @@ namespace Editor
         void OnHelpClick(object sender, RoutedEventArgs e) {
             BoothScreens.ShowHelpTopic(9011);
         }
-        void OnColumnsChanged(IRefreshable sender, double value, bool fromUser) {
+        void OnColumnsChanged(IItemView sender, double value, bool fromUser) {
             if (!initializing) {
                 Columns = (int) value;
                 RenderPreview();
@@ -183,13 +183,13 @@ namespace Editor
                 RenderPreview();
             }
         }
-        void OnSpacingChanged(IRefreshable sender, double value, bool fromUser) {
+        void OnSpacingChanged(IItemView sender, double value, bool fromUser) {
             if (!initializing) {
                 Spacing = (int) value;
                 RenderPreview();
             }
         }
-        void OnMarginChanged(IRefreshable sender, double value, bool fromUser) {
+        void OnMarginChanged(IItemView sender, double value, bool fromUser) {
             if (!initializing) {
                 Margin = (int) value;
                 RenderPreview();
@@ -227,7 +227,7 @@ namespace Editor
                 cellHeight /= 2;
                 break;
             }
-            BoothScreens.cbs(DisplayTarget.Current.GetSecondaryWidth(false, true), DisplayTarget.Current.GetSecondaryHeight(false, true), cellWidth, cellHeight, out double imageWidth, out double imageHeight);
+            BoothScreens.FitSize(DisplayTarget.Current.GetSecondaryWidth(false, true), DisplayTarget.Current.GetSecondaryHeight(false, true), cellWidth, cellHeight, out double imageWidth, out double imageHeight);
             double column, row;
             int index = 0, number = 0;
             if (Mode > 0) number = 1;
@@ -249,13 +249,13 @@ namespace Editor
         }
         void DrawCell(DrawingContext dc, double left, double top, double width, double height, int number) {
             dc.DrawImage(sampleImage, new Rect(left, top, width, height));
-            FormattedText formattedText = new FormattedText(number.ToString(), CultureInfo.CurrentUICulture, ImageLoader.lfp(),
+            FormattedText formattedText = new FormattedText(number.ToString(), CultureInfo.CurrentUICulture, ImageLoader.GetFlowDirection(),
                 new Typeface(new FontFamily(BoothScreens.bzj), FontStyles.Normal, FontWeights.Normal, FontStretches.Normal), 120, new SolidColorBrush(Colors.Black));
             dc.DrawRectangle(new SolidColorBrush(Colors.Yellow), null, new Rect(left + width / 2 - formattedText.Width / 2, top + height / 2 - formattedText.Height / 2, formattedText.Width, formattedText.Height));
             dc.DrawText(formattedText, new Point(left + width / 2 - formattedText.Width / 2, top + height / 2 - formattedText.Height / 2));
         }
         void DrawSingle(DrawingContext dc, double left, double top, double width, double height) {
-            BoothScreens.cbs(DisplayTarget.Current.GetSecondaryWidth(false, true), DisplayTarget.Current.GetSecondaryHeight(false, true), width, height, out double imageWidth, out double imageHeight);
+            BoothScreens.FitSize(DisplayTarget.Current.GetSecondaryWidth(false, true), DisplayTarget.Current.GetSecondaryHeight(false, true), width, height, out double imageWidth, out double imageHeight);
             DrawCell(dc, left + (width - imageWidth) / 2, top + (height - imageHeight) / 2, imageWidth, imageHeight, 1);
         }
         void RenderPreview() {

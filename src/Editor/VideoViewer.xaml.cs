@@ -28,23 +28,23 @@ namespace Editor
 
       Title = ThemeManager.GetLocalizedString(6070);
 
-      ThresholdSlider.jen(0.01, 1, 0.01, 2);
-      ToleranceSlider.jen(0, 1, 0.01, 2);
+      ThresholdSlider.SetRange(0.01, 1, 0.01, 2);
+      ToleranceSlider.SetRange(0, 1, 0.01, 2);
 
       videoFile = path;
       useSharedSettings = shared;
       LoadSettings(videoFile, useSharedSettings);
 
       UpdateSwatch();
-      ThresholdSlider.jen(ThresholdValue);
-      ToleranceSlider.jen(ToleranceValue);
+      ThresholdSlider.SetNumber(ThresholdValue);
+      ToleranceSlider.SetNumber(ToleranceValue);
 
       Player.LoadedBehavior = System.Windows.Controls.MediaState.Manual;
       Player.Source = new Uri(videoFile);
       Player.ScrubbingEnabled = true;
-      framePath = BoothScreens.bmh + StringResolver.LookupString(1204641565);
-      maskPath = BoothScreens.bmh + StringResolver.LookupString(1204641644);
-      SourceImage.Source = ImageLoader.lfo(BoothScreens.bmi + StringResolver.LookupString(1204641659));
+      framePath = BoothScreens.DataFolder + StringResolver.LookupString(1204641565);
+      maskPath = BoothScreens.DataFolder + StringResolver.LookupString(1204641644);
+      SourceImage.Source = ImageLoader.LoadImage(BoothScreens.AppFolder + StringResolver.LookupString(1204641659));
 
       ElementExtensions.Hide(PlayPauseButton);
 
@@ -60,7 +60,7 @@ namespace Editor
       var imageRipper = new MediaConverter();
       imageRipper.PrepareTileSheet(framePath, maskPath);
 
-      OverlayImage.Source = ImageLoader.lfo(maskPath);
+      OverlayImage.Source = ImageLoader.LoadImage(maskPath);
     }
 
     private void OnTimerTick(object sender, EventArgs e)
@@ -94,8 +94,8 @@ namespace Editor
         RgbValues[0] = Convert.ToByte(strings[1]);
         RgbValues[1] = Convert.ToByte(strings[2]);
         RgbValues[2] = Convert.ToByte(strings[3]);
-        ThresholdValue = BoothScreens.lmf(strings[4]);
-        ToleranceValue = BoothScreens.lmf(strings[5]);
+        ThresholdValue = BoothScreens.ParseDouble(strings[4]);
+        ToleranceValue = BoothScreens.ParseDouble(strings[5]);
       }
       else
       {
@@ -211,7 +211,15 @@ namespace Editor
       this._contentLoaded = true;
       Uri resourceLocater = new Uri(StringResolver.LookupString(1204641469), UriKind.Relative);
       System.Windows.Application.LoadComponent(this, resourceLocater);
+      ComponentLinker.Link(this, ConnectionNames);
     }
+
+    // Connection ids of VideoViewer.xaml (see ComponentLinker).
+    static readonly string[] ConnectionNames = new string[]
+    {
+      null, "RootCanvas", "ConfirmButton", "CancelButton", "Player", "PlayPauseButton", "StatusLabel", "ThresholdSlider",
+      "ThresholdLabel", "ToleranceSlider", "ColorSwatch", "SourceImage", "OverlayImage", "SeekBar"
+    };
 
     [System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
     [System.Diagnostics.DebuggerNonUserCode]
@@ -255,12 +263,14 @@ namespace Editor
         return;
       case 8:
         this.ThresholdSlider = (IItemView)target;
+        this.ThresholdSlider.ValueChanged += new IItemView.ValueChangedHandler(this.OnThresholdChanged);
         return;
       case 9:
         this.ThresholdLabel = (Label)target;
         return;
       case 10:
         this.ToleranceSlider = (IItemView)target;
+        this.ToleranceSlider.ValueChanged += new IItemView.ValueChangedHandler(this.OnToleranceChanged);
         return;
       case 11:
         this.ColorSwatch = (Label)target;

@@ -129,11 +129,11 @@ namespace Editor
                     {
                         StrokeRecorder.Pause();
                     }
-                    BoothScreens.commandHandler.HandleCommand(i);
+                    BoothScreens.commandHandler.SetAllItemsState(i);
                 }
                 ElementExtensions.SetPosition(PreviewCanvas, ElementExtensions.GetLeft(cells[SelectedIndex]), ElementExtensions.GetTop(cells[SelectedIndex]));
             }
-            BoothScreens.commandHandler.HandleCommand(50);
+            BoothScreens.commandHandler.SetAllItemsState(50);
         }
         private void Cell_MouseDown(object sender, MouseButtonEventArgs e)
         {
@@ -376,7 +376,16 @@ namespace Editor
             contentLoaded = true;
             var resourceLocater = new Uri(StringResolver.LookupString(1204583589), UriKind.Relative);
             Application.LoadComponent(this, resourceLocater);
+            ComponentLinker.Link(this, ConnectionNames);
         }
+        // Connection ids of ColorPicker.xaml (see ComponentLinker).
+        private static readonly string[] ConnectionNames = new string[]
+        {
+            "SwatchCanvas", "TopBarCanvas", "PrimaryPath", "PrimaryRect", "SideCanvas", "SecondaryRect", "SecondaryPath",
+            "SwatchRect8", "SwatchRect9", "SwatchRect10", "SwatchRect11", "SwatchRect12", "SwatchRect13", "SwatchRect14",
+            "SwatchRect15", "SliderRect4", "SliderRect5", "SliderRect6", "SliderRect7", "IconPathA", "IconPathB",
+            "PreviewCanvas", "SliderCanvas"
+        };
         [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode, EditorBrowsable(EditorBrowsableState.Never)]
         void IComponentConnector.Connect(int connectionId, object target)
         {
@@ -651,7 +660,7 @@ namespace Editor
                     {
                         i += BoothScreens.SecondaryTextOffset;
                     }
-                    if (GetText() == BoothScreens.GetDefaultText(i))
+                    if (GetText() == BoothScreens.GetText(i))
                     {
                         BoothScreens.TextOverrides[BoothScreens.FindTextOverride(i)].CustomText = string.Empty;
                     }
@@ -807,7 +816,14 @@ namespace Editor
             contentLoaded = true;
             var resourceLocater = new Uri(StringResolver.LookupString(1204640676), UriKind.Relative);
             Application.LoadComponent(this, resourceLocater);
+            ComponentLinker.Link(this, ConnectionNames);
         }
+        // Connection ids of NoteEditor.xaml (see ComponentLinker).
+        private static readonly string[] ConnectionNames = new string[]
+        {
+            null, "FrameCanvas", "TitleLabel", "EditorTextBox", "ResizeGrip", "StatusText", "HelpButton", "HideButton",
+            "ToolbarCanvas", "OpenFileButton", "ImportButton", "ApplyButton"
+        };
         [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode, EditorBrowsable(EditorBrowsableState.Never)]
         void IComponentConnector.Connect(int connectionId, object target)
         {

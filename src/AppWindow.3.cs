@@ -1,0 +1,508 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+
+// Event settings: the helpers that enable the controls a setting depends on, the licence gates, the section
+// labels at the left of the "Screens" page, and OK, which writes every setting the constructor loaded back to
+// BoothScreens, Editor.MainWindow, ImageAnimator, ReportMailer and RecordNavigator, then saves the event file.
+public sealed partial class AppWindow : Form
+{
+    private bool hfa;
+
+    private int tickCount;
+
+    private int savedLeft;
+
+    private LoadingForm progressWindow;
+
+    private ResultForm settingsForm;
+
+    private void OnWindowLoad(object sender, EventArgs e)
+    {
+        this.hzm(null, null);
+        this.hvn(this.rowLabels.Count > 0 ? this.rowLabels[0] : null, null);
+        this.UpdateControls();
+    }
+
+    // The section list at the left of the screens page follows the window's size
+    private void hzm(object sender, EventArgs e)
+    {
+        if (this.hfn == null || this.hkm == null)
+        {
+            return;
+        }
+        this.hkm.Width = Math.Max(100, this.hfn.ClientSize.Width - this.hkm.Left - 4);
+        this.hkm.Height = Math.Max(100, this.hfn.ClientSize.Height - this.hkm.Top - 4);
+    }
+
+    // A click on a section label shows its page
+    private void hvn(object sender, EventArgs e)
+    {
+        Label label = sender as Label;
+        if (label == null)
+        {
+            return;
+        }
+        this.hkm.SelectedIndex = (int)label.Tag;
+        for (int lup = 0; lup < this.rowLabels.Count; lup++)
+        {
+            this.rowLabels[lup].Font = new System.Drawing.Font(this.rowLabels[lup].Font, this.rowLabels[lup] == label ? System.Drawing.FontStyle.Bold : System.Drawing.FontStyle.Regular);
+        }
+    }
+
+    // The background video can be converted when it exists and no conversion runs
+    private bool CanStart()
+    {
+        if (BoothScreens.IsConverting)
+        {
+            return false;
+        }
+        if (!File.Exists(BoothScreens.SourceVideoPath))
+        {
+            Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(6065) + "\r\n" + BoothScreens.SourceVideoPath, false, true, false);
+            return false;
+        }
+        BoothScreens.IsConverting = true;
+        MediaConverter.IsCompleted = false;
+        MediaConverter.ProgressPercent = 0;
+        return true;
+    }
+
+    // A choice of a licence level: kept when the licence allows it, else the fallback choice is made
+    private bool ConfirmChoice(RadioButton choice, RadioButton fallback, int level)
+    {
+        if (!choice.Checked)
+        {
+            return false;
+        }
+        if (!this.hfa || BoothScreens.IsLicensedFor(level, true, true))
+        {
+            return true;
+        }
+        fallback.Checked = true;
+        return false;
+    }
+
+    private bool ConfirmChoice(CheckBox box, int level)
+    {
+        if (!box.Checked)
+        {
+            return false;
+        }
+        if (!this.hfa || BoothScreens.IsLicensedFor(level, true, true))
+        {
+            return true;
+        }
+        box.Checked = false;
+        return false;
+    }
+
+    private void OnLevelTwoChanged(object sender, EventArgs e)
+    {
+        this.ConfirmOption(sender, 2);
+    }
+
+    private void OnLevelThreeChanged(object sender, EventArgs e)
+    {
+        this.ConfirmOption(sender, 3);
+    }
+
+    // Radio buttons fall back on the first choice of their group
+    private void ConfirmOption(object sender, int level)
+    {
+        CheckBox box = sender as CheckBox;
+        if (box != null)
+        {
+            this.ConfirmChoice(box, level);
+            return;
+        }
+        RadioButton radio = sender as RadioButton;
+        if (radio != null)
+        {
+            foreach (Control control in radio.Parent.Controls)
+            {
+                if (control is RadioButton)
+                {
+                    this.ConfirmChoice(radio, (RadioButton)control, level);
+                    break;
+                }
+            }
+        }
+    }
+
+    private void OnSectionChanged(object sender, EventArgs e)
+    {
+        if (this.hfa)
+        {
+            this.UpdateControls();
+        }
+    }
+
+    private void UpdateControls()
+    {
+        this.hvo();
+        this.hvl();
+        this.hvq();
+        this.hvm();
+        this.hvt();
+        this.hvs();
+        this.hvu();
+        this.hvw();
+        this.hvx();
+        this.hvr();
+        this.hvl(false);
+        this.hvl(true);
+    }
+
+    // Where the random photo goes, only when one is added
+    private void hvo()
+    {
+        this.hri.Enabled = this.hrg.Enabled = this.hrh.Enabled = this.hqv.Checked;
+    }
+
+    // The conversion of the background video
+    private void hvl()
+    {
+        this.startButton.Enabled = this.sourceComboBox.SelectedIndex >= 0 && File.Exists(BoothScreens.SourceVideoPath);
+    }
+
+    // The video files of the montage (false: the first four, true: overlay, soundtrack and settings), each by its switch
+    private void hvl(bool second)
+    {
+        if (second)
+        {
+            this.hur.Enabled = this.hun.Checked;
+            this.huh.Enabled = this.hut.Checked;
+            this.huq.Enabled = this.optionCheckBox.Checked;
+        }
+        else
+        {
+            this.hud.Enabled = this.hug.Checked;
+            this.hub.Enabled = this.huf.Checked;
+            this.hul.Enabled = this.huo.Checked;
+            this.huj.Enabled = this.hup.Checked;
+        }
+    }
+
+    // The slide show speed matters when an animation is made
+    private void hvq()
+    {
+        this.hqe.Enabled = this.hor.Checked || this.hpu.Checked || this.hok.Checked;
+    }
+
+    // The limits of e-mails, phone messages and photos, each by its switch
+    private void hvm()
+    {
+        this.hmq.Enabled = this.hmv.Checked;
+        this.hms.Enabled = this.hmx.Checked;
+        this.hmr.Enabled = this.hmw.Checked;
+        this.htr.Enabled = this.htp.Checked;
+        this.htn.Enabled = this.htl.Checked;
+        this.htc.Enabled = this.hta.Checked;
+        this.hmt.Enabled = this.hmy.Checked;
+    }
+
+    // Report recipients are a level 2 option
+    private void hvt()
+    {
+        this.hht.Enabled = this.hhv.Enabled = this.hhw.Enabled = this.hhm.Enabled = BoothScreens.IsLicensedFor(2, false, true);
+    }
+
+    // The value of an option, when the option is on
+    private void hvs()
+    {
+        this.hqm.Enabled = !this.hiw.Checked;
+        this.hql.Enabled = !this.hiq.Checked;
+        this.hqk.Enabled = !this.hik.Checked;
+    }
+
+    private void hvu()
+    {
+        this.hlr.Enabled = this.flagCheckBox.Checked;
+    }
+
+    private void hvw()
+    {
+        this.hmc.Enabled = this.hmd.Checked;
+    }
+
+    private void hvx()
+    {
+        this.hpv.Enabled = this.hpw.Checked;
+    }
+
+    // The montage folder is chosen when the montage settings are used
+    private void hvr()
+    {
+        this.pathTextBox.Enabled = this.browseButton.Enabled = this.optionCheckBox.Checked;
+    }
+
+    private void OnFolderGridCellClick(object sender, DataGridViewCellEventArgs e)
+    {
+        if (e.RowIndex < 0 || e.ColumnIndex != this.hpc.Columns.Count - 1)
+        {
+            return;
+        }
+        string folder = BoothScreens.BrowseForFolder(true);
+        if (folder != string.Empty)
+        {
+            if (e.RowIndex >= this.hpc.Rows.Count - 1 && this.hpc.AllowUserToAddRows)
+            {
+                this.hpc.Rows.Add();
+            }
+            this.hpc.Rows[e.RowIndex].Cells[1].Value = folder;
+        }
+    }
+
+    private void OnOkClick(object sender, EventArgs e)
+    {
+        this.SaveSettings();
+        BoothScreens.SaveEvent();
+        this.DialogResult = DialogResult.OK;
+        this.Close();
+    }
+
+    private void OnCancelClick(object sender, EventArgs e)
+    {
+        this.DialogResult = DialogResult.Cancel;
+        this.Close();
+    }
+
+    private void OnWindowClosing(object sender, FormClosingEventArgs e)
+    {
+        if (BoothScreens.IsConverting && this.pollTimer.Enabled)
+        {
+            e.Cancel = true;
+            return;
+        }
+        BoothScreens.bkf = this.Width;
+    }
+
+    private static int ReadNumber(TextBox box, int minimum, int maximum)
+    {
+        return BoothScreens.ReadNumber(box, minimum, maximum);
+    }
+
+    private void SaveSettings()
+    {
+        Editor.MainWindow.AllowAll = this.hqs.Checked;
+        BoothScreens.brh = this.hqv.Checked;
+        BoothScreens.bri = this.hri.Checked ? 0 : (this.hrg.Checked ? 1 : (this.hrh.Checked ? 2 : BoothScreens.bri));
+        BoothScreens.cbj = this.hqi.Checked ? 0 : (this.hqh.Checked ? 1 : (this.hqg.Checked ? 2 : BoothScreens.cbj));
+        Editor.MainWindow.PrimaryLayoutMode = this.hpt.Checked ? 0 : (this.hps.Checked ? 1 : (this.hpr.Checked ? 2 : Editor.MainWindow.PrimaryLayoutMode));
+        Editor.MainWindow.SecondaryLayoutMode = this.hpp.Checked ? 0 : (this.hpo.Checked ? 1 : (this.hpn.Checked ? 2 : Editor.MainWindow.SecondaryLayoutMode));
+        Editor.MainWindow.UsePrimaryAltSize = this.hrp.Checked;
+        Editor.MainWindow.PrimaryAltWidth = ReadNumber(this.hrs, 16, 20000);
+        Editor.MainWindow.PrimaryAltHeight = ReadNumber(this.hrr, 16, 20000);
+        Editor.MainWindow.UsePrimaryFixedSize = this.hrk.Checked;
+        Editor.MainWindow.PrimaryFixedWidth = ReadNumber(this.hrn, 16, 20000);
+        Editor.MainWindow.PrimaryFixedHeight = ReadNumber(this.hrm, 16, 20000);
+        Editor.MainWindow.UseSecondaryAltSize = this.hpl.Checked;
+        Editor.MainWindow.SecondaryAltWidth = ReadNumber(this.hpk, 16, 20000);
+        Editor.MainWindow.SecondaryAltHeight = ReadNumber(this.hpj, 16, 20000);
+        Editor.MainWindow.UseSecondaryFixedSize = this.hpz.Checked;
+        Editor.MainWindow.SecondaryFixedWidth = ReadNumber(this.hqc, 16, 20000);
+        Editor.MainWindow.SecondaryFixedHeight = ReadNumber(this.hqb, 16, 20000);
+        if (BoothScreens.IsLicensedFor(3, false, true))
+        {
+            BoothScreens.bkj = this.hpg.Checked;
+        }
+        BoothScreens.PathRows.Clear();
+        for (int lup = 0; lup < this.hpc.Rows.Count; lup++)
+        {
+            if (this.hpc.Rows[lup].IsNewRow)
+            {
+                continue;
+            }
+            string[] split = new string[this.hpc.Columns.Count - 1];
+            for (int for1 = 0; for1 < split.Length; for1++)
+            {
+                object value = this.hpc.Rows[lup].Cells[for1].Value;
+                split[for1] = value == null ? string.Empty : value.ToString();
+            }
+            BoothScreens.PathRows.Add(string.Join("ÿ", split));
+        }
+
+        ImageAnimator.ReservedFlag = this.hor.Checked;
+        ImageAnimator.AddReverseFrames = this.hpu.Checked;
+        BoothScreens.bxz = this.hfv.Checked;
+        BoothScreens.bya = this.hnw.Checked;
+        BoothScreens.byb = this.hfu.Checked;
+        BoothScreens.byh = this.hsj.Checked;
+        BoothScreens.byc = this.hft.Checked;
+        BoothScreens.byd = this.hfr.Checked;
+        BoothScreens.bye = this.hjw.Checked;
+        BoothScreens.byf = this.hnv.Checked;
+        BoothScreens.byi = ReadNumber(this.hfs, 1, 1000);
+        BoothScreens.bxl = ReadNumber(this.hgn, 0, 100000);
+        BoothScreens.bxm = ReadNumber(this.hoi, 0, 100000);
+        BoothScreens.byj = ReadNumber(this.hmu, 0, 100000);
+        BoothScreens.PhotoCountLimit = ReadNumber(this.hmt, 0, 100000);
+        BoothScreens.byl = ReadNumber(this.how, 0, 100000);
+        BoothScreens.bzo = this.hgj.Checked;
+        BoothScreens.bzp = this.hgi.Checked;
+        BoothScreens.bzq = this.hgf.Checked;
+        BoothScreens.bzr = this.hhj.Checked;
+        BoothScreens.bzs = this.hln.Checked;
+        BoothScreens.bzt = this.hhd.Checked;
+        BoothScreens.bzu = this.hhy.Checked;
+        BoothScreens.bww = this.hfx.Checked;
+        BoothScreens.bwv = this.hhl.Checked;
+        BoothScreens.bjz = this.hfy.Checked;
+        BoothScreens.caf = this.hpw.Checked;
+        BoothScreens.cag = this.hpv.Text;
+        BoothScreens.bsh = ReadNumber(this.hnf, 0, 100000);
+        BoothScreens.bsi = ReadNumber(this.hne, 0, 100000);
+        BoothScreens.bsj = ReadNumber(this.hnj, 0, 100000);
+        BoothScreens.bsk = ReadNumber(this.hnp, 0, 100000);
+        BoothScreens.bsl = this.hnh.Checked;
+        BoothScreens.bsm = this.hhn.Checked;
+        BoothScreens.bsn = this.hkf.Checked;
+        BoothScreens.bso = this.hkh.Checked;
+        BoothScreens.bsp = this.hnk.Checked;
+        BoothScreens.bsq = this.hno.Checked;
+        BoothScreens.bsr = this.hnn.Checked;
+        BoothScreens.bss = this.hnl.Checked;
+        BoothScreens.bst = this.hnq.Checked;
+        BoothScreens.bsu = this.hnu.Checked;
+        BoothScreens.bsy = this.hnt.Checked;
+        BoothScreens.bsz = this.hnr.Checked;
+        BoothScreens.btm = this.hop.Checked;
+        BoothScreens.btn = this.enableCheckBox.Checked;
+        BoothScreens.bto = this.hmd.Checked;
+        BoothScreens.btp = ReadNumber(this.hmc, 1, 100);
+        BoothScreens.btq = this.hou.Checked;
+        BoothScreens.bho = this.hoz.Checked;
+        BoothScreens.btr = this.hot.Text;
+        BoothScreens.cak = this.hgh.Checked;
+        BoothScreens.cal = this.hgg.Checked;
+        BoothScreens.cam = this.hge.Checked;
+        BoothScreens.can = this.hhi.Checked;
+        BoothScreens.cao = this.hjy.Checked;
+        BoothScreens.cap = ReadNumber(this.hhh, 0, 1000);
+        BoothScreens.caq = ReadNumber(this.hhg, 0, 1000);
+        BoothScreens.car = ReadNumber(this.hhf, 0, 1000);
+        BoothScreens.cas = ReadNumber(this.hhe, 0, 1000);
+        BoothScreens.cat = ReadNumber(this.hjx, 0, 1000);
+        BoothScreens.byn = this.hke.Checked;
+        BoothScreens.bxc = this.hga.Checked;
+        BoothScreens.boa = this.hgd.Checked;
+        BoothScreens.bob = this.hia.Checked;
+        BoothScreens.boc = this.hgc.Checked;
+        BoothScreens.bod = this.hov.Checked;
+        BoothScreens.bof = !this.hlh.Checked;
+        BoothScreens.bog = !this.hlg.Checked;
+        BoothScreens.boh = !this.hlf.Checked;
+        BoothScreens.bxe = this.hfz.Checked;
+        BoothScreens.bxf = this.hkl.Checked;
+        BoothScreens.bxd = this.hqn.Text;
+        BoothScreens.boi = ReadNumber(this.hic, 1, 100);
+        BoothScreens.bon = ReadNumber(this.hmz, 1, 100);
+
+        BoothScreens.VideoMailMode = this.hjg.Checked ? 0 : (this.hjh.Checked ? 1 : (this.hmn.Checked ? 3 : BoothScreens.VideoMailMode));
+        BoothScreens.PhotoMailMode = this.hje.Checked ? 0 : (this.hjf.Checked ? 1 : (this.hmp.Checked ? 3 : BoothScreens.PhotoMailMode));
+        BoothScreens.MessageMailMode = this.hjc.Checked ? 0 : (this.hjd.Checked ? 1 : (this.hmo.Checked ? 3 : BoothScreens.MessageMailMode));
+        BoothScreens.VideoMailLimitEnabled = this.hmv.Checked;
+        BoothScreens.PhotoMailLimitEnabled = this.hmx.Checked;
+        BoothScreens.MessageMailLimitEnabled = this.hmw.Checked;
+        BoothScreens.buq = this.hos.Checked;
+        BoothScreens.bup = this.hnx.Checked;
+        BoothScreens.bur = this.hoa.Checked;
+        BoothScreens.VideoMailLimit = ReadNumber(this.hmq, 1, 100000);
+        BoothScreens.PhotoMailLimit = ReadNumber(this.hms, 1, 100000);
+        BoothScreens.MessageMailLimit = ReadNumber(this.hmr, 1, 100000);
+        BoothScreens.VideoUploadMode = this.htq.Checked ? 0 : (this.hts.Checked ? 1 : (this.htt.Checked ? 3 : BoothScreens.VideoUploadMode));
+        BoothScreens.PhotoUploadMode = this.hti.Checked ? 0 : (this.htk.Checked ? 1 : (this.htm.Checked ? 3 : BoothScreens.PhotoUploadMode));
+        BoothScreens.MessageUploadMode = this.htb.Checked ? 0 : (this.htd.Checked ? 1 : (this.hte.Checked ? 3 : BoothScreens.MessageUploadMode));
+        BoothScreens.VideoPhoneLimitEnabled = this.htp.Checked;
+        BoothScreens.PhotoPhoneLimitEnabled = this.htl.Checked;
+        BoothScreens.MessageStepLimitEnabled = this.hta.Checked;
+        BoothScreens.bvc = this.htg.Checked;
+        BoothScreens.bvb = this.htj.Checked;
+        BoothScreens.bvd = this.hth.Checked;
+        BoothScreens.VideoPhoneLimit = ReadNumber(this.htr, 1, 100000);
+        BoothScreens.PhotoPhoneLimit = ReadNumber(this.htn, 1, 100000);
+        BoothScreens.MessageStepLimit = ReadNumber(this.htc, 1, 100000);
+        BoothScreens.bwy = this.hgk.Checked ? 0 : (this.hgl.Checked ? 1 : BoothScreens.bwy);
+        BoothScreens.PhotoCountLimitEnabled = this.hmy.Checked;
+        BoothScreens.bxg = this.hhc.Checked;
+        BoothScreens.bxb = this.hka.Checked;
+        RecordNavigator.ShuffleEnabled = this.hsv.Checked;
+        RecordNavigator.ShuffleIndex = ReadNumber(this.hsx, 0, 100000);
+        BoothScreens.bts = this.hjr.Checked ? 0 : (this.hjs.Checked ? 1 : (this.hjt.Checked ? 2 : BoothScreens.bts));
+        BoothScreens.btt = this.hjm.Checked ? 0 : (this.hjn.Checked ? 1 : (this.hjo.Checked ? 2 : BoothScreens.btt));
+        BoothScreens.btv = this.hlv.Checked ? 0 : (this.hlw.Checked ? 1 : (this.hlx.Checked ? 2 : BoothScreens.btv));
+        BoothScreens.btw = this.hls.Checked ? 0 : (this.hlt.Checked ? 1 : (this.hlu.Checked ? 2 : BoothScreens.btw));
+        ReportMailer.DefaultRecipient = this.hht.Text;
+        ReportMailer.ExtraRecipients = this.hhv.Text;
+        ReportMailer.IncludeDefaultRecipient = this.hhw.Checked;
+        BoothScreens.caj = this.hhm.Checked;
+
+        if (this.secondaryRadio.Checked)
+        {
+            Editor.MainWindow.Mode = 0;
+        }
+        else if (this.hiz.Checked)
+        {
+            Editor.MainWindow.Mode = 1;
+        }
+        else if (this.hiy.Checked)
+        {
+            Editor.MainWindow.Mode = 2;
+        }
+        else if (this.primaryRadio.Checked)
+        {
+            Editor.MainWindow.Mode = 3;
+        }
+        BoothScreens.bmy = this.hix.Checked;
+        BoothScreens.bmz = this.hiw.Checked ? 0 : (this.his.Checked ? 1 : (this.hiv.Checked ? 2 : (this.hiu.Checked ? 3 : BoothScreens.bmz)));
+        BoothScreens.bnb = this.hiq.Checked ? 0 : (this.him.Checked ? 1 : (this.hip.Checked ? 2 : (this.hio.Checked ? 3 : BoothScreens.bnb)));
+        BoothScreens.bnd = this.hik.Checked ? 0 : (this.hig.Checked ? 1 : (this.hij.Checked ? 2 : (this.hii.Checked ? 3 : BoothScreens.bnd)));
+        BoothScreens.bna = this.hqm.Text;
+        BoothScreens.bnc = this.hql.Text;
+        BoothScreens.bne = this.hqk.Text;
+        BoothScreens.bom = this.hnb.Checked;
+        char[] flags = new char[this.hlr.Items.Count];
+        for (int lup = 0; lup < flags.Length; lup++)
+        {
+            flags[lup] = this.hlr.GetItemChecked(lup) ? '1' : '0';
+        }
+        if (flags.Length > 0)
+        {
+            BoothScreens.blo = new string(flags);
+        }
+        BoothScreens.cbd = BoothScreens.ParseDouble(this.hmg.Text);
+        BoothScreens.cbe = this.hme.SelectedIndex;
+        BoothScreens.cbf = this.hmk.Checked;
+        BoothScreens.cbg = this.hmj.Checked;
+        BoothScreens.cbk = this.hra.Checked;
+        BoothScreens.cbi = this.hob.Checked;
+        BoothScreens.byg = this.hod.Checked;
+        int language = this.hny.SelectedIndex <= 0 || this.hny.SelectedIndex > BoothScreens.Languages.Count ? -1 : BoothScreens.Languages[this.hny.SelectedIndex - 1].Id;
+        if (language != BoothScreens.LanguageId)
+        {
+            BoothScreens.LanguageId = language;
+            BoothScreens.LoadLanguage(BoothScreens.LanguageId);
+        }
+        BoothScreens.bia = this.hok.Checked;
+        BoothScreens.bir = this.hqe.Value / 100.0;
+        BoothScreens.bgd = this.hug.Checked;
+        BoothScreens.bge = this.huf.Checked;
+        BoothScreens.bgf = this.huo.Checked;
+        BoothScreens.bgg = this.hup.Checked;
+        BoothScreens.bgi = this.hun.Checked;
+        BoothScreens.bgh = this.hut.Checked;
+        BoothScreens.OptionEnabled = this.optionCheckBox.Checked;
+        BoothScreens.bgk = this.hud.Text;
+        BoothScreens.bgl = this.hub.Text;
+        BoothScreens.bgm = this.hul.Text;
+        BoothScreens.bgn = this.huj.Text;
+        BoothScreens.SelectedSourceIndex = this.sourceComboBox.SelectedIndex;
+        BoothScreens.bgo = this.hur.Text;
+        BoothScreens.bgp = this.huh.Text;
+        BoothScreens.bgq = this.huq.Text;
+        BoothScreens.OutputFolder = this.pathTextBox.Text;
+        BoothScreens.bkf = this.Width;
+    }
+}

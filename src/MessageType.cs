@@ -1,0 +1,5 @@
+// Kind of message passed to BoothScreens.ShowMessage.
+public enum MessageType
+{
+	Error
+}
