@@ -320,7 +320,7 @@ public sealed class ActivationForm : Form
         this.promptLabel.Name = "kfbff1";
         this.promptLabel.Size = new Size(532, 27);
         this.promptLabel.TabIndex = 2;
-        this.promptLabel.Tag = "dckid1";
+        this.promptLabel.Tag = "19100";
         // 
         // keyBox1
         // 
@@ -405,8 +405,8 @@ public sealed class ActivationForm : Form
         this.exitButton.Name = "kfcbf2";
         this.exitButton.Size = new Size(107, 46);
         this.exitButton.TabIndex = 6;
-        this.exitButton.Tag = "dcbcf1";
-        this.exitButton.Text = "Esci";
+        this.exitButton.Tag = "19";
+        this.exitButton.Text = "Close";
         this.exitButton.UseVisualStyleBackColor = false;
         this.exitButton.Click += new EventHandler(this.ExitButton_Click);
         // 
@@ -567,7 +567,7 @@ public sealed class ActivationForm : Form
         this.resendNoButton.Name = "kfkczz";
         this.resendNoButton.Size = new Size(127, 34);
         this.resendNoButton.TabIndex = 166;
-        this.resendNoButton.Tag = "dcdcf1";
+        this.resendNoButton.Tag = "19101";
         this.resendNoButton.Text = "No";
         this.resendNoButton.UseVisualStyleBackColor = false;
         this.resendNoButton.Click += new EventHandler(this.ResendNoButton_Click);
@@ -584,8 +584,8 @@ public sealed class ActivationForm : Form
         this.resendYesButton.Name = "kflczz";
         this.resendYesButton.Size = new Size(195, 46);
         this.resendYesButton.TabIndex = 164;
-        this.resendYesButton.Tag = "decdf21";
-        this.resendYesButton.Text = "Sì";
+        this.resendYesButton.Tag = "19102";
+        this.resendYesButton.Text = "Yes";
         this.resendYesButton.UseVisualStyleBackColor = false;
         this.resendYesButton.Click += new EventHandler(this.ResendYesButton_Click);
         // 
@@ -641,7 +641,7 @@ public sealed class ActivationForm : Form
         this.MinimizeBox = false;
         this.Name = "RegisterForm";
         this.StartPosition = FormStartPosition.CenterScreen;
-        this.Tag = "dcecf1";
+        this.Tag = "403";
         this.Load += new EventHandler(this.ActivationForm_Load);
         this.Shown += new EventHandler(this.ActivationForm_Shown);
         ((System.ComponentModel.ISupportInitialize)(this.logoPictureBox)).EndInit();

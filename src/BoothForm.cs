@@ -155,6 +155,12 @@ public sealed class BoothForm : Form
 	private void ExportButton_Click(object sender, EventArgs e)
 	{
 		new ExportDialog().ShowDialog(this);
+		// Export (1) or import (2) of BoothScreens.PackagePath: the booth window packs or unpacks it as it opens
+		if (BoothScreens.StartupAction != 0)
+		{
+			BoothScreens.commandHandler.ApplyDisplayMode(true, false, 0, 0, 0, 0);
+			BoothScreens.StartupAction = 0;
+		}
 	}
 
 	private void GalleryButton_Click(object sender, EventArgs e)

@@ -120,7 +120,6 @@ public static partial class BoothScreens
 		}
 		LoadSettings2();
 		ThemeManager.InitializeUpdater();
-		UploadQueue.Start();
 		if (CheckUpdates)
 		{
 			try
