@@ -279,25 +279,25 @@ public sealed partial class AppWindow : Form
         this.hor.Checked = ImageAnimator.ReservedFlag;
         this.hpu.Checked = ImageAnimator.AddReverseFrames;
         this.hvq();
-        this.hfv.Checked = BoothScreens.bxz;
+        this.hfv.Checked = BoothScreens.VideosEnabled;
         this.hnw.Checked = BoothScreens.bya;
-        this.hfu.Checked = BoothScreens.byb;
+        this.hfu.Checked = BoothScreens.PhotosEnabled;
         this.hsj.Checked = BoothScreens.byh;
-        this.hft.Checked = BoothScreens.byc;
-        this.hfr.Checked = BoothScreens.byd;
-        this.hjw.Checked = BoothScreens.bye;
+        this.hft.Checked = BoothScreens.MessagesEnabled;
+        this.hfr.Checked = BoothScreens.AudioEnabled;
+        this.hjw.Checked = BoothScreens.GifsEnabled;
         this.hnv.Checked = BoothScreens.byf;
-        this.hfs.Text = BoothScreens.byi.ToString();
+        this.hfs.Text = BoothScreens.PhotoCount.ToString();
         this.hgn.Text = BoothScreens.bxl.ToString();
         this.hoi.Text = BoothScreens.bxm.ToString();
         this.hmu.Text = BoothScreens.byj.ToString();
         this.hmt.Text = BoothScreens.PhotoCountLimit.ToString();
         this.how.Text = BoothScreens.byl.ToString();
-        this.hgj.Checked = BoothScreens.bzo;
-        this.hgi.Checked = BoothScreens.bzp;
-        this.hgf.Checked = BoothScreens.bzq;
-        this.hhj.Checked = BoothScreens.bzr;
-        this.hln.Checked = BoothScreens.bzs;
+        this.hgj.Checked = BoothScreens.VideoSharingEnabled;
+        this.hgi.Checked = BoothScreens.PhotoSharingEnabled;
+        this.hgf.Checked = BoothScreens.MessageSharingEnabled;
+        this.hhj.Checked = BoothScreens.AudioSharingEnabled;
+        this.hln.Checked = BoothScreens.GifSharingEnabled;
         this.hhd.Checked = BoothScreens.bzt;
         this.hhy.Checked = BoothScreens.bzu;
         this.hfx.Checked = BoothScreens.bww;
@@ -305,10 +305,10 @@ public sealed partial class AppWindow : Form
         this.hfy.Checked = BoothScreens.bjz;
         this.hpw.Checked = BoothScreens.caf;
         this.hpv.Text = BoothScreens.cag;
-        this.hnf.Text = BoothScreens.bsh.ToString();
-        this.hne.Text = BoothScreens.bsi.ToString();
-        this.hnj.Text = BoothScreens.bsj.ToString();
-        this.hnp.Text = BoothScreens.bsk.ToString();
+        this.hnf.Text = BoothScreens.FirstListIndex.ToString();
+        this.hne.Text = BoothScreens.ModeListIndex.ToString();
+        this.hnj.Text = BoothScreens.LayerListIndex.ToString();
+        this.hnp.Text = BoothScreens.FourthListIndex.ToString();
         this.hnh.Checked = BoothScreens.bsl;
         this.hhn.Checked = BoothScreens.bsm;
         this.hkf.Checked = BoothScreens.bsn;
@@ -321,7 +321,7 @@ public sealed partial class AppWindow : Form
         this.hnu.Checked = BoothScreens.bsu;
         this.hnt.Checked = BoothScreens.bsy;
         this.hnr.Checked = BoothScreens.bsz;
-        this.hop.Checked = BoothScreens.btm;
+        this.hop.Checked = BoothScreens.SkipSelection;
         this.enableCheckBox.Checked = BoothScreens.btn;
         this.hmd.Checked = BoothScreens.bto;
         this.hmc.Text = BoothScreens.btp.ToString();
@@ -526,7 +526,7 @@ public sealed partial class AppWindow : Form
                 break;
         }
         this.hix.Checked = BoothScreens.bmy;
-        switch (BoothScreens.bmz)
+        switch (BoothScreens.FirstSourceMode)
         {
             case 0:
                 this.hiw.Checked = true;
@@ -541,7 +541,7 @@ public sealed partial class AppWindow : Form
                 this.hiu.Checked = true;
                 break;
         }
-        switch (BoothScreens.bnb)
+        switch (BoothScreens.SecondSourceMode)
         {
             case 0:
                 this.hiq.Checked = true;
@@ -556,7 +556,7 @@ public sealed partial class AppWindow : Form
                 this.hio.Checked = true;
                 break;
         }
-        switch (BoothScreens.bnd)
+        switch (BoothScreens.ThirdSourceMode)
         {
             case 0:
                 this.hik.Checked = true;
@@ -571,9 +571,9 @@ public sealed partial class AppWindow : Form
                 this.hii.Checked = true;
                 break;
         }
-        this.hqm.Text = BoothScreens.bna;
-        this.hql.Text = BoothScreens.bnc;
-        this.hqk.Text = BoothScreens.bne;
+        this.hqm.Text = BoothScreens.FirstSourceFile;
+        this.hql.Text = BoothScreens.SecondSourceFile;
+        this.hqk.Text = BoothScreens.ThirdSourceFile;
         this.hnb.Checked = BoothScreens.bom;
         this.hvs();
         foreach (string item in BoothScreens.bkw)

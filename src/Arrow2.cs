@@ -74,7 +74,7 @@ public sealed class Arrow2 : ItemEntry
 	{
 		base.Activate();
 		this.ShowCount(this.startCount);
-		if (!BoothScreens.IsEditing)
+		if (!BoothScreens.IsEditorMode)
 		{
 			this.secondTimer.Start();
 		}

@@ -319,7 +319,7 @@ public static partial class BoothScreens
 
     public static bool ShouldSkipCapture()
     {
-        if (btm)
+        if (SkipSelection)
             return true;
 
         if (!MainWindow.AllowAll && !IsSingleModeActive())
@@ -331,7 +331,7 @@ public static partial class BoothScreens
 
     public static bool IsAnyCaptureFlagSet()
     {
-        return (bxz || byb || byc || byd || bye);
+        return (VideosEnabled || PhotosEnabled || MessagesEnabled || AudioEnabled || GifsEnabled);
     }
 
     public static bool IsPhotoModeActive()
@@ -382,7 +382,7 @@ public static partial class BoothScreens
     public static int ParseCopyCount(string value)
     {
         int m = Convert.ToInt32(value);
-        if (!bqz)
+        if (!IsEditorMode)
             if (MainWindow.Category == StringResolver.LookupString(1204576417))
                 if (MainWindow.CurrentKind == MediaKind.Photo)
                     if (caf && cag != string.Empty)
@@ -465,27 +465,27 @@ public static partial class BoothScreens
 
     public static bool IsFirstModeOnly()
     {
-        return (bxz && !byb && !byc && !byd && !bye);
+        return (VideosEnabled && !PhotosEnabled && !MessagesEnabled && !AudioEnabled && !GifsEnabled);
     }
 
     public static bool IsSecondModeOnly()
     {
-        return (byb && !bxz && !byc && !byd && !bye);
+        return (PhotosEnabled && !VideosEnabled && !MessagesEnabled && !AudioEnabled && !GifsEnabled);
     }
 
     public static bool IsThirdModeOnly()
     {
-        return (!byb && !bxz && byc && !byd && !bye);
+        return (!PhotosEnabled && !VideosEnabled && MessagesEnabled && !AudioEnabled && !GifsEnabled);
     }
 
     public static bool IsFourthModeOnly()
     {
-        return (!byb && !bxz && !byc && byd && !bye);
+        return (!PhotosEnabled && !VideosEnabled && !MessagesEnabled && AudioEnabled && !GifsEnabled);
     }
 
     public static bool IsFifthModeOnly()
     {
-        return (!byb && !bxz && !byc && !byd && bye);
+        return (!PhotosEnabled && !VideosEnabled && !MessagesEnabled && !AudioEnabled && GifsEnabled);
     }
 
     public static string GetOutputFolder()
@@ -674,7 +674,7 @@ public static partial class BoothScreens
             return 0;
         }
 
-        if (byd)
+        if (AudioEnabled)
         {
             if (RecordNavigator.Records.Count == 0)
             {
@@ -712,7 +712,7 @@ public static partial class BoothScreens
 
             if (DisplayTarget.Options.AudioDeviceName == string.Empty)
             {
-                if (bxz || bye)
+                if (VideosEnabled || GifsEnabled)
                 {
                     if (message != String.Empty)
                         message += StringResolver.LookupString(1204579411);
@@ -737,14 +737,14 @@ public static partial class BoothScreens
     {
         if (!keepModes)
         {
-            bxz = byb = true;
-            bye = byd = byc = false;
+            VideosEnabled = PhotosEnabled = true;
+            GifsEnabled = AudioEnabled = MessagesEnabled = false;
             MainWindow.PrimaryLayoutMode = MainWindow.SecondaryLayoutMode = 0;
         }
         MainWindow.Items.Clear();
         MainWindow.AllowAll = false;
-        bnd = bnb = bmz = 0;
-        bne = bnc = bna = string.Empty;
+        ThirdSourceMode = SecondSourceMode = FirstSourceMode = 0;
+        ThirdSourceFile = SecondSourceFile = FirstSourceFile = string.Empty;
         for (int i = 0; i != 10; ++i)
             boj[i] = bok[i] = string.Empty;
 
@@ -769,7 +769,7 @@ public static partial class BoothScreens
         ImageAnimator.AddReverseFrames = false;
         bir = 0.5;
         bky = false;
-        byi = 3;
+        PhotoCount = 3;
         VideoMailLimit = PhotoMailLimit = MessageMailLimit = 1;
         byj = 1;
         PhotoCountLimit = 1;
@@ -779,7 +779,7 @@ public static partial class BoothScreens
         cbh = string.Empty;
         cbf = cbg = false;
         RecordNavigator.RecordCounter = 0;
-        btm = false;
+        SkipSelection = false;
         btn = true;
         bto = false;
         btp = 1;
@@ -820,8 +820,8 @@ public static partial class BoothScreens
         byg = false;
         byh = false;
         byn = true;
-        bzo = bzp = true;
-        bzs = bzr = bzq = false;
+        VideoSharingEnabled = PhotoSharingEnabled = true;
+        GifSharingEnabled = AudioSharingEnabled = MessageSharingEnabled = false;
         bzt = true;
         bzu = false;
         RecordNavigator.Records = new System.Collections.Generic.List<string>();
@@ -831,8 +831,8 @@ public static partial class BoothScreens
         FlagMode = 0;
         bty = false;
         btz = bua = true;
-        bre = new System.Collections.Generic.List<string>() { bqc + StringResolver.LookupString(1204568717) };
-        brf = new System.Collections.Generic.List<string>() { bqd + StringResolver.LookupString(1204568733) };
+        BackgroundFiles = new System.Collections.Generic.List<string>() { bqc + StringResolver.LookupString(1204568717) };
+        PhotoOverlays = new System.Collections.Generic.List<string>() { bqd + StringResolver.LookupString(1204568733) };
         brh = false;
         bri = 1;
         brg.Clear();
@@ -969,7 +969,7 @@ public static partial class BoothScreens
         }
 
         ReadImageSize(path);
-        if (bjx > bvr || bjy > bvs)
+        if (ImageWidth > bvr || ImageHeight > bvs)
         {
             ScaleImageFile(path, newPath, bvr, bvs, im, true, bvq, false);
         }
@@ -988,13 +988,13 @@ public static partial class BoothScreens
     {
         ReadImageSize(path);
         string tempImageToShow = path;
-        if (bjx > bqs || bjy > bqt)
+        if (ImageWidth > screenWidth || ImageHeight > screenHeight)
             if (silent || Dialogs2.Confirm(ThemeManager.GetLocalizedString(878)))
             {
                 if (IsFolderWritable(Path.GetDirectoryName(path), true))
                 {
                     tempImageToShow = EnsureTrailingSlash(Path.GetDirectoryName(path)) + Path.GetFileNameWithoutExtension(path) + StringResolver.LookupString(1204568613) + Path.GetExtension(path);
-                    ScaleImageFile(path, tempImageToShow, (int)(bqs), (int)(bqt), (System.Drawing.Imaging.ImageFormat)null, true, 100, false);
+                    ScaleImageFile(path, tempImageToShow, (int)(screenWidth), (int)(screenHeight), (System.Drawing.Imaging.ImageFormat)null, true, 100, false);
                 }
             }
             else
@@ -1053,22 +1053,22 @@ public static partial class BoothScreens
 
     public static double GetUnitWidth()
     {
-        if (bqs > bqt)
+        if (screenWidth > screenHeight)
         {
-            return bqt / 12.0;
+            return screenHeight / 12.0;
         }
 
-        return bqs / 12.0;
+        return screenWidth / 12.0;
     }
 
     public static int GetScaledIconSize()
     {
-        if (bqs > bqt)
+        if (screenWidth > screenHeight)
         {
-            return (int)(bqt / 20.0);
+            return (int)(screenHeight / 20.0);
         }
 
-        return (int)(bqs / 28.0);
+        return (int)(screenWidth / 28.0);
     }
 
 }

@@ -28,7 +28,6 @@ public static partial class BoothScreens
 		}
 		EventsFolder = EnsureTrailingSlash(documentsFolder + AppFolderName);
 		MediaFolder = EnsureTrailingSlash(EventsFolder + "Media");
-		PagesFolder = EnsureTrailingSlash(EventsFolder + "Pages");
 		ItemsFolder = EnsureTrailingSlash(EventsFolder + "Items");
 		resourceFolder = EnsureTrailingSlash(AppFolder + "Resources");
 		imageFolder = EnsureTrailingSlash(AppFolder + "Graphics");
@@ -37,7 +36,7 @@ public static partial class BoothScreens
 		FramesFolder = EnsureTrailingSlash(AppFolder + "Frames");
 		SamplesFolder = EnsureTrailingSlash(AppFolder + "Samples");
 		FfmpegFolder = AppFolder;
-		string[] folders = new string[] { DataFolder, SettingsFolder, TempFolder, CacheFolder, ScaledFolder, MaskFolder, EventsFolder, MediaFolder, PagesFolder, ItemsFolder };
+		string[] folders = new string[] { DataFolder, SettingsFolder, TempFolder, CacheFolder, ScaledFolder, MaskFolder, EventsFolder, MediaFolder, ItemsFolder };
 		for (int i = 0; i < folders.Length; i++)
 		{
 			CreateFolder(folders[i]);
@@ -330,7 +329,6 @@ public static partial class BoothScreens
 		{
 			SaveEvent();
 		}
-		IsDesigning = false;
 		IsEditorMode = false;
 	}
 
@@ -442,6 +440,20 @@ public static partial class BoothScreens
 			{
 				s.AppendLine("Record=" + EncodeText(RecordNavigator.Records[i]));
 			}
+			// the event's screens travel in the event file (copies, packages): the version of each page that its
+			// counter file names, as "Page=name|contents"; LoadEvent writes them back into the event's pages folder
+			if (Directory.Exists(EventFolder))
+			{
+				foreach (string counter in Directory.GetFiles(EventFolder, "*" + StringResolver.LookupString(1204582229)))
+				{
+					string name = Path.GetFileNameWithoutExtension(counter);
+					string page = EventFolder + name + StringResolver.LookupString(1204582051) + File.ReadAllText(counter).Trim() + StringResolver.LookupString(1204576661);
+					if (File.Exists(page))
+					{
+						s.AppendLine("Page=" + name + "|" + Convert.ToBase64String(File.ReadAllBytes(page)));
+					}
+				}
+			}
 			try
 			{
 				AppendWindowSettings(s);
@@ -478,6 +490,16 @@ public static partial class BoothScreens
 		EventFile = path;
 		EventFolder = GetEventPagesFolder(path);
 		CreateFolder(EventFolder);
+		foreach (string file in Directory.GetFiles(EventFolder))
+		{
+			try
+			{
+				File.Delete(file);
+			}
+			catch
+			{
+			}
+		}
 		FirstListOrder.Clear();
 		ModeListOrder.Clear();
 		LayerListOrder.Clear();
@@ -520,6 +542,12 @@ public static partial class BoothScreens
 				else if (key == "Record")
 				{
 					RecordNavigator.Records.Add(DecodeText(value));
+				}
+				else if (key == "Page")
+				{
+					string name = value.Substring(0, value.IndexOf('|'));
+					File.WriteAllBytes(EventFolder + name + StringResolver.LookupString(1204582218) + StringResolver.LookupString(1204576661), Convert.FromBase64String(value.Substring(name.Length + 1)));
+					File.WriteAllText(EventFolder + name + StringResolver.LookupString(1204582229), "0");
 				}
 				else if (key.StartsWith("Text") && char.IsDigit(key[key.Length - 1]) && key.Length > 4 && char.IsDigit(key[4]))
 				{
@@ -794,23 +822,23 @@ public static partial class BoothScreens
 	// Settings saved with each event (the ones ResetCaptureState gives a new event, and the event settings dialog's)
 	private static readonly string[] eventSettingNames = new string[]
 	{
-		nameof(CameraType), nameof(byb), nameof(bxz), nameof(byc), nameof(byd), nameof(bye), nameof(bmz), nameof(bnb), nameof(bnd), nameof(bna),
-		nameof(bnc), nameof(bne), nameof(bxl), nameof(bmy), nameof(bkj), nameof(cbi), nameof(cbj), nameof(cbk), nameof(bir),
-		nameof(bky), nameof(byi), nameof(MessageMailLimit), nameof(PhotoMailLimit), nameof(VideoMailLimit), nameof(byj), nameof(PhotoCountLimit), nameof(byl), nameof(cbd),
-		nameof(cbe), nameof(cbh), nameof(cbg), nameof(cbf), nameof(btm), nameof(btn), nameof(bto), nameof(btp), nameof(btq),
+		nameof(CameraType), nameof(PhotosEnabled), nameof(VideosEnabled), nameof(MessagesEnabled), nameof(AudioEnabled), nameof(GifsEnabled), nameof(FirstSourceMode), nameof(SecondSourceMode), nameof(ThirdSourceMode), nameof(FirstSourceFile),
+		nameof(SecondSourceFile), nameof(ThirdSourceFile), nameof(bxl), nameof(bmy), nameof(bkj), nameof(cbi), nameof(cbj), nameof(cbk), nameof(bir),
+		nameof(bky), nameof(PhotoCount), nameof(MessageMailLimit), nameof(PhotoMailLimit), nameof(VideoMailLimit), nameof(byj), nameof(PhotoCountLimit), nameof(byl), nameof(cbd),
+		nameof(cbe), nameof(cbh), nameof(cbg), nameof(cbf), nameof(SkipSelection), nameof(btn), nameof(bto), nameof(btp), nameof(btq),
 		nameof(bho), nameof(bww), nameof(bwv), nameof(bwy), nameof(PhotoCountLimitEnabled), nameof(VideoMailMode), nameof(PhotoMailMode), nameof(MessageMailMode), nameof(VideoMailLimitEnabled),
 		nameof(PhotoMailLimitEnabled), nameof(MessageMailLimitEnabled), nameof(bup), nameof(buq), nameof(bur), nameof(VideoUploadMode), nameof(PhotoUploadMode), nameof(MessageUploadMode), nameof(VideoPhoneLimitEnabled),
 		nameof(PhotoPhoneLimitEnabled), nameof(MessageStepLimitEnabled), nameof(bvb), nameof(bvc), nameof(bvd), nameof(PhotoPhoneLimit), nameof(MessageStepLimit), nameof(VideoPhoneLimit), nameof(bxc),
 		nameof(bxd), nameof(boi), nameof(boa), nameof(bob), nameof(boc), nameof(bod), nameof(bof), nameof(bog), nameof(boh),
 		nameof(bxe), nameof(bxf), nameof(bxg), nameof(bxb), nameof(bnm), nameof(bya), nameof(byf), nameof(byg), nameof(byh),
-		nameof(byn), nameof(bzp), nameof(bzo), nameof(bzq), nameof(bzr), nameof(bzs), nameof(bzt), nameof(bzu), nameof(btt),
+		nameof(byn), nameof(PhotoSharingEnabled), nameof(VideoSharingEnabled), nameof(MessageSharingEnabled), nameof(AudioSharingEnabled), nameof(GifSharingEnabled), nameof(bzt), nameof(bzu), nameof(btt),
 		nameof(bts), nameof(btu), nameof(btw), nameof(btv), nameof(FlagMode), nameof(bty), nameof(bua), nameof(btz), nameof(brh),
 		nameof(bri), nameof(caf), nameof(cag), nameof(bgd), nameof(bge), nameof(bgf), nameof(bgg), nameof(bgh), nameof(bgi),
 		nameof(OptionEnabled), nameof(bgk), nameof(bgl), nameof(bgm), nameof(bgn), nameof(bgo), nameof(bgp), nameof(bgq), nameof(bgr),
 		nameof(SelectedSourceIndex), nameof(bsl), nameof(bsp), nameof(bst), nameof(cak), nameof(cal), nameof(cam), nameof(can),
 		nameof(cao), nameof(bsm), nameof(bsn), nameof(bso), nameof(bsq), nameof(bsr), nameof(bss), nameof(bsu), nameof(bsy),
 		nameof(bsz), nameof(cap), nameof(caq), nameof(car), nameof(cas), nameof(cat), nameof(bom), nameof(bon), nameof(blo), nameof(boj),
-		nameof(bok), nameof(PathRows), nameof(btr), nameof(bre), nameof(brf), nameof(brg), nameof(AllowWriting), nameof(CaptionText),
+		nameof(bok), nameof(PathRows), nameof(btr), nameof(BackgroundFiles), nameof(PhotoOverlays), nameof(brg), nameof(AllowWriting), nameof(CaptionText),
 		nameof(CountDownTimer), nameof(ExtraOptionOne), nameof(ExtraOptionTwo), nameof(ExtraOptionThree), nameof(FontName),
 		nameof(FrameBackColor), nameof(FrameTemplate), nameof(FrameTextColor), nameof(KeepBackground), nameof(LanguageId),
 		nameof(LayoutFile), nameof(LoopNext), nameof(LoopOff), nameof(LoopToStart), nameof(LoopVideo), nameof(NightMode),
@@ -819,8 +847,8 @@ public static partial class BoothScreens
 		nameof(SequenceEnabled), nameof(SessionStamp), nameof(ShowCountDown), nameof(SmileAfter), nameof(SmileAfterRepeat),
 		nameof(StartColumns), nameof(StartImageFile), nameof(StartImageHeight), nameof(StartImageWidth), nameof(TextShadow),
 		nameof(ThemeFolder), nameof(TimerSeconds), nameof(UpdateSchedule), nameof(UseFirstSequence), nameof(UseSecondSequence),
-		nameof(UseThirdSequence), nameof(countdownSeconds), nameof(PhotoCount), nameof(EventName), nameof(multiLanguage), nameof(bia),
-		nameof(bjz), nameof(bkf), nameof(bkw), nameof(bsh), nameof(bsi), nameof(bsj), nameof(bsk), nameof(bxm),
+		nameof(UseThirdSequence), nameof(countdownSeconds), nameof(EventName), nameof(multiLanguage), nameof(bia),
+		nameof(bjz), nameof(bkf), nameof(bkw), nameof(FirstListIndex), nameof(ModeListIndex), nameof(LayerListIndex), nameof(FourthListIndex), nameof(bxm),
 		nameof(caj), nameof(OutputFolder), nameof(SourceVideoPath),
 		// the event window's settings kept by other classes
 		"ImageAnimator." + nameof(ImageAnimator.ReservedFlag), "ImageAnimator." + nameof(ImageAnimator.AddReverseFrames),

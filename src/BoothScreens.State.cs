@@ -293,17 +293,19 @@ public static partial class BoothScreens
 	public static string defaultPath4 = string.Empty;
 
 	// ---- Event settings: ResetCaptureState gives a new event these values ----
-	public static bool byb = true;
-	public static bool bxz = true;
-	public static bool byc;
-	public static bool byd;
-	public static bool bye;
-	public static int bmz;
-	public static int bnb;
-	public static int bnd;
-	public static string bna = string.Empty;
-	public static string bnc = string.Empty;
-	public static string bne = string.Empty;
+	// What the event captures (ChoiceForm sets them for a new event): videos, photos, messages, questions (AudioEnabled),
+	// karaoke (GifsEnabled), in the order of the activity screen's buttons (CommandId.StartVideo ..)
+	public static bool VideosEnabled = true;
+	public static bool PhotosEnabled = true;
+	public static bool MessagesEnabled;
+	public static bool AudioEnabled;
+	public static bool GifsEnabled;
+	// Whether each of them has its review screen after the capture
+	public static bool VideoSharingEnabled = true;
+	public static bool PhotoSharingEnabled = true;
+	public static bool MessageSharingEnabled;
+	public static bool AudioSharingEnabled;
+	public static bool GifSharingEnabled;
 	public static int bxl = 20;
 	public static bool bmy;
 	public static bool bkj;
@@ -312,7 +314,6 @@ public static partial class BoothScreens
 	public static bool cbk;
 	public static double bir = 0.5;
 	public static bool bky;
-	public static int byi = 3;
 	public static int MessageMailLimit = 1;
 	public static int PhotoMailLimit = 1;
 	public static int VideoMailLimit = 1;
@@ -324,7 +325,6 @@ public static partial class BoothScreens
 	public static string cbh = string.Empty;
 	public static bool cbg;
 	public static bool cbf;
-	public static bool btm;
 	public static bool btn = true;
 	public static bool bto;
 	public static int btp = 1;
@@ -376,11 +376,6 @@ public static partial class BoothScreens
 	public static bool byg;
 	public static bool byh;
 	public static bool byn = true;
-	public static bool bzp = true;
-	public static bool bzo = true;
-	public static bool bzq;
-	public static bool bzr;
-	public static bool bzs;
 	public static bool bzt = true;
 	public static bool bzu;
 	public static int btt;
@@ -439,9 +434,7 @@ public static partial class BoothScreens
 	public static string blo = StringResolver.LookupString(1204580435);
 	public static string[] boj = new string[10];
 	public static string[] bok = new string[10];
-	public static List<string> bre = new List<string>();
 	public static string bqc = string.Empty;
-	public static List<string> brf = new List<string>();
 	public static string bqd = string.Empty;
 	public static List<string> brg = new List<string>();
 
@@ -457,11 +450,7 @@ public static partial class BoothScreens
 	public static bool backgroundIsAbsolute;
 	public static string backgroundPath = string.Empty;
 	public static string bic = string.Empty;
-	public static double bjx;
-	public static double bjy;
 	public static string bqq = string.Empty;
-	public static double bqs;
-	public static double bqt;
 	public static string busyText = string.Empty;
 	public static string buttonImagePath = string.Empty;
 	public static double buttonOffset;
@@ -559,7 +548,6 @@ public static partial class BoothScreens
 	public static string printTemplatePath = string.Empty;
 	public static string printText = string.Empty;
 	public static double printWidth;
-	public static int promptScreenIndex;
 	public static string questionText = string.Empty;
 	public static System.Random random = new System.Random();
 	public static string resourceFolder = string.Empty;
@@ -572,8 +560,6 @@ public static partial class BoothScreens
 	public static bool screensChanged;
 	public static bool screensInitialised;
 	public static double screenWidth;
-	public static int secondaryScreenIndex;
-	public static int selectScreenIndex;
 	public static string SettingsFolder = string.Empty;
 	public static bool[] sizesMatch = new bool[5];
 	public static bool skipFileWait;
@@ -608,10 +594,7 @@ public static partial class BoothScreens
 	public static bool AddNamesToPrint;
 	public static string AdvanceKey = string.Empty;
 	public static bool AdvanceKeyEnabled;
-	public static bool AfterKaraokeMenu;
-	public static bool AfterVideoMenu;
 	public static bool AllowGrouping;
-	public static bool AllowStickers;
 	public static bool AlternateEnabled;
 	public static int AlternateTextOffset;
 	public static bool AlwaysOnTop;
@@ -631,8 +614,6 @@ public static partial class BoothScreens
 	public static bool AttachAlternateUpload;
 	public static bool AttachExtraMail;
 	public static bool AttachExtraUpload;
-	public static bool AudioEnabled;
-	public static bool AudioSharingEnabled;
 	public static bool AutoAdvance;
 	public static bool AutoExportPages;
 	public static bool AutoPlay;
@@ -642,7 +623,6 @@ public static partial class BoothScreens
 	public static string BackgroundImage = string.Empty;
 	public static bool BackgroundPerShot;
 	public static string BackTarget = string.Empty;
-	public static bool bhf;
 	public static int bhg;
 	public static int bhq;
 	public static bool bhw;
@@ -652,7 +632,6 @@ public static partial class BoothScreens
 	public static string bix = string.Empty;
 	public static string bjc = string.Empty;
 	public static bool bkg;
-	public static int bkl;
 	public static double blx;
 	public static double bly;
 	public static double bme = 1.0;
@@ -671,21 +650,15 @@ public static partial class BoothScreens
 	public static int BoothType;
 	public static System.Windows.Point BottomPanelPosition;
 	public static string bpa = string.Empty;
-	public static string bpl = string.Empty;
-	public static string bpr = string.Empty;
-	public static string bpt = string.Empty;
 	public static string bpu = string.Empty;
 	public static string bpv = string.Empty;
-	public static string bpw = string.Empty;
 	public static string bpy = string.Empty;
 	public static string bqg = string.Empty;
 	public static string bqh = string.Empty;
 	public static string bqi = string.Empty;
 	public static string bqm = string.Empty;
 	public static bool bqy;
-	public static bool bqz;
 	public static int brl;
-	public static bool brp;
 	public static string[] brz = new string[5];
 	public static int btb;
 	public static bool BuildInline;
@@ -756,14 +729,8 @@ public static partial class BoothScreens
 	public static string EventsFolder = string.Empty;
 	public static bool ExitRequested;
 	public static string ExtraFile = string.Empty;
-	public static string ExtraFile1 = string.Empty;
-	public static string ExtraFile2 = string.Empty;
-	public static string ExtraFile3 = string.Empty;
 	public static int ExtraPhotoCount;
 	public static string[] ExtraPhotos;
-	public static int ExtraSource1;
-	public static int ExtraSource2;
-	public static int ExtraSource3;
 	public static bool ExtraVideoScreen;
 	public static string FaceOutputFile = string.Empty;
 	public static int FaceThreshold;
@@ -773,18 +740,16 @@ public static partial class BoothScreens
 	public static int FileVersion;
 	public static bool FirstCanvasActive;
 	public static List<string> FirstListEntries = new List<string>();
-	public static int FirstListIndex;
+	public static int FirstListIndex = 1;
 	public static List<string> FirstListOrder = new List<string>();
 	public static bool FirstListSelected;
 	public static string FirstName = string.Empty;
-	public static bool FirstOption;
 	public static List<string> FirstQueue = new List<string>();
 	public static bool FirstSectionEnabled;
 	public static string FirstSourceFile = string.Empty;
 	public static int FirstSourceMode;
 	public static string FirstText = string.Empty;
 	public static List<string> FirstTitles = new List<string>();
-	public static IToggleControl FirstToggleControl;
 	public static System.Windows.Media.Color FixedBackgroundColor
 	{
 		get { return WpfState.FixedBackgroundColor; }
@@ -800,16 +765,13 @@ public static partial class BoothScreens
 	public static bool FourthItemThreeEnabled;
 	public static bool FourthItemTwoEnabled;
 	public static List<string> FourthListEntries = new List<string>();
-	public static int FourthListIndex;
+	public static int FourthListIndex = 4;
 	public static List<string> FourthListOrder = new List<string>();
-	public static bool FourthOption;
 	public static List<string> FourthTitles = new List<string>();
 	public static string FramedPhotoPath = string.Empty;
 	public static double FrameHeight;
 	public static System.Windows.Point FramePanelPosition;
 	public static double FrameWidth;
-	public static bool GifsEnabled;
-	public static bool GifSharingEnabled;
 	public static List<string> GlobalKeys = new List<string>();
 	public static System.Windows.Point GridPosition;
 	public static bool HoldEndScreen;
@@ -830,16 +792,13 @@ public static partial class BoothScreens
 	public static bool InstantNavigation;
 	public static bool IsAddingElement;
 	public static bool IsBusy;
-	public static bool IsDesigning;
 	public static bool IsDialogOpen;
-	public static bool IsEditing;
 	public static bool IsEditingLocked;
 	public static bool IsEditorMode;
 	public static bool IsExporting;
 	public static bool IsLoadingLayout;
 	public static bool IsPastingImage;
 	public static bool IsPhotoSession;
-	public static bool IsPreviewing;
 	public static bool IsPreviewMode;
 	public static bool IsPreviewOnly;
 	public static bool IsRebuilding;
@@ -887,7 +846,7 @@ public static partial class BoothScreens
 	public static bool LayerItemThreeEnabled;
 	public static bool LayerItemTwoEnabled;
 	public static List<string> LayerListEntries = new List<string>();
-	public static int LayerListIndex;
+	public static int LayerListIndex = 3;
 	public static List<string> LayerListOrder = new List<string>();
 	public static System.Windows.Point LayoutOffset;
 	public static bool LayoutReady;
@@ -910,20 +869,14 @@ public static partial class BoothScreens
 	public static TimeSpan MediaStartDelay;
 	public static string MessageFile = string.Empty;
 	public static ScreenAction MessageNextAction = ScreenAction.None;
-	public static int MessagePostCount;
-	public static bool MessagePostEnabled;
 	public static ScreenAction MessageRetakeAction = ScreenAction.None;
-	public static bool MessagesEnabled;
-	public static int MessageSendCount;
-	public static bool MessageSendEnabled;
-	public static bool MessageSharingEnabled;
 	public static string MessageText = string.Empty;
 	public static int MinutesElapsed;
 	public static bool ModeItemOneEnabled;
 	public static bool ModeItemThreeEnabled;
 	public static bool ModeItemTwoEnabled;
 	public static List<string> ModeListEntries = new List<string>();
-	public static int ModeListIndex;
+	public static int ModeListIndex = 2;
 	public static List<string> ModeListOrder = new List<string>();
 	public static ScreenWindow MonitorOne
 	{
@@ -949,12 +902,10 @@ public static partial class BoothScreens
 	public static List<string> OptionalKeys = new List<string>();
 	public static string OriginalEventFile = string.Empty;
 	public static string OutputRoot = string.Empty;
-	public static List<string> Overlays = new List<string>();
 	public static int OverlayStep;
 	public static string OverrideLayoutName = string.Empty;
 	public static string PackagePath = string.Empty;
 	public static int PageCount;
-	public static string PagesFolder = string.Empty;
 	public static double PanelOpacity;
 	public static System.Windows.Point PanelPositionA;
 	public static System.Windows.Point PanelPositionB;
@@ -963,15 +914,12 @@ public static partial class BoothScreens
 	public static WindowsInput.Native.VirtualKeyCode PendingKey = WindowsInput.Native.VirtualKeyCode.NONAME;
 	public static string PhoneNumber = string.Empty;
 	public static int PhoneOption;
-	public static int PhotoCaptureMode;
 	public static int PhotoClipCycle;
-	public static int PhotoClipOption;
 	public static List<string> PhotoCodeItems = new List<string>();
 	public static int PhotoCodeOption;
 	public static string PhotoCodeText = string.Empty;
-	public static int PhotoCount;
+	public static int PhotoCount = 3;
 	public static bool PhotoEnabled;
-	public static int PhotoFrameOption;
 	public static int PhotoHeight;
 	public static ScreenAction PhotoNextAction = ScreenAction.None;
 	public static int PhotoOnLayout;
@@ -979,16 +927,8 @@ public static partial class BoothScreens
 	public static bool PhotoOverlayPerShot;
 	public static List<string> PhotoOverlays = new List<string>();
 	public static int PhotoPhotoCycle;
-	public static int PhotoPostCount;
-	public static bool PhotoPostEnabled;
-	public static int PhotoReadyMode;
 	public static bool PhotoRequested;
 	public static ScreenAction PhotoRetakeAction = ScreenAction.None;
-	public static int PhotoReviewMode;
-	public static bool PhotosEnabled;
-	public static int PhotoSendCount;
-	public static bool PhotoSendEnabled;
-	public static bool PhotoSharingEnabled;
 	public static int PhotoWidth;
 	public static string PlaceholderImage = string.Empty;
 	public static string[] PlaceholderImages = new string[5];
@@ -1005,14 +945,12 @@ public static partial class BoothScreens
 	public static bool PrintPageBreak;
 	public static int PrintQuality;
 	public static int PrintsThisSession;
-	public static string ProjectFile = string.Empty;
 	public static string QuestionFile = string.Empty;
 	public static bool QuestionVideoTimed;
 	public static bool QuickKaraoke;
 	public static bool QuickLoad;
 	public static bool QuizEnabled;
 	public static bool RandomBackground;
-	public static bool RandomOverlay;
 	public static bool RandomPhotoOverlay;
 	public static int RefreshSeconds;
 	public static int ReorderMethod;
@@ -1038,21 +976,16 @@ public static partial class BoothScreens
 	public static double ScheduleMinutes;
 	public static int ScreenFileCount;
 	public static string[] ScreenFiles = new string[5];
-	public static int ScreenNumber;
 	public static int SecondaryTextOffset;
-	public static bool SecondOption;
 	public static List<string> SecondQueue = new List<string>();
 	public static bool SecondSectionEnabled;
 	public static string SecondSourceFile = string.Empty;
 	public static int SecondSourceMode;
 	public static string SecondText = string.Empty;
 	public static List<string> SecondTitles = new List<string>();
-	public static IToggleControl SecondToggleControl;
-	public static int SelectedListIndex;
 	public static bool SendCopy;
 	public static string SessionFile1 = string.Empty;
 	public static string SessionFile2 = string.Empty;
-	public static string SessionFolder = string.Empty;
 	public static int SessionLimit;
 	public static int SessionLimitMode;
 	public static int SessionState;
@@ -1074,8 +1007,6 @@ public static partial class BoothScreens
 	public static bool ShowHints;
 	public static bool ShowLabels;
 	public static bool ShowPlaceholder;
-	public static bool ShowStickerIntro;
-	public static bool ShowWorkArea;
 	public static bool SignatureEnabled;
 	public static List<string> SizeKeys = new List<string>();
 	public static int SkipAfterItem;
@@ -1103,7 +1034,6 @@ public static partial class BoothScreens
 	public static System.Windows.Forms.Control StatusBox;
 	public static string StatusMessage = string.Empty;
 	public static int StepLimit;
-	public static int StillCameraMode;
 	public static bool StopAfterCapture;
 	public static List<string> StyleKeys = new List<string>();
 	public static bool SuppressPlayback;
@@ -1114,13 +1044,11 @@ public static partial class BoothScreens
 	public static int TextCount;
 	public static List<TextDefinition> TextDefinitions = new List<TextDefinition>();
 	public static List<TextOverride> TextOverrides = new List<TextOverride>();
-	public static bool ThirdOption;
 	public static List<string> ThirdQueue = new List<string>();
 	public static bool ThirdSectionEnabled;
 	public static string ThirdSourceFile = string.Empty;
 	public static int ThirdSourceMode;
 	public static List<string> ThirdTitles = new List<string>();
-	public static IToggleControl ThirdToggleControl;
 	public static double ThumbnailHeight;
 	public static string[] ThumbnailPaths = new string[12];
 	public static int ThumbnailWidth;
@@ -1141,32 +1069,21 @@ public static partial class BoothScreens
 	public static bool UseVideoGrabber;
 	public static bool UseViewportSize;
 	public static bool ValidateEmail;
-	public static int VideoCaptureMode;
 	public static int VideoClipCycle;
-	public static int VideoClipOption;
 	public static List<string> VideoCodeItems = new List<string>();
 	public static int VideoCodeOption;
 	public static string VideoCodeText = string.Empty;
 	public static int VideoCount;
+	public static int PhotosTaken;
 	public static bool VideoEffectsEnabled;
 	public static bool VideoEnabled;
-	public static int VideoFrameOption;
 	public static int VideoLength;
-	public static bool VideoMessagesEnabled;
 	public static ScreenAction VideoNextAction = ScreenAction.None;
 	public static bool VideoOverlayEnabled;
 	public static int VideoPhotoCycle;
 	public static int VideoPlaybackMode;
-	public static int VideoPostCount;
-	public static bool VideoPostEnabled;
-	public static int VideoReadyMode;
 	public static int VideoRecordMode;
 	public static ScreenAction VideoRetakeAction = ScreenAction.None;
-	public static int VideoReviewMode;
-	public static bool VideosEnabled;
-	public static int VideoSendCount;
-	public static bool VideoSendEnabled;
-	public static bool VideoSharingEnabled;
 	public static System.Windows.Point ViewportSize;
 	public static string WatchFolder = string.Empty;
 	public static bool WatchPhotos;
@@ -1330,10 +1247,6 @@ public static partial class BoothScreens
 	public static bool bjz;
 	public static int bkf;
 	public static List<string> bkw = new List<string>();
-	public static int bsh;
-	public static int bsi;
-	public static int bsj;
-	public static int bsk;
 	public static double bxk = 1.0;
 	public static int bxm;
 	public static bool caj;
@@ -1363,11 +1276,8 @@ public static partial class BoothScreens
 	public static bool FrameBusy;
 	public static bool HideTaskbar;
 	public static string IntroVideoFile = string.Empty;
-	public static bool IsGifEvent;
 	public static bool IsMaskLocked;
-	public static bool IsPhotoEvent;
 	public static bool IsTestMode;
-	public static bool IsVideoEvent;
 	public static int[] KeyBorderWidths = new int[] { 1, 1, 1, 1 };
 	public static int[] KeyDimPercents = new int[] { 1, 1, 1, 1 };
 	public static bool[] KeyFastPaths = new bool[4];
@@ -1466,11 +1376,6 @@ public static partial class BoothScreens
 	public static int StartupAction;
 	public static int TargetFrameRate;
 	public static bool UseJpegMime;
-	public static bool UseOptionA;
-	public static bool UseOptionB;
-	public static bool UseOptionC;
-	public static bool UseOptionD;
-	public static bool UseOptionE;
 	public static int VideoMaxBitrate;
 	public static int WebVersion1;
 	public static int WebVersion2;
@@ -1523,11 +1428,5 @@ public static partial class BoothScreens
 		public string Title = string.Empty;
 		public string Value = string.Empty;
 		public string Hint = string.Empty;
-	}
-
-	// An on/off control of the booth window's toolbar
-	public interface IToggleControl
-	{
-		void SetState(bool on);
 	}
 }

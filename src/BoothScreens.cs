@@ -235,27 +235,27 @@ public static partial class BoothScreens
     public static void ShowCameraSelectScreens()
     {
         commandHandler.ShowItem(StringResolver.LookupString(1204577942), AnimationKind.Fade, ViewState.FullScreen, backgroundPath, 60d, 0d, true, true, true);
-        commandHandler.MoveToScreen(selectScreenIndex, false);
+        commandHandler.MoveToScreen(LayerListIndex, false);
         textSize = MeasureString(cameraTitle, 0, false);
         commandHandler.AddStroke(CommandId.None, -1, false, cameraTitle, 50d, 50d, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
 
         commandHandler.ShowItem(StringResolver.LookupString(1204578020), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
-        commandHandler.MoveToScreen(selectScreenIndex, false);
+        commandHandler.MoveToScreen(LayerListIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(119, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 119, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
 
         commandHandler.ShowItem(StringResolver.LookupString(1204578046), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
-        commandHandler.MoveToScreen(selectScreenIndex, false);
+        commandHandler.MoveToScreen(LayerListIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(163, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 163, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
 
         commandHandler.ShowItem(StringResolver.LookupString(1204578008), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
-        commandHandler.MoveToScreen(selectScreenIndex, false);
+        commandHandler.MoveToScreen(LayerListIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(165, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 165, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
@@ -265,27 +265,27 @@ public static partial class BoothScreens
     public static void ShowCameraPromptScreens()
     {
         commandHandler.ShowItem(StringResolver.LookupString(1204577842), AnimationKind.Fade, ViewState.FullScreen, backgroundPath, 60d, 0d, true, true, true);
-        commandHandler.MoveToScreen(promptScreenIndex, false);
+        commandHandler.MoveToScreen(FourthListIndex, false);
         textSize = MeasureString(cameraTitle, 0, false);
         commandHandler.AddStroke(CommandId.None, -1, false, cameraTitle, 50d, 50d, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
 
         commandHandler.ShowItem(StringResolver.LookupString(1204577792), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
-        commandHandler.MoveToScreen(promptScreenIndex, false);
+        commandHandler.MoveToScreen(FourthListIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(119, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 119, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
 
         commandHandler.ShowItem(StringResolver.LookupString(1204577818), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
-        commandHandler.MoveToScreen(promptScreenIndex, false);
+        commandHandler.MoveToScreen(FourthListIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(163, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 163, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
 
         commandHandler.ShowItem(StringResolver.LookupString(1204577908), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
-        commandHandler.MoveToScreen(promptScreenIndex, false);
+        commandHandler.MoveToScreen(FourthListIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(165, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 165, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);
@@ -295,7 +295,7 @@ public static partial class BoothScreens
     public static void ShowSingleCameraPrompt()
     {
         commandHandler.ShowItem(StringResolver.LookupString(1204577982), AnimationKind.Fade, ViewState.Overlay, backgroundPath, 0d, 0d, true, true, true);
-        commandHandler.MoveToScreen(secondaryScreenIndex, false);
+        commandHandler.MoveToScreen(ModeListIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
         textSize = MeasureText(165, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 165, false, string.Empty, 140d, 50f + (80f - textSize.Height) / 2f, textSize.Width, textSize.Height, 0d, 3, false, MediaKind.Nothing);

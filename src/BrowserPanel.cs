@@ -139,7 +139,7 @@ public sealed class BrowserPanel : DrawableElement
 		this.navigationBar.Visibility = this.__nd1875c54ef3415d26aa983bb() ? Visibility.Visible : Visibility.Collapsed;
 		if (this.browser != null)
 		{
-			this.browser.IsHitTestVisible = this.IsKeyboardEnabled() && !BoothScreens.IsEditing;
+			this.browser.IsHitTestVisible = this.IsKeyboardEnabled() && !BoothScreens.IsEditorMode;
 		}
 		this.SetShowBorder(this.__n2ac3f1f5c446f42eaf355400());
 	}

@@ -96,33 +96,33 @@ public sealed class ChoiceForm : Form
 
 	private void SelectMode(AppMode mode)
 	{
-		bool flag2 = (BoothScreens.UseOptionD = (BoothScreens.UseOptionC = (BoothScreens.UseOptionE = (BoothScreens.UseOptionA = false))));
-		BoothScreens.UseOptionC = flag2;
-		BoothScreens.UseOptionB = flag2;
-		BoothScreens.UseOptionA = flag2;
+		bool flag2 = (BoothScreens.AudioEnabled = (BoothScreens.GifsEnabled = (BoothScreens.MessagesEnabled = (BoothScreens.PhotosEnabled = false))));
+		BoothScreens.GifsEnabled = flag2;
+		BoothScreens.VideosEnabled = flag2;
+		BoothScreens.PhotosEnabled = flag2;
 		CurrentState = mode;
 		switch (CurrentState)
 		{
 		case AppMode.Portrait:
-			BoothScreens.UseOptionA = true;
+			BoothScreens.PhotosEnabled = true;
 			break;
 		case AppMode.Video:
-			BoothScreens.UseOptionB = true;
+			BoothScreens.VideosEnabled = true;
 			break;
 		case AppMode.Template:
-			BoothScreens.UseOptionE = true;
+			BoothScreens.MessagesEnabled = true;
 			break;
 		case AppMode.Simple:
-			BoothScreens.UseOptionA = (BoothScreens.UseOptionB = true);
+			BoothScreens.PhotosEnabled = (BoothScreens.VideosEnabled = true);
 			break;
 		case AppMode.Kiosk:
-			BoothScreens.UseOptionB = true;
+			BoothScreens.VideosEnabled = true;
 			break;
 		case AppMode.Questionnaire:
-			BoothScreens.UseOptionD = true;
+			BoothScreens.AudioEnabled = true;
 			break;
 		case AppMode.Vote:
-			BoothScreens.UseOptionC = true;
+			BoothScreens.GifsEnabled = true;
 			break;
 		}
 		okButton.Enabled = true;

@@ -105,11 +105,11 @@ public class DisplayTarget
     {
         if (kind == default(MediaKind))
         {
-            if (BoothScreens.IsPhotoEvent || BoothScreens.IsGifEvent)
+            if (BoothScreens.VideosEnabled || BoothScreens.GifsEnabled)
             {
                 SelectDefaultDisplay();
             }
-            else if (BoothScreens.IsVideoEvent)
+            else if (BoothScreens.PhotosEnabled)
             {
                 SelectAlternateDisplay();
             }

@@ -735,11 +735,11 @@ public class DrawableElement : Canvas
 	public virtual void Activate()
 	{
 		this.IsActive = true;
-		if (!this.visibleOnStart && !BoothScreens.IsEditing)
+		if (!this.visibleOnStart && !BoothScreens.IsEditorMode)
 		{
 			this.Visibility = Visibility.Hidden;
 		}
-		else if (this.fadeIn > 0.0 && !BoothScreens.IsEditing)
+		else if (this.fadeIn > 0.0 && !BoothScreens.IsEditorMode)
 		{
 			this.BeginAnimation(UIElement.OpacityProperty, new System.Windows.Media.Animation.DoubleAnimation(0.0, this.opacityValue, TimeSpan.FromSeconds(this.fadeIn)));
 		}
@@ -754,7 +754,7 @@ public class DrawableElement : Canvas
 	public virtual void Release()
 	{
 		this.IsActive = false;
-		if (this.fadeOut > 0.0 && !BoothScreens.IsEditing && this.IsVisible)
+		if (this.fadeOut > 0.0 && !BoothScreens.IsEditorMode && this.IsVisible)
 		{
 			this.BeginAnimation(UIElement.OpacityProperty, new System.Windows.Media.Animation.DoubleAnimation(this.Opacity, 0.0, TimeSpan.FromSeconds(this.fadeOut)));
 		}
@@ -894,7 +894,7 @@ public class DrawableElement : Canvas
 
 	private void OnElementClicked(object sender, MouseButtonEventArgs e)
 	{
-		if (!BoothScreens.IsEditing && this.IsClickable && this.raiseClickOnTouch)
+		if (!BoothScreens.IsEditorMode && this.IsClickable && this.raiseClickOnTouch)
 		{
 			this.RaiseClick();
 		}

@@ -115,7 +115,7 @@ public sealed class FocusableItem : DrawableElement
 
 	private void OnInputFocused(object sender, KeyboardFocusChangedEventArgs e)
 	{
-		if (this.aeu && !BoothScreens.IsEditing)
+		if (this.aeu && !BoothScreens.IsEditorMode)
 		{
 			this.SetText(string.Empty);
 		}
@@ -124,7 +124,7 @@ public sealed class FocusableItem : DrawableElement
 	// Offers earlier entries that start like the text under the input
 	private void OnInputTextChanged(object sender, TextChangedEventArgs e)
 	{
-		if (BoothScreens.IsEditing || !this.InputBox.IsKeyboardFocusWithin)
+		if (BoothScreens.IsEditorMode || !this.InputBox.IsKeyboardFocusWithin)
 		{
 			return;
 		}
@@ -234,8 +234,8 @@ public sealed class FocusableItem : DrawableElement
 	public override void Activate()
 	{
 		base.Activate();
-		this.InputBox.IsHitTestVisible = !BoothScreens.IsEditing;
-		if (!BoothScreens.IsEditing && this.HasFocus)
+		this.InputBox.IsHitTestVisible = !BoothScreens.IsEditorMode;
+		if (!BoothScreens.IsEditorMode && this.HasFocus)
 		{
 			this.InputBox.Focus();
 		}

@@ -53,7 +53,7 @@ public sealed class IndicatorShape : DrawableElement
 	{
 		base.Activate();
 		StrokeRecorder.IsEnabled = true;
-		this.Opacity = BoothScreens.IsEditing ? this.GetOpacity() : 0.0;
+		this.Opacity = BoothScreens.IsEditorMode ? this.GetOpacity() : 0.0;
 	}
 
 	public override void Reset()

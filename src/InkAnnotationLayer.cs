@@ -105,8 +105,8 @@ public sealed class InkAnnotationLayer : DrawableElement
 	public override void Activate()
 	{
 		base.Activate();
-		this.inkCanvas.IsHitTestVisible = !BoothScreens.IsEditing;
-		this.inkCanvas.EditingMode = BoothScreens.IsEditing ? InkCanvasEditingMode.None : InkCanvasEditingMode.Ink;
+		this.inkCanvas.IsHitTestVisible = !BoothScreens.IsEditorMode;
+		this.inkCanvas.EditingMode = BoothScreens.IsEditorMode ? InkCanvasEditingMode.None : InkCanvasEditingMode.Ink;
 	}
 
 	public override void Release()

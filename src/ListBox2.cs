@@ -148,7 +148,7 @@ public sealed class ListBox2 : ItemEntry
 			this.Text = this.Answers[index];
 		}
 		EventHandler handlers = this.selectionHandlers;
-		if (handlers != null && !BoothScreens.IsEditing)
+		if (handlers != null && !BoothScreens.IsEditorMode)
 		{
 			handlers(this, EventArgs.Empty);
 		}

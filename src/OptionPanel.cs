@@ -159,7 +159,7 @@ public class OptionPanel : DrawableElement
 
 	private void OnFrameMouseDown(object sender, MouseButtonEventArgs e)
 	{
-		if (!BoothScreens.IsEditing)
+		if (!BoothScreens.IsEditorMode)
 		{
 			this.OnItemMouseDown(sender, e);
 		}
@@ -167,7 +167,7 @@ public class OptionPanel : DrawableElement
 
 	private void OnFrameMouseUp(object sender, MouseButtonEventArgs e)
 	{
-		if (!BoothScreens.IsEditing)
+		if (!BoothScreens.IsEditorMode)
 		{
 			this.OnItemMouseUp(sender, e);
 		}

@@ -60,7 +60,7 @@ public sealed class PlaybackController : DrawableElement
 	{
 		base.Activate();
 		this.StopSound();
-		if (BoothScreens.IsEditing || !this.GetMediaEnabled() || this.SoundFile == string.Empty || !File.Exists(this.SoundFile) || this.player == null)
+		if (BoothScreens.IsEditorMode || !this.GetMediaEnabled() || this.SoundFile == string.Empty || !File.Exists(this.SoundFile) || this.player == null)
 		{
 			return;
 		}

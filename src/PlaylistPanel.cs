@@ -92,7 +92,7 @@ public sealed class PlaylistPanel : DrawableElement
 		base.Activate();
 		this.BuildPlaylist();
 		this.current = 0;
-		if (!BoothScreens.IsEditing)
+		if (!BoothScreens.IsEditorMode)
 		{
 			this.PlayCurrent();
 		}

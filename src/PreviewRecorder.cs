@@ -62,7 +62,7 @@ public sealed class PreviewRecorder : DisplayTarget
 					else
 					{
 						string text = string.Empty;
-						bool bqz = BoothScreens.bqz;
+						bool bqz = BoothScreens.IsEditorMode;
 						if (bqz)
 						{
 							bool flag5 = Editor.MainWindow.Category == StringResolver.LookupString(1204567403);
@@ -73,7 +73,7 @@ public sealed class PreviewRecorder : DisplayTarget
 							}
 							else
 							{
-								bool flag6 = BoothScreens.bxz || BoothScreens.bye;
+								bool flag6 = BoothScreens.VideosEnabled || BoothScreens.GifsEnabled;
 								if (flag6)
 								{
 									text = this.Caption;
@@ -104,7 +104,7 @@ public sealed class PreviewRecorder : DisplayTarget
 								}
 								else
 								{
-									bool flag9 = BoothScreens.bxz || BoothScreens.bye;
+									bool flag9 = BoothScreens.VideosEnabled || BoothScreens.GifsEnabled;
 									if (flag9)
 									{
 										text = this.Caption;
@@ -112,7 +112,7 @@ public sealed class PreviewRecorder : DisplayTarget
 									}
 									else
 									{
-										bool flag10 = BoothScreens.byb;
+										bool flag10 = BoothScreens.PhotosEnabled;
 										if (flag10)
 										{
 											text = this.Detail;
@@ -123,7 +123,7 @@ public sealed class PreviewRecorder : DisplayTarget
 							}
 						}
 						this.PendingText = text;
-						bool flag11 = BoothScreens.bqz && Editor.MainWindow.Category != StringResolver.LookupString(1204576615);
+						bool flag11 = BoothScreens.IsEditorMode && Editor.MainWindow.Category != StringResolver.LookupString(1204576615);
 						if (flag11)
 						{
 							this.grabber.SetImageOverlay_Enabled(0, false);

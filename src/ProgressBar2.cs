@@ -12,7 +12,7 @@ public sealed class ProgressBar2 : ButtonItem
         Mode = LayoutMode.Progress;
         ContentCanvas.Children.Add(fillRect);
         ContentCanvas.Children.Remove(_labelText);
-        if (BoothScreens.IsEditing)
+        if (BoothScreens.IsEditorMode)
         {
             SetPercent(50);
         }

@@ -122,7 +122,7 @@ public sealed class ScreenWindow : Window
 		}
 		this.mainImage.Source = page;
 		System.Windows.Forms.Screen[] monitors = System.Windows.Forms.Screen.AllScreens;
-		if (base.IsVisible || this.monitor > monitors.Length || this.monitor == BoothScreens.ScreenNumber)
+		if (base.IsVisible || this.monitor > monitors.Length || this.monitor == BoothScreens.FirstListIndex)
 		{
 			return;
 		}
@@ -134,6 +134,20 @@ public sealed class ScreenWindow : Window
 		base.Height = bounds.Height;
 		base.Show();
 		base.WindowState = WindowState.Maximized;
+	}
+
+	// The option of the booth window's screen for this display (its first, second or third option: displays 2, 3, 4;
+	// VideoViewport.SetFirstToggle ...): while the event runs, the display shows during that screen or goes dark
+	public void SetState(bool on)
+	{
+		if (!on)
+		{
+			base.Hide();
+		}
+		else if (this.pages.Count > 0 && base.IsLoaded)
+		{
+			base.Show();
+		}
 	}
 
 	// The session ends: the display goes dark

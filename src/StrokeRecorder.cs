@@ -20,7 +20,7 @@ public static class StrokeRecorder
 
     public static void InitializeCanvas(int x, int y)
     {
-        if (!BoothScreens.IsEditing && StrokeRecorder.IsEnabled)
+        if (!BoothScreens.IsEditorMode && StrokeRecorder.IsEnabled)
         {
             StrokeRecorder.strokes.Clear();
             StrokeRecorder.StrokeBitmap = new System.Drawing.Bitmap(x, y, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
@@ -33,7 +33,7 @@ public static class StrokeRecorder
         {
             return false;
         }
-        return StrokeRecorder.strokes.Count > 0 && !BoothScreens.IsEditing;
+        return StrokeRecorder.strokes.Count > 0 && !BoothScreens.IsEditorMode;
     }
     public static void ClearStrokes()
     {

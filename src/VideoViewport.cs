@@ -609,7 +609,7 @@ public sealed class VideoViewport : DrawableElement
     if (IsInteractive)
     {
       IsFirstToggleOn = x;
-      BoothScreens.FirstToggleControl.SetState(x);
+      BoothScreens.MonitorOne.SetState(x);
       return;
     }
     IsFirstToggleOn = false;
@@ -625,7 +625,7 @@ public sealed class VideoViewport : DrawableElement
     if (IsInteractive)
     {
       IsSecondToggleOn = x;
-      BoothScreens.SecondToggleControl.SetState(x);
+      BoothScreens.MonitorTwo.SetState(x);
       return;
     }
     IsSecondToggleOn = false;
@@ -641,7 +641,7 @@ public sealed class VideoViewport : DrawableElement
     if (IsInteractive)
     {
       IsThirdToggleOn = x;
-      BoothScreens.ThirdToggleControl.SetState(x);
+      BoothScreens.MonitorThree.SetState(x);
       return;
     }
     IsThirdToggleOn = false;

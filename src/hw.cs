@@ -291,7 +291,7 @@ public sealed class MediaPreviewControl : DrawableElement
 
             if (CommandCode == CommandId.SampleVideo)
             {
-                if (BoothScreens.IsEditing)
+                if (BoothScreens.IsEditorMode)
                 {
                     y = BoothScreens.SamplesFolder + StringResolver.LookupString(1204606049);
                 }
@@ -319,7 +319,7 @@ public sealed class MediaPreviewControl : DrawableElement
         }
         else if (SourceType == 1)
         {
-            if (BoothScreens.IsEditing)
+            if (BoothScreens.IsEditorMode)
             {
                 y = BoothScreens.PlaceholderImages[DisplayTarget.Current.Index];
             }
@@ -334,7 +334,7 @@ public sealed class MediaPreviewControl : DrawableElement
         }
         else if (SourceType == 2)
         {
-            if (BoothScreens.IsEditing)
+            if (BoothScreens.IsEditorMode)
             {
                 y = BoothScreens.PlaceholderImages[DisplayTarget.Current.Index];
             }
@@ -593,7 +593,7 @@ public sealed class MediaPreviewControl : DrawableElement
 
         if (HideWhenFinished())
         {
-            if (BoothScreens.IsEditing)
+            if (BoothScreens.IsEditorMode)
             {
                 Opacity = 0.1;
             }

@@ -40,6 +40,11 @@ RESOURCES = {
     'ImageResources': [('AppIcon', IMAGE(32, 32)), ('AppLogo', IMAGE(128, 128))],
     'MainForm2': [('$this.Icon', ICON)],
     'StartupForm': [('$this.Icon', ICON)],
+    'CaptureForm': [('$this.Icon', ICON)],
+    'CaptureSetupForm': [('$this.Icon', ICON)],
+    'CaptureForm2': [('VideoGrabber1.TextOverlay_String', TEXT(''))],
+    'RecordingForm': [('VideoGrabber1.TextOverlay_String', TEXT('')), ('$this.Icon', ICON)],
+    'VideoPreviewForm2': [('VideoGrabber1.TextOverlay_String', TEXT('')), ('$this.Icon', ICON)],
 }
 
 HEADER = '''<?xml version="1.0" encoding="utf-8"?>

@@ -324,7 +324,7 @@ namespace Editor {
 				string text = Category;
 				if (BoothScreens.ShowInputDialog(ThemeManager.GetLocalizedString(864), ThemeManager.GetLocalizedString(865), 15, ref text, true, false) == System.Windows.Forms.DialogResult.OK && ValidateName(text))
 				{
-					string[] files = System.IO.Directory.GetFiles(BoothScreens.PagesFolder, lower + StringResolver.LookupString(1204580737), System.IO.SearchOption.TopDirectoryOnly);
+					string[] files = System.IO.Directory.GetFiles(BoothScreens.EventFolder, lower + StringResolver.LookupString(1204580737), System.IO.SearchOption.TopDirectoryOnly);
 					for (int i = 0; i < files.Count<string>(); i++)
 					{
 						files[i] = files[i].ToLower();
@@ -577,11 +577,11 @@ namespace Editor {
 		{
 			int num = 0;
 			int num2 = 0;
-			if (BoothScreens.IsDialogOpen || BoothScreens.IsPreviewing)
+			if (BoothScreens.IsDialogOpen || BoothScreens.PreviewEnabled)
 			{
 				return;
 			}
-			if (BoothScreens.IsEditing)
+			if (BoothScreens.IsEditorMode)
 			{
 				if (e.KeyboardDevice.Modifiers == System.Windows.Input.ModifierKeys.Control)
 				{
@@ -653,9 +653,9 @@ namespace Editor {
 		
 		private void OnSecondKeyDown(object x, System.Windows.Input.KeyEventArgs e)
 		{
-			if (BoothScreens.IsEditing)
+			if (BoothScreens.IsEditorMode)
 			{
-				if (BoothScreens.IsPreviewing)
+				if (BoothScreens.PreviewEnabled)
 				{
 					if (e.Key == System.Windows.Input.Key.F5)
 					{

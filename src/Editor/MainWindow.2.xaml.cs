@@ -781,8 +781,8 @@ namespace Editor
 
         private void CollectPackageFiles(ref MainWindow.ExtractState2 x)
         {
-            x.Archive.AddFile(BoothScreens.ProjectFile, StringResolver.LookupString(1204564239));
-            x.EntryNames.Add(BoothScreens.ProjectFile.ToLower());
+            x.Archive.AddFile(BoothScreens.EventFile, StringResolver.LookupString(1204564239));
+            x.EntryNames.Add(BoothScreens.EventFile.ToLower());
             for (int num = 0; num < BoothScreens.FileListCount; num++)
             {
                 if (BoothScreens.FileList[num].ToLower().Contains(StringResolver.LookupString(1204581781)))
@@ -937,7 +937,7 @@ namespace Editor
 
         private void SetStatusText(ref MainWindow.ExtractState2 x)
         {
-            ProgressSplash.StatusText = ThemeManager.GetLocalizedString(75) + Path.GetFileNameWithoutExtension(BoothScreens.EventFile) + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(93) + (x.FileCount + 1).ToString() + StringResolver.LookupString(1204581415) + x.Found.Count.ToString() + StringResolver.LookupString(1204581424) + Path.GetFileNameWithoutExtension(BoothScreens.ProjectFile);
+            ProgressSplash.StatusText = ThemeManager.GetLocalizedString(75) + Path.GetFileNameWithoutExtension(BoothScreens.EventFile) + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(93) + (x.FileCount + 1).ToString() + StringResolver.LookupString(1204581415) + x.Found.Count.ToString() + StringResolver.LookupString(1204581424) + Path.GetFileNameWithoutExtension(BoothScreens.EventFile);
         }
 
         private void AddLogEntry(string x, int y, ref MainWindow.ExtractState2 @as)
@@ -961,7 +961,7 @@ namespace Editor
                         category = ThemeManager.GetLocalizedString(3066);
                         break;
                 }
-                category = category + StringResolver.LookupString(1204581435) + BoothScreens.ProjectFile;
+                category = category + StringResolver.LookupString(1204581435) + BoothScreens.EventFile;
                 @as.Missing.Add(category);
                 @as.Missing.Add(string.Empty);
             }

@@ -570,15 +570,15 @@ namespace Editor {
             } else if (SearchText == StringResolver.LookupString(1204576567)) {
                 DefaultMessage = CleanUpMessage();
             } else if (SearchText == StringResolver.LookupString(1204576636)) {
-                if (BoothScreens.StillCameraMode == 1) {
+                if (BoothScreens.VideoClipCycle == 1) {
                     CycleNextClip();
                 }
-                if (BoothScreens.VideoReadyMode == 1) {
+                if (BoothScreens.VideoPhotoCycle == 1) {
                     CycleNextPhoto();
                 }
-                if (BoothScreens.StillCameraMode == 2 && IsItemAvailable(StringResolver.LookupString(1204576526)) && !CaptureSettings.ClearOnStart) {
+                if (BoothScreens.VideoClipCycle == 2 && IsItemAvailable(StringResolver.LookupString(1204576526)) && !CaptureSettings.ClearOnStart) {
                     DefaultMessage = StringResolver.LookupString(1204576526);
-                } else if (BoothScreens.VideoReadyMode == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
+                } else if (BoothScreens.VideoPhotoCycle == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
                     DefaultMessage = StringResolver.LookupString(1204576615);
                 } else if (HasVideoItem()) {
                     DefaultMessage = StringResolver.LookupString(1204576593);
@@ -589,10 +589,10 @@ namespace Editor {
                 }
             } else if (SearchText == StringResolver.LookupString(1204576526)) {
                 if (CurrentKind == MediaKind.Video) {
-                    if (BoothScreens.VideoReadyMode == 1) {
+                    if (BoothScreens.VideoPhotoCycle == 1) {
                         CycleNextPhoto();
                     }
-                    if (BoothScreens.VideoReadyMode == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
+                    if (BoothScreens.VideoPhotoCycle == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
                         DefaultMessage = StringResolver.LookupString(1204576615);
                     } else if (HasVideoItem()) {
                         DefaultMessage = StringResolver.LookupString(1204576593);
@@ -603,10 +603,10 @@ namespace Editor {
                     }
                 }
                 if (CurrentKind == MediaKind.Karaoke) {
-                    if (BoothScreens.VideoReadyMode == 1) {
+                    if (BoothScreens.VideoPhotoCycle == 1) {
                         CycleNextPhoto();
                     }
-                    if (BoothScreens.VideoReadyMode == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
+                    if (BoothScreens.VideoPhotoCycle == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
                         DefaultMessage = StringResolver.LookupString(1204576615);
                     } else if (HasVideoItem()) {
                         DefaultMessage = StringResolver.LookupString(1204576593);
@@ -616,10 +616,10 @@ namespace Editor {
                         DefaultMessage = StringResolver.LookupString(1204576480);
                     }
                 } else if (CurrentKind == MediaKind.Photo) {
-                    if (BoothScreens.PhotoReadyMode == 1) {
+                    if (BoothScreens.PhotoPhotoCycle == 1) {
                         CycleNextPhoto();
                     }
-                    if (BoothScreens.PhotoReadyMode == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
+                    if (BoothScreens.PhotoPhotoCycle == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
                         DefaultMessage = StringResolver.LookupString(1204576615);
                     } else if (HasVideoItem()) {
                         DefaultMessage = StringResolver.LookupString(1204576593);
@@ -633,13 +633,13 @@ namespace Editor {
                     }
                 }
                 if (CurrentKind == MediaKind.Question) {
-                    if (BoothScreens.StillCameraMode == 1) {
+                    if (BoothScreens.VideoClipCycle == 1) {
                         CycleNextClip();
                     }
-                    if (BoothScreens.VideoReadyMode == 1) {
+                    if (BoothScreens.VideoPhotoCycle == 1) {
                         CycleNextPhoto();
                     }
-                    if (BoothScreens.VideoReadyMode == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
+                    if (BoothScreens.VideoPhotoCycle == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
                         DefaultMessage = StringResolver.LookupString(1204576615);
                     } else if (HasVideoItem()) {
                         DefaultMessage = StringResolver.LookupString(1204576593);
@@ -704,7 +704,7 @@ namespace Editor {
                 }
             } else if (SearchText == StringResolver.LookupString(1204576397)) {
                 if (!TryStartProcess()) {
-                    if (BoothScreens.AfterVideoMenu) {
+                    if (BoothScreens.VideoSharingEnabled) {
                         DefaultMessage = StringResolver.LookupString(1204576476);
                     } else if (StartProcessing()) {
                         DefaultMessage = StringResolver.LookupString(1204578074);
@@ -716,7 +716,7 @@ namespace Editor {
                 if (BoothScreens.QuickKaraoke) {
                     DefaultMessage = ResolveStatus();
                 } else if (!TryStartProcess()) {
-                    if (BoothScreens.AfterKaraokeMenu) {
+                    if (BoothScreens.GifSharingEnabled) {
                         DefaultMessage = StringResolver.LookupString(1204576355);
                     } else if (StartProcessing()) {
                         DefaultMessage = StringResolver.LookupString(1204578074);
@@ -727,7 +727,7 @@ namespace Editor {
             } else if (SearchText == StringResolver.LookupString(1204567403)) {
                 if (BoothScreens.CountdownMode == 2 && IsItemAvailable(StringResolver.LookupString(1204576501))) {
                     DefaultMessage = StringResolver.LookupString(1204576501);
-                } else if (BoothScreens.ShowWorkArea && IsItemAvailable(StringResolver.LookupString(1204576301))) {
+                } else if (BoothScreens.PhotoSharingEnabled && IsItemAvailable(StringResolver.LookupString(1204576301))) {
                     DefaultMessage = StringResolver.LookupString(1204576301);
                 } else {
                     DefaultMessage = CompleteStep();
@@ -743,7 +743,7 @@ namespace Editor {
                     System.IO.File.Copy(ThumbnailPath, LastFile, true);
                     WriteThumbnail(LastFile, GetPageIndex());
                 }
-                if (BoothScreens.ShowWorkArea && IsItemAvailable(StringResolver.LookupString(1204576301))) {
+                if (BoothScreens.PhotoSharingEnabled && IsItemAvailable(StringResolver.LookupString(1204576301))) {
                     DefaultMessage = StringResolver.LookupString(1204576301);
                 } else {
                     DefaultMessage = CompleteStep();
@@ -762,7 +762,7 @@ namespace Editor {
                 BoothScreens.StartWorkerThread(BoothScreens.LastImagePath, 5, 1);
                 CurrentPage++;
                 BoothScreens.TextCount++;
-                if (BoothScreens.AllowStickers) {
+                if (BoothScreens.MessageSharingEnabled) {
                     DefaultMessage = StringResolver.LookupString(1204576318);
                 } else {
                     DefaultMessage = BuildStatusText();
@@ -788,9 +788,9 @@ namespace Editor {
 
                     DefaultMessage = StringResolver.LookupString(1204576384);
                     if (IsAnswerShown) {
-                        if (BoothScreens.StillCameraMode == 2 && IsItemAvailable(StringResolver.LookupString(1204576526)) && !CaptureSettings.ClearOnStart) {
+                        if (BoothScreens.VideoClipCycle == 2 && IsItemAvailable(StringResolver.LookupString(1204576526)) && !CaptureSettings.ClearOnStart) {
                             DefaultMessage = StringResolver.LookupString(1204576526);
-                        } else if (BoothScreens.VideoReadyMode == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
+                        } else if (BoothScreens.VideoPhotoCycle == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
                             DefaultMessage = StringResolver.LookupString(1204576615);
                         } else if (HasVideoItem()) {
                             DefaultMessage = StringResolver.LookupString(1204576593);
@@ -810,7 +810,7 @@ namespace Editor {
                     System.IO.File.Copy(BoothScreens.CardFile, BoothScreens.GetOutputFolder() + filename + StringResolver.LookupString(1204580688), true);
                     CurrentPage++;
                 }
-                if (BoothScreens.ShowStickerIntro) {
+                if (BoothScreens.AudioSharingEnabled) {
                     DefaultMessage = StringResolver.LookupString(1204576273);
                 } else if (IsAnswerShown) {
                     if (TryStartProcess()) {
@@ -826,9 +826,9 @@ namespace Editor {
                 }
             } else if (SearchText == StringResolver.LookupString(1204576476)) {
                 if (redo) {
-                    if (BoothScreens.StillCameraMode == 2 && IsItemAvailable(StringResolver.LookupString(1204576526))) {
+                    if (BoothScreens.VideoClipCycle == 2 && IsItemAvailable(StringResolver.LookupString(1204576526))) {
                         DefaultMessage = StringResolver.LookupString(1204576526);
-                    } else if (BoothScreens.VideoReadyMode == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
+                    } else if (BoothScreens.VideoPhotoCycle == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
                         DefaultMessage = StringResolver.LookupString(1204576615);
                     } else if (HasVideoItem()) {
                         DefaultMessage = StringResolver.LookupString(1204576593);
@@ -847,9 +847,9 @@ namespace Editor {
                 }
             } else if (SearchText == StringResolver.LookupString(1204576355)) {
                 if (redo) {
-                    if (BoothScreens.StillCameraMode == 2 && IsItemAvailable(StringResolver.LookupString(1204576526))) {
+                    if (BoothScreens.VideoClipCycle == 2 && IsItemAvailable(StringResolver.LookupString(1204576526))) {
                         DefaultMessage = StringResolver.LookupString(1204576526);
-                    } else if (BoothScreens.VideoReadyMode == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
+                    } else if (BoothScreens.VideoPhotoCycle == 2 && IsItemAvailable(StringResolver.LookupString(1204576615))) {
                         DefaultMessage = StringResolver.LookupString(1204576615);
                     } else if (HasVideoItem()) {
                         DefaultMessage = StringResolver.LookupString(1204576593);

@@ -58,7 +58,7 @@ namespace Editor
                 }
             }
 
-            if (BoothScreens.bqz)
+            if (BoothScreens.IsEditorMode)
             {
                 ElementExtensions.Hide(PageLabel);
                 ElementExtensions.Hide(PageSpinner);
@@ -158,7 +158,7 @@ namespace Editor
 
 
             RecordingController.EnableFrameBitmaps = false;
-            if (!BoothScreens.bqz && Timeline != null)
+            if (!BoothScreens.IsEditorMode && Timeline != null)
                 Timeline.SetPercent(0);
 
              int index;
@@ -188,7 +188,7 @@ namespace Editor
                     PagedView = (Command)element;
                 else if (element is BannerItem)
                 {
-                    if (element.Slot > 1 && element.Slot < 12 && element.Slot > BoothScreens.byi + 1)
+                    if (element.Slot > 1 && element.Slot < 12 && element.Slot > BoothScreens.PhotoCount + 1)
                         ElementExtensions.Hide(element);
                 }
                 else if (element is ImageViewer)
@@ -203,7 +203,7 @@ namespace Editor
                     textItem.InputBox.IsReadOnly = false;
 
                     //=======================>Texts
-                    if (BoothScreens.bqz)
+                    if (BoothScreens.IsEditorMode)
                     {
                         element.SetText(BoothScreens.bix);
                     }
@@ -270,7 +270,7 @@ namespace Editor
 
                 if ((int)state.Item == 103)
                 {
-                    if (BoothScreens.byi == 1)
+                    if (BoothScreens.PhotoCount == 1)
                     {
                         state.Index = 61;
                     }
@@ -281,7 +281,7 @@ namespace Editor
                 }
                 else if ((int)state.Item == 113)
                 {
-                    if (BoothScreens.byi == 1)
+                    if (BoothScreens.PhotoCount == 1)
                     {
                         state.Index = 82;
                     }
@@ -297,7 +297,7 @@ namespace Editor
                         cloneSource = element;
                     }
 
-                    if (BoothScreens.bqz)
+                    if (BoothScreens.IsEditorMode)
                     {
                         element.SetText(BoothScreens.bix);
                     }
@@ -444,7 +444,7 @@ namespace Editor
                                 AdvanceState(3, ref state);
                             }
                         }
-                        else if (BoothScreens.bqz)
+                        else if (BoothScreens.IsEditorMode)
                         {
                             //Photobooth Mode
                             if (Items[0] == MediaKind.Video || Items[0] == MediaKind.Karaoke)
@@ -486,31 +486,31 @@ namespace Editor
                     }
                     else
                     {
-                        if (!BoothScreens.bxz)
+                        if (!BoothScreens.VideosEnabled)
                         {
                             if ((int)state.Item == 1)
                                 ElementExtensions.Hide(element);
                             else if ((int)state.Item == 102) ElementExtensions.Hide(element);
                         }
-                        if (!BoothScreens.byb)
+                        if (!BoothScreens.PhotosEnabled)
                         {
                             if ((int)state.Item == 2)
                                 ElementExtensions.Hide(element);
                             else if ((int)state.Item == 103) ElementExtensions.Hide(element);
                         }
-                        if (!BoothScreens.byc)
+                        if (!BoothScreens.MessagesEnabled)
                         {
                             if ((int)state.Item == 3)
                                 ElementExtensions.Hide(element);
                             else if ((int)state.Item == 104) ElementExtensions.Hide(element);
                         }
-                        if (!BoothScreens.byd)
+                        if (!BoothScreens.AudioEnabled)
                         {
                             if ((int)state.Item == 4)
                                 ElementExtensions.Hide(element);
                             else if ((int)state.Item == 105) ElementExtensions.Hide(element);
                         }
-                        if (!BoothScreens.bye)
+                        if (!BoothScreens.GifsEnabled)
                         {
                             if ((int)state.Item == 6)
                                 ElementExtensions.Hide(element);
@@ -528,7 +528,7 @@ namespace Editor
                     if ((int)state.Item == 314)
                     {
                         PagedView = (Command)element;
-                        PagedView.SetItems(BoothScreens.bre, false);
+                        PagedView.SetItems(BoothScreens.BackgroundFiles, false);
                     }
 
                     if (BoothScreens.bny > 3)
@@ -544,7 +544,7 @@ namespace Editor
                     if ((int)state.Item == 315)
                     {
                         PagedView = (Command)element;
-                        PagedView.SetItems(BoothScreens.brf, false);
+                        PagedView.SetItems(BoothScreens.PhotoOverlays, false);
 
                     }
 
@@ -795,7 +795,7 @@ namespace Editor
                             cloneSource = element;
                         }
 
-                        if (BoothScreens.bqz)
+                        if (BoothScreens.IsEditorMode)
                         {
                             element.SetText(BoothScreens.bix);
                         }
@@ -855,7 +855,7 @@ namespace Editor
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.VideoMailLimitEnabled && MailCountA == BoothScreens.VideoMailLimit && BoothScreens.VideoMailLimit != 0)
+                        else if (!BoothScreens.IsEditorMode && BoothScreens.VideoMailLimitEnabled && MailCountA == BoothScreens.VideoMailLimit && BoothScreens.VideoMailLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
@@ -866,7 +866,7 @@ namespace Editor
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.VideoPhoneLimitEnabled && PhoneCountA == BoothScreens.VideoPhoneLimit && BoothScreens.VideoPhoneLimit != 0)
+                        else if (!BoothScreens.IsEditorMode && BoothScreens.VideoPhoneLimitEnabled && PhoneCountA == BoothScreens.VideoPhoneLimit && BoothScreens.VideoPhoneLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
@@ -884,7 +884,7 @@ namespace Editor
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.PhotoCountLimitEnabled && PhotoIndex == BoothScreens.PhotoCountLimit && BoothScreens.PhotoCountLimit != 0)
+                        else if (!BoothScreens.IsEditorMode && BoothScreens.PhotoCountLimitEnabled && PhotoIndex == BoothScreens.PhotoCountLimit && BoothScreens.PhotoCountLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
@@ -895,7 +895,7 @@ namespace Editor
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.PhotoMailLimitEnabled && MailCountB == BoothScreens.PhotoMailLimit && BoothScreens.PhotoMailLimit != 0)
+                        else if (!BoothScreens.IsEditorMode && BoothScreens.PhotoMailLimitEnabled && MailCountB == BoothScreens.PhotoMailLimit && BoothScreens.PhotoMailLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
@@ -906,7 +906,7 @@ namespace Editor
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.PhotoPhoneLimitEnabled && PhoneCountB == BoothScreens.PhotoPhoneLimit && BoothScreens.PhotoPhoneLimit != 0)
+                        else if (!BoothScreens.IsEditorMode && BoothScreens.PhotoPhoneLimitEnabled && PhoneCountB == BoothScreens.PhotoPhoneLimit && BoothScreens.PhotoPhoneLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
@@ -925,7 +925,7 @@ namespace Editor
                             cloneSource = element;
                         }
 
-                        if (BoothScreens.bqz)
+                        if (BoothScreens.IsEditorMode)
                         {
                             element.SetText(BoothScreens.bix);
                         }
@@ -946,7 +946,7 @@ namespace Editor
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.MessageMailLimitEnabled && MailCountC == BoothScreens.MessageMailLimit && BoothScreens.MessageMailLimit != 0)
+                        else if (!BoothScreens.IsEditorMode && BoothScreens.MessageMailLimitEnabled && MailCountC == BoothScreens.MessageMailLimit && BoothScreens.MessageMailLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
@@ -957,7 +957,7 @@ namespace Editor
                         {
                             ElementExtensions.Hide(element);
                         }
-                        else if (!BoothScreens.bqz && BoothScreens.MessageStepLimitEnabled && MessageStep == BoothScreens.MessageStepLimit && BoothScreens.MessageStepLimit != 0)
+                        else if (!BoothScreens.IsEditorMode && BoothScreens.MessageStepLimitEnabled && MessageStep == BoothScreens.MessageStepLimit && BoothScreens.MessageStepLimit != 0)
                         {
                             ElementExtensions.Hide(element);
                         }
@@ -969,7 +969,7 @@ namespace Editor
                 }
                 else if (category == StringResolver.LookupString(1204578301))
                 {
-                    if (!BoothScreens.bqz && ((CurrentKind == MediaKind.Video || CurrentKind == MediaKind.Karaoke) && BoothScreens.VideoMailMode == 3
+                    if (!BoothScreens.IsEditorMode && ((CurrentKind == MediaKind.Video || CurrentKind == MediaKind.Karaoke) && BoothScreens.VideoMailMode == 3
                         ||
                         CurrentKind == MediaKind.Photo && BoothScreens.PhotoMailMode == 3
                         ||
@@ -984,7 +984,7 @@ namespace Editor
                 }
                 else if (category == StringResolver.LookupString(1204578271))
                 {
-                    if (!BoothScreens.bqz && ((CurrentKind == MediaKind.Video || CurrentKind == MediaKind.Karaoke) && BoothScreens.VideoUploadMode == 3
+                    if (!BoothScreens.IsEditorMode && ((CurrentKind == MediaKind.Video || CurrentKind == MediaKind.Karaoke) && BoothScreens.VideoUploadMode == 3
                         ||
                         CurrentKind == MediaKind.Photo && BoothScreens.PhotoUploadMode == 3
                         ||
@@ -1021,7 +1021,7 @@ namespace Editor
                 }
                 else if (category == StringResolver.LookupString(1204578149))
                 {
-                    if (!BoothScreens.bqz)
+                    if (!BoothScreens.IsEditorMode)
                     {
                         button = element as ButtonItem;
                         if (button != null && button.TextIndex == 85)
@@ -1040,7 +1040,7 @@ namespace Editor
             }
 
 
-            if (!BoothScreens.bqz && RecordingController.EnableFrameBitmaps)
+            if (!BoothScreens.IsEditorMode && RecordingController.EnableFrameBitmaps)
             {
                 BuildRegions();
             }
@@ -1092,7 +1092,7 @@ namespace Editor
 
 
 
-            if (!BoothScreens.bqz)
+            if (!BoothScreens.IsEditorMode)
             {
                 if (BoothScreens.IsLicensedFor(3, false, true))
                 {

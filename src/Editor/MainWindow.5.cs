@@ -103,17 +103,10 @@ namespace Editor
             }
         }
 
-        // A camera that saves its pictures to a folder (CaptureSettings) takes one; OnSaveTimerTick waits for the file.
+        // The DSLR (it saves its pictures to a folder, CaptureSettings) takes one; OnSaveTimerTick waits for the file.
         private static void CaptureInBackground()
         {
-            if (BoothScreens.PreviewMode == 1)
-            {
-                ControlPanelForm.TryThirdAction();
-            }
-            else
-            {
-                WebcamPreview.TriggerUpdate();
-            }
+            DisplayTarget.Extra.TakePhoto(string.Empty);
         }
 
         private void OnDelayTimerTick(object sender, EventArgs e)
@@ -133,11 +126,11 @@ namespace Editor
                 bool captureNext = Category == StringResolver.LookupString(1204576593);
                 if (CurrentKind == MediaKind.Photo)
                 {
-                    if (BoothScreens.PhotoClipOption == 1)
+                    if (BoothScreens.PhotoClipCycle == 1)
                     {
                         CycleNextClip();
                     }
-                    if (BoothScreens.PhotoFrameOption == 1)
+                    if (BoothScreens.PhotoPhotoCycle == 1)
                     {
                         CycleNextPhoto();
                     }
@@ -145,22 +138,22 @@ namespace Editor
                 }
                 else if (CurrentKind == MediaKind.Video || CurrentKind == MediaKind.Karaoke)
                 {
-                    if (BoothScreens.VideoClipOption == 1)
+                    if (BoothScreens.VideoClipCycle == 1)
                     {
                         CycleNextClip();
                     }
-                    if (BoothScreens.VideoFrameOption == 1)
+                    if (BoothScreens.VideoPhotoCycle == 1)
                     {
                         CycleNextPhoto();
                     }
                 }
                 if (CurrentKind == MediaKind.Question && IsAnswerShown)
                 {
-                    if (BoothScreens.VideoClipOption == 1)
+                    if (BoothScreens.VideoClipCycle == 1)
                     {
                         CycleNextClip();
                     }
-                    if (BoothScreens.VideoFrameOption == 1)
+                    if (BoothScreens.VideoPhotoCycle == 1)
                     {
                         CycleNextPhoto();
                     }
@@ -176,11 +169,11 @@ namespace Editor
             {
                 if (Category != StringResolver.LookupString(1204576384) || IsAnswerShown)
                 {
-                    if (BoothScreens.VideoClipOption == 1)
+                    if (BoothScreens.VideoClipCycle == 1)
                     {
                         CycleNextClip();
                     }
-                    if (BoothScreens.VideoFrameOption == 1)
+                    if (BoothScreens.VideoPhotoCycle == 1)
                     {
                         CycleNextPhoto();
                     }
@@ -1031,10 +1024,10 @@ namespace Editor
 
         private void ApplyOptionStates()
         {
-            HintCheck.IsChecked = BoothScreens.FirstOption;
-            ShowCheck.IsChecked = BoothScreens.SecondOption;
-            ShuffleCheck.IsChecked = BoothScreens.ThirdOption;
-            AutoCheck.IsChecked = BoothScreens.FourthOption;
+            HintCheck.IsChecked = BoothScreens.ShowHints;
+            ShowCheck.IsChecked = BoothScreens.ShowGrid;
+            ShuffleCheck.IsChecked = BoothScreens.SnapToGrid;
+            AutoCheck.IsChecked = BoothScreens.ShowLabels;
 
             if (BoothScreens.FirstSectionEnabled)
                 ElementExtensions.ShowFully(Caption1);
@@ -1170,21 +1163,21 @@ namespace Editor
             DestinationPath = SourcePath = BoothScreens.GetOutputFolder() + OutputPrefix + BoothScreens.GetPhotoExtension();
             File.Copy(path, DestinationPath, true);
 
-            if (BoothScreens.PhotoFrameOption == 1)
+            if (BoothScreens.PhotoPhotoCycle == 1)
             {
-                if (BoothScreens.Overlays.Count > 0)
+                if (BoothScreens.PhotoOverlays.Count > 0)
                 {
-                    if (BoothScreens.RandomOverlay)
+                    if (BoothScreens.RandomPhotoOverlay)
                     {
-                        ExtraInfo = BoothScreens.Overlays[BoothScreens.RandomBelow(BoothScreens.Overlays.Count)];
+                        ExtraInfo = BoothScreens.PhotoOverlays[BoothScreens.RandomBelow(BoothScreens.PhotoOverlays.Count)];
                         BoothScreens.RefreshOverlay(false, false, false, 0, 0);
                     }
                     else
                     {
-                        ExtraInfo = BoothScreens.Overlays[Limit];
+                        ExtraInfo = BoothScreens.PhotoOverlays[Limit];
                         BoothScreens.RefreshOverlay(false, false, false, 0, 0);
                         Limit++;
-                        if (Limit == BoothScreens.Overlays.Count)
+                        if (Limit == BoothScreens.PhotoOverlays.Count)
                         {
                             Limit = 0;
                         }
@@ -1196,19 +1189,19 @@ namespace Editor
             }
 
             LogEntry(OutputPrefix + BoothScreens.GetPhotoExtension());
-            BoothScreens.PhotoCount++;
+            BoothScreens.PhotosTaken++;
             CurrentPage++;
             LastFile = DestinationPath;
 
             if (BoothScreens.LatestCopies > 0)
             {
                 BoothScreens.DeleteTempFiles();
-                File.Copy(DestinationPath, BoothScreens.SessionFolder + StringResolver.LookupString(1204580435) + 0.ToString() + Path.GetExtension(SourcePath), true);
+                File.Copy(DestinationPath, BoothScreens.TempFolder + StringResolver.LookupString(1204580435) + 0.ToString() + Path.GetExtension(SourcePath), true);
             }
 
-            ArchivePath = BoothScreens.SessionFolder + StringResolver.LookupString(1204582317) + Path.GetExtension(LastFile);
-            ThumbnailPath = BoothScreens.SessionFolder + StringResolver.LookupString(1204582327) + Path.GetExtension(LastFile);
-            File.Copy(LastFile, BoothScreens.SessionFolder + StringResolver.LookupString(1204580657), true);
+            ArchivePath = BoothScreens.TempFolder + StringResolver.LookupString(1204582317) + Path.GetExtension(LastFile);
+            ThumbnailPath = BoothScreens.TempFolder + StringResolver.LookupString(1204582327) + Path.GetExtension(LastFile);
+            File.Copy(LastFile, BoothScreens.TempFolder + StringResolver.LookupString(1204580657), true);
             SaveBackup();
             RefreshHotspots();
         }

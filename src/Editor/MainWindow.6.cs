@@ -82,9 +82,9 @@ namespace Editor
                 OnStopMonitorTick(null, null);
             }
 
-            if (BoothScreens.ScreenNumber <= System.Linq.Enumerable.Count(System.Windows.Forms.Screen.AllScreens))
+            if (BoothScreens.FirstListIndex <= System.Linq.Enumerable.Count(System.Windows.Forms.Screen.AllScreens))
             {
-                this.PositionOnScreen(BoothScreens.ScreenNumber);
+                this.PositionOnScreen(BoothScreens.FirstListIndex);
             }
             else
             {
@@ -176,7 +176,7 @@ namespace Editor
             }
 
             LayoutCanvases();
-            if (IsFirstPlacement && BoothScreens.ScreenNumber > 1)
+            if (IsFirstPlacement && BoothScreens.FirstListIndex > 1)
             {
                 ResetSelection();
                 IsFirstPlacement = false;
@@ -721,8 +721,8 @@ namespace Editor
         {
             ResetCanvas();
             ((DrawableElement)Diagram).Reset();
-            StoredIndex = System.Convert.ToInt32(System.IO.File.ReadAllText(string.Concat(BoothScreens.PagesFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582229))));
-            OpenDocument(string.Concat(BoothScreens.PagesFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582051), StoredIndex.ToString()));
+            StoredIndex = System.Convert.ToInt32(System.IO.File.ReadAllText(string.Concat(BoothScreens.EventFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582229))));
+            OpenDocument(string.Concat(BoothScreens.EventFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582051), StoredIndex.ToString()));
             if (release)
             {
                 SaveAndRelease();
@@ -878,7 +878,7 @@ namespace Editor
                 Board.PageName = category;
             }
 
-            MatchCount = System.IO.Directory.GetFiles(BoothScreens.PagesFolder, string.Concat(ResolveFileKey(Category), StringResolver.LookupString(1204582125)), System.IO.SearchOption.TopDirectoryOnly).Length;
+            MatchCount = System.IO.Directory.GetFiles(BoothScreens.EventFolder, string.Concat(ResolveFileKey(Category), StringResolver.LookupString(1204582125)), System.IO.SearchOption.TopDirectoryOnly).Length;
             if (MatchCount == 0)
             {
                 if (!BoothScreens.IsEditorMode)
@@ -890,11 +890,11 @@ namespace Editor
                 ResetCanvas();
                 ((DrawableElement)Diagram).Reset();
                 SaveStepCounter();
-                SaveModeFile(string.Concat(BoothScreens.PagesFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582218)));
+                SaveModeFile(string.Concat(BoothScreens.EventFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582218)));
             }
             else
             {
-                StoredIndex = System.Convert.ToInt32(System.IO.File.ReadAllText(string.Concat(BoothScreens.PagesFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582229))));
+                StoredIndex = System.Convert.ToInt32(System.IO.File.ReadAllText(string.Concat(BoothScreens.EventFolder, ResolveFileKey(Category), StringResolver.LookupString(1204582229))));
                 MatchCount--;
             }
 

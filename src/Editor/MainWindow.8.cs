@@ -26,7 +26,7 @@ namespace Editor
                     ExtraText = value;
                     break;
                 case CommandId.SetFrameFile:
-                    if (!BoothScreens.IsDesigning)
+                    if (!BoothScreens.IsEditorMode)
                     {
                         for (int i = 0; i < ItemCount; i++)
                         {
@@ -42,7 +42,7 @@ namespace Editor
                     break;
             }
 
-            if (command is LeftBoundedPanel && !BoothScreens.IsDesigning)
+            if (command is LeftBoundedPanel && !BoothScreens.IsEditorMode)
             {
                 if (value.ToLower().Contains(StringResolver.LookupString(1204582100)))
                 {
@@ -99,7 +99,7 @@ namespace Editor
 
         public void RestartPoll()
         {
-            if (!BoothScreens.IsDesigning && PollTimer.IsEnabled)
+            if (!BoothScreens.IsEditorMode && PollTimer.IsEnabled)
             {
                 StopCaptureTimer();
                 PollTimer.Start();
@@ -108,7 +108,7 @@ namespace Editor
 
         private void SetPendingKind(MediaKind kind)
         {
-            if (BoothScreens.IsDesigning)
+            if (BoothScreens.IsEditorMode)
             {
                 if (SelectedItem is Marker)
                 {
@@ -123,7 +123,7 @@ namespace Editor
 
         private void OnFirstActionClick(object sender, System.EventArgs e)
         {
-            if (!BoothScreens.IsDesigning)
+            if (!BoothScreens.IsEditorMode)
             {
                 if ((Category == StringResolver.LookupString(1204576476)) && (!BoothScreens.StageFlagA || (Mode == 3)))
                 {
@@ -146,7 +146,7 @@ namespace Editor
 
         private void OnSecondActionClick(object sender, System.EventArgs e)
         {
-            if (!BoothScreens.IsDesigning)
+            if (!BoothScreens.IsEditorMode)
             {
                 if ((Category == StringResolver.LookupString(1204576476)) && (!BoothScreens.StageFlagA || (Mode == 3)))
                 {
@@ -171,7 +171,7 @@ namespace Editor
 
         private void OnIdleCheck(object sender, System.EventArgs e)
         {
-            if (!BoothScreens.IsDesigning && ((Diagram.GetViewState() == ViewState.AutoAdvance)))
+            if (!BoothScreens.IsEditorMode && ((Diagram.GetViewState() == ViewState.AutoAdvance)))
             {
                 ResumeKeyedDrag();
                 OnAdvanceTick(null, null);
@@ -485,7 +485,7 @@ namespace Editor
             {
                 if (Elements[x] is ZoomableImage)
                 {
-                    if (BoothScreens.IsDesigning)
+                    if (BoothScreens.IsEditorMode)
                     {
                         ((ZoomableImage)Elements[x]).SetScale(1);
                     }
@@ -790,7 +790,7 @@ namespace Editor
                     return;
                 }
 
-                if (BoothScreens.IsDesigning)
+                if (BoothScreens.IsEditorMode)
                 {
                     ResetCanvas();
                     HideAllElements();
@@ -891,7 +891,7 @@ namespace Editor
 
         private void OpenNumberedFile(int number)
         {
-            OpenDocument(BoothScreens.EventsFolder + ResolveFileKey(Category) + StringResolver.LookupString(1204582051) + number);
+            OpenDocument(BoothScreens.EventFolder + ResolveFileKey(Category) + StringResolver.LookupString(1204582051) + number);
             SaveStepCounter();
         }
 
@@ -901,7 +901,7 @@ namespace Editor
             {
                 if (Diagram.IsDefined)
                 {
-                    string basePath = BoothScreens.EventsFolder + Category;
+                    string basePath = BoothScreens.EventFolder + Category;
                     BoothScreens.CopyFile(basePath + StringResolver.LookupString(1204581949), BoothScreens.SettingsFolder + StringResolver.LookupString(1204581900), true);
                     BoothScreens.CopyFile(basePath + StringResolver.LookupString(1204581986), BoothScreens.SettingsFolder + StringResolver.LookupString(1204582000), true);
                     BoothScreens.CopyFile(basePath + StringResolver.LookupString(1204582229), BoothScreens.SettingsFolder + StringResolver.LookupString(1204581957), true);
@@ -1154,7 +1154,7 @@ namespace Editor
 
                 while (true)
                 {
-                    if (System.IO.File.Exists(BoothScreens.EventsFolder + ThemeManager.GetLocalizedString(751) + StringResolver.LookupString(1204564566) + number + StringResolver.LookupString(1204582229)))
+                    if (System.IO.File.Exists(BoothScreens.EventFolder + ThemeManager.GetLocalizedString(751) + StringResolver.LookupString(1204564566) + number + StringResolver.LookupString(1204582229)))
                     {
                         number++;
                     }
@@ -1177,9 +1177,9 @@ namespace Editor
                 if (copyDefaults)
                 {
                     string defaultPath = BoothScreens.SettingsFolder + StringResolver.LookupString(1204581978);
-                    BoothScreens.CopyFile(defaultPath + StringResolver.LookupString(1204581949), BoothScreens.EventsFolder + name + StringResolver.LookupString(1204581949), true);
-                    BoothScreens.CopyFile(defaultPath + StringResolver.LookupString(1204581986), BoothScreens.EventsFolder + name + StringResolver.LookupString(1204581986), true);
-                    BoothScreens.CopyFile(defaultPath + StringResolver.LookupString(1204582229), BoothScreens.EventsFolder + name + StringResolver.LookupString(1204582229), true);
+                    BoothScreens.CopyFile(defaultPath + StringResolver.LookupString(1204581949), BoothScreens.EventFolder + name + StringResolver.LookupString(1204581949), true);
+                    BoothScreens.CopyFile(defaultPath + StringResolver.LookupString(1204581986), BoothScreens.EventFolder + name + StringResolver.LookupString(1204581986), true);
+                    BoothScreens.CopyFile(defaultPath + StringResolver.LookupString(1204582229), BoothScreens.EventFolder + name + StringResolver.LookupString(1204582229), true);
                 }
 
                 int index = this.AddListItem(ActiveList, name, true, true, position);
@@ -1222,7 +1222,7 @@ namespace Editor
                 ReleaseDragCapture();
                 Diagram.Overlay.Release();
 
-                if (BoothScreens.IsDesigning)
+                if (BoothScreens.IsEditorMode)
                 {
                     BoothScreens.ExitDesignMode();
                 }

@@ -309,17 +309,17 @@ namespace Editor
                     }
                 }
                 TryResolveFile(ref BoothScreens.StartupFile, ref state);
-                if (BoothScreens.ExtraSource1 == 3)
+                if (BoothScreens.FirstSourceMode == 3)
                 {
-                    BoothScreens.ExtraFile1 = BoothScreens.EventsFolder + Path.GetFileName(BoothScreens.ExtraFile1);
+                    BoothScreens.FirstSourceFile = BoothScreens.EventsFolder + Path.GetFileName(BoothScreens.FirstSourceFile);
                 }
-                if (BoothScreens.ExtraSource2 == 3)
+                if (BoothScreens.SecondSourceMode == 3)
                 {
-                    BoothScreens.ExtraFile2 = BoothScreens.EventsFolder + Path.GetFileName(BoothScreens.ExtraFile2);
+                    BoothScreens.SecondSourceFile = BoothScreens.EventsFolder + Path.GetFileName(BoothScreens.SecondSourceFile);
                 }
-                if (BoothScreens.ExtraSource3 == 3)
+                if (BoothScreens.ThirdSourceMode == 3)
                 {
-                    BoothScreens.ExtraFile3 = BoothScreens.EventsFolder + Path.GetFileName(BoothScreens.ExtraFile3);
+                    BoothScreens.ThirdSourceFile = BoothScreens.EventsFolder + Path.GetFileName(BoothScreens.ThirdSourceFile);
                 }
                 BoothScreens.SaveEvent();
             }

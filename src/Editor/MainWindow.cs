@@ -11,7 +11,7 @@ namespace Editor
         public MainWindow()
         {
             InitializeComponent();
-            RightOptionCheck.IsChecked = LeftOptionCheck.IsChecked = BoothScreens.brp;
+            RightOptionCheck.IsChecked = LeftOptionCheck.IsChecked = BoothScreens.UseGridLayout;
             if (BoothScreens.bik)
             {
                 this.AllowsTransparency = true;
@@ -30,7 +30,7 @@ namespace Editor
             if (ThemeManager.IsDarkTheme) { Thumbnail.Source = ImageLoader.LoadImage(BoothScreens.AppFolder + StringResolver.LookupString(1204580952)); }
             AttemptCount = 0;
             FailureCount = 0;
-            LoopCheck.IsChecked = BoothScreens.bhf;
+            LoopCheck.IsChecked = BoothScreens.PreviewEnabled;
             SetToolTips();
             ElementExtensions.DimAndDisable(PasteSelectionButton);
 
@@ -255,7 +255,7 @@ namespace Editor
         private static int displayDuration = BoothScreens.DefaultLanguage;
         private static MediaKind LastKind = MediaKind.Nothing;
         private static MediaKind CachedKind = MediaKind.Nothing;
-        public static int ActiveTarget = BoothScreens.bsh;
+        public static int ActiveTarget = BoothScreens.FirstListIndex;
         private static System.Windows.Controls.ListBox ActiveList;
         private static char[] KeySequence;
         private static int KeyIndex;
@@ -554,7 +554,7 @@ namespace Editor
             int index;
             if (Board.IsCanvasTarget && Dialogs2.Confirm(Category + StringResolver.LookupString(1204576752) + ThemeManager.GetLocalizedString(857)))
             {
-                foreach (string file in BoothScreens.GetFilePaths(BoothScreens.bpl, Category + StringResolver.LookupString(1204580737), System.IO.SearchOption.TopDirectoryOnly, 0))
+                foreach (string file in BoothScreens.GetFilePaths(BoothScreens.EventFolder, Category + StringResolver.LookupString(1204580737), System.IO.SearchOption.TopDirectoryOnly, 0))
                 {
                     System.IO.File.Delete(file);
                 }
@@ -691,7 +691,7 @@ namespace Editor
         }
         private void OnAddImageClick(object sender, System.Windows.RoutedEventArgs e)
         {
-            ImagePickerWindow picker = new ImagePickerWindow(BoothScreens.bpt, true, BoothScreens.bpw, false, true, false, true, false, false, false, true, false, true, 0);
+            ImagePickerWindow picker = new ImagePickerWindow(BoothScreens.imageFolder, true, BoothScreens.LastImagePath, false, true, false, true, false, false, false, true, false, true, 0);
             if (picker.IsReset)
             {
                 BoothScreens.IsDialogOpen = true;
@@ -703,25 +703,25 @@ namespace Editor
             if (picker.IsAccepted)
             {
                 BoothScreens.IsDialogOpen = true;
-                BoothScreens.bpw = picker.CurrentPath;
+                BoothScreens.LastImagePath = picker.CurrentPath;
                 for (int i = 0; i < picker.SelectedPaths.Count; i++)
                 {
                     string imagePath = BoothScreens.ResizeIfNeeded(picker.SelectedPaths[i], false);
-                    if (BoothScreens.bkl > 0)
+                    if (BoothScreens.ImageScaleMode > 0)
                     {
-                        if (BoothScreens.bkl == 1 || !imagePath.Contains(BoothScreens.bpr))
+                        if (BoothScreens.ImageScaleMode == 1 || !imagePath.Contains(BoothScreens.ScaledFolder))
                         {
                             imagePath = BoothScreens.ScaleImage(imagePath);
                         }
                     }
                     BoothScreens.ReadImageSize(imagePath);
-                    double width = BoothScreens.bjx;
-                    double height = BoothScreens.bjy;
+                    double width = BoothScreens.ImageWidth;
+                    double height = BoothScreens.ImageHeight;
                     if (width > Diagram.GetWidth() || height > Diagram.GetHeight())
                     {
                         BoothScreens.FitSize(width, height, Diagram.GetWidth(), Diagram.GetHeight(), out width, out height);
                     }
-                    this.AddLabelText(CommandId.None, imagePath, (Diagram.GetWidth() - width) / 2, (Diagram.GetHeight() - height) / 2, width, height, false, 0).ScaleMode = BoothScreens.bkl;
+                    this.AddLabelText(CommandId.None, imagePath, (Diagram.GetWidth() - width) / 2, (Diagram.GetHeight() - height) / 2, width, height, false, 0).ScaleMode = BoothScreens.ImageScaleMode;
                 }
                 if (picker.SelectedPaths.Count == 1)
                 {

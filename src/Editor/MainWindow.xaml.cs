@@ -174,7 +174,7 @@ namespace Editor
 
         private void OnSurfaceStateChanged(object sender, EventArgs e)
         {
-            if (!BoothScreens.IsEditing && Diagram.GetViewState() == ViewState.Finished)
+            if (!BoothScreens.IsEditorMode && Diagram.GetViewState() == ViewState.Finished)
             {
                 this.ResumeKeyedDrag();
                 this.OnAdvanceTick(null, null);
@@ -192,7 +192,7 @@ namespace Editor
 
         private void ApplyModeRestrictions(object x, EventArgs y)
         {
-            if (!BoothScreens.IsEditing)
+            if (!BoothScreens.IsEditorMode)
             {
                 if (Category == StringResolver.LookupString(1204576476))
                 {
@@ -218,7 +218,7 @@ namespace Editor
 
         private void RefreshHandleVisibility()
         {
-            if (!BoothScreens.IsEditing)
+            if (!BoothScreens.IsEditorMode)
             {
                 return;
             }
@@ -277,7 +277,7 @@ namespace Editor
             pendingCancel = false;
             suppressPopup = Category != StringResolver.LookupString(1204576761) && y.RightButton == MouseButtonState.Pressed;
             this.HideOverlay();
-            if (BoothScreens.IsEditing)
+            if (BoothScreens.IsEditorMode)
             {
                 this.RefreshHandleVisibility();
                 if (y.RightButton == MouseButtonState.Pressed)
@@ -341,7 +341,7 @@ namespace Editor
 
         private void SelectItemsInRubberBand()
         {
-            if (!BoothScreens.IsEditing)
+            if (!BoothScreens.IsEditorMode)
             {
                 return;
             }
@@ -464,7 +464,7 @@ namespace Editor
             {
                 return;
             }
-            if (!BoothScreens.IsEditing && BoothScreens.SessionState > 3 && !suppressPopup)
+            if (!BoothScreens.IsEditorMode && BoothScreens.SessionState > 3 && !suppressPopup)
             {
                 HoveredItem = Diagram.Kind;
                 TargetName = Diagram.Target;
@@ -493,7 +493,7 @@ namespace Editor
 
         private void UpdateNavigationButtons()
         {
-            if (!BoothScreens.IsEditing)
+            if (!BoothScreens.IsEditorMode)
             {
                 return;
             }
@@ -696,11 +696,11 @@ namespace Editor
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576526))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576526), Mode == 0 && (BoothScreens.PhotosEnabled && BoothScreens.PhotoCaptureMode == 2 && !CaptureSettings.ClearOnStart || BoothScreens.VideosEnabled && BoothScreens.VideoCaptureMode == 2), false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576526), Mode == 0 && (BoothScreens.VideosEnabled && BoothScreens.VideoClipCycle == 2 && !CaptureSettings.ClearOnStart || BoothScreens.PhotosEnabled && BoothScreens.PhotoClipCycle == 2), false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576615))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576615), Mode == 0 && (BoothScreens.PhotosEnabled && BoothScreens.PhotoReviewMode == 2 || BoothScreens.VideosEnabled && BoothScreens.VideoReviewMode == 2), false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576615), Mode == 0 && (BoothScreens.VideosEnabled && BoothScreens.VideoPhotoCycle == 2 || BoothScreens.PhotosEnabled && BoothScreens.PhotoPhotoCycle == 2), false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576636))
                 {
@@ -720,7 +720,7 @@ namespace Editor
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576397))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576397), Mode == 0 && BoothScreens.PhotosEnabled, false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576397), Mode == 0 && BoothScreens.VideosEnabled, false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576480))
                 {
@@ -728,11 +728,11 @@ namespace Editor
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204567403))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204567403), Mode == 0 && BoothScreens.VideosEnabled, false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204567403), Mode == 0 && BoothScreens.PhotosEnabled, false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576501))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576501), Mode == 0 && BoothScreens.VideosEnabled && BoothScreens.VideoPlaybackMode == 2, false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576501), Mode == 0 && BoothScreens.PhotosEnabled && BoothScreens.VideoPlaybackMode == 2, false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576457))
                 {
@@ -744,7 +744,7 @@ namespace Editor
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576476))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576476), (Mode == 0 || Mode == 3) && BoothScreens.PhotosEnabled && BoothScreens.PhotoSharingEnabled, false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576476), (Mode == 0 || Mode == 3) && BoothScreens.VideosEnabled && BoothScreens.VideoSharingEnabled, false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576355))
                 {
@@ -752,7 +752,7 @@ namespace Editor
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576301))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576301), (Mode == 0 || Mode == 3) && BoothScreens.VideosEnabled && BoothScreens.VideoSharingEnabled, false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576301), (Mode == 0 || Mode == 3) && BoothScreens.PhotosEnabled && BoothScreens.PhotoSharingEnabled, false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576318))
                 {
@@ -764,35 +764,35 @@ namespace Editor
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204578219))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578219), Mode == 0 && (BoothScreens.PhotoSendEnabled || BoothScreens.PhotoPostEnabled), false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578219), Mode == 0 && (BoothScreens.VideoMailLimitEnabled || BoothScreens.VideoPhoneLimitEnabled), false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204578239))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578239), Mode == 0 && (BoothScreens.VideoSendEnabled || BoothScreens.VideoPostEnabled || BoothScreens.VideoMessagesEnabled), false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578239), Mode == 0 && (BoothScreens.PhotoMailLimitEnabled || BoothScreens.PhotoPhoneLimitEnabled || BoothScreens.PhotoCountLimitEnabled), false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204578195))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578195), Mode == 0 && (BoothScreens.MessageSendEnabled || BoothScreens.MessagePostEnabled), false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578195), Mode == 0 && (BoothScreens.MessageMailLimitEnabled || BoothScreens.MessageStepLimitEnabled), false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576344))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576344), Mode == 0 && BoothScreens.VideosEnabled && (BoothScreens.VideoRecordMode == 1 || BoothScreens.VideoMessagesEnabled) && BoothScreens.ReviewEnabled, false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576344), Mode == 0 && BoothScreens.PhotosEnabled && (BoothScreens.VideoRecordMode == 1 || BoothScreens.PhotoCountLimitEnabled) && BoothScreens.ReviewEnabled, false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204578281))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578281), Mode == 0 && (BoothScreens.PhotoSendCount > 0 || BoothScreens.PhotoSendEnabled || BoothScreens.VideoSendCount > 0 || BoothScreens.VideoSendEnabled || BoothScreens.MessageSendCount > 0 || BoothScreens.MessageSendEnabled), false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578281), Mode == 0 && (BoothScreens.VideoMailMode > 0 || BoothScreens.VideoMailLimitEnabled || BoothScreens.PhotoMailMode > 0 || BoothScreens.PhotoMailLimitEnabled || BoothScreens.MessageMailMode > 0 || BoothScreens.MessageMailLimitEnabled), false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204578301))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578301), Mode == 0 && (BoothScreens.PhotoSendCount > 0 || BoothScreens.PhotoSendEnabled || BoothScreens.VideoSendCount > 0 || BoothScreens.VideoSendEnabled || BoothScreens.MessageSendCount > 0 || BoothScreens.MessageSendEnabled), false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578301), Mode == 0 && (BoothScreens.VideoMailMode > 0 || BoothScreens.VideoMailLimitEnabled || BoothScreens.PhotoMailMode > 0 || BoothScreens.PhotoMailLimitEnabled || BoothScreens.MessageMailMode > 0 || BoothScreens.MessageMailLimitEnabled), false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204578252))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578252), Mode == 0 && (BoothScreens.PhotoPostCount > 0 || BoothScreens.PhotoPostEnabled || BoothScreens.VideoPostCount > 0 || BoothScreens.VideoPostEnabled || BoothScreens.MessagePostCount > 0 || BoothScreens.MessagePostEnabled), false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578252), Mode == 0 && (BoothScreens.VideoUploadMode > 0 || BoothScreens.VideoPhoneLimitEnabled || BoothScreens.PhotoUploadMode > 0 || BoothScreens.PhotoPhoneLimitEnabled || BoothScreens.MessageUploadMode > 0 || BoothScreens.MessageStepLimitEnabled), false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204578271))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578271), Mode == 0 && (BoothScreens.PhotoPostCount > 0 || BoothScreens.PhotoPostEnabled || BoothScreens.VideoPostCount > 0 || BoothScreens.VideoPostEnabled || BoothScreens.MessagePostCount > 0 || BoothScreens.MessagePostEnabled), false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204578271), Mode == 0 && (BoothScreens.VideoUploadMode > 0 || BoothScreens.VideoPhoneLimitEnabled || BoothScreens.PhotoUploadMode > 0 || BoothScreens.PhotoPhoneLimitEnabled || BoothScreens.MessageUploadMode > 0 || BoothScreens.MessageStepLimitEnabled), false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576325))
                 {
@@ -801,9 +801,9 @@ namespace Editor
                     bool enabled;
                     if (Mode == 0 || Mode == 3)
                     {
-                        if (BoothScreens.VideosEnabled)
+                        if (BoothScreens.PhotosEnabled)
                         {
-                            if (BoothScreens.VideoRecordMode != 1 && !BoothScreens.VideoMessagesEnabled && !BoothScreens.VideoEffectsEnabled && !BoothScreens.VideoOverlayEnabled)
+                            if (BoothScreens.VideoRecordMode != 1 && !BoothScreens.PhotoCountLimitEnabled && !BoothScreens.VideoEffectsEnabled && !BoothScreens.VideoOverlayEnabled)
                             {
                                 enabled = BoothScreens.ExtraVideoScreen;
                             }
@@ -830,9 +830,9 @@ namespace Editor
                     bool enabled;
                     if (Mode == 0 || Mode == 3)
                     {
-                        if (BoothScreens.VideosEnabled)
+                        if (BoothScreens.PhotosEnabled)
                         {
-                            if (BoothScreens.VideoRecordMode != 1 && !BoothScreens.VideoMessagesEnabled && !BoothScreens.VideoEffectsEnabled && !BoothScreens.VideoOverlayEnabled)
+                            if (BoothScreens.VideoRecordMode != 1 && !BoothScreens.PhotoCountLimitEnabled && !BoothScreens.VideoEffectsEnabled && !BoothScreens.VideoOverlayEnabled)
                             {
                                 enabled = BoothScreens.ExtraVideoScreen;
                             }
@@ -966,7 +966,7 @@ namespace Editor
             if (boolean == string.Empty)
             {
                 BoothScreens.FirstListSelected = this.ListSelector.SelectedIndex == 0;
-                this.SwitchList(BoothScreens.SelectedListIndex, this.FirstList);
+                this.SwitchList(BoothScreens.FirstListIndex, this.FirstList);
             }
             else
             {

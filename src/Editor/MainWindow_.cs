@@ -71,7 +71,7 @@ namespace Editor
 				File.Delete(DestinationPath);
 			}
 			LastFile = SourcePath;
-			if (BoothScreens.brh && BoothScreens.brg.Count > 0 && ((GetPageIndex() == 0 && BoothScreens.bri == 0) || (GetPageIndex() == BoothScreens.byi - 1 && BoothScreens.bri == 1)))
+			if (BoothScreens.brh && BoothScreens.brg.Count > 0 && ((GetPageIndex() == 0 && BoothScreens.bri == 0) || (GetPageIndex() == BoothScreens.PhotoCount - 1 && BoothScreens.bri == 1)))
 			{
 				BoothScreens.CopyFile(BoothScreens.brg[BoothScreens.RandomBelow(BoothScreens.brg.Count)], LastFile, true);
 			}
@@ -218,9 +218,9 @@ namespace Editor
 
 		private bool HasActiveContent()
 		{
-			if ((CurrentKind != MediaKind.Video || !BoothScreens.bzo) && (CurrentKind != MediaKind.Question || !IsAnswerShown || !BoothScreens.bzr))
+			if ((CurrentKind != MediaKind.Video || !BoothScreens.VideoSharingEnabled) && (CurrentKind != MediaKind.Question || !IsAnswerShown || !BoothScreens.AudioSharingEnabled))
 			{
-				return CurrentKind == MediaKind.Karaoke && BoothScreens.bzs;
+				return CurrentKind == MediaKind.Karaoke && BoothScreens.GifSharingEnabled;
 			}
 			return true;
 		}
@@ -266,7 +266,7 @@ namespace Editor
 
 		private void ApplyHandleBrushes()
 		{
-			if (BoothScreens.bqz)
+			if (BoothScreens.IsEditorMode)
 			{
 				for (int i = 0; i < 8; i++)
 				{
@@ -288,7 +288,7 @@ namespace Editor
 
 		private void LayoutHandles()
 		{
-			if (BoothScreens.bqz)
+			if (BoothScreens.IsEditorMode)
 			{
 				HandleSize = 20;
 			}
@@ -300,7 +300,7 @@ namespace Editor
 			{
 				SizeShape(Handles[i], true);
 			}
-			SizeShape(RotateHandle, BoothScreens.bqz);
+			SizeShape(RotateHandle, BoothScreens.IsEditorMode);
 		}
 
 		private void StyleHandle(Shape handle)
@@ -660,7 +660,7 @@ namespace Editor
 		{
 			ReleaseDragCapture();
 			PositionHandles();
-			if (IsDragged && BoothScreens.bqz)
+			if (IsDragged && BoothScreens.IsEditorMode)
 			{
 				AdvanceHistory();
 			}
@@ -668,12 +668,12 @@ namespace Editor
 
 		private void PositionHandles()
 		{
-			if (Board.Selection.Contains(SelectedItem) || !BoothScreens.bqz)
+			if (Board.Selection.Contains(SelectedItem) || !BoothScreens.IsEditorMode)
 			{
 				UpdateCenter();
 				LayoutHandles();
 				double offset = HandleSize / 2 / BoothScreens.bme * BoothScreens.cbc;
-				if (BoothScreens.bqz)
+				if (BoothScreens.IsEditorMode)
 				{
 					Point position = ImageLoader.RotatePoint(CenterX - SelectedBox.Width * SelectedItem.GetScale() / 2.0 - offset, CenterY - SelectedBox.Height * SelectedItem.GetScale() / 2.0 - offset, CenterX, CenterY, SelectedItem.GetAngle());
 					ElementExtensions.SetPosition(Handles[0], position.X - offset, position.Y - offset);
@@ -726,7 +726,7 @@ namespace Editor
 				}
 				RotateHandle.Opacity = 1.0;
 			}
-			if (BoothScreens.bqz)
+			if (BoothScreens.IsEditorMode)
 			{
 				Board.Redraw();
 			}

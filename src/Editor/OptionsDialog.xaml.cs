@@ -38,7 +38,7 @@ namespace Editor
             Layout = 0;
             Margin = 0;
             Spacing = 20;
-            switch (BoothScreens.byi) {
+            switch (BoothScreens.PhotoCount) {
             case 1:
                 Rows = 1;
                 Columns = 1;
@@ -245,7 +245,7 @@ namespace Editor
                 DrawCell(dc, posX, posY, imageWidth, imageHeight, number + 1);
                 index++;
                 number++;
-            } while (number < BoothScreens.byi);
+            } while (number < BoothScreens.PhotoCount);
         }
         void DrawCell(DrawingContext dc, double left, double top, double width, double height, int number) {
             dc.DrawImage(sampleImage, new Rect(left, top, width, height));
