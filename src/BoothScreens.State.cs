@@ -635,9 +635,6 @@ public static partial class BoothScreens
 	public static double blx;
 	public static double bly;
 	public static double bme = 1.0;
-	public static string bmm = string.Empty;
-	public static string bmn = string.Empty;
-	public static string bmo = string.Empty;
 	public static int bmq;
 	public static int bms;
 	public static string bnf = string.Empty;
@@ -748,7 +745,6 @@ public static partial class BoothScreens
 	public static bool FirstSectionEnabled;
 	public static string FirstSourceFile = string.Empty;
 	public static int FirstSourceMode;
-	public static string FirstText = string.Empty;
 	public static List<string> FirstTitles = new List<string>();
 	public static System.Windows.Media.Color FixedBackgroundColor
 	{
@@ -789,7 +785,6 @@ public static partial class BoothScreens
 	public static string ImportSummary = string.Empty;
 	public static bool InputBlocked;
 	public static int InputMode;
-	public static bool InstantNavigation;
 	public static bool IsAddingElement;
 	public static bool IsBusy;
 	public static bool IsDialogOpen;
@@ -800,7 +795,6 @@ public static partial class BoothScreens
 	public static bool IsPastingImage;
 	public static bool IsPhotoSession;
 	public static bool IsPreviewMode;
-	public static bool IsPreviewOnly;
 	public static bool IsRebuilding;
 	public static bool IsRenderingSuspended;
 	public static bool IsRunning;
@@ -853,7 +847,6 @@ public static partial class BoothScreens
 	public static bool LayoutSuspended;
 	public static int LeftAction;
 	public static string LeftTarget = string.Empty;
-	public static bool LoadOnly;
 	public static string LocalFolder = string.Empty;
 	public static bool LoggingEnabled;
 	public static string MailAddress = string.Empty;
@@ -948,7 +941,6 @@ public static partial class BoothScreens
 	public static string QuestionFile = string.Empty;
 	public static bool QuestionVideoTimed;
 	public static bool QuickKaraoke;
-	public static bool QuickLoad;
 	public static bool QuizEnabled;
 	public static bool RandomBackground;
 	public static bool RandomPhotoOverlay;
@@ -981,7 +973,6 @@ public static partial class BoothScreens
 	public static bool SecondSectionEnabled;
 	public static string SecondSourceFile = string.Empty;
 	public static int SecondSourceMode;
-	public static string SecondText = string.Empty;
 	public static List<string> SecondTitles = new List<string>();
 	public static bool SendCopy;
 	public static string SessionFile1 = string.Empty;
@@ -1011,7 +1002,6 @@ public static partial class BoothScreens
 	public static List<string> SizeKeys = new List<string>();
 	public static int SkipAfterItem;
 	public static int SkipAfterSession;
-	public static bool SkipAutoLayout;
 	public static bool SkipExtraPhotosMail;
 	public static bool SkipExtraPhotosUpload;
 	public static bool SkipGifSharing;

@@ -340,7 +340,7 @@ internal static class StringResolver
 		{ 1204564146, "Low-speed continuous" },
 		{ 1204564172, "Self-timer: 10 sec" },
 		{ 1204564208, "Self-timer: Continuous" },
-		{ 1204564239, "\\" },
+		{ 1204564239, System.IO.Path.DirectorySeparatorChar.ToString() },
 		{ 1204564247, ".jpg" },
 		{ 1204564262, "textDateTime" },
 		{ 1204564277, "DateTimeEditForm" },

@@ -206,6 +206,7 @@ public static class WebcamPreview
             WebcamPreview.device.Unsubscribe(new ProgressHandler(WebcamPreview.OnDeviceEvent));
             WebcamPreview.device.Unsubscribe(new ImageDataHandler(WebcamPreview.OnDeviceEvent));
             WebcamPreview.device = null;
+            WebcamPreview.IsActive = false;
         }
     }
 

@@ -647,10 +647,10 @@ public static partial class BoothScreens {
         ShowCameraSelectScreens();
         ShowCameraPromptScreens();
         ProgressSplash.ProgressValue = 100;
+        FinishBuild();
         isBuilding = false;
         suppressEvents = false;
         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-        FinishBuild();
         if (ChoiceForm.CurrentState == AppMode.Portrait) {
             screenWidth = savedScreenWidth;
             screenHeight = savedScreenHeight;

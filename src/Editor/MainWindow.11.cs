@@ -128,10 +128,10 @@ namespace Editor {
                 return StringResolver.LookupString(1204567403);
             }
             if (!BoothScreens.KeepFirstText) {
-                BoothScreens.FirstText = string.Empty;
+                BoothScreens.FirstName = string.Empty;
             }
             if (!BoothScreens.KeepSecondText) {
-                BoothScreens.SecondText = string.Empty;
+                BoothScreens.LastName = string.Empty;
             }
             File.Delete(BoothScreens.MessageFile);
             return StringResolver.LookupString(1204576457);

@@ -462,6 +462,11 @@ namespace Editor {
                                         return;
                                     }
                                 }
+                                BoothScreens.MailAddress = text;
+                            } else if (Elements[i].CommandCode == CommandId.NameInput) {
+                                BoothScreens.FirstName = text;
+                            } else if (Elements[i].CommandCode == CommandId.PhoneInput) {
+                                BoothScreens.LastName = text;
                             }
                             if (Elements[i].CommandCode == CommandId.PhoneNumber) {
                                 phoneInstance = lm;

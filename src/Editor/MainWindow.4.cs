@@ -208,11 +208,11 @@ namespace Editor
                         element.SetText(BoothScreens.bix);
                     }
                     else if ((int)state.Item == 201)
-                    { element.SetText(BoothScreens.bmm); }
+                    { element.SetText(BoothScreens.FirstName); }
                     else if ((int)state.Item == 204)
-                    { element.SetText(BoothScreens.bmn); }
+                    { element.SetText(BoothScreens.LastName); }
                     else if ((int)state.Item == 200)
-                    { element.SetText(BoothScreens.bmo); }
+                    { element.SetText(BoothScreens.MailAddress); }
                     else if ((int)state.Item == 205)
                     { element.SetText(string.Empty); }
                     else if ((int)state.Item == 202)

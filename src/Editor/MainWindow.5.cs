@@ -195,6 +195,7 @@ namespace Editor
             #region Other - Send Mail
             else if (Category == StringResolver.LookupString(1204578301))
             {
+                ReportMailer.IsPersonalMode = false;
                 if (CurrentKind == MediaKind.Video || CurrentKind == MediaKind.Karaoke)
                 {
                     string crPath = BoothScreens.GetTempListFile();
@@ -260,6 +261,7 @@ namespace Editor
 
             else if (Category == StringResolver.LookupString(1204578271))
             {
+                ReportMailer.IsPersonalMode = true;
                 if (CurrentKind == MediaKind.Video || CurrentKind == MediaKind.Karaoke)
                 {
                     string crPath = BoothScreens.GetTempListFile();

@@ -471,7 +471,7 @@ namespace Editor
 
         public void ResetCanvas()
         {
-            if (!BoothScreens.IsPreviewOnly)
+            if (!BoothScreens.isBuilding)
             {
                 StopCaptureTimer();
                 RefreshHandleVisibility();
@@ -808,7 +808,7 @@ namespace Editor
                 return;
             }
 
-            if (BoothScreens.InstantNavigation)
+            if (BoothScreens.isBuilding)
             {
                 LoadPage(category, true);
                 return;
@@ -841,7 +841,7 @@ namespace Editor
                 TransitionX = Diagram.TransitionX;
                 TransitionY = Diagram.TransitionY;
                 TransitionEasing = Diagram.GetTransitionEasing();
-                if (!BoothScreens.IsPreviewOnly)
+                if (!BoothScreens.isBuilding)
                 {
                     if (ActionBar != null)
                     {
@@ -881,7 +881,7 @@ namespace Editor
             MatchCount = System.IO.Directory.GetFiles(BoothScreens.EventFolder, string.Concat(ResolveFileKey(Category), StringResolver.LookupString(1204582125)), System.IO.SearchOption.TopDirectoryOnly).Length;
             if (MatchCount == 0)
             {
-                if (!BoothScreens.IsEditorMode)
+                if (!BoothScreens.IsEditorMode && !BoothScreens.isBuilding)
                 {
                     Dialogs2.ShowMessage(string.Concat(ThemeManager.GetLocalizedString(740), StringResolver.LookupString(1204579411), category), false, false, false);
                 }
@@ -899,7 +899,7 @@ namespace Editor
             }
 
             OpenNumberedFile(StoredIndex);
-            if (BoothScreens.LoadOnly)
+            if (BoothScreens.suppressEvents)
             {
                 return;
             }
@@ -911,14 +911,14 @@ namespace Editor
 
             if (!BoothScreens.SkipTransitions)
             {
-                if (BoothScreens.IsPreviewOnly || TransitionType == 0 || BoothScreens.IsEditorMode && !BoothScreens.PreviewTransitions)
+                if (BoothScreens.isBuilding || TransitionType == 0 || BoothScreens.IsEditorMode && !BoothScreens.PreviewTransitions)
                 {
                     RefreshItems();
                     ShowFallbackPage();
                     return;
                 }
 
-                if (!BoothScreens.IsPreviewOnly && TransitionType > 0)
+                if (!BoothScreens.isBuilding && TransitionType > 0)
                 {
                     Diagram.Transition.Begin(TransitionType, TransitionDirection, TransitionSpeed, TransitionX, TransitionY, TransitionEasing, 0, 2);
                 }
@@ -946,7 +946,7 @@ namespace Editor
 
         void ShowFallbackPage()
         {
-            if (BoothScreens.IsPreviewOnly)
+            if (BoothScreens.isBuilding)
             {
                 return;
             }

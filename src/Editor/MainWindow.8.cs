@@ -660,7 +660,7 @@ namespace Editor
                 }
             }
 
-            if (!BoothScreens.SkipAutoLayout)
+            if (!BoothScreens.suppressEvents)
             {
                 if (Category == StringResolver.LookupString(1204578281) || Category == StringResolver.LookupString(1204576457))
                 {
@@ -783,7 +783,7 @@ namespace Editor
 
             if (System.IO.File.Exists(name))
             {
-                if (BoothScreens.QuickLoad)
+                if (BoothScreens.suppressEvents)
                 {
                     ResetCanvas();
                     LoadFile(name, false);
