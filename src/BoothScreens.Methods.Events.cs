@@ -35,11 +35,20 @@ public static partial class BoothScreens
 		ThemesFolder = EnsureTrailingSlash(AppFolder + "Themes");
 		FramesFolder = EnsureTrailingSlash(AppFolder + "Frames");
 		SamplesFolder = EnsureTrailingSlash(AppFolder + "Samples");
+		LayoutsFolder = AppFolder;
 		FfmpegFolder = AppFolder;
 		string[] folders = new string[] { DataFolder, SettingsFolder, TempFolder, CacheFolder, ScaledFolder, MaskFolder, EventsFolder, MediaFolder, ItemsFolder };
 		for (int i = 0; i < folders.Length; i++)
 		{
 			CreateFolder(folders[i]);
+		}
+		// the corner mask editor's masks: a new data folder gets the ones installed beside the program
+		if (GetFilePaths(MaskFolder, "*.png", SearchOption.TopDirectoryOnly, 0).Length == 0)
+		{
+			foreach (string mask in GetFilePaths(AppFolder + "Masks", "*.png", SearchOption.TopDirectoryOnly, 0))
+			{
+				File.Copy(mask, MaskFolder + Path.GetFileName(mask));
+			}
 		}
 	}
 

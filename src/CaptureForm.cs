@@ -116,7 +116,7 @@ public sealed class CaptureForm : Form
         videoGrabber.OnFrameBitmap += VideoGrabber_OnFrameBitmap;
         if (!File.Exists(BoothScreens.OverlayImagePath))
         {
-            BoothScreens.OverlayImagePath = BoothScreens.GetFilePaths(BoothScreens.SettingsFolder, "IMGSettings.ini", SearchOption.TopDirectoryOnly, 0)[0];
+            BoothScreens.OverlayImagePath = BoothScreens.GetFilePaths(BoothScreens.SamplesFolder, "*.png", SearchOption.TopDirectoryOnly, 0)[0];
         }
         topImage.Image = BoothScreens.LoadBitmap(BoothScreens.OverlayImagePath);
         cameraOneRadio.Checked = true;

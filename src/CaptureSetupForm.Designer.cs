@@ -41,7 +41,7 @@ public sealed class CaptureSetupForm : Form
     SelectedFolder = ThemeManager.LookupLanguageId("classic");
     FillDeviceLists();
     if (!System.IO.File.Exists(BoothScreens.LayoutFile))
-      BoothScreens.LayoutFile = BoothScreens.LayoutsFolder + ThemeManager.GetLocalizedString(20019) + ".\\Collages\\Standard-Pink-White-Left-Small-Loading Screening Ad.png";
+      BoothScreens.LayoutFile = BoothScreens.LayoutsFolder + ThemeManager.GetLocalizedString(20019) + "/Standard.png";
     BoothScreens.StartImageFile = "";
     BoothScreens.countdownSeconds = 3;
     txtCountDown.Text = "3";
@@ -611,7 +611,7 @@ public sealed class CaptureSetupForm : Form
 
   private void DrawSampleFrame(Graphics graphics, int left, int top, int width, int height)
   {
-    Bitmap bitmap = BoothScreens.LoadBitmap(BoothScreens.SamplesFolder + "\\" + this.sampleIndex + ".png");
+    Bitmap bitmap = BoothScreens.LoadBitmap(BoothScreens.SamplesFolder + this.sampleIndex + ".png");
     graphics.DrawImage((Image) bitmap, new Rectangle(left, top, width, height));
     bitmap.Dispose();
     if (!chkThemeFrame2.Checked)

@@ -81,26 +81,17 @@ public static class ProcessGuard
 		}
 	}
 
-	// The watchdog: every 5 seconds, while no stop file is there, start the program if no process of that name runs
-	// (the pgrep pattern starts with mono, so the watchdog's own command line does not match).
+	// The watchdog (Windows PowerShell): every 5 seconds, while no stop file is there, start the program if no
+	// process of that name runs.
 	private static ProcessStartInfo CreateStartInfo(string exe)
 	{
 		string name = Path.GetFileNameWithoutExtension(exe);
+		string start = "Start-Process -FilePath '" + exe.Replace("'", "''") + "'" + (ProcessGuard.RunAsAdmin ? " -Verb RunAs" : string.Empty);
 		ProcessStartInfo info = new ProcessStartInfo();
 		info.UseShellExecute = false;
 		info.CreateNoWindow = true;
-		if (Environment.OSVersion.Platform == PlatformID.Win32NT)
-		{
-			string start = "Start-Process -FilePath '" + exe.Replace("'", "''") + "'" + (ProcessGuard.RunAsAdmin ? " -Verb RunAs" : string.Empty);
-			info.FileName = "powershell.exe";
-			info.Arguments = "-NoProfile -WindowStyle Hidden -Command \"while (-not (Test-Path '" + ProcessGuard.StopFile.Replace("'", "''") + "')) { if (-not (Get-Process -Name '" + name.Replace("'", "''") + "' -ErrorAction SilentlyContinue)) { " + start + " }; Start-Sleep -Seconds 5 }; Remove-Item '" + ProcessGuard.StopFile.Replace("'", "''") + "'\"";
-		}
-		else
-		{
-			string run = (ProcessGuard.RunAsAdmin ? "sudo -n " : string.Empty) + "mono '" + exe.Replace("'", "'\\''") + "'";
-			info.FileName = "/bin/sh";
-			info.Arguments = "-c \"while [ ! -e '" + ProcessGuard.StopFile + "' ]; do pgrep -f '^[^ ]*mono .*" + name + "[.]exe' >/dev/null || " + run + " >/dev/null 2>&1 & sleep 5; done; rm -f '" + ProcessGuard.StopFile + "'\"";
-		}
+		info.FileName = "powershell.exe";
+		info.Arguments = "-NoProfile -WindowStyle Hidden -Command \"while (-not (Test-Path '" + ProcessGuard.StopFile.Replace("'", "''") + "')) { if (-not (Get-Process -Name '" + name.Replace("'", "''") + "' -ErrorAction SilentlyContinue)) { " + start + " }; Start-Sleep -Seconds 5 }; Remove-Item '" + ProcessGuard.StopFile.Replace("'", "''") + "'\"";
 		return info;
 	}
 }

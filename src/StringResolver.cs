@@ -488,7 +488,7 @@ internal static class StringResolver
 		{ 1204568058, "%" },
 		{ 1204568087, "Settings.ini" },
 		{ 1204568287, "Wingdings" },
-		{ 1204568577, "Temp\\" },
+		{ 1204568577, "Settings" + System.IO.Path.DirectorySeparatorChar },
 		{ 1204568592, "RightBooth cannot write to its data folder " },
 		{ 1204568613, "_resized" },
 		{ 1204568622, "DataLocation.txt" },
