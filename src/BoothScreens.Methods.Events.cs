@@ -35,6 +35,7 @@ public static partial class BoothScreens
 		ThemesFolder = EnsureTrailingSlash(AppFolder + "Themes");
 		FramesFolder = EnsureTrailingSlash(AppFolder + "Frames");
 		SamplesFolder = EnsureTrailingSlash(AppFolder + "Samples");
+		defaultTermsFile = AppFolder + "Terms.txt";
 		LayoutsFolder = AppFolder;
 		FfmpegFolder = AppFolder;
 		string[] folders = new string[] { DataFolder, SettingsFolder, TempFolder, CacheFolder, ScaledFolder, MaskFolder, EventsFolder, MediaFolder, ItemsFolder };
@@ -77,6 +78,11 @@ public static partial class BoothScreens
 				// the program's own UI texts (ThemeManager) share the folder
 				if (!Path.GetFileName(files[i]).StartsWith(StringResolver.LookupString(1204576647)))
 				{
+					// a new event's language (LanguageId -1) is English, the one the program ships
+					if (Path.GetFileNameWithoutExtension(files[i]) == "English")
+					{
+						DefaultLanguage = Languages.Count;
+					}
 					Languages.Add(new NamedItem { Id = Languages.Count, Name = Path.GetFileNameWithoutExtension(files[i]) });
 				}
 			}
@@ -169,10 +175,21 @@ public static partial class BoothScreens
 			return;
 		}
 		LanguageName = name;
+		if (!ReadLanguageFile(name, languageTexts, true))
+		{
+			return;
+		}
+		FillTextEntries();
+	}
+
+	// The texts of a language file of the language folder; the "~" line that ends an entry describes the text
+	// (kept as its TextDefinition when describe is set)
+	private static bool ReadLanguageFile(string name, Dictionary<int, string> texts, bool describe)
+	{
 		string file = LanguageFolder + name + ".txt";
 		if (!File.Exists(file))
 		{
-			return;
+			return false;
 		}
 		string text = string.Empty;
 		int number = -1;
@@ -185,7 +202,11 @@ public static partial class BoothScreens
 				{
 					if (number >= 0)
 					{
-						languageTexts[number] = text;
+						texts[number] = text;
+						if (describe && line.Length > 1)
+						{
+							TextDefinitions[FindTextDefinition(number)].Description = line.Substring(1);
+						}
 						number = -1;
 					}
 				}
@@ -193,7 +214,7 @@ public static partial class BoothScreens
 				{
 					if (number >= 0)
 					{
-						languageTexts[number] = text;
+						texts[number] = text;
 					}
 					string[] parts = line.Substring(1).Split(SeparatorChars, 2);
 					if (!int.TryParse(parts[0], out number))
@@ -210,13 +231,13 @@ public static partial class BoothScreens
 		}
 		if (number >= 0)
 		{
-			languageTexts[number] = text;
+			texts[number] = text;
 		}
-		FillTextEntries();
+		return true;
 	}
 
 	// The rows of the options window's text list: the report mail's subject and message first, then every text
-	// of the language, each with its description and the event's wording
+	// of the language, each with its description, the event's wording and, as its hint, the language's wording
 	private static void FillTextEntries()
 	{
 		FindTextDefinition(140);
@@ -228,43 +249,40 @@ public static partial class BoothScreens
 		TextEntries.Clear();
 		for (int i = 0; i < TextDefinitions.Count; i++)
 		{
-			TextEntries.Add(new TextEntry { Id = TextDefinitions[i].Id, Title = TextDefinitions[i].Description, Value = GetText(TextDefinitions[i].Id) });
+			string original;
+			languageTexts.TryGetValue(TextDefinitions[i].Id, out original);
+			TextEntries.Add(new TextEntry { Id = TextDefinitions[i].Id, Title = TextDefinitions[i].Description, Value = GetText(TextDefinitions[i].Id), Hint = original ?? string.Empty });
 		}
 	}
 
-	// Chooses which of the event's languages (0 the main one, 1-3 the others) the screens show
+	// Chooses which of the event's four languages (the Language1..4 buttons) the screens show: 0 the event's own
+	// language with the event's wording, 1-3 the second to fourth language of the language folder. A language that
+	// is not installed, or a text it lacks, shows the event's own text.
 	public static void SetLanguage(int index)
 	{
 		activeLanguage = index;
+		otherLanguageTexts.Clear();
+		if (index > 0 && index < Languages.Count)
+		{
+			ReadLanguageFile(Languages[index].Name, otherLanguageTexts, false);
+		}
 	}
 
-	// Event text by number: the event's own text, else the text of the chosen language
+	// Event text by number: the chosen other language's text, else the event's own text, else the text of the
+	// event's language
 	public static string GetText(int id)
 	{
 		string text;
+		if (activeLanguage > 0 && otherLanguageTexts.TryGetValue(id, out text) && text != string.Empty)
+		{
+			return text;
+		}
 		for (int i = 0; i < TextOverrides.Count; i++)
 		{
 			if (TextOverrides[i].Id == id && TextOverrides[i].CustomText != null && TextOverrides[i].CustomText != string.Empty)
 			{
 				return TextOverrides[i].CustomText;
 			}
-		}
-		List<string> texts = null;
-		switch (activeLanguage)
-		{
-			case 1:
-				texts = language2Texts;
-				break;
-			case 2:
-				texts = language3Texts;
-				break;
-			case 3:
-				texts = language4Texts;
-				break;
-		}
-		if (texts != null && id >= 0 && id < texts.Count && texts[id] != string.Empty)
-		{
-			return texts[id];
 		}
 		if (languageTexts.TryGetValue(id, out text))
 		{
@@ -873,6 +891,9 @@ public static partial class BoothScreens
 	};
 
 	private static readonly Dictionary<int, string> languageTexts = new Dictionary<int, string>();
+
+	// The texts of the language a guest chose with a language button (SetLanguage)
+	private static readonly Dictionary<int, string> otherLanguageTexts = new Dictionary<int, string>();
 
 	private static int activeLanguage;
 }

@@ -476,7 +476,6 @@ public static partial class BoothScreens
 		set { WpfState.commandHandler = value; }
 	}
 	public static int countdownSeconds;
-	public static string customTermsFile = string.Empty;
 	public static string DataFolder = string.Empty;
 	public static string defaultCaption = string.Empty;
 	public static double defaultLeft;
@@ -516,6 +515,8 @@ public static partial class BoothScreens
 	public static double itemHeight;
 	public static double itemWidth;
 	public static bool keepAspectRatio = true;
+	// BuildScreen's copies of the default screen lists of displays 1-4 (Editor.MainWindow.Language1..4Texts hold
+	// screen names, not event texts: the event languages are the language files, see SetLanguage)
 	public static List<string> language1Texts = new List<string>();
 	public static List<string> language2Texts = new List<string>();
 	public static List<string> language3Texts = new List<string>();
@@ -596,7 +597,6 @@ public static partial class BoothScreens
 	public static bool AdvanceKeyEnabled;
 	public static bool AllowGrouping;
 	public static bool AlternateEnabled;
-	public static int AlternateTextOffset;
 	public static bool AlwaysOnTop;
 	public static int AnimationCount;
 	public static bool AnswerATimed;
@@ -968,6 +968,8 @@ public static partial class BoothScreens
 	public static double ScheduleMinutes;
 	public static int ScreenFileCount;
 	public static string[] ScreenFiles = new string[5];
+	// Added to the number of a text whose element uses the second set (ButtonItem.UsesSecondarySet: the instruction
+	// lines 0, 6, 42, 54, 100); nothing sets it, so those elements show the texts of their own numbers
 	public static int SecondaryTextOffset;
 	public static List<string> SecondQueue = new List<string>();
 	public static bool SecondSectionEnabled;

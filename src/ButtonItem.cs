@@ -211,7 +211,7 @@ public class ButtonItem : DrawableElement
         {
             if (this.UsesSecondarySet)
             {
-                return BoothScreens.GetText(TextIndex + BoothScreens.AlternateTextOffset);
+                return BoothScreens.GetText(TextIndex + BoothScreens.SecondaryTextOffset);
             }
             return BoothScreens.GetText(TextIndex);
         }
@@ -226,7 +226,7 @@ public class ButtonItem : DrawableElement
         {
             if (this.UsesSecondarySet)
             {
-                this._labelText.Text = BoothScreens.ExpandTokens(BoothScreens.GetText(TextIndex + BoothScreens.AlternateTextOffset), Kind);
+                this._labelText.Text = BoothScreens.ExpandTokens(BoothScreens.GetText(TextIndex + BoothScreens.SecondaryTextOffset), Kind);
             }
             else
             {

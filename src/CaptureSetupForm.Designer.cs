@@ -89,6 +89,11 @@ public sealed class CaptureSetupForm : Form
     {
       lstLanguage.SelectedIndex = 0;
     }
+    // the event language of the program's language is missing (only English ships): the default language
+    else if (lstLanguage.Items.Count < (ThemeManager.CurrentMode == 0 ? 2 : 5))
+    {
+      lstLanguage.SelectedIndex = 0;
+    }
     else
     {
       if (ThemeManager.CurrentMode == 0)

@@ -393,6 +393,11 @@ public static partial class ThemeManager
 	internal static void LoadLocalizedStrings()
 	{
 		string text = BoothScreens.LanguageFolder + StringResolver.LookupString(1204576647) + ThemeManager.CurrentMode.ToString() + StringResolver.LookupString(1204576661);
+		if (!File.Exists(text))
+		{
+			// only the English texts (mode 0) ship
+			text = BoothScreens.LanguageFolder + StringResolver.LookupString(1204576647) + 0.ToString() + StringResolver.LookupString(1204576661);
+		}
 		string text2 = string.Empty;
 		int num = 0;
 		ThemeManager.LocalizedStrings.Clear();

@@ -83,10 +83,10 @@ public static partial class BoothScreens {
         AddLanguageButtons();
         FinishScreen(true, true, true, false, 150);
         string text = string.Empty;
-        if (customTermsFile == string.Empty) {
+        if (TermsFile == string.Empty) {
             text = defaultTermsFile;
         } else {
-            text = customTermsFile;
+            text = TermsFile;
         }
         text = System.IO.File.ReadAllText(text);
         ProgressSplash.ProgressValue = 5;

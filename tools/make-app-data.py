@@ -117,6 +117,9 @@ FILES = {
     'index.html': INDEX.encode(),
     'Licence.txt': b'RightBooth\r\n\xc2\xa9 Aire Valley Software\r\n',
     'Manual.pdf': pdf(),
+    # the Terms screen's text of a new event (an event's own terms file replaces it)
+    'Terms.txt': b'By taking part you agree that the photos and videos taken here may be shown, printed and shared by the '
+                 b'organiser of this event.\r\n',
 }
 
 for name, data in FILES.items():
