@@ -18,12 +18,6 @@ public sealed class AdSizingButton : DisplayTarget
 
 	public int FrameCount;
 
-	public int FramesPerSecond;
-
-	private int framesThisSecond;
-
-	private DateTime secondStart = DateTime.Now;
-
 	public AdSizingButton(int x) : base(x)
 	{
 		this.Caption = StringResolver.LookupString(1204583267);
@@ -102,18 +96,10 @@ public sealed class AdSizingButton : DisplayTarget
 		}
 	}
 
-	// A live-view frame shown by this target (counted for the frame rate)
+	// A live-view frame shown by this target
 	public void CountFrame()
 	{
 		this.FrameCount++;
-		this.framesThisSecond++;
-		DateTime now = DateTime.Now;
-		if ((now - this.secondStart).TotalSeconds >= 1.0)
-		{
-			this.FramesPerSecond = this.framesThisSecond;
-			this.framesThisSecond = 0;
-			this.secondStart = now;
-		}
 	}
 
 	// Shown on a screen: sizes, overlay and drawing canvas for the media kind, and the live view

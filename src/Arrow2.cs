@@ -21,7 +21,6 @@ public sealed class Arrow2 : ItemEntry
 	{
 		this.Mode = LayoutMode.Arrow;
 		this.OrderIndex = 0;
-		this.HasText = true;
 		this.raiseClickOnTouch = false;
 		this.ContentCanvas.Children.Add(this.digits);
 		this.digits.TextAlignment = TextAlignment.Center;
@@ -161,6 +160,5 @@ public sealed class Arrow2 : ItemEntry
 		this.OrderIndex = 0;
 		this.SetFontSize(72.0);
 		this.SetBold(true);
-		this.HasText = true;
 	}
 }

@@ -99,7 +99,7 @@ public sealed class BoothForm : Form
 	{
 		string folder = BoothScreens.EventsFolder;
 		string[] files = BoothScreens.ShowOpenFileDialog(ref folder, "*" + StringResolver.LookupString(1204581781) + "|*" + StringResolver.LookupString(1204581781), false);
-		if (files.Length > 0)
+		if (files != null)
 		{
 			this.OpenEvent(files[0]);
 		}

@@ -850,13 +850,8 @@ public static partial class BoothScreens
 	public static string LocalFolder = string.Empty;
 	public static bool LoggingEnabled;
 	public static string MailAddress = string.Empty;
-	public static string MailBody = string.Empty;
-	public static string MailSender = string.Empty;
-	public static string MailSubject = string.Empty;
 	public static string MarkerFolder = string.Empty;
 	public static double MaxCopies;
-	public static double MeasuredHeight;
-	public static double MeasuredWidth;
 	public static bool MediaDisabled;
 	public static string MediaFilter = string.Empty;
 	public static TimeSpan MediaStartDelay;
@@ -1046,7 +1041,6 @@ public static partial class BoothScreens
 	public static int ThumbnailWidth;
 	public static int TopZIndex;
 	public static int TotalPrints;
-	public static string UploadBody = string.Empty;
 	public static bool UseBlackBackground;
 	public static bool UseCustomBackground;
 	public static bool UseCustomBounds;
@@ -1322,11 +1316,8 @@ public static partial class BoothScreens
 	public static bool AllowExit;
 	public static System.Version AssemblyVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
 	public static string bhu = string.Empty;
-	public static string bot = string.Empty;
 	public static double CaptureFrameRate;
 	public static bool DialogOpening;
-	public static string EntryText1 = string.Empty;
-	public static string EntryText2 = string.Empty;
 	public static int ExitState;
 	public static bool ExportConfirmed;
 	public static string ExportFileFilter = string.Empty;
@@ -1352,8 +1343,6 @@ public static partial class BoothScreens
 	public static System.Windows.Point OptionsLocation;
 	public static bool PhoneImageOption;
 	public static bool PrintInBackground;
-	public static string RecipientEmail = string.Empty;
-	public static string RecipientPhone = string.Empty;
 	public static string ReportAttachmentPath = string.Empty;
 	public static bool ResizeVideoForMail;
 	public static bool ResizeVideoForPhone;

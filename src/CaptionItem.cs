@@ -4,7 +4,6 @@ public sealed class CaptionItem : Command
 	public CaptionItem()
 	{
 		this.Mode = LayoutMode.Caption;
-		this.HasText = true;
 		this.ResetLayout();
 	}
 

@@ -172,19 +172,9 @@ public class Command : DrawableElement
 		return this.columnMajor;
 	}
 
-	public void SetColumnMajor(bool value)
-	{
-		this.columnMajor = value;
-	}
-
 	public bool StretchToCell()
 	{
 		return this.stretchToCell;
-	}
-
-	public void SetStretchToCell(bool value)
-	{
-		this.stretchToCell = value;
 	}
 
 	public bool UseFrameImage()
@@ -235,19 +225,9 @@ public class Command : DrawableElement
 		return this.showSelection;
 	}
 
-	public void SetShowSelection(bool value)
-	{
-		this.showSelection = value;
-	}
-
 	public int SelectionBorderWidth()
 	{
 		return this.selectionBorderWidth;
-	}
-
-	public void SetSelectionBorderWidth(int value)
-	{
-		this.selectionBorderWidth = value;
 	}
 
 	private int PageSize()
@@ -372,18 +352,6 @@ public class Command : DrawableElement
 
 	#region Items
 
-	// Takes the items of a folder (newest first); reset goes back to the first page
-	public void LoadFolder(string path, bool reset)
-	{
-		this.folder = path ?? string.Empty;
-		this.Prepare();
-		if (reset)
-		{
-			this.SetState(-1);
-		}
-		this.RenderThumbnails();
-	}
-
 	// Reads the items again before the screen is shown
 	public override void Prepare()
 	{
@@ -416,10 +384,6 @@ public class Command : DrawableElement
 		this.firstIndex = 0;
 		this.selectedIndex = -1;
 		this.ResetDrawnSizes();
-		if (save)
-		{
-			this.IsModified = true;
-		}
 		this.RenderThumbnails();
 	}
 

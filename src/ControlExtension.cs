@@ -7,25 +7,13 @@ namespace System.Windows.Forms
 	{
 		private static readonly Dictionary<Control, System.Drawing.Point> dragStarts = new Dictionary<Control, System.Drawing.Point>();
 
-		private static readonly HashSet<Control> draggables = new HashSet<Control>();
-
 		public static void Draggable(this Control control, bool enable)
 		{
 			if (enable)
 			{
-				if (draggables.Add(control))
-				{
-					control.MouseDown += OnMouseDown;
-					control.MouseMove += OnMouseMove;
-					control.MouseUp += OnMouseUp;
-				}
-			}
-			else if (draggables.Remove(control))
-			{
-				control.MouseDown -= OnMouseDown;
-				control.MouseMove -= OnMouseMove;
-				control.MouseUp -= OnMouseUp;
-				dragStarts.Remove(control);
+				control.MouseDown += OnMouseDown;
+				control.MouseMove += OnMouseMove;
+				control.MouseUp += OnMouseUp;
 			}
 		}
 

@@ -720,13 +720,6 @@ public class DrawableElement : Canvas
 		this.Adorner.RenderTransform = this.RenderTransform;
 	}
 
-	// The outline shows an element that has nothing visible to select in the designer
-	public void ShowAdorner(bool show)
-	{
-		this.UpdateAdorner();
-		this.Adorner.Visibility = show ? Visibility.Visible : Visibility.Hidden;
-	}
-
 	#endregion
 
 	#region Life on a screen
@@ -775,10 +768,7 @@ public class DrawableElement : Canvas
 		this.SourceType = 0;
 		this.LayerIndex = 0;
 		this.ScaleMode = 0;
-		this.IsModified = false;
-		this.WasCloned = false;
 		this.ExcludeOnce = false;
-		this.HiddenOnLayout = false;
 		this.IsSelectable = true;
 		this.IsClickable = true;
 		this.IsHotspot = false;
@@ -867,18 +857,6 @@ public class DrawableElement : Canvas
 		{
 			snapshot = current;
 			current = Interlocked.CompareExchange(ref this.clickHandlers, snapshot + handler, snapshot);
-		}
-		while (current != snapshot);
-	}
-
-	public void RemoveClickHandler(EventHandler handler)
-	{
-		EventHandler current = this.clickHandlers;
-		EventHandler snapshot;
-		do
-		{
-			snapshot = current;
-			current = Interlocked.CompareExchange(ref this.clickHandlers, snapshot - handler, snapshot);
 		}
 		while (current != snapshot);
 	}
@@ -1034,11 +1012,6 @@ public class DrawableElement : Canvas
 		this.backColor = value;
 	}
 
-	public int GetFillMode()
-	{
-		return this.fillMode;
-	}
-
 	// Text fill: 0 colour, 1 gradient, 2 image
 	public virtual void SetFillMode(int value)
 	{
@@ -1082,7 +1055,7 @@ public class DrawableElement : Canvas
 			}
 			case 2:
 			{
-				ImageSource source = LoadBitmap(this.textFillImage);
+				ImageSource source = ImageLoader.LoadImage(this.textFillImage);
 				if (source != null)
 				{
 					brush = new ImageBrush(source) { Stretch = Stretch.UniformToFill };
@@ -1198,11 +1171,6 @@ public class DrawableElement : Canvas
 		this.UpdateBackground();
 	}
 
-	public int GetColorMode()
-	{
-		return this.colorMode;
-	}
-
 	// 0 colour, 1 grey, 2 sepia (image backgrounds)
 	public void SetColorMode(int value)
 	{
@@ -1308,10 +1276,10 @@ public class DrawableElement : Canvas
 	// Loads an image into a brush; false when there is no such image
 	protected bool LoadImageBrush(string path, ref ImageBrush brush, int stretch, int key, string alternate)
 	{
-		ImageSource source = LoadBitmap(path);
+		ImageSource source = ImageLoader.LoadImage(path);
 		if (source == null)
 		{
-			source = LoadBitmap(alternate);
+			source = ImageLoader.LoadImage(alternate);
 		}
 		if (source == null)
 		{
@@ -1354,29 +1322,6 @@ public class DrawableElement : Canvas
 			brush.ViewportUnits = BrushMappingMode.RelativeToBoundingBox;
 		}
 		return true;
-	}
-
-	protected static ImageSource LoadBitmap(string path)
-	{
-		if (string.IsNullOrEmpty(path) || !File.Exists(path))
-		{
-			return null;
-		}
-		try
-		{
-			BitmapImage bitmap = new BitmapImage();
-			bitmap.BeginInit();
-			bitmap.CacheOption = BitmapCacheOption.OnLoad;
-			bitmap.CreateOptions = BitmapCreateOptions.IgnoreImageCache;
-			bitmap.UriSource = new Uri(System.IO.Path.GetFullPath(path));
-			bitmap.EndInit();
-			bitmap.Freeze();
-			return bitmap;
-		}
-		catch
-		{
-			return null;
-		}
 	}
 
 	public double GetBorderWidth()
@@ -1469,11 +1414,6 @@ public class DrawableElement : Canvas
 		brush.Opacity = this.borderOpacity / 100.0;
 		this.frameBorder.BorderBrush = brush;
 		this.frameBorder.BorderThickness = new Thickness(this.HasBorder() ? this.borderWidth : 0.0);
-	}
-
-	public bool HasShadow()
-	{
-		return this.shadow;
 	}
 
 	public virtual void SetShadow(bool value)
@@ -1669,7 +1609,7 @@ public class DrawableElement : Canvas
 		}
 		else if (this.maskId > 0 || this.maskImagePath != string.Empty)
 		{
-			ImageSource source = LoadBitmap(this.maskImagePath);
+			ImageSource source = ImageLoader.LoadImage(this.maskImagePath);
 			this.ContentCanvas.OpacityMask = source == null ? null : new ImageBrush(source) { Stretch = Stretch.Fill };
 		}
 		else
@@ -1710,11 +1650,6 @@ public class DrawableElement : Canvas
 	public virtual void SetMaskStrength(double value)
 	{
 		this.maskStrength = value;
-	}
-
-	public bool IsVisibleOnStart()
-	{
-		return this.visibleOnStart;
 	}
 
 	public virtual void SetVisibleOnStart(bool value)
@@ -1758,19 +1693,9 @@ public class DrawableElement : Canvas
 		return this.transitionType;
 	}
 
-	public void SetTransitionType(int value)
-	{
-		this.transitionType = value;
-	}
-
 	public double GetTransitionSpeed()
 	{
 		return this.transitionSpeed;
-	}
-
-	public void SetTransitionSpeed(double value)
-	{
-		this.transitionSpeed = value;
 	}
 
 	public int GetTransitionDirection()
@@ -1778,19 +1703,9 @@ public class DrawableElement : Canvas
 		return this.transitionDirection;
 	}
 
-	public void SetTransitionDirection(int value)
-	{
-		this.transitionDirection = value;
-	}
-
 	public int GetTransitionEasing()
 	{
 		return this.transitionEasing;
-	}
-
-	public void SetTransitionEasing(int value)
-	{
-		this.transitionEasing = value;
 	}
 
 	#endregion
@@ -1843,11 +1758,6 @@ public class DrawableElement : Canvas
 		return this.hideWhenFinished;
 	}
 
-	public void SetHideWhenFinished(bool value)
-	{
-		this.hideWhenFinished = value;
-	}
-
 	// The video is drawn frame by frame (chroma key, mask regions) instead of by a MediaElement
 	public bool UsesFrameRendering()
 	{
@@ -1857,11 +1767,6 @@ public class DrawableElement : Canvas
 	public virtual void OnRenderModeChanged(bool value)
 	{
 		this.frameRendering = value;
-	}
-
-	public int GetFrameRate()
-	{
-		return this.frameRate;
 	}
 
 	public virtual void OnFrameRateChanged(int value)

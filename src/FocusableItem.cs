@@ -28,7 +28,6 @@ public sealed class FocusableItem : DrawableElement
 	public FocusableItem()
 	{
 		this.Mode = LayoutMode.Focusable;
-		this.HasText = true;
 		this.InputBox.Background = Brushes.Transparent;
 		this.InputBox.BorderThickness = new Thickness(0.0);
 		this.InputBox.AcceptsReturn = false;
@@ -244,7 +243,6 @@ public sealed class FocusableItem : DrawableElement
 	public override void Reset()
 	{
 		base.Reset();
-		this.HasText = true;
 		this.HasFocus = false;
 		this.aeu = false;
 		this.aew(1);

@@ -18,14 +18,14 @@ public static class ImageLoader
 	private static readonly Dictionary<string, object> images = new Dictionary<string, object>();
 
 	// Loads an image file without keeping it open; decodeWidth > 0 decodes it to that pixel width.
-	// Null when the file is missing or not an image.
+	// Null when the file is missing or not an image. A file written again since is read again.
 	public static BitmapImage LoadImage(string path, int decodeWidth = 0)
 	{
 		if (string.IsNullOrEmpty(path) || !File.Exists(path))
 		{
 			return null;
 		}
-		string key = ImageLoader.CacheKey(path) + "|" + decodeWidth.ToString();
+		string key = ImageLoader.CacheKey(path) + "|" + decodeWidth.ToString() + "|" + File.GetLastWriteTimeUtc(path).Ticks.ToString();
 		object cached;
 		lock (ImageLoader.images)
 		{

@@ -27,7 +27,6 @@ public sealed class ListBox2 : ItemEntry
 	public ListBox2()
 	{
 		this.Mode = LayoutMode.List;
-		this.HasText = true;
 		this.EntryType = 1;
 		this.listBox.Background = Brushes.Transparent;
 		this.listBox.BorderThickness = new Thickness(0.0);
@@ -47,12 +46,6 @@ public sealed class ListBox2 : ItemEntry
 			current = Interlocked.CompareExchange(ref this.selectionHandlers, snapshot + handler, snapshot);
 		}
 		while (current != snapshot);
-	}
-
-	// The chosen option, or an empty text
-	public string GetSelectedItem()
-	{
-		return this.listBox.SelectedItem == null ? string.Empty : this.listBox.SelectedItem.ToString();
 	}
 
 	// Room between the options

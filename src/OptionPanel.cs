@@ -144,14 +144,6 @@ public class OptionPanel : DrawableElement
 		}
 	}
 
-	// Text over the keys that tells the guest what to do
-	public void ShowInstructionLabel(string text)
-	{
-		this.instructionLabel.Text = text;
-		this.instructionLabel.Width = this.ContentCanvas.Width;
-		this.instructionLabel.Visibility = Visibility.Visible;
-	}
-
 	public void HideInstructionLabel()
 	{
 		this.instructionLabel.Visibility = Visibility.Hidden;
@@ -272,7 +264,6 @@ public class OptionPanel : DrawableElement
 		this.SetBackgroundColor(Color.FromRgb(40, 40, 40));
 		this.SetForeColor(Colors.LightGray);
 		this.SetBold(true);
-		this.HasText = true;
 		this.LayoutItems();
 		this.ApplyKeyColors();
 	}

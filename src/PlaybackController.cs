@@ -41,11 +41,6 @@ public sealed class PlaybackController : DrawableElement
 		while (current != snapshot);
 	}
 
-	public bool IsPlaying()
-	{
-		return this.isPlaying;
-	}
-
 	private void RaiseStateChanged()
 	{
 		EventHandler handlers = this.stateChanged;

@@ -27,8 +27,6 @@ public sealed class SelectionPanelControl : Canvas
 
 	private string pageName = string.Empty;
 
-	private readonly Canvas dragArea;
-
 	private readonly Canvas foreground;
 
 	private readonly List<Rectangle> outlines = new List<Rectangle>();
@@ -47,7 +45,6 @@ public sealed class SelectionPanelControl : Canvas
 
 	public SelectionPanelControl(Canvas dragArea, Canvas foreground)
 	{
-		this.dragArea = dragArea;
 		this.foreground = foreground;
 		DockPanel layout = new DockPanel();
 		Button closeButton = new Button { Content = "\u2715", Width = 24.0, Height = 24.0 };
@@ -217,7 +214,6 @@ public sealed class SelectionPanelControl : Canvas
 		{
 			element.Left += dx;
 			element.Top += dy;
-			element.IsModified = true;
 		}
 		this.Redraw();
 	}
@@ -228,7 +224,6 @@ public sealed class SelectionPanelControl : Canvas
 		foreach (DrawableElement element in this.Selection)
 		{
 			element.SetRotation(element.GetAngle() + angle);
-			element.IsModified = true;
 		}
 		this.Redraw();
 	}
@@ -264,7 +259,6 @@ public sealed class SelectionPanelControl : Canvas
 					element.Top -= dh;
 				}
 			}
-			element.IsModified = true;
 		}
 		this.Redraw();
 	}
@@ -275,7 +269,6 @@ public sealed class SelectionPanelControl : Canvas
 		foreach (DrawableElement element in this.Selection)
 		{
 			Panel.SetZIndex(element, Panel.GetZIndex(element) - 1);
-			element.IsModified = true;
 		}
 		this.RefreshItems();
 	}
@@ -285,7 +278,6 @@ public sealed class SelectionPanelControl : Canvas
 		foreach (DrawableElement element in this.Selection)
 		{
 			Panel.SetZIndex(element, Panel.GetZIndex(element) + 1);
-			element.IsModified = true;
 		}
 		this.RefreshItems();
 	}
@@ -295,7 +287,6 @@ public sealed class SelectionPanelControl : Canvas
 	{
 		foreach (DrawableElement element in this.Selection)
 		{
-			element.IsModified = true;
 		}
 		this.Redraw();
 		this.RaiseAction(0);
@@ -402,7 +393,6 @@ public sealed class SelectionPanelControl : Canvas
 		CheckBox row = (CheckBox)sender;
 		DrawableElement element = (DrawableElement)row.Tag;
 		element.Visibility = row.IsChecked == true ? Visibility.Visible : Visibility.Hidden;
-		element.IsModified = true;
 		this.RaiseAction(0);
 	}
 

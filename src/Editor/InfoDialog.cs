@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media.Imaging;
 
 namespace Editor
 {
@@ -87,16 +85,12 @@ namespace Editor
 
         private void LoadFiles()
         {
-            string folder = BoothScreens.GetOutputFolder();
-            if (!Directory.Exists(folder))
+            // the photos of the output folder, newest first
+            string[] paths = BoothScreens.GetFilePaths(BoothScreens.GetOutputFolder(), StringResolver.LookupString(1204580402), SearchOption.TopDirectoryOnly, 1);
+            for (int i = paths.Length - 1; i >= 0; i--)
             {
-                return;
-            }
-            string[] extensions = new string[] { ".jpg", ".jpeg", ".png", ".bmp" };
-            foreach (FileInfo file in new DirectoryInfo(folder).GetFiles().Where(f => extensions.Contains(f.Extension.ToLower())).OrderByDescending(f => f.LastWriteTime))
-            {
-                files.Add(file.FullName);
-                fileList.Items.Add(file.Name);
+                files.Add(paths[i]);
+                fileList.Items.Add(Path.GetFileName(paths[i]));
             }
             if (files.Count > 0)
             {
@@ -111,19 +105,7 @@ namespace Editor
             {
                 return;
             }
-            try
-            {
-                BitmapImage image = new BitmapImage();
-                image.BeginInit();
-                image.CacheOption = BitmapCacheOption.OnLoad;
-                image.DecodePixelWidth = 480;
-                image.UriSource = new Uri(files[fileList.SelectedIndex]);
-                image.EndInit();
-                preview.Source = image;
-            }
-            catch (Exception)
-            {
-            }
+            preview.Source = ImageLoader.LoadImage(files[fileList.SelectedIndex], 480);
         }
 
         private void OnPrintClick(object sender, RoutedEventArgs e)

@@ -1,9 +1,9 @@
 // Stand-in for Canon's EDSDK (see NativeApi.cs): the simulated camera behind NativeApi.
 // One camera ("Canon EOS Simulator") with a property store keyed by property id and the option list of each
 // settable property, two card volumes (SD1, SD2) that each hold DCIM\100CANON with pictures, a shutter that
-// draws a JPEG with System.Drawing (kept on card 1 and/or handed to the host, as the SaveTo property says),
+// draws a test picture (TestPicture.cs) as a JPEG (kept on card 1 and/or handed to the host, as the SaveTo property says),
 // live view that draws a JPEG frame per download (about 25 a second), movie recording (a test-pattern clip made
-// by Debian's ffmpeg when it is there), the camera clock, card formatting and click white balance. Events reach
+// by ffmpeg when it is there), the camera clock, card formatting and click white balance. Events reach
 // the handlers the program registered, on an event thread of their own, as the SDK's would arrive later:
 // property changed / description changed after a change (and for every property when the session opens),
 // "transfer requested" for each picture meant for the host, "item created" for the ones kept on the card only.
@@ -12,8 +12,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -181,10 +179,6 @@ public static partial class NativeApi
 
 			public IntPtr ObjectContext;
 
-			public CommandHookCallback StateHandler;
-
-			public IntPtr StateContext;
-
 			public bool SessionOpen;
 
 			public int ShotNumber = 1;
@@ -325,15 +319,7 @@ public static partial class NativeApi
 			lock (sync)
 			{
 				outDeviceInfo = default(NativeInfo);
-				SimCamera item = Find(inCameraRef) as SimCamera;
-				if (item == null)
-				{
-					return ErrInvalidHandle;
-				}
-				outDeviceInfo.szPortName = "USB:SIM0001";
-				outDeviceInfo.szDeviceDescription = (string)item.Values[PropProductName];
-				outDeviceInfo.deviceSubType = 1u;
-				return Ok;
+				return Find(inCameraRef) is SimCamera ? Ok : ErrInvalidHandle;
 			}
 		}
 
@@ -349,8 +335,6 @@ public static partial class NativeApi
 				}
 				outVolumeInfo.deviceSubType = volume.StorageType;
 				outVolumeInfo.szPortName = volume.Name;
-				outVolumeInfo.maxCapacity = CardCapacity;
-				outVolumeInfo.freeSpaceInBytes = CardCapacity - UsedBytes(volume);
 				return Ok;
 			}
 		}
@@ -387,7 +371,6 @@ public static partial class NativeApi
 					SimCamera released = (SimCamera)item;
 					released.PropertyHandler = null;
 					released.ObjectHandler = null;
-					released.StateHandler = null;
 					released.SessionOpen = false;
 				}
 				return Ok;
@@ -415,8 +398,7 @@ public static partial class NativeApi
 				}
 				else if (inEvent == StateEventAll && (inHandler == null || inHandler is CommandHookCallback))
 				{
-					item.StateHandler = (CommandHookCallback)inHandler;
-					item.StateContext = inContext;
+					// the simulated camera raises no state events
 				}
 				else
 				{
@@ -658,8 +640,6 @@ public static partial class NativeApi
 				{
 					options = new int[0];
 				}
-				outPropertyDesc.Form = 0;
-				outPropertyDesc.Access = options.Length == 0 ? 0 : 1;
 				outPropertyDesc.Count = options.Length;
 				outPropertyDesc.Values = (int[])options.Clone();
 				return Ok;
@@ -790,28 +770,12 @@ public static partial class NativeApi
 			}
 		}
 
-		public static uint CreateFileStream(string inFileName, AccessMode inCreateDisposition, out IntPtr outStream)
+		public static uint CreateFileStream(string inFileName, out IntPtr outStream)
 		{
 			outStream = IntPtr.Zero;
-			FileMode mode = FileMode.OpenOrCreate;
-			switch (inCreateDisposition)
-			{
-			case AccessMode.OpenExisting:
-				mode = FileMode.Open;
-				break;
-			case AccessMode.CreateNew:
-				mode = FileMode.CreateNew;
-				break;
-			case AccessMode.CreateAlways:
-				mode = FileMode.Create;
-				break;
-			case AccessMode.TruncateExisting:
-				mode = FileMode.Truncate;
-				break;
-			}
 			try
 			{
-				using (new FileStream(inFileName, mode, FileAccess.ReadWrite))
+				using (new FileStream(inFileName, FileMode.Create, FileAccess.ReadWrite))
 				{
 				}
 			}
@@ -994,7 +958,7 @@ public static partial class NativeApi
 				Thread.Sleep(wait);
 			}
 			Bitmap frame = DrawFrame(values, DateTime.Now);
-			byte[] jpeg = Encode(frame);
+			byte[] jpeg = TestPicture.Jpeg(frame);
 			double t = DateTime.Now.TimeOfDay.TotalSeconds;
 			lock (sync)
 			{
@@ -1188,7 +1152,7 @@ public static partial class NativeApi
 
 		private static void FinishMovie(SimCamera item, double seconds)
 		{
-			byte[] data = RecordMovie(seconds);
+			byte[] data = NReco.VideoConverter.FFMpegTool.TestMovie(640, 360, seconds);
 			if (data == null)
 			{
 				return;
@@ -1204,33 +1168,6 @@ public static partial class NativeApi
 				SimItem movie = AddChild(PictureFolder(item), name, false, data);
 				PostObjectEvent(item, ObjectEventRequestTransfer, movie.Handle);
 				UpdateAvailableShots(item);
-			}
-		}
-
-		// A test-pattern clip of the recorded length, made by ffmpeg; none when ffmpeg is missing.
-		private static byte[] RecordMovie(double seconds)
-		{
-			string path = Path.Combine(Path.GetTempPath(), "edsdk-movie-" + Guid.NewGuid().ToString("N") + ".mov");
-			try
-			{
-				ProcessStartInfo info = new ProcessStartInfo("ffmpeg", "-y -loglevel error -f lavfi -i testsrc=size=640x360:rate=25:duration=" + seconds.ToString("0.0", CultureInfo.InvariantCulture) + " -pix_fmt yuv420p \"" + path + "\"");
-				info.UseShellExecute = false;
-				info.CreateNoWindow = true;
-				using (Process process = Process.Start(info))
-				{
-					process.WaitForExit(120000);
-				}
-				if (!File.Exists(path))
-				{
-					return null;
-				}
-				byte[] data = File.ReadAllBytes(path);
-				File.Delete(path);
-				return data;
-			}
-			catch (Exception)
-			{
-				return null;
 			}
 		}
 
@@ -1258,83 +1195,23 @@ public static partial class NativeApi
 
 		private static byte[] Picture(SimCamera item, Size size)
 		{
-			using (Bitmap picture = new Bitmap(size.Width, size.Height))
-			{
-				using (Graphics graphics = Graphics.FromImage(picture))
-				{
-					DrawScene(graphics, size, DateTime.Now, 0.0);
-					float line = size.Height / 24f;
-					using (Font font = new Font(FontFamily.GenericSansSerif, line * 0.8f, GraphicsUnit.Pixel))
-					{
-						string[] text = new string[]
-						{
-							(string)item.Values[PropProductName],
-							DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
-							"Av " + item.Values[PropAv].ToString() + "  Tv " + item.Values[PropTv].ToString() + "  ISO " + item.Values[PropIso].ToString() + "  WB " + item.Values[PropWhiteBalance].ToString()
-						};
-						for (int i = 0; i < text.Length; i++)
-						{
-							graphics.DrawString(text[i], font, Brushes.White, line, line * (1.2f * i + 1f));
-						}
-					}
-				}
-				return Encode(picture);
-			}
+			return TestPicture.Jpeg(size.Width, size.Height, item.ShotNumber * 40L, (string)item.Values[PropProductName], DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
+				"Av " + item.Values[PropAv].ToString() + "  Tv " + item.Values[PropTv].ToString() + "  ISO " + item.Values[PropIso].ToString() + "  WB " + item.Values[PropWhiteBalance].ToString());
 		}
 
+		// A live-view frame: the scene moving with the time, the zoom and the movie mode written on it
 		private static Bitmap DrawFrame(Dictionary<uint, object> values, DateTime time)
 		{
-			Size size = new Size(640, 426);
-			Bitmap frame = new Bitmap(size.Width, size.Height);
-			using (Graphics graphics = Graphics.FromImage(frame))
+			string text = "LIVE  " + time.ToString("HH:mm:ss.ff", CultureInfo.InvariantCulture);
+			if ((uint)values[PropEvfZoom] > 1u)
 			{
-				DrawScene(graphics, size, time, time.TimeOfDay.TotalSeconds);
-				using (Font font = new Font(FontFamily.GenericSansSerif, 14f, GraphicsUnit.Pixel))
-				{
-					graphics.DrawString("LIVE  " + time.ToString("HH:mm:ss.ff", CultureInfo.InvariantCulture), font, Brushes.White, 10f, 8f);
-					if ((uint)values[PropEvfZoom] > 1u)
-					{
-						graphics.DrawString("x" + values[PropEvfZoom].ToString(), font, Brushes.Yellow, 10f, 28f);
-					}
-					if ((uint)values[PropFixedMovie] == 1u)
-					{
-						graphics.DrawString("MOVIE", font, Brushes.Red, size.Width - 70f, 8f);
-					}
-				}
+				text += "  x" + values[PropEvfZoom].ToString();
 			}
-			return frame;
-		}
-
-		private static void DrawScene(Graphics graphics, Size size, DateTime time, double seconds)
-		{
-			Rectangle sky = new Rectangle(0, 0, size.Width, size.Height * 2 / 3);
-			using (LinearGradientBrush brush = new LinearGradientBrush(sky, Color.FromArgb(40, 90, 170), Color.FromArgb(170, 210, 240), LinearGradientMode.Vertical))
+			if ((uint)values[PropFixedMovie] == 1u)
 			{
-				graphics.FillRectangle(brush, sky);
+				text += "  MOVIE";
 			}
-			using (SolidBrush ground = new SolidBrush(Color.FromArgb(70, 120, 60)))
-			{
-				graphics.FillRectangle(ground, 0, sky.Height, size.Width, size.Height - sky.Height);
-			}
-			float sun = size.Height / 6f;
-			float sunX = (float)((Math.Sin(seconds * 0.5) * 0.4 + 0.5) * (size.Width - sun));
-			using (SolidBrush brush = new SolidBrush(Color.FromArgb(250, 220, 90)))
-			{
-				graphics.FillEllipse(brush, sunX, size.Height / 8f, sun, sun);
-			}
-			using (SolidBrush brush = new SolidBrush(Color.FromArgb(200, 60, 50)))
-			{
-				graphics.FillRectangle(brush, size.Width * 0.4f, size.Height * 0.45f, size.Width * 0.2f, size.Height * 0.25f);
-			}
-		}
-
-		private static byte[] Encode(Image picture)
-		{
-			using (MemoryStream stream = new MemoryStream())
-			{
-				picture.Save(stream, ImageFormat.Jpeg);
-				return stream.ToArray();
-			}
+			return TestPicture.Picture(640, 426, (long)(time.TimeOfDay.TotalSeconds * 100.0), text);
 		}
 
 		private static EdsFocusInfo FocusInfo()

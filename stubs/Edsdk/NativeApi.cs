@@ -13,10 +13,6 @@ public static partial class NativeApi
 	// Property description (the values a property may take).
 	public struct ItemList
 	{
-		public int Form;
-
-		public int Access;
-
 		public int Count;
 
 		public int[] Values;
@@ -109,33 +105,18 @@ public static partial class NativeApi
 
 		public int ldk;
 
-		public uint GroupId;
-
-		public uint Option;
-
 		public string FileName;
 	}
 
-	// Camera found on a port.
+	// Camera found on a port (the callers read none of its fields).
 	public struct NativeInfo
 	{
-		public string szPortName;
-
-		public string szDeviceDescription;
-
-		public uint deviceSubType;
-
-		public uint reserved;
 	}
 
 	// Card volume (read as "device info" by CameraControlForm): storage type 0 = no card, and its label.
 	public struct CameraInfo
 	{
 		public uint deviceSubType;
-
-		public ulong maxCapacity;
-
-		public ulong freeSpaceInBytes;
 
 		public string szPortName;
 	}
@@ -166,24 +147,16 @@ public static partial class NativeApi
 
 	public enum AccessMode : uint
 	{
-		OpenExisting,
-		OpenAlways,
-		CreateNew,
-		CreateAlways,
-		TruncateExisting
+		CreateAlways
 	}
 
 	public enum OpenOptions : uint
 	{
-		Read,
-		Write,
-		ReadWrite,
-		Error = 0xFFFFFFFF
+		ReadWrite
 	}
 
 	public enum CallbackFlags : uint
 	{
-		Done,
 		Periodically
 	}
 
@@ -460,7 +433,7 @@ public static partial class NativeApi
 	// Streams and download.
 	public static uint CreateFileStream(string inFileName, AccessMode inCreateDisposition, OpenOptions inDesiredAccess, out IntPtr outStream)
 	{
-		return Simulator.CreateFileStream(inFileName, inCreateDisposition, out outStream);
+		return Simulator.CreateFileStream(inFileName, out outStream);
 	}
 
 	public static uint CreateMemoryStream(ulong inBufferSize, out IntPtr outStream)

@@ -31,23 +31,20 @@ namespace WindowsInput
 		[DllImport("user32.dll")]
 		private static extern uint MapVirtualKey(uint code, uint mapType);
 
-		public KeyboardSimulator KeyDown(VirtualKeyCode keyCode)
+		public void KeyDown(VirtualKeyCode keyCode)
 		{
 			KeyboardSimulator.Send(keyCode, false);
-			return this;
 		}
 
-		public KeyboardSimulator KeyUp(VirtualKeyCode keyCode)
+		public void KeyUp(VirtualKeyCode keyCode)
 		{
 			KeyboardSimulator.Send(keyCode, true);
-			return this;
 		}
 
-		public KeyboardSimulator KeyPress(VirtualKeyCode keyCode)
+		public void KeyPress(VirtualKeyCode keyCode)
 		{
 			KeyboardSimulator.Send(keyCode, false);
 			KeyboardSimulator.Send(keyCode, true);
-			return this;
 		}
 
 		private static void Send(VirtualKeyCode keyCode, bool up)

@@ -14,8 +14,7 @@ namespace MRG.Controls.UI
 	{
 		public enum StylePresets
 		{
-			IE7,
-			Custom
+			IE7
 		}
 
 		private readonly Timer timer = new Timer();
@@ -33,8 +32,6 @@ namespace MRG.Controls.UI
 		private int progress;
 
 		private bool active;
-
-		private StylePresets stylePreset = StylePresets.Custom;
 
 		public LoadingCircle()
 		{
@@ -94,10 +91,8 @@ namespace MRG.Controls.UI
 
 		public StylePresets StylePreset
 		{
-			get { return this.stylePreset; }
 			set
 			{
-				this.stylePreset = value;
 				if (value == StylePresets.IE7)
 				{
 					this.NumberSpoke = 24;

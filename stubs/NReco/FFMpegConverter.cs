@@ -31,6 +31,7 @@ namespace NReco.VideoConverter
 
 		public event EventHandler<ConvertProgressEventArgs> ConvertProgress;
 
+		// The formats are left to ffmpeg (the callers give none)
 		public void ConvertMedia(string inputFile, string inputFormat, string outputFile, string outputFormat, ConvertSettings settings)
 		{
 			StringBuilder args = new StringBuilder();
@@ -38,12 +39,8 @@ namespace NReco.VideoConverter
 			{
 				args.Append(settings.CustomInputArgs).Append(' ');
 			}
-			if (!string.IsNullOrEmpty(inputFormat))
-			{
-				args.Append("-f ").Append(inputFormat).Append(' ');
-			}
 			args.Append("-i ").Append(FFMpegTool.Quote(inputFile)).Append(' ');
-			AppendOutput(args, outputFile, outputFormat, settings);
+			AppendOutput(args, outputFile, settings);
 			this.Run(args.ToString());
 		}
 
@@ -56,13 +53,9 @@ namespace NReco.VideoConverter
 				{
 					args.Append(input.CustomInputArgs).Append(' ');
 				}
-				if (!string.IsNullOrEmpty(input.Format))
-				{
-					args.Append("-f ").Append(input.Format).Append(' ');
-				}
 				args.Append("-i ").Append(FFMpegTool.Quote(input.Input)).Append(' ');
 			}
-			AppendOutput(args, output, outputFormat, outputSettings);
+			AppendOutput(args, output, outputSettings);
 			this.Run(args.ToString());
 		}
 
@@ -85,7 +78,7 @@ namespace NReco.VideoConverter
 			}
 		}
 
-		private static void AppendOutput(StringBuilder args, string output, string outputFormat, OutputSettings settings)
+		private static void AppendOutput(StringBuilder args, string output, OutputSettings settings)
 		{
 			if (settings != null)
 			{
@@ -113,10 +106,6 @@ namespace NReco.VideoConverter
 				{
 					args.Append(settings.CustomOutputArgs).Append(' ');
 				}
-			}
-			if (!string.IsNullOrEmpty(outputFormat))
-			{
-				args.Append("-f ").Append(outputFormat).Append(' ');
 			}
 			args.Append(FFMpegTool.Quote(output));
 		}
@@ -203,8 +192,6 @@ namespace NReco.VideoConverter
 		}
 
 		public string Input { get; }
-
-		public string Format { get; set; }
 
 		public string CustomInputArgs { get; set; }
 	}

@@ -1,14 +1,10 @@
 // Stand-in for the Nikon MAID wrapper's camera device (WebcamPreview's live-view camera), which can't be
-// had here. One simulated camera: live view gives JPEG frames (drawn with System.Drawing) behind a
+// had here. One simulated camera: live view gives JPEG frames (TestPicture.cs) behind a
 // header, as the wrapper hands them on; a still is a JPEG delivered to the image handlers; a movie is a
-// real video file of the recorded length (made by running ffmpeg through the NReco stand-in) delivered
+// real video file of the recorded length (a test movie made by ffmpeg, FFMpegTool.TestMovie) delivered
 // in chunks to the video handlers. Handlers run on the wrapper's dispatcher, as the wrapper's do.
 // Written from the callers in src/ (CameraManager, WebcamPreview).
 using System;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
-using System.IO;
 using NReco.VideoConverter;
 
 public delegate void DeviceAddedHandler(CameraManager sender, CameraDevice device);
@@ -132,7 +128,7 @@ public sealed class CameraDevice : MaidClient
 		int number;
 		lock (this.sync)
 			number = this.frameNumber++;
-		byte[] jpeg = RenderJpeg(LiveViewWidth, LiveViewHeight, number, "LIVE VIEW");
+		byte[] jpeg = TestPicture.Jpeg(LiveViewWidth, LiveViewHeight, number * 8L, "LIVE VIEW " + number);
 		byte[] data = new byte[LiveViewHeaderLength + jpeg.Length];
 		// header: image width and height, big-endian, as the camera's header starts
 		data[0] = (byte)(LiveViewWidth >> 8);
@@ -170,7 +166,7 @@ public sealed class CameraDevice : MaidClient
 	private void DeliverStill()
 	{
 		this.RaiseProgress(0);
-		byte[] jpeg = RenderJpeg(StillWidth, StillHeight, this.frameNumber, "STILL");
+		byte[] jpeg = TestPicture.Jpeg(StillWidth, StillHeight, this.frameNumber * 8L, "STILL " + this.frameNumber);
 		this.RaiseProgress(100);
 		ImageDataHandler handlers;
 		lock (this.sync)
@@ -180,40 +176,25 @@ public sealed class CameraDevice : MaidClient
 
 	private void DeliverMovie(double seconds)
 	{
-		string file = Path.Combine(Path.GetTempPath(), "nikon-movie-" + Guid.NewGuid().ToString("N") + ".mov");
-		try
+		byte[] movie = FFMpegTool.TestMovie(LiveViewWidth, LiveViewHeight, seconds);
+		if (movie == null)
 		{
-			FFMpegInput source = new FFMpegInput("testsrc=size=" + LiveViewWidth + "x" + LiveViewHeight + ":rate=30")
-			{
-				CustomInputArgs = "-f lavfi"
-			};
-			new FFMpegConverter().ConvertMedia(new FFMpegInput[] { source }, file, "mov", new OutputSettings
-			{
-				CustomOutputArgs = "-t " + seconds.ToString(System.Globalization.CultureInfo.InvariantCulture) + " -pix_fmt yuv420p"
-			});
-			byte[] movie = File.ReadAllBytes(file);
-			VideoDataHandler handlers;
-			lock (this.sync)
-				handlers = this.videoHandlers;
-			uint written = 0;
-			do
-			{
-				int length = Math.Min(ChunkSize, movie.Length - (int)written);
-				byte[] chunk = new byte[length];
-				Buffer.BlockCopy(movie, (int)written, chunk, 0, length);
-				handlers?.Invoke(this, new PartialTransfer(Path.GetFileName(file), (uint)movie.Length, written, chunk, written, (uint)length));
-				written += (uint)length;
-				this.RaiseProgress((int)(100L * written / Math.Max(1, movie.Length)));
-			}
-			while (written < movie.Length);
+			return;
 		}
-		finally
+		VideoDataHandler handlers;
+		lock (this.sync)
+			handlers = this.videoHandlers;
+		uint written = 0;
+		do
 		{
-			if (File.Exists(file))
-			{
-				File.Delete(file);
-			}
+			int length = Math.Min(ChunkSize, movie.Length - (int)written);
+			byte[] chunk = new byte[length];
+			Buffer.BlockCopy(movie, (int)written, chunk, 0, length);
+			handlers?.Invoke(this, new PartialTransfer("movie.mov", (uint)movie.Length, written, chunk, written, (uint)length));
+			written += (uint)length;
+			this.RaiseProgress((int)(100L * written / Math.Max(1, movie.Length)));
 		}
+		while (written < movie.Length);
 	}
 
 	private void RaiseProgress(int percent)
@@ -222,35 +203,5 @@ public sealed class CameraDevice : MaidClient
 		lock (this.sync)
 			handlers = this.progressHandlers;
 		handlers?.Invoke(this, percent);
-	}
-
-	// A test picture: a colour gradient, a disc that moves with the frame number, and a caption.
-	private static byte[] RenderJpeg(int width, int height, int number, string caption)
-	{
-		using (Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb))
-		{
-			using (Graphics graphics = Graphics.FromImage(bitmap))
-			{
-				using (LinearGradientBrush background = new LinearGradientBrush(new Rectangle(0, 0, width, height), Color.SteelBlue, Color.DarkOrange, 30f))
-					graphics.FillRectangle(background, 0, 0, width, height);
-				int size = height / 4;
-				int x = (number * 8) % Math.Max(1, width - size);
-				graphics.FillEllipse(Brushes.White, x, (height - size) / 2, size, size);
-				try
-				{
-					using (Font font = new Font(FontFamily.GenericSansSerif, height / 20f))
-						graphics.DrawString(caption + " " + number, font, Brushes.Black, 10f, 10f);
-				}
-				catch (Exception)
-				{
-					// no font on this machine: the picture goes without its caption
-				}
-			}
-			using (MemoryStream stream = new MemoryStream())
-			{
-				bitmap.Save(stream, ImageFormat.Jpeg);
-				return stream.ToArray();
-			}
-		}
 	}
 }

@@ -22,8 +22,6 @@ internal interface IDispatcher
 
 	void PostWithArgs(Delegate target, object[] arguments);
 
-	object InvokeWithResult(Delegate target, object[] arguments);
-
 	object InvokeActionWithResult(Action action);
 
 	void ScheduleAction(Action action, double delay);
@@ -35,14 +33,11 @@ internal sealed class MaidModule : IMaidModule
 {
 	private readonly string path;
 
-	private readonly string entryPoint;
-
 	private bool loaded;
 
 	internal MaidModule(string path, string entryPoint)
 	{
 		this.path = path;
-		this.entryPoint = entryPoint;
 		this.loaded = true;
 	}
 
@@ -84,21 +79,6 @@ public sealed class MaidObject
 		this.module = module;
 		this.parent = parent;
 		this.id = id;
-	}
-
-	internal uint GetId()
-	{
-		return this.id;
-	}
-
-	internal MaidObject GetParent()
-	{
-		return this.parent;
-	}
-
-	internal bool IsClosed()
-	{
-		return this.closed;
 	}
 
 	// Polls the module: the root (module) object reports the simulated camera once.
@@ -157,8 +137,6 @@ public abstract class MaidClient
 
 	private MaidObject maidObject;
 
-	private CameraModel model;
-
 	internal MaidClient(IMaidModule module, IDispatcher dispatcher)
 	{
 		this.module = module;
@@ -192,14 +170,9 @@ public abstract class MaidClient
 		value.ObjectEvent += this.OnObjectEvent;
 	}
 
+	// Nothing asks for the model afterwards
 	internal void SetModel(CameraModel value)
 	{
-		this.model = value;
-	}
-
-	public CameraModel GetModel()
-	{
-		return this.model;
 	}
 
 	internal virtual void OnObjectEvent(MaidObject source, MaidEvent kind, IntPtr data)
@@ -227,7 +200,6 @@ public enum CameraModel
 
 public enum FailureKind
 {
-	kNkMAIDResult_NoError,
 	kNkMAIDResult_NotSupported,
 	kNkMAIDResult_ZombieObject,
 	kNkMAIDResult_CameraNotFound,

@@ -35,11 +35,8 @@ public struct MemoryRange
 
 public enum ArrayType : uint
 {
-	kNkMAIDArrayType_Boolean,
-	kNkMAIDArrayType_Integer,
-	kNkMAIDArrayType_Unsigned,
-	kNkMAIDArrayType_Float,
-	kNkMAIDArrayType_PackedString
+	kNkMAIDArrayType_Unsigned = 2,
+	kNkMAIDArrayType_PackedString = 4
 }
 
 // A fixed 256-character ANSI string.

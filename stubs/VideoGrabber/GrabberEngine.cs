@@ -1,20 +1,22 @@
 // Stand-in for the capture and playback core of Datastead TVideoGrabber (native DirectShow DLLs),
 // shared by the two stand-in APIs: VidGrab.VideoGrabber (Windows Forms control) and
 // VidGrabNoForm.VideoGrabberWPF. Written from the callers in src/.
-// A simulated camera: preview gives generated frames (colour bars, a moving box, the time),
+// A simulated camera: preview gives generated frames (TestPicture.cs, with the device name, frame number and time),
 // bottom-up like DirectShow RGB samples; recording runs the ffmpeg executable
 // (`-f lavfi -i testsrc`) in real time, so the file lasts as long as the recording did;
 // a snapshot saves the current frame; the player decodes a file through ffmpeg.
+// What the two APIs share lives here: the start settings, the camera's controls, the frame descriptions their events point to.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
+using Microsoft.WindowsAPICodePack.Shell;
+using NReco.VideoConverter;
 
 namespace VideoGrabberStandIn
 {
@@ -203,56 +205,32 @@ namespace VideoGrabberStandIn
 		private static extern bool GdiFlush();
 	}
 
-	// The layout RecordingForm reads from OnFrameProgress2's frameInfo pointer
-	[StructLayout(LayoutKind.Sequential, Pack = 4)]
+	// What OnFrameProgress2's frameInfo points to: the fields RecordingForm reads, where its FrameInfo has them
+	[StructLayout(LayoutKind.Explicit, Size = 132)]
 	internal struct FrameProgress
 	{
-		public long Timestamp;
-		public long Duration;
-		public long Position;
-		public long Length;
+		[FieldOffset(32)]
 		public long TotalFrames;
-		public int DroppedFrames;
-		public int Width;
-		public int Height;
-		public int BitRate;
-		public int FrameRateNumerator;
-		public int FrameRateDenominator;
-		public int ChannelCount;
-		public int SampleRate;
-		public int BitsPerSample;
-		public int VideoFormat;
-		public int AudioFormat;
-		public int Flags;
-		public int BufferCount;
-		public int BufferSize;
-		public int Reserved1;
-		public int Reserved2;
-		public int Reserved3;
-		public int Reserved4;
+		[FieldOffset(40)]
+		public int DroppedFrames;	// none are dropped
+		[FieldOffset(112)]
 		public int CurrentState;
-		public int GraphState;
-		public int PlayerState;
-		public int Reserved5;
-		public int Reserved6;
 	}
 
 	// The values a grabber hands to the engine when it starts (its properties at that moment)
 	internal sealed class GrabSettings
 	{
-		public string DeviceName = string.Empty;
-		public int Width = 640;
-		public int Height = 480;
-		public int BytesPerPixel = 3;
+		public string DeviceName;
+		public int Width;
+		public int Height;
+		public int BytesPerPixel;
 		public double FrameRate;
 		public bool FlipHorizontal;
 		public bool FlipVertical;
-		public int RotationDegrees;
 		public bool AudioRecording;
-		public string AudioDeviceName = string.Empty;
-		public string RecordingPath = string.Empty;
-		public string VideoCodec = "mpeg4";
-		public string AudioCodec = "aac";
+		public string RecordingPath;
+		public string VideoCodec;
+		public string AudioCodec;
 
 		// The file to record (a name alone goes into the storage folder) and codecs that suit its container
 		public void SetRecordingPath(string fileName, string storagePath, string extension)
@@ -295,18 +273,19 @@ namespace VideoGrabberStandIn
 		private static int nextId;
 		private static readonly Dictionary<int, WeakReference> engines = new Dictionary<int, WeakReference>();
 		private readonly Dictionary<int, Rectangle> pictureInPicture = new Dictionary<int, Rectangle>();
+		private readonly Dictionary<int, int> controls = new Dictionary<int, int>();
 
 		public readonly int UniqueId = Interlocked.Increment(ref nextId);
-		public int State;	// 0 down, 1 preview, 2 recording, 3 playback
+		public int State;	// TCurrentState's numbers: 0 down, 1 preview, 2 recording, 3 playback
 		public bool FramesEnabled = true;
 		public bool AudioPeaks;
 
 		// Raised on the caller's synchronization context
 		public Action<FrameBuffer> FrameReady;
-		public Action<long> FrameProgressed;
-		public Action<string, string> Logged;
-		public Action<string> RecordingStarted;
-		public Action<string, bool> RecordingCompleted;
+		public Action<IntPtr> FrameProgressed;	// a FrameProgress
+		public Action<bool, string, string> Logged;	// device lost, severity, message
+		public Action RecordingStarted;
+		public Action RecordingCompleted;
 		public Action<int, int> AudioPeak;
 		public Action PlayerOpened;
 		public Action PlayerEndOfStream;
@@ -321,6 +300,8 @@ namespace VideoGrabberStandIn
 		private long recordedFrames;
 		private Process recorder;
 		private string recordingPath;
+		private IntPtr frameInfo = IntPtr.Zero;
+		private IntPtr progressInfo = IntPtr.Zero;
 		private readonly object gate = new object();
 
 		public GrabberEngine()
@@ -405,30 +386,125 @@ namespace VideoGrabberStandIn
 			return index >= 0 && index < items.Length ? items[index] : string.Empty;
 		}
 
-		// "1280x720" from the size list (the default size when none is chosen)
-		public static void SizeAt(int index, out int width, out int height)
+		// The size of the frames: the chosen size ("1280x720" from the size list; 640x480 when none is chosen), cropped, turned a quarter
+		public static Size FrameSize(int videoSize, bool cropping, int cropWidth, int cropHeight, bool turned)
 		{
-			width = 640;
-			height = 480;
-			string[] parts = ItemAt(VideoSizeList, index).Split('x');
+			int width = 640;
+			int height = 480;
+			string[] parts = ItemAt(VideoSizeList, videoSize).Split('x');
 			if (parts.Length == 2)
 			{
 				int.TryParse(parts[0], out width);
 				int.TryParse(parts[1], out height);
 			}
+			if (cropping && cropWidth > 0 && cropHeight > 0)
+			{
+				width = Math.Min(width, cropWidth);
+				height = Math.Min(height, cropHeight);
+			}
+			return turned ? new Size(height, width) : new Size(width, height);
 		}
 
-		public void StartPreview(GrabSettings value)
+		// A start's settings from the grabber's properties (null when the chosen camera is not there: logged as lost);
+		// recordingMethod is TRecordingMethod's number (AVI, ASF, MP4)
+		public GrabSettings Settings(int videoDevice, Size size, bool rgb32, double frameRate, bool flipHorizontal, bool flipVertical, bool audioRecording, string fileName, string storagePath, int recordingMethod)
 		{
+			GrabSettings value = new GrabSettings();
+			value.DeviceName = ItemAt(VideoDeviceList, videoDevice);
+			if (value.DeviceName == string.Empty)
+			{
+				Log(true, "ERROR", "Video device " + videoDevice.ToString() + " not found");
+				return null;
+			}
+			value.Width = size.Width;
+			value.Height = size.Height;
+			value.BytesPerPixel = rgb32 ? 4 : 3;
+			value.FrameRate = frameRate;
+			value.FlipHorizontal = flipHorizontal;
+			value.FlipVertical = flipVertical;
+			value.AudioRecording = audioRecording;
+			value.SetRecordingPath(fileName, storagePath, new string[] { ".avi", ".asf", ".mp4" }[recordingMethod]);
+			return value;
+		}
+
+		// The camera's controls: TCameraControl's numbers (pan, tilt, zoom, exposure), and TVideoQuality's numbers + 100
+		// (brightness, contrast, hue, saturation, white balance, gain); a value outside the control's range is refused
+		public static int ControlMin(int control)
+		{
+			return control == 2 ? 100 : control == 3 ? -11 : control == 104 ? 2800 : control >= 100 ? 0 : -180;
+		}
+
+		public static int ControlMax(int control)
+		{
+			return control == 2 ? 500 : control == 3 ? -2 : control == 104 ? 6500 : control >= 100 ? 255 : 180;
+		}
+
+		public int ControlValue(int control)
+		{
+			int value;
+			return controls.TryGetValue(control, out value) ? value : control == 2 ? 100 : control == 3 ? -6 : 0;
+		}
+
+		public bool SetControl(int control, int value)
+		{
+			if (value < ControlMin(control) || value > ControlMax(control))
+			{
+				return false;
+			}
+			controls[control] = value;
+			return true;
+		}
+
+		// What OnFrameBitmap's bitmapInfo points to (TFrameBitmapInfo has the same layout in both APIs), rewritten for each frame
+		public IntPtr FrameInfo(FrameBuffer frame)
+		{
+			VidGrab.TFrameBitmapInfo info = new VidGrab.TFrameBitmapInfo();
+			info.bitmapWidth = frame.Width;
+			info.bitmapHeight = frame.Height;
+			info.bitmapDataPtr = frame.Bits;
+			info.bitmapDC = frame.Dc;
+			if (frameInfo == IntPtr.Zero)
+			{
+				frameInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(VidGrab.TFrameBitmapInfo)));
+			}
+			Marshal.StructureToPtr(info, frameInfo, false);
+			return frameInfo;
+		}
+
+		private IntPtr ProgressInfo()
+		{
+			FrameProgress progress = new FrameProgress();
+			progress.TotalFrames = recordedFrames;
+			progress.CurrentState = State;
+			if (progressInfo == IntPtr.Zero)
+			{
+				progressInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FrameProgress)));
+			}
+			Marshal.StructureToPtr(progress, progressInfo, false);
+			return progressInfo;
+		}
+
+		public bool StartPreview(GrabSettings value)
+		{
+			if (value == null)
+			{
+				return false;
+			}
 			Restart(value);
 			State = 1;
+			return true;
 		}
 
-		public void StartRecording(GrabSettings value)
+		public bool StartRecording(GrabSettings value)
 		{
+			if (value == null)
+			{
+				return false;
+			}
 			Restart(value);
 			StartRecorder();
 			State = 2;
+			return true;
 		}
 
 		private void Restart(GrabSettings value)
@@ -441,21 +517,31 @@ namespace VideoGrabberStandIn
 			{
 				if (frame == null || frame.Width != value.Width || frame.Height != value.Height || frame.BytesPerPixel != value.BytesPerPixel)
 				{
-					if (frame != null)
-					{
-						frame.Dispose();
-					}
-					if (pattern != null)
-					{
-						pattern.Dispose();
-					}
-					frame = new FrameBuffer(value.Width, value.Height, value.BytesPerPixel);
-					pattern = new Bitmap(frame.Width, frame.Height, frame.Format);
+					NewFrame(value);
 				}
 			}
-			double rate = value.FrameRate > 0 ? Math.Min(value.FrameRate, 60) : 25;
-			int period = (int)Math.Max(10, Math.Round(1000 / rate));
-			timer = new Timer(OnTimer, null, 0, period);
+			StartTimer();
+		}
+
+		// A frame (and the picture drawn into it) of the settings' size
+		private void NewFrame(GrabSettings value)
+		{
+			if (frame != null)
+			{
+				frame.Dispose();
+			}
+			if (pattern != null)
+			{
+				pattern.Dispose();
+			}
+			frame = new FrameBuffer(value.Width, value.Height, value.BytesPerPixel);
+			pattern = new Bitmap(frame.Width, frame.Height, frame.Format);
+		}
+
+		private void StartTimer()
+		{
+			double rate = settings.FrameRate > 0 ? Math.Min(settings.FrameRate, 60) : 25;
+			timer = new Timer(OnTimer, null, 0, (int)Math.Max(10, Math.Round(1000 / rate)));
 		}
 
 		public void Pause()
@@ -467,8 +553,7 @@ namespace VideoGrabberStandIn
 		{
 			if (settings != null && timer == null && State != 0)
 			{
-				double rate = settings.FrameRate > 0 ? Math.Min(settings.FrameRate, 60) : 25;
-				timer = new Timer(OnTimer, null, 0, (int)Math.Max(10, Math.Round(1000 / rate)));
+				StartTimer();
 			}
 		}
 
@@ -539,7 +624,7 @@ namespace VideoGrabberStandIn
 				}
 				if (FrameProgressed != null)
 				{
-					FrameProgressed(recordedFrames);
+					FrameProgressed(ProgressInfo());
 				}
 				if (AudioPeaks && AudioPeak != null)
 				{
@@ -549,7 +634,7 @@ namespace VideoGrabberStandIn
 			}
 			catch (Exception ex)
 			{
-				Log("ERROR", ex.Message);
+				Log(false, "ERROR", ex.Message);
 			}
 			finally
 			{
@@ -557,44 +642,19 @@ namespace VideoGrabberStandIn
 			}
 		}
 
-		// Colour bars, a box moving across them and the device name, frame number and time
+		// The test picture with the device name, frame number and time, flipped as asked, and the inset pictures
 		private void DrawPattern()
 		{
 			using (Graphics graphics = Graphics.FromImage(pattern))
 			{
 				int width = pattern.Width;
 				int height = pattern.Height;
-				Color[] bars = new Color[] { Color.White, Color.Yellow, Color.Cyan, Color.Lime, Color.Magenta, Color.Red, Color.Blue };
 				if (settings.FlipHorizontal || settings.FlipVertical)
 				{
 					graphics.TranslateTransform(settings.FlipHorizontal ? width : 0, settings.FlipVertical ? height : 0);
 					graphics.ScaleTransform(settings.FlipHorizontal ? -1 : 1, settings.FlipVertical ? -1 : 1);
 				}
-				for (int i = 0; i < bars.Length; i++)
-				{
-					using (SolidBrush brush = new SolidBrush(bars[i]))
-					{
-						graphics.FillRectangle(brush, i * width / bars.Length, 0, width / bars.Length + 1, height * 2 / 3);
-					}
-				}
-				using (LinearGradientBrush ramp = new LinearGradientBrush(new Rectangle(0, height * 2 / 3, width, height / 3 + 1), Color.Black, Color.White, 0f))
-				{
-					graphics.FillRectangle(ramp, 0, height * 2 / 3, width, height / 3 + 1);
-				}
-				int box = Math.Max(height / 6, 8);
-				int travel = Math.Max(width - box, 1);
-				int left = (int)(frameNumber * 4 % (2 * travel));
-				if (left > travel)
-				{
-					left = 2 * travel - left;
-				}
-				graphics.FillRectangle(Brushes.Black, left, height / 3 - box / 2, box, box);
-				using (Font font = new Font(FontFamily.GenericSansSerif, Math.Max(height / 24f, 8f), FontStyle.Bold, GraphicsUnit.Pixel))
-				{
-					string text = settings.DeviceName + "  " + frameNumber.ToString(CultureInfo.InvariantCulture) + "  " + DateTime.Now.ToString("HH:mm:ss.f", CultureInfo.InvariantCulture);
-					graphics.FillRectangle(Brushes.Black, 0, height - font.Height - 8, width, font.Height + 8);
-					graphics.DrawString(text, font, Brushes.White, 4, height - font.Height - 4);
-				}
+				TestPicture.Draw(graphics, width, height, frameNumber * 4, settings.DeviceName + "  " + frameNumber.ToString(CultureInfo.InvariantCulture) + "  " + DateTime.Now.ToString("HH:mm:ss.f", CultureInfo.InvariantCulture));
 				graphics.ResetTransform();
 				DrawPictureInPicture(graphics);
 			}
@@ -603,6 +663,10 @@ namespace VideoGrabberStandIn
 		// The current frame (a generated one when nothing runs) saved as a picture file
 		public bool SaveFrame(string path, ImageFormat format, GrabSettings value)
 		{
+			if (value == null)
+			{
+				return false;
+			}
 			try
 			{
 				lock (gate)
@@ -610,8 +674,7 @@ namespace VideoGrabberStandIn
 					if (frame == null)
 					{
 						settings = value;
-						frame = new FrameBuffer(value.Width, value.Height, value.BytesPerPixel);
-						pattern = new Bitmap(frame.Width, frame.Height, frame.Format);
+						NewFrame(value);
 						DrawPattern();
 						frame.CopyFrom(pattern);
 					}
@@ -629,7 +692,7 @@ namespace VideoGrabberStandIn
 			}
 			catch (Exception ex)
 			{
-				Log("ERROR", ex.Message);
+				Log(false, "ERROR", ex.Message);
 				return false;
 			}
 		}
@@ -657,7 +720,7 @@ namespace VideoGrabberStandIn
 					arguments += " -c:a " + settings.AudioCodec;
 				}
 				arguments += " -t 3600 \"" + recordingPath + "\"";
-				ProcessStartInfo start = new ProcessStartInfo(FfmpegPath, arguments);
+				ProcessStartInfo start = new ProcessStartInfo(FFMpegTool.Locate("ffmpeg", null, null), arguments);
 				start.UseShellExecute = false;
 				start.CreateNoWindow = true;
 				start.RedirectStandardInput = true;
@@ -667,23 +730,22 @@ namespace VideoGrabberStandIn
 				{
 					if (!string.IsNullOrEmpty(e.Data))
 					{
-						Post(delegate { Log("ERROR", e.Data); });
+						Post(delegate { Log(false, "ERROR", e.Data); });
 					}
 				};
 				recorder.BeginErrorReadLine();
-				string started = recordingPath;
 				Post(delegate
 				{
 					if (RecordingStarted != null)
 					{
-						RecordingStarted(started);
+						RecordingStarted();
 					}
 				});
 			}
 			catch (Exception ex)
 			{
 				recorder = null;
-				Log("ERROR", ex.Message);
+				Log(false, "ERROR", ex.Message);
 			}
 		}
 
@@ -708,30 +770,24 @@ namespace VideoGrabberStandIn
 			catch (Exception)
 			{
 			}
-			bool success = File.Exists(recordingPath) && new FileInfo(recordingPath).Length > 0;
 			running.Dispose();
 			if (notify)
 			{
-				string finished = recordingPath;
 				Post(delegate
 				{
 					if (RecordingCompleted != null)
 					{
-						RecordingCompleted(finished, success);
+						RecordingCompleted();
 					}
 				});
 			}
 		}
 
-		// Debian's ffmpeg and ffprobe (on Windows: from the PATH)
-		public const string FfmpegPath = "ffmpeg";
-		public const string FfprobePath = "ffprobe";
-
-		public void Log(string severity, string message)
+		private void Log(bool deviceLost, string severity, string message)
 		{
 			if (Logged != null)
 			{
-				Logged(severity, message);
+				Logged(deviceLost, severity, message);
 			}
 		}
 
@@ -753,13 +809,10 @@ namespace VideoGrabberStandIn
 		private Thread playerThread;
 		private string playerFile = string.Empty;
 		private int playerFrameBytes;
-		private double playerRate = 25;
 		private long playerStartPosition;
-		private Stopwatch playerClock = new Stopwatch();
+		private readonly Stopwatch playerClock = new Stopwatch();
 		private int framePending;
 
-		public int PlayerWidth;
-		public int PlayerHeight;
 		public long PlayerDuration;
 		public double PlayerSpeed = 1.0;
 		public bool PlayerRunning;
@@ -773,65 +826,28 @@ namespace VideoGrabberStandIn
 			}
 		}
 
-		// Reads the size and duration of the file (ffprobe), then reports it opened
+		// Reads the size and duration of the file (ffprobe, through ShellFile), then reports it opened
 		public bool OpenPlayer(string file, int bytesPerPixel)
 		{
 			ClosePlayer();
 			context = SynchronizationContext.Current;
 			playerFile = file;
+			int width, height;
 			try
 			{
-				ProcessStartInfo start = new ProcessStartInfo(FfprobePath, "-v error -select_streams v:0 -show_entries stream=width,height,r_frame_rate:format=duration -of default=noprint_wrappers=1 \"" + file + "\"");
-				start.UseShellExecute = false;
-				start.CreateNoWindow = true;
-				start.RedirectStandardOutput = true;
-				using (Process probe = Process.Start(start))
-				{
-					string output = probe.StandardOutput.ReadToEnd();
-					probe.WaitForExit();
-					foreach (string line in output.Split('\n'))
-					{
-						string[] pair = line.Trim().Split('=');
-						if (pair.Length != 2)
-						{
-							continue;
-						}
-						if (pair[0] == "width")
-						{
-							int.TryParse(pair[1], out PlayerWidth);
-						}
-						else if (pair[0] == "height")
-						{
-							int.TryParse(pair[1], out PlayerHeight);
-						}
-						else if (pair[0] == "r_frame_rate")
-						{
-							string[] ratio = pair[1].Split('/');
-							double numerator, denominator;
-							if (ratio.Length == 2 && double.TryParse(ratio[0], NumberStyles.Float, CultureInfo.InvariantCulture, out numerator) && double.TryParse(ratio[1], NumberStyles.Float, CultureInfo.InvariantCulture, out denominator) && denominator > 0 && numerator > 0)
-							{
-								playerRate = numerator / denominator;
-							}
-						}
-						else if (pair[0] == "duration")
-						{
-							double seconds;
-							if (double.TryParse(pair[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
-							{
-								PlayerDuration = (long)(seconds * 10000000.0);
-							}
-						}
-					}
-				}
+				ShellSystemProperties properties = ShellFile.FromFilePath(file).Properties.System;
+				width = (int)properties.Video.FrameWidth.Value.GetValueOrDefault();
+				height = (int)properties.Video.FrameHeight.Value.GetValueOrDefault();
+				PlayerDuration = (long)properties.Media.Duration.Value.GetValueOrDefault();
 			}
 			catch (Exception ex)
 			{
-				Log("ERROR", ex.Message);
+				Log(false, "ERROR", ex.Message);
 				return false;
 			}
-			if (PlayerWidth <= 0 || PlayerHeight <= 0)
+			if (width <= 0 || height <= 0)
 			{
-				Log("ERROR", "No video stream: " + file);
+				Log(false, "ERROR", "No video stream: " + file);
 				return false;
 			}
 			lock (gate)
@@ -840,7 +856,7 @@ namespace VideoGrabberStandIn
 				{
 					frame.Dispose();
 				}
-				frame = new FrameBuffer(PlayerWidth, PlayerHeight, bytesPerPixel);
+				frame = new FrameBuffer(width, height, bytesPerPixel);
 			}
 			playerFrameBytes = frame.Width * frame.BytesPerPixel * frame.Height;
 			playerStartPosition = 0;
@@ -870,7 +886,7 @@ namespace VideoGrabberStandIn
 			string arguments = "-hide_banner -loglevel error -re -ss " + (playerStartPosition / 10000000.0).ToString("0.###", CultureInfo.InvariantCulture) + " -i \"" + playerFile + "\"" + filter + " -an -f rawvideo -pix_fmt " + (frame.BytesPerPixel == 4 ? "bgr0" : "bgr24") + " -";
 			try
 			{
-				ProcessStartInfo start = new ProcessStartInfo(FfmpegPath, arguments);
+				ProcessStartInfo start = new ProcessStartInfo(FFMpegTool.Locate("ffmpeg", null, null), arguments);
 				start.UseShellExecute = false;
 				start.CreateNoWindow = true;
 				start.RedirectStandardOutput = true;
@@ -878,7 +894,7 @@ namespace VideoGrabberStandIn
 			}
 			catch (Exception ex)
 			{
-				Log("ERROR", ex.Message);
+				Log(false, "ERROR", ex.Message);
 				return;
 			}
 			PlayerRunning = true;
@@ -1037,6 +1053,10 @@ namespace VideoGrabberStandIn
 					pattern = null;
 				}
 			}
+			Marshal.FreeHGlobal(frameInfo);
+			Marshal.FreeHGlobal(progressInfo);
+			frameInfo = IntPtr.Zero;
+			progressInfo = IntPtr.Zero;
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace VidGrab
 	public enum TCardinalDirection { cd_Center }
 	public enum TCompressionMode { cm_NoCompression, cm_CompressOnTheFly }
 	public enum TCompressionType { ct_Video, ct_Audio, ct_AudioVideo }
-	public enum TCurrentState { cs_Down, cs_Preview, cs_Recording }
+	public enum TCurrentState { cs_Preview = 1, cs_Recording = 2 }
 	public enum TCursors { cr_Default, cr_HourGlass }
 	public enum TDVSize { dv_Full }
 	public enum TDVVideoFormat { dvf_DVSD }
@@ -28,7 +28,7 @@ namespace VidGrab
 	public enum TFrameCaptureDest { fc_TBitmap, fc_BmpFile }
 	public enum TFrameGrabber { fg_BothStreams, fg_PreviewStream, fg_Disabled }
 	public enum TFrameGrabberRGBFormat { fgf_Default, fgf_RGB32, fgf_RGB24 }
-	public enum TGraphState { gs_Stopped, gs_Running }
+	public enum TGraphState { }
 	public enum TJPEGPerformance { jpBestQuality }
 	public enum TLogoLayout { lg_Stretched }
 	public enum TLogType { lgDeviceLost, lgInformation }
@@ -37,7 +37,7 @@ namespace VidGrab
 	public enum TNetworkStreaming { ns_Disabled }
 	public enum TNetworkStreamingType { nst_AudioVideoStreaming }
 	public enum TNotificationMethod { nm_Thread }
-	public enum TPlayerState { ps_Closed }
+	public enum TPlayerState { }
 	public enum TRawSampleCaptureLocation { rl_SourceFormat }
 	public enum TRecordingMethod { rm_AVI, rm_ASF, rm_MP4 }
 	public enum TRecordingSize { rs_Default }

@@ -4,10 +4,8 @@
 // Written from the callers in src/ (CaptureForm, CaptureForm2, RecordingForm, VideoPreviewForm2,
 // CaptureSetupForm, CaptureSettingsForm, BoothScreens.ApplyCameraSettings).
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using VideoGrabberStandIn;
 
@@ -16,10 +14,6 @@ namespace VidGrab
 	public partial class VideoGrabber : Control
 	{
 		private readonly GrabberEngine engine = new GrabberEngine();
-		private readonly Dictionary<TCameraControl, int> cameraControls = new Dictionary<TCameraControl, int>();
-		private readonly Dictionary<TVideoQuality, int> videoQualities = new Dictionary<TVideoQuality, int>();
-		private IntPtr frameInfo = IntPtr.Zero;
-		private IntPtr progressInfo = IntPtr.Zero;
 		private Bitmap shownFrame;
 
 		public event OnFrameBitmapEventHandler OnFrameBitmap;
@@ -33,22 +27,10 @@ namespace VidGrab
 			base.DoubleBuffered = true;
 			BackColor = Color.Black;
 			engine.FrameReady = HandleFrame;
-			engine.FrameProgressed = HandleProgress;
-			engine.Logged = delegate (string severity, string message) { RaiseLog(TLogType.lgInformation, severity, message); };
-			engine.RecordingStarted = delegate (string file)
-			{
-				if (OnRecordingStarted != null)
-				{
-					OnRecordingStarted(this, new TOnFileNotificationEventArgs());
-				}
-			};
-			engine.RecordingCompleted = delegate (string file, bool success)
-			{
-				if (OnRecordingCompleted != null)
-				{
-					OnRecordingCompleted(this, new TOnRecordingCompletedEventArgs());
-				}
-			};
+			engine.FrameProgressed = delegate (IntPtr info) { OnFrameProgress2?.Invoke(this, new TOnFrameProgress2EventArgs { frameInfo = info }); };
+			engine.Logged = delegate (bool lost, string severity, string message) { OnLog?.Invoke(this, new TOnLogEventArgs { logType = lost ? TLogType.lgDeviceLost : TLogType.lgInformation, severity = severity, infoMsg = message }); };
+			engine.RecordingStarted = delegate { OnRecordingStarted?.Invoke(this, new TOnFileNotificationEventArgs()); };
+			engine.RecordingCompleted = delegate { OnRecordingCompleted?.Invoke(this, new TOnRecordingCompletedEventArgs()); };
 		}
 
 		public new bool DoubleBuffered
@@ -94,7 +76,7 @@ namespace VidGrab
 
 		public TCurrentState CurrentState
 		{
-			get { return engine.State == 2 ? TCurrentState.cs_Recording : engine.State == 1 ? TCurrentState.cs_Preview : TCurrentState.cs_Down; }
+			get { return (TCurrentState)engine.State; }
 		}
 
 		public int FindIndexInListByName(string list, string name, bool subString, bool ignoreCase)
@@ -138,6 +120,7 @@ namespace VidGrab
 			return true;
 		}
 
+		// The simulated camera has every control
 		public bool IsCameraControlSettingAvailable(TCameraControl control)
 		{
 			return true;
@@ -145,86 +128,49 @@ namespace VidGrab
 
 		public int CameraControlMin(TCameraControl control)
 		{
-			return control == TCameraControl.cc_Zoom ? 100 : control == TCameraControl.cc_Exposure ? -11 : -180;
+			return GrabberEngine.ControlMin((int)control);
 		}
 
 		public int CameraControlMax(TCameraControl control)
 		{
-			return control == TCameraControl.cc_Zoom ? 500 : control == TCameraControl.cc_Exposure ? -2 : 180;
+			return GrabberEngine.ControlMax((int)control);
 		}
 
 		public int CameraControlValue(TCameraControl control)
 		{
-			int value;
-			if (cameraControls.TryGetValue(control, out value))
-			{
-				return value;
-			}
-			return control == TCameraControl.cc_Zoom ? 100 : control == TCameraControl.cc_Exposure ? -6 : 0;
+			return engine.ControlValue((int)control);
 		}
 
 		public bool SetCameraControl(TCameraControl control, bool automatic, bool useDefault, int value)
 		{
-			if (useDefault)
-			{
-				cameraControls.Remove(control);
-				return true;
-			}
-			if (value < CameraControlMin(control) || value > CameraControlMax(control))
-			{
-				return false;
-			}
-			cameraControls[control] = value;
-			return true;
+			return engine.SetControl((int)control, value);
 		}
 
 		public int VideoQualityMin(TVideoQuality quality)
 		{
-			return quality == TVideoQuality.vq_WhiteBalance ? 2800 : 0;
+			return GrabberEngine.ControlMin(100 + (int)quality);
 		}
 
 		public int VideoQualityMax(TVideoQuality quality)
 		{
-			return quality == TVideoQuality.vq_WhiteBalance ? 6500 : 255;
+			return GrabberEngine.ControlMax(100 + (int)quality);
 		}
 
 		public bool SetVideoQuality(TVideoQuality quality, bool automatic, bool useDefault, int value)
 		{
-			if (useDefault)
-			{
-				videoQualities.Remove(quality);
-				return true;
-			}
-			if (value < VideoQualityMin(quality) || value > VideoQualityMax(quality))
-			{
-				return false;
-			}
-			videoQualities[quality] = value;
-			return true;
+			return engine.SetControl(100 + (int)quality, value);
 		}
 
 		public bool StartPreview()
 		{
-			GrabSettings settings;
-			if (!TryBuildSettings(out settings))
-			{
-				return false;
-			}
 			engine.FramesEnabled = FrameGrabber != TFrameGrabber.fg_Disabled;
-			engine.StartPreview(settings);
-			return true;
+			return engine.StartPreview(Settings());
 		}
 
 		public bool StartRecording()
 		{
-			GrabSettings settings;
-			if (!TryBuildSettings(out settings))
-			{
-				return false;
-			}
 			engine.FramesEnabled = FrameGrabber != TFrameGrabber.fg_Disabled;
-			engine.StartRecording(settings);
-			return true;
+			return engine.StartRecording(Settings());
 		}
 
 		public void StopRecording()
@@ -241,67 +187,18 @@ namespace VidGrab
 		// Saves the frame on show (the device is opened for one frame when nothing runs)
 		public bool CaptureFrameTo(TFrameCaptureDest destination, string fileName)
 		{
-			GrabSettings settings;
-			if (destination == TFrameCaptureDest.fc_TBitmap || !TryBuildSettings(out settings))
-			{
-				return false;
-			}
-			return engine.SaveFrame(fileName, ImageFormat.Bmp, settings);
+			return destination != TFrameCaptureDest.fc_TBitmap && engine.SaveFrame(fileName, ImageFormat.Bmp, Settings());
 		}
 
-		// The camera chosen by VideoDevice at the chosen size, cropped and turned; the recording file
-		private bool TryBuildSettings(out GrabSettings settings)
+		private GrabSettings Settings()
 		{
-			settings = new GrabSettings();
-			settings.DeviceName = GrabberEngine.ItemAt(GrabberEngine.VideoDeviceList, VideoDevice);
-			if (settings.DeviceName == string.Empty)
-			{
-				RaiseLog(TLogType.lgDeviceLost, "ERROR", "Video device " + VideoDevice.ToString() + " not found");
-				return false;
-			}
-			int width, height;
-			GrabberEngine.SizeAt(VideoSize, out width, out height);
-			if (Cropping_Enabled && Cropping_Width > 0 && Cropping_Height > 0)
-			{
-				width = Math.Min(width, Cropping_Width);
-				height = Math.Min(height, Cropping_Height);
-			}
-			if (VideoProcessing_Rotation != TVideoRotation.rt_0_deg)
-			{
-				int turned = width;
-				width = height;
-				height = turned;
-			}
-			settings.Width = width;
-			settings.Height = height;
-			settings.BytesPerPixel = FrameGrabberRGBFormat == TFrameGrabberRGBFormat.fgf_RGB32 ? 4 : 3;
-			settings.FrameRate = FrameRate;
-			settings.FlipHorizontal = VideoProcessing_FlipHorizontal;
-			settings.FlipVertical = VideoProcessing_FlipVertical;
-			settings.AudioRecording = AudioRecording;
-			settings.AudioDeviceName = GrabberEngine.ItemAt(GrabberEngine.AudioDeviceList, AudioDevice);
-			settings.SetRecordingPath(RecordingFileName, StoragePath, RecordingMethod == TRecordingMethod.rm_ASF ? ".asf" : RecordingMethod == TRecordingMethod.rm_MP4 ? ".mp4" : ".avi");
-			return true;
+			Size size = GrabberEngine.FrameSize(VideoSize, Cropping_Enabled, Cropping_Width, Cropping_Height, VideoProcessing_Rotation != TVideoRotation.rt_0_deg);
+			return engine.Settings(VideoDevice, size, FrameGrabberRGBFormat == TFrameGrabberRGBFormat.fgf_RGB32, FrameRate, VideoProcessing_FlipHorizontal, VideoProcessing_FlipVertical, AudioRecording, RecordingFileName, StoragePath, (int)RecordingMethod);
 		}
 
 		private void HandleFrame(FrameBuffer frame)
 		{
-			if (OnFrameBitmap != null)
-			{
-				TFrameBitmapInfo info = new TFrameBitmapInfo();
-				info.bitmapWidth = frame.Width;
-				info.bitmapHeight = frame.Height;
-				info.bitmapDataPtr = frame.Bits;
-				info.bitmapDC = frame.Dc;
-				if (frameInfo == IntPtr.Zero)
-				{
-					frameInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TFrameBitmapInfo)));
-				}
-				Marshal.StructureToPtr(info, frameInfo, false);
-				TOnFrameBitmapEventArgs args = new TOnFrameBitmapEventArgs();
-				args.bitmapInfo = frameInfo;
-				OnFrameBitmap(this, args);
-			}
+			OnFrameBitmap?.Invoke(this, new TOnFrameBitmapEventArgs { bitmapInfo = engine.FrameInfo(frame) });
 			if (Display_Active && Visible)
 			{
 				Bitmap previous = shownFrame;
@@ -311,43 +208,6 @@ namespace VidGrab
 					previous.Dispose();
 				}
 				Invalidate();
-			}
-		}
-
-		private void HandleProgress(long recordedFrames)
-		{
-			if (OnFrameProgress2 == null)
-			{
-				return;
-			}
-			FrameProgress progress = new FrameProgress();
-			progress.TotalFrames = recordedFrames;
-			progress.CurrentState = (int)CurrentState;
-			progress.GraphState = (int)(engine.State == 0 ? TGraphState.gs_Stopped : TGraphState.gs_Running);
-			if (engine.CurrentFrame != null)
-			{
-				progress.Width = engine.CurrentFrame.Width;
-				progress.Height = engine.CurrentFrame.Height;
-			}
-			if (progressInfo == IntPtr.Zero)
-			{
-				progressInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(FrameProgress)));
-			}
-			Marshal.StructureToPtr(progress, progressInfo, false);
-			TOnFrameProgress2EventArgs args = new TOnFrameProgress2EventArgs();
-			args.frameInfo = progressInfo;
-			OnFrameProgress2(this, args);
-		}
-
-		private void RaiseLog(TLogType type, string severity, string message)
-		{
-			if (OnLog != null)
-			{
-				TOnLogEventArgs args = new TOnLogEventArgs();
-				args.logType = type;
-				args.severity = severity;
-				args.infoMsg = message;
-				OnLog(this, args);
 			}
 		}
 
@@ -379,16 +239,6 @@ namespace VidGrab
 					shownFrame.Dispose();
 					shownFrame = null;
 				}
-			}
-			if (frameInfo != IntPtr.Zero)
-			{
-				Marshal.FreeHGlobal(frameInfo);
-				frameInfo = IntPtr.Zero;
-			}
-			if (progressInfo != IntPtr.Zero)
-			{
-				Marshal.FreeHGlobal(progressInfo);
-				progressInfo = IntPtr.Zero;
 			}
 			base.Dispose(disposing);
 		}

@@ -8,11 +8,11 @@ using System.Runtime.InteropServices;
 namespace VidGrabNoForm
 {
 	public enum TASFProfileVersion { apv_ProfileVersion_8, apv_ProfileVersion_9 }
-	public enum TAudioFormat { af_default }
+	public enum TAudioFormat { }
 	public enum TCameraControl { cc_Pan, cc_Tilt, cc_Zoom, cc_Exposure }
 	public enum TCompressionMode { cm_NoCompression, cm_CompressOnTheFly }
 	public enum TCompressionType { ct_Audio, ct_AudioVideo }
-	public enum TCurrentState { cs_Down, cs_Preview, cs_Recording, cs_Playback }
+	public enum TCurrentState { cs_Down, cs_Preview }
 	public enum TFrameCaptureDest { fc_JpegFile }
 	public enum TFrameGrabber { fg_BothStreams, fg_PreviewStream }
 	public enum TFrameGrabberRGBFormat { fgf_RGB32, fgf_RGB24 }

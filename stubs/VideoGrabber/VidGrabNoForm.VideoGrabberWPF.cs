@@ -6,11 +6,10 @@
 // MediaPreviewControl in hw.cs). Its fields hold no WPF type: only OnFrameRefresh's argument does, and the
 // frame is turned into a BitmapSource in a method of its own, so the class loads where WPF is absent.
 using System;
-using System.Collections.Generic;
+using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 using VideoGrabberStandIn;
 
 namespace VidGrabNoForm
@@ -18,10 +17,6 @@ namespace VidGrabNoForm
 	public class VideoGrabberWPF
 	{
 		private readonly GrabberEngine engine = new GrabberEngine();
-		private readonly Dictionary<TCameraControl, int> cameraControls = new Dictionary<TCameraControl, int>();
-		private readonly Dictionary<TVideoQuality, int> videoQualities = new Dictionary<TVideoQuality, int>();
-		private readonly Dictionary<int, bool> imageOverlays = new Dictionary<int, bool>();
-		private IntPtr frameInfo = IntPtr.Zero;
 		private bool frameRefreshUnavailable;
 
 		public delegate void On_WPF_FrameRefreshHandler(object sender, TOn_WPF_FrameRefreshArgs e);
@@ -43,49 +38,19 @@ namespace VidGrabNoForm
 		public VideoGrabberWPF()
 		{
 			engine.FrameReady = HandleFrame;
-			engine.Logged = delegate (string severity, string message) { RaiseLog(TLogType.lgInformation, severity, message); };
-			engine.RecordingStarted = delegate (string file)
-			{
-				if (OnRecordingStarted != null)
-				{
-					OnRecordingStarted(this, new TOnFileNotificationEventArgs());
-				}
-			};
-			engine.RecordingCompleted = delegate (string file, bool success)
-			{
-				if (OnRecordingCompleted != null)
-				{
-					OnRecordingCompleted(this, new TOnRecordingCompletedEventArgs());
-				}
-			};
-			engine.AudioPeak = delegate (int left, int right)
-			{
-				if (OnAudioPeak != null)
-				{
-					TOnAudioPeakEventArgs args = new TOnAudioPeakEventArgs();
-					args.left_Percent = left;
-					args.right_Percent = right;
-					OnAudioPeak(this, args);
-				}
-			};
+			engine.Logged = delegate (bool lost, string severity, string message) { OnLog?.Invoke(this, new TOnLogEventArgs { logType = lost ? TLogType.lgDeviceLost : TLogType.lgInformation, severity = severity, infoMsg = message }); };
+			engine.RecordingStarted = delegate { OnRecordingStarted?.Invoke(this, new TOnFileNotificationEventArgs()); };
+			engine.RecordingCompleted = delegate { OnRecordingCompleted?.Invoke(this, new TOnRecordingCompletedEventArgs()); };
+			engine.AudioPeak = delegate (int left, int right) { OnAudioPeak?.Invoke(this, new TOnAudioPeakEventArgs { left_Percent = left, right_Percent = right }); };
 			engine.PlayerOpened = delegate
 			{
-				if (OnPlayerOpened != null)
-				{
-					OnPlayerOpened(this, EventArgs.Empty);
-				}
+				OnPlayerOpened?.Invoke(this, EventArgs.Empty);
 				if (AutoStartPlayer)
 				{
 					engine.RunPlayer();
 				}
 			};
-			engine.PlayerEndOfStream = delegate
-			{
-				if (OnPlayerEndOfStream != null)
-				{
-					OnPlayerEndOfStream(this, EventArgs.Empty);
-				}
-			};
+			engine.PlayerEndOfStream = delegate { OnPlayerEndOfStream?.Invoke(this, EventArgs.Empty); };
 		}
 
 		public string LicenseString { get; set; } = string.Empty;
@@ -121,7 +86,6 @@ namespace VidGrabNoForm
 		public TVideoRotation VideoProcessing_Rotation { get; set; }
 		public string PlayerFileName { get; set; } = string.Empty;
 		public bool AutoStartPlayer { get; set; }
-		public bool QuickDeviceInitialization { get; set; }
 
 		public string VideoDevices
 		{
@@ -170,41 +134,23 @@ namespace VidGrabNoForm
 
 		public TCurrentState CurrentState
 		{
-			get
-			{
-				switch (engine.State)
-				{
-					case 1:
-						return TCurrentState.cs_Preview;
-					case 2:
-						return TCurrentState.cs_Recording;
-					case 3:
-						return TCurrentState.cs_Playback;
-					default:
-						return TCurrentState.cs_Down;
-				}
-			}
+			get { return (TCurrentState)engine.State; }
 		}
 
-		// The size of the frames delivered: the chosen size, cropped, turned a quarter when rotated
+		// The size of the frames delivered
 		public int VideoWidth
 		{
-			get
-			{
-				int width, height;
-				GetFrameSize(out width, out height);
-				return width;
-			}
+			get { return FrameSize.Width; }
 		}
 
 		public int VideoHeight
 		{
-			get
-			{
-				int width, height;
-				GetFrameSize(out width, out height);
-				return height;
-			}
+			get { return FrameSize.Height; }
+		}
+
+		private Size FrameSize
+		{
+			get { return GrabberEngine.FrameSize(VideoSize, Cropping_Enabled, Cropping_Width, Cropping_Height, VideoProcessing_Rotation != TVideoRotation.rt_0_deg); }
 		}
 
 		public double PlayerSpeedRatio
@@ -235,9 +181,9 @@ namespace VidGrabNoForm
 			return GrabberEngine.FindIndex(GrabberEngine.AudioCompressorList, name, true, true);
 		}
 
+		// The simulated camera starts at once either way
 		public void SetQuickDeviceInitialization(bool value)
 		{
-			QuickDeviceInitialization = value;
 		}
 
 		public bool SetVideoControlMode2(TVideoControl control, bool value)
@@ -255,33 +201,17 @@ namespace VidGrabNoForm
 
 		public bool SetCameraControl(TCameraControl control, bool automatic, bool useDefault, int value)
 		{
-			if (useDefault)
-			{
-				cameraControls.Remove(control);
-			}
-			else
-			{
-				cameraControls[control] = value;
-			}
-			return true;
+			return engine.SetControl((int)control, value);
 		}
 
 		public bool SetVideoQuality(TVideoQuality quality, bool automatic, bool useDefault, int value)
 		{
-			if (useDefault)
-			{
-				videoQualities.Remove(quality);
-			}
-			else
-			{
-				videoQualities[quality] = value;
-			}
-			return true;
+			return engine.SetControl(100 + (int)quality, value);
 		}
 
+		// No overlay image is drawn on the simulated frames
 		public void SetImageOverlay_Enabled(int index, bool value)
 		{
-			imageOverlays[index] = value;
 		}
 
 		public void SetAudioPeakEvent(bool value)
@@ -292,29 +222,17 @@ namespace VidGrabNoForm
 		// Shows the frames of another grabber (by UniqueID) in a rectangle of this one's frames
 		public bool Mixer_SetupPIPFromSource(int sourceId, int sourceLeft, int sourceTop, int sourceWidth, int sourceHeight, bool active, int left, int top, int width, int height, bool keepAspectRatio)
 		{
-			return engine.SetPictureInPicture(sourceId, new System.Drawing.Rectangle(left, top, width, height), active);
+			return engine.SetPictureInPicture(sourceId, new Rectangle(left, top, width, height), active);
 		}
 
 		public bool StartPreview()
 		{
-			GrabSettings settings;
-			if (!TryBuildSettings(out settings))
-			{
-				return false;
-			}
-			engine.StartPreview(settings);
-			return true;
+			return engine.StartPreview(Settings());
 		}
 
 		public bool StartRecording()
 		{
-			GrabSettings settings;
-			if (!TryBuildSettings(out settings))
-			{
-				return false;
-			}
-			engine.StartRecording(settings);
-			return true;
+			return engine.StartRecording(Settings());
 		}
 
 		public void StopRecording()
@@ -346,21 +264,11 @@ namespace VidGrabNoForm
 		// Saves the frame on show (the device is opened for one frame when nothing runs)
 		public bool CaptureFrameTo(TFrameCaptureDest destination, string fileName)
 		{
-			GrabSettings settings;
-			if (!TryBuildSettings(out settings))
-			{
-				return false;
-			}
-			return engine.SaveFrame(fileName, ImageFormat.Jpeg, settings);
+			return engine.SaveFrame(fileName, ImageFormat.Jpeg, Settings());
 		}
 
 		public bool OpenPlayer()
 		{
-			if (!File.Exists(PlayerFileName))
-			{
-				RaiseLog(TLogType.lgInformation, "ERROR", "File not found: " + PlayerFileName);
-				return false;
-			}
 			return engine.OpenPlayer(PlayerFileName, FrameGrabberRGBFormat == TFrameGrabberRGBFormat.fgf_RGB32 ? 4 : 3);
 		}
 
@@ -384,60 +292,14 @@ namespace VidGrabNoForm
 			engine.ClosePlayer();
 		}
 
-		private void GetFrameSize(out int width, out int height)
+		private GrabSettings Settings()
 		{
-			GrabberEngine.SizeAt(VideoSize, out width, out height);
-			if (Cropping_Enabled && Cropping_Width > 0 && Cropping_Height > 0)
-			{
-				width = Math.Min(width, Cropping_Width);
-				height = Math.Min(height, Cropping_Height);
-			}
-			if (VideoProcessing_Rotation != TVideoRotation.rt_0_deg)
-			{
-				int turned = width;
-				width = height;
-				height = turned;
-			}
-		}
-
-		private bool TryBuildSettings(out GrabSettings settings)
-		{
-			settings = new GrabSettings();
-			settings.DeviceName = GrabberEngine.ItemAt(GrabberEngine.VideoDeviceList, VideoDevice);
-			if (settings.DeviceName == string.Empty)
-			{
-				RaiseLog(TLogType.lgDeviceLost, "ERROR", "Video device " + VideoDevice.ToString() + " not found");
-				return false;
-			}
-			GetFrameSize(out settings.Width, out settings.Height);
-			settings.BytesPerPixel = FrameGrabberRGBFormat == TFrameGrabberRGBFormat.fgf_RGB32 ? 4 : 3;
-			settings.FrameRate = FrameRate;
-			settings.FlipHorizontal = VideoProcessing_FlipHorizontal;
-			settings.FlipVertical = VideoProcessing_FlipVertical;
-			settings.AudioRecording = AudioRecording;
-			settings.AudioDeviceName = GrabberEngine.ItemAt(GrabberEngine.AudioDeviceList, AudioDevice);
-			settings.SetRecordingPath(RecordingFileName, StoragePath, RecordingMethod == TRecordingMethod.rm_ASF ? ".asf" : RecordingMethod == TRecordingMethod.rm_MP4 ? ".mp4" : ".avi");
-			return true;
+			return engine.Settings(VideoDevice, FrameSize, FrameGrabberRGBFormat == TFrameGrabberRGBFormat.fgf_RGB32, FrameRate, VideoProcessing_FlipHorizontal, VideoProcessing_FlipVertical, AudioRecording, RecordingFileName, StoragePath, (int)RecordingMethod);
 		}
 
 		private void HandleFrame(FrameBuffer frame)
 		{
-			if (OnFrameBitmap != null)
-			{
-				TFrameBitmapInfo info = new TFrameBitmapInfo();
-				info.bitmapWidth = frame.Width;
-				info.bitmapHeight = frame.Height;
-				info.bitmapDataPtr = frame.Bits;
-				info.bitmapDC = frame.Dc;
-				if (frameInfo == IntPtr.Zero)
-				{
-					frameInfo = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TFrameBitmapInfo)));
-				}
-				Marshal.StructureToPtr(info, frameInfo, false);
-				TOnFrameBitmapEventArgs args = new TOnFrameBitmapEventArgs();
-				args.bitmapInfo = frameInfo;
-				OnFrameBitmap(this, args);
-			}
+			OnFrameBitmap?.Invoke(this, new TOnFrameBitmapEventArgs { bitmapInfo = engine.FrameInfo(frame) });
 			if (OnFrameRefresh != null && !frameRefreshUnavailable)
 			{
 				try
@@ -465,18 +327,6 @@ namespace VidGrabNoForm
 			TOn_WPF_FrameRefreshArgs args = new TOn_WPF_FrameRefreshArgs();
 			args.BitmapSource = source;
 			OnFrameRefresh(this, args);
-		}
-
-		private void RaiseLog(TLogType type, string severity, string message)
-		{
-			if (OnLog != null)
-			{
-				TOnLogEventArgs args = new TOnLogEventArgs();
-				args.logType = type;
-				args.severity = severity;
-				args.infoMsg = message;
-				OnLog(this, args);
-			}
 		}
 	}
 }

@@ -1,8 +1,8 @@
 // Stand-in for Xceed.Wpf.Toolkit's DecimalUpDown (a WPF number box with up/down buttons), which can't be had here.
 // Written from its caller (Editor.MainWindow's PageSpinner: Maximum, Text, ValueChanged, shown and hidden): a text
-// box and two repeat buttons; Value follows Text, stays within Minimum..Maximum and moves by Increment, and every
-// change of Value raises ValueChanged with the old and new value (as object, the toolkit's event type).
-using System;
+// box and two repeat buttons; the value follows Text (read on Enter or when the box loses focus), stays at most
+// Maximum and moves by one, and every change of it raises ValueChanged with the old and new value (as object, the
+// toolkit's event type).
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
@@ -22,8 +22,6 @@ namespace Xceed.Wpf.Toolkit
 		private readonly RepeatButton downButton = new RepeatButton();
 
 		private decimal? value;
-
-		private decimal? minimum;
 
 		private decimal? maximum;
 
@@ -53,7 +51,13 @@ namespace Xceed.Wpf.Toolkit
 			this.upButton.Click += (sender, e) => this.Step(1);
 			this.downButton.Click += (sender, e) => this.Step(-1);
 			this.textBox.LostFocus += (sender, e) => this.CommitText();
-			this.textBox.KeyDown += this.OnTextKeyDown;
+			this.textBox.KeyDown += (sender, e) =>
+			{
+				if (e.Key == Key.Enter)
+				{
+					this.CommitText();
+				}
+			};
 		}
 
 		public event RoutedPropertyChangedEventHandler<object> ValueChanged
@@ -62,37 +66,13 @@ namespace Xceed.Wpf.Toolkit
 			remove { this.RemoveHandler(DecimalUpDown.ValueChangedEvent, value); }
 		}
 
-		public decimal Increment { get; set; } = 1m;
-
-		public decimal? Minimum
-		{
-			get { return this.minimum; }
-			set { this.minimum = value; this.Value = this.value; }
-		}
-
 		public decimal? Maximum
 		{
 			get { return this.maximum; }
-			set { this.maximum = value; this.Value = this.value; }
+			set { this.maximum = value; this.ChangeValue(this.value); }
 		}
 
-		public decimal? Value
-		{
-			get { return this.value; }
-			set
-			{
-				decimal? newValue = this.Clamp(value);
-				decimal? oldValue = this.value;
-				this.value = newValue;
-				this.ShowValue();
-				if (oldValue != newValue)
-				{
-					this.RaiseEvent(new RoutedPropertyChangedEventArgs<object>(oldValue, newValue, DecimalUpDown.ValueChangedEvent));
-				}
-			}
-		}
-
-		// The text of the box; setting it sets Value (an empty or unreadable text clears it)
+		// The text of the box; setting it sets the value (an empty or unreadable text clears it)
 		public string Text
 		{
 			get { return this.textBox.Text; }
@@ -103,29 +83,19 @@ namespace Xceed.Wpf.Toolkit
 			}
 		}
 
-		private decimal? Clamp(decimal? number)
+		// The value, at most Maximum, shown in the box
+		private void ChangeValue(decimal? number)
 		{
-			if (number == null)
-			{
-				return null;
-			}
-			decimal result = number.Value;
-			if (this.maximum != null && result > this.maximum.Value)
-			{
-				result = this.maximum.Value;
-			}
-			if (this.minimum != null && result < this.minimum.Value)
-			{
-				result = this.minimum.Value;
-			}
-			return result;
-		}
-
-		private void ShowValue()
-		{
+			decimal? newValue = number != null && this.maximum != null && number.Value > this.maximum.Value ? this.maximum : number;
+			decimal? oldValue = this.value;
+			this.value = newValue;
 			this.updatingText = true;
-			this.textBox.Text = this.value == null ? string.Empty : this.value.Value.ToString(CultureInfo.CurrentCulture);
+			this.textBox.Text = newValue == null ? string.Empty : newValue.Value.ToString(CultureInfo.CurrentCulture);
 			this.updatingText = false;
+			if (oldValue != newValue)
+			{
+				this.RaiseEvent(new RoutedPropertyChangedEventArgs<object>(oldValue, newValue, DecimalUpDown.ValueChangedEvent));
+			}
 		}
 
 		private void CommitText()
@@ -135,39 +105,12 @@ namespace Xceed.Wpf.Toolkit
 				return;
 			}
 			decimal number;
-			if (decimal.TryParse(this.textBox.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out number))
-			{
-				this.Value = number;
-			}
-			else
-			{
-				this.Value = null;
-			}
+			this.ChangeValue(decimal.TryParse(this.textBox.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out number) ? number : (decimal?)null);
 		}
 
 		private void Step(int direction)
 		{
-			decimal start = this.value ?? this.minimum ?? 0m;
-			this.Value = this.value == null ? start : start + this.Increment * direction;
-		}
-
-		private void OnTextKeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.Key == Key.Enter)
-			{
-				this.CommitText();
-				e.Handled = true;
-			}
-			else if (e.Key == Key.Up)
-			{
-				this.Step(1);
-				e.Handled = true;
-			}
-			else if (e.Key == Key.Down)
-			{
-				this.Step(-1);
-				e.Handled = true;
-			}
+			this.ChangeValue(this.value == null ? 0m : this.value + direction);
 		}
 	}
 }
