@@ -218,6 +218,8 @@ public sealed class ActivationForm : Form
                     {
                         LicenseManager.NotifyRemote(LicenseManager.licenseKey, LicenseManager.lastKey);
                     }
+                    // the server's registration of the key (LicenseManager.RegisterKey) makes it the last key
+                    Accepted = LicenseManager.licenseKey == LicenseManager.lastKey;
                     Close();
                 }
             }

@@ -179,12 +179,6 @@ public static partial class BoothScreens
 	public static void PrepareScreen()
 	{
 		PrepareLayout();
-		gridLeft = gridLeft;
-		gridTop = gridTop;
-		gridWidth = gridWidth;
-		gridHeight = gridHeight;
-		gridRows = gridRows;
-		gridColumns = gridColumns;
 	}
 
 	// Layout values of the default event for the current screen size
@@ -196,13 +190,13 @@ public static partial class BoothScreens
 			screenHeight = 1080.0;
 		}
 		scaleFactor = (float)(screenHeight / 1080.0);
-		screenCenterX = screenCenterX = screenWidth / 2.0;
-		screenCenterY = screenCenterY = screenHeight / 2.0;
+		screenCenterX = screenWidth / 2.0;
+		screenCenterY = screenHeight / 2.0;
 		buttonSize = Math.Round(120.0 * scaleFactor);
 		buttonSpacing = Math.Round(30.0 * scaleFactor);
 		buttonOffset = buttonSize / 2.0;
-		defaultTop = defaultTop = Math.Round(40.0 * scaleFactor);
-		defaultLeft = centeredLeft = defaultLeft = centeredLeft = 40.0;
+		defaultTop = Math.Round(40.0 * scaleFactor);
+		defaultLeft = centeredLeft = 40.0;
 		listRowHeight = (int)Math.Round(60.0 * scaleFactor);
 		previewWidth = screenWidth * 0.6;
 		previewHeight = previewWidth * 3.0 / 4.0;

@@ -113,6 +113,7 @@ public sealed class CaptureForm : Form
     {
         InitializeComponent();
         ThemeManager.ApplyDarkTheme(this);
+        DisplayTarget.SelectDefaultDisplay();
         videoGrabber.OnFrameBitmap += VideoGrabber_OnFrameBitmap;
         if (!File.Exists(BoothScreens.OverlayImagePath))
         {

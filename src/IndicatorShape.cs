@@ -53,7 +53,16 @@ public sealed class IndicatorShape : DrawableElement
 	{
 		base.Activate();
 		StrokeRecorder.IsEnabled = true;
-		this.Opacity = BoothScreens.IsEditorMode ? this.GetOpacity() : 0.0;
+		// In the booth the guest's drawing toolbar (colours, pen sizes, undo, pause) stands in place of the pen mark
+		if (StrokeRecorder.Surface == null && !BoothScreens.IsEditorMode)
+		{
+			this.Children.Add(new Editor.ColorPicker());
+		}
+		if (StrokeRecorder.Surface != null)
+		{
+			StrokeRecorder.Surface.Visibility = BoothScreens.IsEditorMode ? System.Windows.Visibility.Hidden : System.Windows.Visibility.Visible;
+		}
+		this.ContentCanvas.Opacity = BoothScreens.IsEditorMode ? 1.0 : 0.0;
 	}
 
 	public override void Reset()

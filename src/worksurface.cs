@@ -387,7 +387,7 @@ public static partial class ImageAnimator
                 bool flag6 = !ImageAnimator.ReuseSourceFrames;
                 if (flag6)
                 {
-                    string text = BoothScreens.TempFolder + StringResolver.LookupString(1204572646) + (k + BoothScreens.ShotCount - 1).ToString() + StringResolver.LookupString(1204564247);
+                    string text = BoothScreens.TempFolder + StringResolver.LookupString(1204572646) + (2 * BoothScreens.ShotCount - 2 - k).ToString() + StringResolver.LookupString(1204564247);
                     BoothScreens.ScaleImageFile(BoothScreens.ShotFiles[k], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
                     ImageAnimator.FramePaths.Add(text);
                 }

@@ -18,6 +18,8 @@ namespace Editor
         public ExportWindow()
         {
             this.InitializeComponent();
+            this.BackgroundSwatch.MouseDown += this.BackgroundSwatch_MouseDown;
+            this.AccentSwatch.MouseDown += this.AccentSwatch_MouseDown;
             base.Title = ThemeManager.GetLocalizedString(1350);
             ThemeManager.ApplyWpfThemeTo(this, this.MainCanvas);
             if (ThemeManager.IsDarkTheme)

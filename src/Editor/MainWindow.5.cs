@@ -790,7 +790,7 @@ namespace Editor
         {
             canvasMenu = new ContextMenu();
             pasteMenuItem = AddMenuItem(canvasMenu, 102, 735);
-            AddMenuItem(canvasMenu, 0, 920);
+            AddMenuItem(canvasMenu, 0, 920).Click += OnLoadMenuClick;
             presetMenuItem = AddMenuItem(canvasMenu, 21, 923);
             pasteImageMenuItem = AddMenuItem(canvasMenu, 23, 926);
 
@@ -817,7 +817,7 @@ namespace Editor
         {
             if (Convert.ToInt32(((MenuItem)sender).Tag) == 0)
             {
-                string s = BoothScreens.BrowseForFile(BoothScreens.ImportFolder, ThemeManager.GetLocalizedString(751), StringResolver.LookupString(1204580457));
+                string s = BoothScreens.BrowseForFile(BoothScreens.ImportFolder, ThemeManager.GetLocalizedString(920), StringResolver.LookupString(1204580457));
                 if (s != string.Empty)
                 {
                     int requiresScaling = 0;

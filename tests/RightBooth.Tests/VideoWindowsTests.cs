@@ -45,6 +45,9 @@ public class VideoWindowsTests
 	[Fact]
 	public void CameraPreviewWindowJoinsTheExtraDisplayWhileOpen()
 	{
+		// the UI texts, as the program's start loads them (ThemeManager.LoadMode): the shipped English file
+		BoothScreens.InitializeStoragePaths();
+		ThemeManager.LoadLocalizedStrings();
 		DisplayTarget.InitializeDisplays();
 		BoothScreens.CameraType = 0;
 		using (Form owner = new Form())
@@ -53,7 +56,7 @@ public class VideoWindowsTests
 			StartupForm.ShowInstance(owner);
 			Application.DoEvents();
 			Assert.True(StartupForm.Instance.Visible);
-			Assert.Equal(ThemeManager.GetLocalizedString(4288), StartupForm.Instance.Text);
+			Assert.Equal("Camera preview", StartupForm.Instance.Text);
 			Assert.Same(StartupForm.Instance, Assert.Single(DisplayTarget.Extra.PictureBoxes).FindForm());
 			StartupForm.CloseInstance();
 			Application.DoEvents();
