@@ -199,7 +199,7 @@ public static partial class BoothScreens
                         else if (sArray[0] == StringResolver.LookupString(1204599712))
                             printAndSave = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204599728))
-                            printQualityLevel = checkInt;
+                            PrintQuality = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204599681))
                             brushColor = sArray[1];
                         else if (sArray[0] == StringResolver.LookupString(1204599702))
@@ -952,7 +952,7 @@ public static partial class BoothScreens
             AddPrintCopiesButton();
         ResetGraphics();
         if (File.Exists(SettingsFolder + stampFileName))
-            StampString = File.ReadAllText(SettingsFolder + stampFileName);
+            StampText = File.ReadAllText(SettingsFolder + stampFileName);
         if (corrupt)
         {
             Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(46), false, false, false);

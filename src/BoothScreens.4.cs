@@ -111,7 +111,7 @@ public static partial class BoothScreens
             }
             s.AppendLine(StringResolver.LookupString(1204584482) + aSubscribeMessage);
             s.AppendLine(StringResolver.LookupString(1204584503) + printAndSave.ToString());
-            s.AppendLine(StringResolver.LookupString(1204584456) + printQualityLevel.ToString());
+            s.AppendLine(StringResolver.LookupString(1204584456) + PrintQuality.ToString());
             s.AppendLine(StringResolver.LookupString(1204584474) + brushColor);
             s.AppendLine(StringResolver.LookupString(1204584560) + allowBrush.ToString());
             s.AppendLine(StringResolver.LookupString(1204584574) + resXLevel1.ToString());

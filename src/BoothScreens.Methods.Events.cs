@@ -36,6 +36,7 @@ public static partial class BoothScreens
 		FramesFolder = EnsureTrailingSlash(AppFolder + "Frames");
 		SamplesFolder = EnsureTrailingSlash(AppFolder + "Samples");
 		defaultTermsFile = AppFolder + "Terms.txt";
+		helpFilePath = AppFolder + "Manual.pdf";
 		LayoutsFolder = AppFolder;
 		FfmpegFolder = AppFolder;
 		string[] folders = new string[] { DataFolder, SettingsFolder, TempFolder, CacheFolder, ScaledFolder, MaskFolder, EventsFolder, MediaFolder, ItemsFolder };

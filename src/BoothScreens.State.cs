@@ -80,7 +80,6 @@ public static partial class BoothScreens
 	// Photo saving, print quality and brush
 	public static bool organisePhotos;
 	public static bool printAndSave;
-	public static int printQualityLevel;
 	public static string brushColor = string.Empty;
 	public static bool allowBrush;
 
@@ -271,17 +270,14 @@ public static partial class BoothScreens
 	public static int confidenceThreshold;
 	public static List<string> KeyNames = new List<string>();
 
-	// Stamp text (a file of its own)
-	public static string StampString = string.Empty;
-
 	// Preference files and settings written beside the preferences
 	public static string preferencesFile = string.Empty;
 	public static bool reportDisabled;
-	public static bool useSettingsFile;
-	public static bool settingsOverridesEnabled;
+	public static bool useSettingsFile = true;
+	public static bool settingsOverridesEnabled = true;
 	public static Dictionary<string, string> settingOverrides = new Dictionary<string, string>();
 	public static string overrideName = string.Empty;
-	public static string stampFileName = string.Empty;
+	public static string stampFileName = "Stamp.txt";
 	public static string summaryFileName = string.Empty;
 	public static string summaryText = string.Empty;
 	public static char[] keyValueSeparator = new char[] { '=' };
@@ -730,7 +726,7 @@ public static partial class BoothScreens
 	public static string[] ExtraPhotos;
 	public static bool ExtraVideoScreen;
 	public static string FaceOutputFile = string.Empty;
-	public static int FaceThreshold;
+	public static int FaceThreshold = 1;
 	public static bool FastShutdown;
 	public static string[] FileList;
 	public static int FileListCount;
@@ -827,7 +823,7 @@ public static partial class BoothScreens
 		get { return WpfState.Keypad; }
 		set { WpfState.Keypad = value; }
 	}
-	public static string KeySequenceText = string.Empty;
+	public static string KeySequenceText = "1234";
 	public static bool KioskEnabled;
 	public static int LanguageIndex;
 	public static string LastBrowseFolder = string.Empty;
@@ -982,7 +978,6 @@ public static partial class BoothScreens
 	public static string SessionText2 = string.Empty;
 	public static string SessionText3 = string.Empty;
 	public static string SessionText4 = string.Empty;
-	public static string SettingsFile = string.Empty;
 	public static bool ShareAuto;
 	public static bool ShareCopy;
 	public static string SharedFolder = string.Empty;
@@ -1148,7 +1143,6 @@ public static partial class BoothScreens
 	public static bool CheckUpdates;
 	public static bool ConfirmDelete;
 	public static string DefaultFolder = string.Empty;
-	public static bool DetectFaces;
 	public static string DetectionFile = string.Empty;
 	public static string DetectionFolder = string.Empty;
 	public static int DetectionInterval;
@@ -1342,7 +1336,7 @@ public static partial class BoothScreens
 	public static int MaxVideoWidth;
 	public static System.Windows.Point OptionsLocation;
 	public static bool PhoneImageOption;
-	public static bool PrintInBackground;
+	public static bool PrintInBackground = true;
 	public static string ReportAttachmentPath = string.Empty;
 	public static bool ResizeVideoForMail;
 	public static bool ResizeVideoForPhone;

@@ -470,7 +470,7 @@ public sealed partial class CaptureSettingsForm : System.Windows.Forms.Form
         lockBox.Checked = BoothScreens.LockEnabled;
         levelTrackBar.Value = BoothScreens.confidenceThreshold;
         linesBox.Text = BoothScreens.LineText;
-        detectFacesBox.Checked = BoothScreens.DetectFaces;
+        detectFacesBox.Checked = BoothScreens.FaceDetectionEnabled;
         detectionSoundBox.Checked = BoothScreens.DetectionSound;
         detectionFileBox.Text = BoothScreens.DetectionFile;
         detectionFolderBox.Text = BoothScreens.DetectionFolder;

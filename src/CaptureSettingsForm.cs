@@ -852,7 +852,7 @@ public sealed partial class CaptureSettingsForm : System.Windows.Forms.Form
         BoothScreens.LockEnabled = lockBox.Checked;
         BoothScreens.confidenceThreshold = levelTrackBar.Value;
         BoothScreens.LineText = linesBox.Text;
-        BoothScreens.DetectFaces = detectFacesBox.Checked;
+        BoothScreens.FaceDetectionEnabled = detectFacesBox.Checked;
         BoothScreens.DetectionSound = detectionSoundBox.Checked;
         BoothScreens.DetectionFile = detectionFileBox.Text;
         BoothScreens.DetectionFolder = detectionFolderBox.Text;

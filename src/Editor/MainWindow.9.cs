@@ -371,7 +371,7 @@ namespace Editor
             {
                 File.WriteAllText(text, contents);
                 state.Archive.AddFile(text, StringResolver.LookupString(1204564239));
-                state.Archive.AddFile(BoothScreens.SettingsFile, StringResolver.LookupString(1204564239));
+                state.Archive.AddFile(BoothScreens.preferencesFile, StringResolver.LookupString(1204564239));
                 state.Archive.Save(BoothScreens.PackagePath);
                 string contents2 = ThemeManager.GetLocalizedString(77) + BoothScreens.PackagePath + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(87) + StringResolver.LookupString(1204576752);
                 foreach (string current in state.Found)
