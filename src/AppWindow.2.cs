@@ -102,7 +102,7 @@ public sealed partial class AppWindow : Form
 
 	private void OnOptionCheckChanged(object x, EventArgs y)
 	{
-		BoothScreens.OptionEnabled = ConfirmChoice(optionCheckBox, 3);
+		BoothScreens.UseSegmentSettings = ConfirmChoice(optionCheckBox, 3);
 	}
 
 	protected override void Dispose(bool x)

@@ -310,24 +310,24 @@ public sealed partial class AppWindow : Form
         this.hnj.Text = BoothScreens.LayerListIndex.ToString();
         this.hnp.Text = BoothScreens.FourthListIndex.ToString();
         this.hnh.Checked = BoothScreens.bsl;
-        this.hhn.Checked = BoothScreens.bsm;
-        this.hkf.Checked = BoothScreens.bsn;
-        this.hkh.Checked = BoothScreens.bso;
+        this.hhn.Checked = BoothScreens.ModeItemOneEnabled;
+        this.hkf.Checked = BoothScreens.ModeItemTwoEnabled;
+        this.hkh.Checked = BoothScreens.ModeItemThreeEnabled;
         this.hnk.Checked = BoothScreens.bsp;
-        this.hno.Checked = BoothScreens.bsq;
-        this.hnn.Checked = BoothScreens.bsr;
-        this.hnl.Checked = BoothScreens.bss;
+        this.hno.Checked = BoothScreens.LayerItemOneEnabled;
+        this.hnn.Checked = BoothScreens.LayerItemTwoEnabled;
+        this.hnl.Checked = BoothScreens.LayerItemThreeEnabled;
         this.hnq.Checked = BoothScreens.bst;
-        this.hnu.Checked = BoothScreens.bsu;
-        this.hnt.Checked = BoothScreens.bsy;
-        this.hnr.Checked = BoothScreens.bsz;
+        this.hnu.Checked = BoothScreens.FourthItemOneEnabled;
+        this.hnt.Checked = BoothScreens.FourthItemTwoEnabled;
+        this.hnr.Checked = BoothScreens.FourthItemThreeEnabled;
         this.hop.Checked = BoothScreens.SkipSelection;
-        this.enableCheckBox.Checked = BoothScreens.btn;
+        this.enableCheckBox.Checked = BoothScreens.StartScreenEnabled;
         this.hmd.Checked = BoothScreens.bto;
         this.hmc.Text = BoothScreens.btp.ToString();
-        this.hou.Checked = BoothScreens.btq;
+        this.hou.Checked = BoothScreens.AdvanceKeyEnabled;
         this.hoz.Checked = BoothScreens.bho;
-        this.hot.Text = BoothScreens.btr;
+        this.hot.Text = BoothScreens.AdvanceKey;
         this.hgh.Checked = BoothScreens.cak;
         this.hgg.Checked = BoothScreens.cal;
         this.hge.Checked = BoothScreens.cam;
@@ -344,9 +344,9 @@ public sealed partial class AppWindow : Form
         this.hia.Checked = BoothScreens.bob;
         this.hgc.Checked = BoothScreens.boc;
         this.hov.Checked = BoothScreens.bod;
-        this.hlh.Checked = !BoothScreens.bof;
-        this.hlg.Checked = !BoothScreens.bog;
-        this.hlf.Checked = !BoothScreens.boh;
+        this.hlh.Checked = !BoothScreens.RequireUserId;
+        this.hlg.Checked = !BoothScreens.RequirePassword;
+        this.hlf.Checked = !BoothScreens.ValidateEmail;
         this.hfz.Checked = BoothScreens.bxe;
         this.hkl.Checked = BoothScreens.bxf;
         this.hqn.Text = BoothScreens.bxd;
@@ -457,7 +457,7 @@ public sealed partial class AppWindow : Form
         this.hvm();
         this.hsv.Checked = RecordNavigator.ShuffleEnabled;
         this.hsx.Text = RecordNavigator.ShuffleIndex.ToString();
-        switch (BoothScreens.bts)
+        switch (BoothScreens.VideoClipCycle)
         {
             case 0:
                 this.hjr.Checked = true;
@@ -469,7 +469,7 @@ public sealed partial class AppWindow : Form
                 this.hjt.Checked = true;
                 break;
         }
-        switch (BoothScreens.btt)
+        switch (BoothScreens.VideoPhotoCycle)
         {
             case 0:
                 this.hjm.Checked = true;
@@ -481,7 +481,7 @@ public sealed partial class AppWindow : Form
                 this.hjo.Checked = true;
                 break;
         }
-        switch (BoothScreens.btv)
+        switch (BoothScreens.PhotoClipCycle)
         {
             case 0:
                 this.hlv.Checked = true;
@@ -493,7 +493,7 @@ public sealed partial class AppWindow : Form
                 this.hlx.Checked = true;
                 break;
         }
-        switch (BoothScreens.btw)
+        switch (BoothScreens.PhotoPhotoCycle)
         {
             case 0:
                 this.hls.Checked = true;
@@ -617,27 +617,27 @@ public sealed partial class AppWindow : Form
             }
         }
         this.hok.Checked = BoothScreens.bia;
-        this.hqe.Value = (int)(BoothScreens.bir * 100);
+        this.hqe.Value = (int)(BoothScreens.SoundVolume * 100);
         this.hvx();
         this.hvr();
-        this.hug.Checked = BoothScreens.bgd;
-        this.huf.Checked = BoothScreens.bge;
-        this.huo.Checked = BoothScreens.bgf;
-        this.hup.Checked = BoothScreens.bgg;
-        this.hun.Checked = BoothScreens.bgi;
-        this.hut.Checked = BoothScreens.bgh;
-        this.optionCheckBox.Checked = BoothScreens.OptionEnabled;
-        this.hud.Text = BoothScreens.bgk;
-        this.hub.Text = BoothScreens.bgl;
-        this.hul.Text = BoothScreens.bgm;
-        this.huj.Text = BoothScreens.bgn;
-        this.huw.Text = ThemeManager.GetLocalizedString(6063) + ":  " + BoothScreens.bgr;
+        this.hug.Checked = BoothScreens.UseFirstKeyedVideo;
+        this.huf.Checked = BoothScreens.UseSecondKeyedVideo;
+        this.huo.Checked = BoothScreens.UseIntroVideo;
+        this.hup.Checked = BoothScreens.UseOutroVideo;
+        this.hun.Checked = BoothScreens.UseOverlayVideo;
+        this.hut.Checked = BoothScreens.UseSoundtrack;
+        this.optionCheckBox.Checked = BoothScreens.UseSegmentSettings;
+        this.hud.Text = BoothScreens.FirstKeyedVideoFile;
+        this.hub.Text = BoothScreens.SecondKeyedVideoFile;
+        this.hul.Text = BoothScreens.IntroVideoFile;
+        this.huj.Text = BoothScreens.OutroVideoFile;
+        this.huw.Text = ThemeManager.GetLocalizedString(6063) + ":  " + BoothScreens.SourceVideoPath;
         this.sourceComboBox.SelectedIndex = BoothScreens.SelectedSourceIndex;
         this.hvl(false);
         this.hvl(true);
-        this.hur.Text = BoothScreens.bgo;
-        this.huh.Text = BoothScreens.bgp;
-        this.huq.Text = BoothScreens.bgq;
+        this.hur.Text = BoothScreens.OverlayVideoFile;
+        this.huh.Text = BoothScreens.SoundtrackFile;
+        this.huq.Text = BoothScreens.SegmentSettings;
         this.pathTextBox.Text = BoothScreens.OutputFolder;
         this.hfa = true;
     }

@@ -767,7 +767,7 @@ public static partial class BoothScreens
         cbk = false;
         ImageAnimator.ReservedFlag = false;
         ImageAnimator.AddReverseFrames = false;
-        bir = 0.5;
+        SoundVolume = 0.5;
         bky = false;
         PhotoCount = 3;
         VideoMailLimit = PhotoMailLimit = MessageMailLimit = 1;
@@ -780,12 +780,12 @@ public static partial class BoothScreens
         cbf = cbg = false;
         RecordNavigator.RecordCounter = 0;
         SkipSelection = false;
-        btn = true;
+        StartScreenEnabled = true;
         bto = false;
         btp = 1;
-        btq = false;
+        AdvanceKeyEnabled = false;
         bho = false;
-        btr = StringResolver.LookupString(1204568709);
+        AdvanceKey = StringResolver.LookupString(1204568709);
         bwv = bww = true;
         bwy = 0;
         PhotoCountLimitEnabled = false;
@@ -809,7 +809,7 @@ public static partial class BoothScreens
         boi = 4;
         boc = bob = boa = false;
         bod = false;
-        boh = bog = bof = true;
+        ValidateEmail = RequirePassword = RequireUserId = true;
         bxe = true;
         bxf = true;
         bxg = false;
@@ -825,9 +825,9 @@ public static partial class BoothScreens
         bzt = true;
         bzu = false;
         RecordNavigator.Records = new System.Collections.Generic.List<string>();
-        bts = btt = 0;
+        VideoClipCycle = VideoPhotoCycle = 0;
         btu = false;
-        btv = btw = 0;
+        PhotoClipCycle = PhotoPhotoCycle = 0;
         FlagMode = 0;
         bty = false;
         btz = bua = true;
@@ -838,12 +838,12 @@ public static partial class BoothScreens
         brg.Clear();
         caf = false;
         cag = string.Empty;
-        OptionEnabled = bgi = bgh = bgg = bgf = bge = bgd = false;
-        bgr = bgq = bgp = bgo = bgn = bgm = bgl = bgk = string.Empty;
+        UseSegmentSettings = UseOverlayVideo = UseSoundtrack = UseOutroVideo = UseIntroVideo = UseSecondKeyedVideo = UseFirstKeyedVideo = false;
+        SourceVideoPath = SegmentSettings = SoundtrackFile = OverlayVideoFile = OutroVideoFile = IntroVideoFile = SecondKeyedVideoFile = FirstKeyedVideoFile = string.Empty;
         SelectedSourceIndex = 0;
 
         cao = can = cam = cal = cak = bst = bsp = bsl = false;
-        bsz = bsy = bsu = bss = bsr = bsq = bso = bsn = bsm = true;
+        FourthItemThreeEnabled = FourthItemTwoEnabled = FourthItemOneEnabled = LayerItemThreeEnabled = LayerItemTwoEnabled = LayerItemOneEnabled = ModeItemThreeEnabled = ModeItemTwoEnabled = ModeItemOneEnabled = true;
         cat = cas = car = caq = cap = 1;
         bom = false;
         bon = 4;

@@ -999,12 +999,12 @@ namespace Editor
 
         public bool HasVideoItem()
         {
-            return BoothScreens.VideoEnabled && IsItemAvailable(StringResolver.LookupString(1204576593));
+            return BoothScreens.SignatureEnabled && IsItemAvailable(StringResolver.LookupString(1204576593));
         }
 
         private bool HasPhotoItem()
         {
-            return BoothScreens.PhotoEnabled && IsItemAvailable(StringResolver.LookupString(1204576417));
+            return BoothScreens.SurveyEnabled && IsItemAvailable(StringResolver.LookupString(1204576417));
         }
 
         private bool TryStartProcess()
@@ -1108,7 +1108,7 @@ namespace Editor
 
         private bool HasAlternateItem()
         {
-            return BoothScreens.AlternateEnabled && IsItemAvailable(StringResolver.LookupString(1204578099));
+            return BoothScreens.QuizEnabled && IsItemAvailable(StringResolver.LookupString(1204578099));
         }
 
         public string FindNextItem(string name)

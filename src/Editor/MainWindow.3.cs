@@ -349,7 +349,7 @@ namespace Editor {
                 return;
             }
             if (HoveredItem == MediaKind.Cancel) {
-                if (BoothScreens.ConfirmCancel) {
+                if (BoothScreens.KioskEnabled) {
                     ScreenBeforeCancel = Category;
                     NavigateTo(StringResolver.LookupString(1204564441));
                 } else {
