@@ -335,7 +335,7 @@ public sealed partial class AppWindow : Form
         BoothScreens.GifsEnabled = this.hjw.Checked;
         BoothScreens.byf = this.hnv.Checked;
         BoothScreens.PhotoCount = ReadNumber(this.hfs, 1, 1000);
-        BoothScreens.bxl = ReadNumber(this.hgn, 0, 100000);
+        BoothScreens.TimerSeconds = ReadNumber(this.hgn, 0, 100000);
         BoothScreens.bxm = ReadNumber(this.hoi, 0, 100000);
         BoothScreens.byj = ReadNumber(this.hmu, 0, 100000);
         BoothScreens.PhotoCountLimit = ReadNumber(this.hmt, 0, 100000);

@@ -288,7 +288,7 @@ public sealed partial class AppWindow : Form
         this.hjw.Checked = BoothScreens.GifsEnabled;
         this.hnv.Checked = BoothScreens.byf;
         this.hfs.Text = BoothScreens.PhotoCount.ToString();
-        this.hgn.Text = BoothScreens.bxl.ToString();
+        this.hgn.Text = BoothScreens.TimerSeconds.ToString();
         this.hoi.Text = BoothScreens.bxm.ToString();
         this.hmu.Text = BoothScreens.byj.ToString();
         this.hmt.Text = BoothScreens.PhotoCountLimit.ToString();

@@ -748,7 +748,7 @@ public static partial class BoothScreens
         for (int i = 0; i != 10; ++i)
             boj[i] = bok[i] = string.Empty;
 
-        bxl = 20;
+        TimerSeconds = 20;
         bmy = false;
         MainWindow.PrimaryLayoutMode = 0;
         MainWindow.UsePrimaryAltSize = false;

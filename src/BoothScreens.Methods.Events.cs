@@ -821,12 +821,8 @@ public static partial class BoothScreens
 		ButtonFont = ResolveFontName(FontName);
 		ButtonText = CaptionText;
 		ButtonColor = ToMediaColor(SavedTextColor);
-		backgroundColor = ToMediaColor(FrameBackColor);
+		FixedBackgroundColor = ToMediaColor(FrameBackColor);
 		nTextColor = ToMediaColor(SavedTextColor);
-		if (ThemeFolder != null && ThemeFolder != string.Empty)
-		{
-			buttonSkin = ThemeFolder;
-		}
 		screensChanged = true;
 	}
 
@@ -850,7 +846,7 @@ public static partial class BoothScreens
 	private static readonly string[] eventSettingNames = new string[]
 	{
 		nameof(CameraType), nameof(PhotosEnabled), nameof(VideosEnabled), nameof(MessagesEnabled), nameof(AudioEnabled), nameof(GifsEnabled), nameof(FirstSourceMode), nameof(SecondSourceMode), nameof(ThirdSourceMode), nameof(FirstSourceFile),
-		nameof(SecondSourceFile), nameof(ThirdSourceFile), nameof(bxl), nameof(bmy), nameof(bkj), nameof(cbi), nameof(cbj), nameof(cbk), nameof(bir),
+		nameof(SecondSourceFile), nameof(ThirdSourceFile), nameof(TimerSeconds), nameof(bmy), nameof(bkj), nameof(cbi), nameof(cbj), nameof(cbk), nameof(bir),
 		nameof(bky), nameof(PhotoCount), nameof(MessageMailLimit), nameof(PhotoMailLimit), nameof(VideoMailLimit), nameof(byj), nameof(PhotoCountLimit), nameof(byl), nameof(cbd),
 		nameof(cbe), nameof(cbh), nameof(cbg), nameof(cbf), nameof(SkipSelection), nameof(btn), nameof(bto), nameof(btp), nameof(btq),
 		nameof(bho), nameof(bww), nameof(bwv), nameof(bwy), nameof(PhotoCountLimitEnabled), nameof(VideoMailMode), nameof(PhotoMailMode), nameof(MessageMailMode), nameof(VideoMailLimitEnabled),
@@ -867,14 +863,13 @@ public static partial class BoothScreens
 		nameof(bsz), nameof(cap), nameof(caq), nameof(car), nameof(cas), nameof(cat), nameof(bom), nameof(bon), nameof(blo), nameof(boj),
 		nameof(bok), nameof(PathRows), nameof(btr), nameof(BackgroundFiles), nameof(PhotoOverlays), nameof(brg), nameof(AllowWriting), nameof(CaptionText),
 		nameof(CountDownTimer), nameof(ExtraOptionOne), nameof(ExtraOptionTwo), nameof(ExtraOptionThree), nameof(FontName),
-		nameof(FrameBackColor), nameof(FrameTemplate), nameof(FrameTextColor), nameof(KeepBackground), nameof(LanguageId),
-		nameof(LayoutFile), nameof(LoopNext), nameof(LoopOff), nameof(LoopToStart), nameof(LoopVideo), nameof(NightMode),
-		nameof(PrinterMode), nameof(PrintingEnabled), nameof(RoundedFrame), nameof(SavedFontName), nameof(SavedLayoutFile),
+		nameof(FrameBackColor), nameof(buttonImagePath), nameof(FrameTextColor), nameof(KeepBackground), nameof(LanguageId),
+		nameof(LayoutFile), nameof(LoopNext), nameof(LoopOff), nameof(LoopToStart), nameof(LoopVideo), nameof(UseFixedBackground),
+		nameof(PrintMode), nameof(RoundedFrame), nameof(SavedFontName), nameof(SavedLayoutFile),
 		nameof(SavedLoopOff), nameof(SavedRoundedFrame), nameof(SavedTextColor), nameof(SavedTextShadow), nameof(ScreensEnabled),
 		nameof(SequenceEnabled), nameof(SessionStamp), nameof(ShowCountDown), nameof(SmileAfter), nameof(SmileAfterRepeat),
-		nameof(StartColumns), nameof(StartImageFile), nameof(StartImageHeight), nameof(StartImageWidth), nameof(TextShadow),
-		nameof(ThemeFolder), nameof(TimerSeconds), nameof(UpdateSchedule), nameof(UseFirstSequence), nameof(UseSecondSequence),
-		nameof(UseThirdSequence), nameof(countdownSeconds), nameof(EventName), nameof(multiLanguage), nameof(bia),
+		nameof(StartColumns), nameof(printTemplatePath), nameof(printHeight), nameof(printWidth), nameof(TextShadow),
+		nameof(buttonSkin), nameof(UpdateSchedule), nameof(countdownSeconds), nameof(EventName), nameof(multiLanguage), nameof(bia),
 		nameof(bjz), nameof(bkf), nameof(bkw), nameof(FirstListIndex), nameof(ModeListIndex), nameof(LayerListIndex), nameof(FourthListIndex), nameof(bxm),
 		nameof(caj), nameof(OutputFolder), nameof(SourceVideoPath),
 		// the event window's settings kept by other classes

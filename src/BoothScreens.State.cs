@@ -306,7 +306,6 @@ public static partial class BoothScreens
 	public static bool MessageSharingEnabled;
 	public static bool AudioSharingEnabled;
 	public static bool GifSharingEnabled;
-	public static int bxl = 20;
 	public static bool bmy;
 	public static bool bkj;
 	public static bool cbi;
@@ -441,11 +440,6 @@ public static partial class BoothScreens
 	// ---- Screen builder (BuildScreen and the Show*Screen pieces) ----
 	public static List<string> alternateList = new List<string>();
 	public static string AppFolderName = "RightBooth";
-	public static System.Windows.Media.Color backgroundColor
-	{
-		get { return WpfState.backgroundColor; }
-		set { WpfState.backgroundColor = value; }
-	}
 	public static string backgroundFile = string.Empty;
 	public static bool backgroundIsAbsolute;
 	public static string backgroundPath = string.Empty;
@@ -650,9 +644,7 @@ public static partial class BoothScreens
 	public static string bpu = string.Empty;
 	public static string bpv = string.Empty;
 	public static string bpy = string.Empty;
-	public static string bqg = string.Empty;
 	public static string bqh = string.Empty;
-	public static string bqi = string.Empty;
 	public static string bqm = string.Empty;
 	public static bool bqy;
 	public static int brl;
@@ -1090,7 +1082,6 @@ public static partial class BoothScreens
 	public static List<string> FontNames = new List<string>();
 	public static System.Drawing.Color FrameBackColor = System.Drawing.Color.Black;
 	public static string FramesFolder = string.Empty;
-	public static string FrameTemplate = string.Empty;
 	public static System.Drawing.Color FrameTextColor = System.Drawing.Color.White;
 	public static bool KeepBackground;
 	public static int LanguageId = -1;
@@ -1101,11 +1092,7 @@ public static partial class BoothScreens
 	public static bool LoopOff;
 	public static bool LoopToStart;
 	public static bool LoopVideo;
-	public static string MediaRootFolder = string.Empty;
-	public static bool NightMode;
 	public static bool OutputReady;
-	public static int PrinterMode;
-	public static bool PrintingEnabled;
 	public static bool RoundedFrame;
 	public static string SamplesFolder = string.Empty;
 	public static string SavedFontName = string.Empty;
@@ -1122,19 +1109,11 @@ public static partial class BoothScreens
 	public static bool SmileAfter;
 	public static bool SmileAfterRepeat;
 	public static int StartColumns;
-	public static string StartImageFile = string.Empty;
-	public static double StartImageHeight;
-	public static string StartImagesFolder = string.Empty;
-	public static double StartImageWidth;
 	public static string TempPreviewFile = string.Empty;
 	public static bool TextShadow;
-	public static string ThemeFolder = string.Empty;
 	public static string ThemesFolder = string.Empty;
-	public static int TimerSeconds;
+	public static int TimerSeconds = 20;
 	public static int UpdateSchedule;
-	public static bool UseFirstSequence;
-	public static bool UseSecondSequence;
-	public static bool UseThirdSequence;
 	public static int WizardState;
 
 	// ---- Options window ----
@@ -1370,7 +1349,6 @@ public static partial class BoothScreens
 	{
 		internal static System.Windows.Media.Color nTextColor = System.Windows.Media.Colors.White;
 		internal static System.Windows.Media.Color nOutlineColor = System.Windows.Media.Colors.Black;
-		internal static System.Windows.Media.Color backgroundColor = System.Windows.Media.Colors.White;
 		internal static Editor.MainWindow commandHandler;
 		internal static DisplayTarget displayTarget;
 		internal static List<System.Windows.Media.FontFamily> installedFonts = new List<System.Windows.Media.FontFamily>();

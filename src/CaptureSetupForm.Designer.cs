@@ -42,7 +42,7 @@ public sealed class CaptureSetupForm : Form
     FillDeviceLists();
     if (!System.IO.File.Exists(BoothScreens.LayoutFile))
       BoothScreens.LayoutFile = BoothScreens.LayoutsFolder + ThemeManager.GetLocalizedString(20019) + "/Standard.png";
-    BoothScreens.StartImageFile = "";
+    BoothScreens.printTemplatePath = "";
     BoothScreens.countdownSeconds = 3;
     txtCountDown.Text = "3";
     BoothScreens.TimerSeconds = 30;
@@ -54,7 +54,7 @@ public sealed class CaptureSetupForm : Form
         cmbThemeFrameFont.SelectedIndex = x;
     }
 
-    if (BoothScreens.NightMode)
+    if (BoothScreens.UseFixedBackground)
     {
       rbThemeTypeNight.Checked = true;
       OnNightClick((object) null, (EventArgs) null);
@@ -140,7 +140,7 @@ public sealed class CaptureSetupForm : Form
       BoothScreens.SavedTextColor = BoothScreens.ToDrawingColor(TextColor);
       BoothScreens.FrameTextColor = BoothScreens.SavedTextColor;
       backgroundColor = Color.Black;
-      BoothScreens.NightMode = true;
+      BoothScreens.UseFixedBackground = true;
       BoothScreens.FrameBackColor = BoothScreens.ToDrawingColor(backgroundColor);
       chkThemeFrame1.Checked = false;
       FrameTemplate = "Black#45#50#.png";
@@ -401,7 +401,7 @@ public sealed class CaptureSetupForm : Form
             ShowStepWarning(ThemeManager.GetLocalizedString(321));
             return;
           }
-          if (BoothScreens.StartImageFile == "")
+          if (BoothScreens.printTemplatePath == "")
           {
             ShowStepWarning(ThemeManager.GetLocalizedString(322));
             return;
@@ -547,7 +547,7 @@ public sealed class CaptureSetupForm : Form
     Size size1 = TextRenderer.MeasureText(s1, font);
     Size size2 = TextRenderer.MeasureText(s2, font);
     picThemeBitSample1.BackColor = backgroundColor;
-    if (BoothScreens.NightMode)
+    if (BoothScreens.UseFixedBackground)
       picThemeBitSample1.Image = (Image) new Bitmap(1000, 667);
     else
       picThemeBitSample1.Image = (Image) BoothScreens.LoadBitmap(BoothScreens.TempPreviewFile);
@@ -562,7 +562,7 @@ public sealed class CaptureSetupForm : Form
       graphics.DrawString(s1 + s2, font, (Brush) new SolidBrush(TextColor), (float) num2, 450f);
     }
     picThemeBitSample4.BackColor = backgroundColor;
-    if (BoothScreens.NightMode)
+    if (BoothScreens.UseFixedBackground)
       picThemeBitSample4.Image = (Image) new Bitmap(1000, 667);
     else
       picThemeBitSample4.Image = (Image) BoothScreens.LoadBitmap(BoothScreens.TempPreviewFile);
@@ -577,7 +577,7 @@ public sealed class CaptureSetupForm : Form
       graphics.DrawString(s1 + s2, font, (Brush) new SolidBrush(TextColor), (float) num1, 450f);
     }
     picThemeBitSample2.BackColor = backgroundColor;
-    if (BoothScreens.NightMode)
+    if (BoothScreens.UseFixedBackground)
       picThemeBitSample2.Image = (Image) new Bitmap(1000, 667);
     else
       picThemeBitSample2.Image = (Image) BoothScreens.LoadBitmap(BoothScreens.TempPreviewFile);
@@ -595,7 +595,7 @@ public sealed class CaptureSetupForm : Form
       graphics.DrawString(s2, font, (Brush) new SolidBrush(TextColor), 520f, 300f);
     }
     picThemeBitSample3.BackColor = backgroundColor;
-    if (BoothScreens.NightMode)
+    if (BoothScreens.UseFixedBackground)
       picThemeBitSample3.Image = (Image) new Bitmap(1000, 667);
     else
       picThemeBitSample3.Image = (Image) BoothScreens.LoadBitmap(BoothScreens.TempPreviewFile);
@@ -700,7 +700,7 @@ public sealed class CaptureSetupForm : Form
   private void DrawBackground(PictureBox target)
   {
     target.BackColor = backgroundColor;
-    if (BoothScreens.NightMode)
+    if (BoothScreens.UseFixedBackground)
     {
       target.Image = (Image) new Bitmap(1000, 667);
     }
@@ -741,7 +741,7 @@ public sealed class CaptureSetupForm : Form
       DisplayTarget.Options.ResolveVideoDevice();
       if (!DisplayTarget.Primary.IsDrawn)
         str = cmbCameraVideo.Items.Count != 0 ? BoothScreens.GetWarningText(2) : BoothScreens.GetWarningText(1);
-      if (DisplayTarget.Options.AudioDeviceName == "" && BoothScreens.UseFirstSequence)
+      if (DisplayTarget.Options.AudioDeviceName == "" && BoothScreens.VideosEnabled)
       {
         if (str != "")
           str += "\r\n";
@@ -794,11 +794,11 @@ public sealed class CaptureSetupForm : Form
       else
         BoothScreens.UpdateSchedule = 3;
     }
-    BoothScreens.UseFirstSequence = chkCountDown1.Checked;
+    BoothScreens.VideosEnabled = chkCountDown1.Checked;
     BoothScreens.SequenceEnabled = true;
     BoothScreens.ScreensEnabled = true;
-    BoothScreens.UseSecondSequence = chkCountDown2.Checked;
-    BoothScreens.UseThirdSequence = chkCountDown3.Checked;
+    BoothScreens.PhotosEnabled = chkCountDown2.Checked;
+    BoothScreens.MessagesEnabled = chkCountDown3.Checked;
     BoothScreens.ShowCountDown = rbCountDownYes.Checked;
     BoothScreens.SmileAfter = rbPhotosSmileYes.Checked;
     BoothScreens.LoopToStart = rbStartLoopYes.Checked;
@@ -813,28 +813,28 @@ public sealed class CaptureSetupForm : Form
     BoothScreens.SavedLayoutFile = BoothScreens.LayoutFile;
     BoothScreens.SavedTextColor = BoothScreens.ToDrawingColor(TextColor);
     BoothScreens.FrameBackColor = BoothScreens.ToDrawingColor(backgroundColor);
-    BoothScreens.FrameTemplate = this.FrameTemplate;
-    BoothScreens.ThemeFolder = this.SelectedFolder;
+    BoothScreens.buttonImagePath = this.FrameTemplate;
+    BoothScreens.buttonSkin = this.SelectedFolder;
     BoothScreens.countdownSeconds = Convert.ToInt32(txtCountDown.Text);
     BoothScreens.TimerSeconds = Convert.ToInt32(txtTimer.Text);
     BoothScreens.LoopVideo = !chkThemeError1.Checked;
     if (rbStartPrinterYes.Checked)
     {
-      BoothScreens.PrinterMode = 1;
+      BoothScreens.PrintMode = 1;
     }
     else
     {
-      BoothScreens.PrinterMode = 0;
+      BoothScreens.PrintMode = 0;
     }
     BoothScreens.StartColumns = this.startColumnWidth;
-    BoothScreens.BuildScreen(true);
     BoothScreens.ApplyTheme();
+    BoothScreens.BuildScreen(true);
     BoothScreens.RefreshScreens(true);
     BoothScreens.WriteReport();
     BoothScreens.SaveEvent();
 
     string str1 = ThemeManager.GetLocalizedString(383) + "\r\n";
-    if (BoothScreens.PrintingEnabled)
+    if (BoothScreens.PrintMode == 1)
       str1 += ThemeManager.GetLocalizedString(384);
     else
       str1 += ThemeManager.GetLocalizedString(385);
@@ -947,16 +947,16 @@ public sealed class CaptureSetupForm : Form
     }
     else
     {
-      string str = BoothScreens.StartImagesFolder + ThemeManager.GetLocalizedString(20046) + "/Label/";
+      string str = BoothScreens.TemplatesFolder + ThemeManager.GetLocalizedString(20046) + "/Label/";
 
       Editor.ImagePickerWindow picker;
 
       picker = new Editor.ImagePickerWindow(str, false, str, true, false, false, true, true, true, false, false, false, false, 1);
       if (!picker.IsAccepted)
         return;
-      BoothScreens.StartImageFile = picker.SelectedPaths[0];
-      picStartImageSample.Image = (Image) BoothScreens.LoadBitmap(BoothScreens.StartImageFile);
-      var array = BoothScreens.SplitSpecList(System.IO.File.ReadAllText(BoothScreens.TakeLeft(BoothScreens.StartImageFile, BoothScreens.StartImageFile.Length - 4) + ".txt"));
+      BoothScreens.printTemplatePath = picker.SelectedPaths[0];
+      picStartImageSample.Image = (Image) BoothScreens.LoadBitmap(BoothScreens.printTemplatePath);
+      var array = BoothScreens.SplitSpecList(System.IO.File.ReadAllText(BoothScreens.TakeLeft(BoothScreens.printTemplatePath, BoothScreens.printTemplatePath.Length - 4) + StringResolver.LookupString(1204580836)));
       double num1 = BoothScreens.ParseDouble(array[0]) / BoothScreens.ParseDouble(array[1]);
       try
       {
@@ -972,13 +972,13 @@ public sealed class CaptureSetupForm : Form
       Editor.MainWindow.Diagram.SetPageHeight(num3);
       if (num1 > 1.0)
       {
-        BoothScreens.StartImageWidth = 2000.0;
-        BoothScreens.StartImageHeight = 2000.0 * num2 / num3;
+        BoothScreens.printWidth = 2000.0;
+        BoothScreens.printHeight = 2000.0 * num2 / num3;
       }
       else
       {
-        BoothScreens.StartImageWidth = 2000.0 * num2 / num3;
-        BoothScreens.StartImageHeight = 2000.0;
+        BoothScreens.printWidth = 2000.0 * num2 / num3;
+        BoothScreens.printHeight = 2000.0;
       }
     }
   }
@@ -1046,7 +1046,7 @@ public sealed class CaptureSetupForm : Form
 
   private void OnChangeMediaClick(object sender, EventArgs e)
   {
-    var picker = new Editor.ImagePickerWindow(BoothScreens.MediaRootFolder, false, BoothScreens.FramesFolder, true, false, false, true, true, true, false, true, false, false, 0);
+    var picker = new Editor.ImagePickerWindow(BoothScreens.FramesFolder, false, BoothScreens.FramesFolder, true, false, false, true, true, true, false, true, false, false, 0);
     if (!picker.IsAccepted)
       return;
     FrameTemplate = System.IO.Path.GetFileName(picker.SelectedPaths[0]);
@@ -1127,7 +1127,7 @@ public sealed class CaptureSetupForm : Form
 
   private void SetNightMode(bool night)
   {
-    BoothScreens.NightMode = night;
+    BoothScreens.UseFixedBackground = night;
     DrawBackground(picLayout);
     DrawBackground(picThemeErrorSample);
   }

@@ -35,9 +35,9 @@ public sealed class ImageViewer : DrawableElement
     {
         String path;
 
-        if (GetFilePath().ToLower().Contains(BoothScreens.bqg.ToLower()))
+        if (GetFilePath().ToLower().Contains(BoothScreens.FramesFolder.ToLower()))
         {
-            path = BoothScreens.bqg + StringResolver.LookupString(1204588319) + Path.GetFileName(GetFilePath());
+            path = BoothScreens.FramesFolder + StringResolver.LookupString(1204588319) + Path.GetFileName(GetFilePath());
             if (File.Exists(path))
             {
                 mainImage.LoadImage(path, Quality);
@@ -75,11 +75,11 @@ public sealed class ImageViewer : DrawableElement
                 value = BoothScreens.ResolvePath(value);
                 if (!File.Exists(value))
                 {
-                    value = BoothScreens.bqg + value;
+                    value = BoothScreens.FramesFolder + value;
 
                     if (!File.Exists(value))
                     {
-                        value = BoothScreens.bqg + BoothScreens.bxw;
+                        value = BoothScreens.FramesFolder + BoothScreens.bxw;
                     }
                 }
             }
@@ -111,7 +111,7 @@ public sealed class ImageViewer : DrawableElement
         }
 
         String layout = BoothScreens.GetButtonCaption(this.Kind);
-        stampImage.Source = ImageLoader.LoadImage(BoothScreens.bqi + stampName + StringResolver.LookupString(1204564239) + layout + StringResolver.LookupString(1204580699));
+        stampImage.Source = ImageLoader.LoadImage(BoothScreens.ThemesFolder + stampName + StringResolver.LookupString(1204564239) + layout + StringResolver.LookupString(1204580699));
         stampWidth = BoothScreens.blx;
         this.stampHeight = BoothScreens.bly;
         ElementExtensions.Show(stampImage);

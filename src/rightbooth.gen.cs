@@ -28,7 +28,7 @@ public static partial class BoothScreens {
         } else {
             displayTarget = DisplayTarget.Current;
             titleText = GetText(134);
-            backgroundColor = System.Windows.Media.Colors.White;
+            FixedBackgroundColor = System.Windows.Media.Colors.White;
             backgroundFile = string.Empty;
             defaultCaption = StringResolver.LookupString(1204576780);
             menuButtonImage = StringResolver.LookupString(1204572084);

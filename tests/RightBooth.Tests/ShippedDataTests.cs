@@ -23,7 +23,7 @@ public class ShippedDataTests
 		ThemeManager.LoadMode();
 		DisplayTarget.InitializeDisplays();
 		BoothScreens.LayoutFile = string.Empty;
-		BoothScreens.NightMode = BoothScreens.TextShadow = BoothScreens.RoundedFrame = false;
+		BoothScreens.UseFixedBackground = BoothScreens.TextShadow = BoothScreens.RoundedFrame = false;
 		using (CaptureSetupForm form = new CaptureSetupForm())
 		{
 			form.Show();
