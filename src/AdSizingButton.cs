@@ -1,7 +1,7 @@
 using System;
 
 // The DSLR capture target (DisplayTarget.Extra, index 4): a Canon camera through ControlPanelForm
-// (BoothScreens.PreviewMode == 1) or a Nikon camera through WebcamPreview. Live-view frames (Canon: PreviewBox,
+// (BoothScreens.CameraType == 1) or a Nikon camera through WebcamPreview. Live-view frames (Canon: PreviewBox,
 // Nikon: WebcamPreview's timer) go through CaptureSettings.ProcessFrame, which sizes them with this target
 // (UpdateFrameSize, the zoom factors), crops, turns, keys and masks them and shows them in its images and
 // picture boxes; photos and movies are taken by the camera and downloaded into CaptureSettings.BaseDirectory,
@@ -26,7 +26,7 @@ public sealed class AdSizingButton : DisplayTarget
 
 	private static bool IsCanon
 	{
-		get { return BoothScreens.PreviewMode == 1; }
+		get { return BoothScreens.CameraType == 1; }
 	}
 
 	// The camera picture the live view is fitted to before it is cropped: the movie size in video mode, the photo size otherwise

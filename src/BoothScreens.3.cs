@@ -333,69 +333,69 @@ public static partial class BoothScreens
                         else if (sArray[0] == StringResolver.LookupString(1204598800))
                             useMultiCamera = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204598815))
-                            camSetting1[0] = checkInt;
+                            KeyTolerances[0] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204598891))
-                            camSetting2[0] = checkInt;
+                            KeyShadowOffsets[0] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204598903))
-                            camSetting3[0] = checkInt;
+                            KeyShadowStrengths[0] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204598851))
-                            camSetting4[0] = checkInt;
+                            KeyShadowBlurs[0] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204598863))
-                            camSetting5[0] = checkInt;
+                            KeyDimPercents[0] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204598875))
-                            camSetting6[0] = checkInt;
+                            KeyMergeGaps[0] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600743))
-                            camSetting7[0] = checkInt;
+                            KeyBorderWidths[0] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600755))
-                            camSettingFlag[0] = checkBool;
+                            KeyFastPaths[0] = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204600767))
-                            camSetting1[1] = checkInt;
+                            KeyTolerances[1] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600715))
-                            camSetting2[1] = checkInt;
+                            KeyShadowOffsets[1] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600727))
-                            camSetting3[1] = checkInt;
+                            KeyShadowStrengths[1] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600803))
-                            camSetting4[1] = checkInt;
+                            KeyShadowBlurs[1] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600815))
-                            camSetting5[1] = checkInt;
+                            KeyDimPercents[1] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600827))
-                            camSetting6[1] = checkInt;
+                            KeyMergeGaps[1] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600775))
-                            camSetting7[1] = checkInt;
+                            KeyBorderWidths[1] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600787))
-                            camSettingFlag[1] = checkBool;
+                            KeyFastPaths[1] = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204600799))
-                            camSetting1[2] = checkInt;
+                            KeyTolerances[2] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600619))
-                            camSetting2[2] = checkInt;
+                            KeyShadowOffsets[2] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600631))
-                            camSetting3[2] = checkInt;
+                            KeyShadowStrengths[2] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600579))
-                            camSetting4[2] = checkInt;
+                            KeyShadowBlurs[2] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600591))
-                            camSetting5[2] = checkInt;
+                            KeyDimPercents[2] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600603))
-                            camSetting6[2] = checkInt;
+                            KeyMergeGaps[2] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600679))
-                            camSetting7[2] = checkInt;
+                            KeyBorderWidths[2] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600691))
-                            camSettingFlag[2] = checkBool;
+                            KeyFastPaths[2] = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204600703))
-                            camSetting1[3] = checkInt;
+                            KeyTolerances[3] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600651))
-                            camSetting2[3] = checkInt;
+                            KeyShadowOffsets[3] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600663))
-                            camSetting3[3] = checkInt;
+                            KeyShadowStrengths[3] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600483))
-                            camSetting4[3] = checkInt;
+                            KeyShadowBlurs[3] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600495))
-                            camSetting5[3] = checkInt;
+                            KeyDimPercents[3] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600507))
-                            camSetting6[3] = checkInt;
+                            KeyMergeGaps[3] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600455))
-                            camSetting7[3] = checkInt;
+                            KeyBorderWidths[3] = checkInt;
                         else if (sArray[0] == StringResolver.LookupString(1204600467))
-                            camSettingFlag[3] = checkBool;
+                            KeyFastPaths[3] = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204600479))
                             multiIP = sArray[1];
                         else if (sArray[0] == StringResolver.LookupString(1204600566))

@@ -161,14 +161,14 @@ public static partial class BoothScreens
             s.AppendLine(StringResolver.LookupString(1204585656) + useMultiCamera.ToString());
             for (int r = 0; r < 4; r++)
             {
-                s.AppendLine(StringResolver.LookupString(1204585608) + r.ToString() + StringResolver.LookupString(1204585619) + camSetting1[r].ToString());
-                s.AppendLine(StringResolver.LookupString(1204585627) + r.ToString() + StringResolver.LookupString(1204585619) + camSetting2[r].ToString());
-                s.AppendLine(StringResolver.LookupString(1204585702) + r.ToString() + StringResolver.LookupString(1204585619) + camSetting3[r].ToString());
-                s.AppendLine(StringResolver.LookupString(1204585713) + r.ToString() + StringResolver.LookupString(1204585619) + camSetting4[r].ToString());
-                s.AppendLine(StringResolver.LookupString(1204585724) + r.ToString() + StringResolver.LookupString(1204585619) + camSetting5[r].ToString());
-                s.AppendLine(StringResolver.LookupString(1204585671) + r.ToString() + StringResolver.LookupString(1204585619) + camSetting6[r].ToString());
-                s.AppendLine(StringResolver.LookupString(1204585682) + r.ToString() + StringResolver.LookupString(1204585619) + camSetting7[r].ToString());
-                s.AppendLine(StringResolver.LookupString(1204585693) + r.ToString() + StringResolver.LookupString(1204585619) + camSettingFlag[r].ToString());
+                s.AppendLine(StringResolver.LookupString(1204585608) + r.ToString() + StringResolver.LookupString(1204585619) + KeyTolerances[r].ToString());
+                s.AppendLine(StringResolver.LookupString(1204585627) + r.ToString() + StringResolver.LookupString(1204585619) + KeyShadowOffsets[r].ToString());
+                s.AppendLine(StringResolver.LookupString(1204585702) + r.ToString() + StringResolver.LookupString(1204585619) + KeyShadowStrengths[r].ToString());
+                s.AppendLine(StringResolver.LookupString(1204585713) + r.ToString() + StringResolver.LookupString(1204585619) + KeyShadowBlurs[r].ToString());
+                s.AppendLine(StringResolver.LookupString(1204585724) + r.ToString() + StringResolver.LookupString(1204585619) + KeyDimPercents[r].ToString());
+                s.AppendLine(StringResolver.LookupString(1204585671) + r.ToString() + StringResolver.LookupString(1204585619) + KeyMergeGaps[r].ToString());
+                s.AppendLine(StringResolver.LookupString(1204585682) + r.ToString() + StringResolver.LookupString(1204585619) + KeyBorderWidths[r].ToString());
+                s.AppendLine(StringResolver.LookupString(1204585693) + r.ToString() + StringResolver.LookupString(1204585619) + KeyFastPaths[r].ToString());
             }
             s.AppendLine(StringResolver.LookupString(1204585512) + multiIP);
             s.AppendLine(StringResolver.LookupString(1204585472) + camUsesPort.ToString());
@@ -442,9 +442,9 @@ public static partial class BoothScreens
             detailImagePaths[target.Index], (int)left, (int)top, ImageFormat.Jpeg, false, 100, false);
         sizesMatch[target.Index] = target.GetWidth(false, true) == target.GetSecondaryWidth(false, true) &&
             target.GetHeight(false, true) == target.GetSecondaryHeight(false, true);
-        captionSizeFiles[target.Index] = DataFolder + StringResolver.LookupString(1204582853) + target.Index.ToString() +
+        PrimaryBackgrounds[target.Index] = DataFolder + StringResolver.LookupString(1204582853) + target.Index.ToString() +
             target.GetWidth(false, true).ToString() + target.GetHeight(false, true).ToString() + StringResolver.LookupString(1204582863);
-        detailSizeFiles[target.Index] = DataFolder + StringResolver.LookupString(1204582874) + target.Index.ToString() +
+        SecondaryBackgrounds[target.Index] = DataFolder + StringResolver.LookupString(1204582874) + target.Index.ToString() +
             target.GetSecondaryWidth(false, true).ToString() + target.GetSecondaryHeight(false, true).ToString() + StringResolver.LookupString(1204582863);
     }
     public sealed class NamedItem

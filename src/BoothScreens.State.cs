@@ -140,16 +140,6 @@ public static partial class BoothScreens
 	public static string multiPath = string.Empty;
 	public static bool useMultiCamera;
 
-	// Per-camera settings (four cameras)
-	public static int[] camSetting1 = new int[4];
-	public static int[] camSetting2 = new int[4];
-	public static int[] camSetting3 = new int[4];
-	public static int[] camSetting4 = new int[4];
-	public static int[] camSetting5 = new int[4];
-	public static int[] camSetting6 = new int[4];
-	public static int[] camSetting7 = new int[4];
-	public static bool[] camSettingFlag = new bool[4];
-
 	// Network camera
 	public static string multiIP = string.Empty;
 	public static bool camUsesPort;
@@ -468,7 +458,6 @@ public static partial class BoothScreens
 	public static string cameraIconPath = string.Empty;
 	public static string cameraTitle = string.Empty;
 	public static string[] captionImagePaths = new string[5];
-	public static string[] captionSizeFiles = new string[5];
 	public static double centeredLeft;
 	public static Editor.MainWindow commandHandler
 	{
@@ -482,7 +471,6 @@ public static partial class BoothScreens
 	public static string defaultTermsFile = string.Empty;
 	public static double defaultTop;
 	public static string[] detailImagePaths = new string[5];
-	public static string[] detailSizeFiles = new string[5];
 	public static bool devicesChanged;
 	public static DisplayTarget displayTarget
 	{
@@ -634,16 +622,12 @@ public static partial class BoothScreens
 	public static bool bkg;
 	public static double blx;
 	public static double bly;
-	public static double bme = 1.0;
 	public static int bmq;
 	public static int bms;
 	public static string bnf = string.Empty;
-	public static string[] bng = new string[12];
-	public static string[] bnh = new string[12];
 	public static bool bnk;
 	public static int bny;
 	public static System.Windows.Point BoardPosition;
-	public static System.Windows.Point BoardSize;
 	public static int BoothType;
 	public static System.Windows.Point BottomPanelPosition;
 	public static string bpa = string.Empty;
@@ -682,12 +666,10 @@ public static partial class BoothScreens
 	public static string[] CaptureFiles = new string[5];
 	public static int CardCount;
 	public static string CardFile = string.Empty;
-	public static double cbc = 1.0;
 	public static int ClipOnLayout;
 	public static int ClipOnQuestion;
 	public static string CommandFile = string.Empty;
 	public static bool ConfirmCancel;
-	public static System.Windows.Point ContentSize;
 	public static int ControlPanelMode;
 	public static int ConvertBitrate;
 	public static int ConvertFormat;
@@ -700,7 +682,7 @@ public static partial class BoothScreens
 	public static string CountdownPrefix = string.Empty;
 	public static bool CountdownSoundEnabled;
 	public static int CountdownStart;
-	public static double CurrentFitScale;
+	public static double CurrentFitScale = 1.0;
 	public static string CurrentItemName = string.Empty;
 	public static int CurrentTemplateType;
 	public static int CursorMode;
@@ -724,7 +706,6 @@ public static partial class BoothScreens
 	public static bool EscapeExits;
 	public static string EventFile = string.Empty;
 	public static string EventsFolder = string.Empty;
-	public static bool ExitRequested;
 	public static string ExtraFile = string.Empty;
 	public static int ExtraPhotoCount;
 	public static string[] ExtraPhotos;
@@ -835,14 +816,12 @@ public static partial class BoothScreens
 	public static string LastFolder = string.Empty;
 	public static string LastImagePath = string.Empty;
 	public static string LastName = string.Empty;
-	public static int LatestCopies;
 	public static bool LayerItemOneEnabled;
 	public static bool LayerItemThreeEnabled;
 	public static bool LayerItemTwoEnabled;
 	public static List<string> LayerListEntries = new List<string>();
 	public static int LayerListIndex = 3;
 	public static List<string> LayerListOrder = new List<string>();
-	public static System.Windows.Point LayoutOffset;
 	public static bool LayoutReady;
 	public static bool LayoutSuspended;
 	public static int LeftAction;
@@ -881,10 +860,8 @@ public static partial class BoothScreens
 		get { return WpfState.MonitorTwo; }
 		set { WpfState.MonitorTwo = value; }
 	}
-	public static bool NeedsImport;
 	public static string NextKey = string.Empty;
 	public static string NoImagePath = string.Empty;
-	public static System.Windows.Point NoteEditorLocation;
 	public static bool NumpadHeld;
 	public static double Opacity;
 	public static List<string> OptionalKeys = new List<string>();
@@ -895,8 +872,6 @@ public static partial class BoothScreens
 	public static string PackagePath = string.Empty;
 	public static int PageCount;
 	public static double PanelOpacity;
-	public static System.Windows.Point PanelPositionA;
-	public static System.Windows.Point PanelPositionB;
 	public static int PendingAction;
 	public static string PendingCommand = string.Empty;
 	public static WindowsInput.Native.VirtualKeyCode PendingKey = WindowsInput.Native.VirtualKeyCode.NONAME;
@@ -956,7 +931,6 @@ public static partial class BoothScreens
 		set { WpfState.Ruler = value; }
 	}
 	public static System.Windows.Point RulerPosition;
-	public static System.Windows.Point RulerSize;
 	public static bool SaveCopy;
 	public static bool SaveDirectly;
 	public static string SaveFolder = string.Empty;
@@ -1017,7 +991,6 @@ public static partial class BoothScreens
 	public static string StampText = string.Empty;
 	public static string StartFile = string.Empty;
 	public static bool StartScreenEnabled;
-	public static string StartupFile = string.Empty;
 	public static System.Windows.Forms.Control StatusBox;
 	public static string StatusMessage = string.Empty;
 	public static int StepLimit;
@@ -1070,12 +1043,10 @@ public static partial class BoothScreens
 	public static int VideoPlaybackMode;
 	public static int VideoRecordMode;
 	public static ScreenAction VideoRetakeAction = ScreenAction.None;
-	public static System.Windows.Point ViewportSize;
 	public static string WatchFolder = string.Empty;
 	public static bool WatchPhotos;
 	public static bool WatchVideos;
-	public static int ZoomFactor;
-	public static double ZoomLevel;
+	public static double ZoomLevel = 1.0;
 
 	// ---- New-event wizard ----
 	public static bool AllowWriting;
@@ -1289,7 +1260,6 @@ public static partial class BoothScreens
 	public static string PickerOwner = string.Empty;
 	public static bool PictureInPictureEnabled;
 	public static int PictureInPictureLayout;
-	public static int PreviewMode;
 	public static string[] PrimaryBackgrounds = new string[5];
 	public static string[] SecondaryBackgrounds = new string[5];
 	public static string SecondKeyedVideoFile = string.Empty;
@@ -1353,7 +1323,7 @@ public static partial class BoothScreens
 	public static bool SerialCode;
 	public static bool SettingsChanged;
 	public static int ShotCount;
-	public static string[] ShotFiles;
+	public static string[] ShotFiles = new string[12];
 	public static int StartupAction;
 	public static int TargetFrameRate;
 	public static bool UseJpegMime;

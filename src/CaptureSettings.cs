@@ -120,7 +120,7 @@ public static class CaptureSettings
 
     public static void ProcessFrame(System.Drawing.Image i, bool showFrame)
     {
-        if (BoothScreens.PreviewMode == 1)
+        if (BoothScreens.CameraType == 1)
         {
             if (DisplayTarget.Extra.IsPrimary)
             {
@@ -372,7 +372,7 @@ public static class CaptureSettings
         SessionPath = BaseDirectory + StringResolver.LookupString(1204583917);
         if (resumePreview && BoothScreens.IsLicensedFor(3, false, true))
         {
-            if (BoothScreens.PreviewMode == 1)
+            if (BoothScreens.CameraType == 1)
             {
                 ControlPanelForm.RunFirstAction();
             }

@@ -1,6 +1,6 @@
 using System.IO;
 
-// Thumbnails of the pictures taken on the pages of the session (BoothScreens.bng), to look at again
+// Thumbnails of the pictures taken on the pages of the session (BoothScreens.ShotFiles), to look at again
 public sealed class PageImageGenerator : GridThumbnailRenderer
 {
 	public PageImageGenerator()
@@ -11,7 +11,7 @@ public sealed class PageImageGenerator : GridThumbnailRenderer
 	public override void Prepare()
 	{
 		this.Items.Clear();
-		foreach (string path in BoothScreens.bng)
+		foreach (string path in BoothScreens.ShotFiles)
 		{
 			if (!string.IsNullOrEmpty(path) && File.Exists(path))
 			{

@@ -917,7 +917,7 @@ internal static class StringResolver
 		{ 1204582377, "[reset]" },
 		{ 1204582391, "[resetafterexit]" },
 		{ 1204582692, "_" },
-		{ 1204582700, ".key.png" },
+		{ 1204582700, "temp.bmp" },
 		{ 1204582715, "scaledbackground.png" },
 		{ 1204582739, "17" },
 		{ 1204582753, "000000000000000000,123456789012345678" },

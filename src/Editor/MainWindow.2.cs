@@ -76,8 +76,8 @@ namespace Editor {
 		private void OnThirdRelease(object x, System.Windows.Input.MouseButtonEventArgs y) 
 		{
 			this.EndDrag(y);
-			BoothScreens.PanelPositionA.X = savedLeft;
-			BoothScreens.PanelPositionA.Y = savedTop;
+			BoothScreens.BottomPanelPosition.X = savedLeft;
+			BoothScreens.BottomPanelPosition.Y = savedTop;
 		}
 		
 		private void OpenHelpPage(object x, System.Windows.RoutedEventArgs y)
@@ -104,8 +104,8 @@ namespace Editor {
 		private void OnFourthRelease(object x, System.Windows.Input.MouseButtonEventArgs y)
 		{
 			this.EndDrag(y);
-			BoothScreens.PanelPositionB.X = savedLeft;
-			BoothScreens.PanelPositionB.Y = savedTop;
+			BoothScreens.GridPosition.X = savedLeft;
+			BoothScreens.GridPosition.Y = savedTop;
 		}
 		
 		private void ApplyDefaultLayout(object x, System.Windows.RoutedEventArgs y)

@@ -71,7 +71,7 @@ namespace Editor {
             }
             if (HoveredItem == MediaKind.Exit) {
                 if (BoothScreens.IsLicensedFor(3, true, true)) {
-                    BoothScreens.ExitRequested = true;
+                    BoothScreens.IsShuttingDown = true;
                     Close();
                 }
                 IsLookupPending = false;

@@ -1195,7 +1195,7 @@ namespace Editor
             CurrentPage++;
             LastFile = DestinationPath;
 
-            if (BoothScreens.LatestCopies > 0)
+            if (BoothScreens.FlagMode > 0)
             {
                 BoothScreens.DeleteTempFiles();
                 File.Copy(DestinationPath, BoothScreens.TempFolder + StringResolver.LookupString(1204580435) + 0.ToString() + Path.GetExtension(SourcePath), true);

@@ -52,7 +52,7 @@ namespace Editor
                 HoldCounter = 0;
                 ProbeTimer.Start();
                 KeyboardHook.Start();
-                BoothScreens.ZoomFactor = 1;
+                BoothScreens.ZoomLevel = 1;
                 ApplyZoom();
             }
 

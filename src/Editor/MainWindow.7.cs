@@ -106,15 +106,15 @@ namespace Editor
 
             if (BoothScreens.IsEditorMode)
             {
-                PositionWithinCanvas(FramePanel, BoothScreens.ViewportSize.X, BoothScreens.ViewportSize.Y);
-                PositionWithinCanvas(GridCanvas, BoothScreens.ContentSize.X, BoothScreens.ContentSize.Y);
-                PositionWithinCanvas(FirstCanvas, BoothScreens.ContentSize.X, BoothScreens.ContentSize.Y);
+                PositionWithinCanvas(FramePanel, BoothScreens.FramePanelPosition.X, BoothScreens.FramePanelPosition.Y);
+                PositionWithinCanvas(GridCanvas, BoothScreens.GridPosition.X, BoothScreens.GridPosition.Y);
+                PositionWithinCanvas(FirstCanvas, BoothScreens.GridPosition.X, BoothScreens.GridPosition.Y);
                 PositionWithinCanvas(BottomPanel,
-                    BoothScreens.LayoutOffset.X, BoothScreens.LayoutOffset.Y);
-                if (rulerControl != null) PositionWithinCanvas(rulerControl, BoothScreens.RulerSize.X, BoothScreens.RulerSize.Y);
+                    BoothScreens.BottomPanelPosition.X, BoothScreens.BottomPanelPosition.Y);
+                if (rulerControl != null) PositionWithinCanvas(rulerControl, BoothScreens.RulerPosition.X, BoothScreens.RulerPosition.Y);
                 if (Board != null)
                 {
-                    PositionWithinCanvas(Board, BoothScreens.BoardSize.X, BoothScreens.BoardSize.Y);
+                    PositionWithinCanvas(Board, BoothScreens.BoardPosition.X, BoothScreens.BoardPosition.Y);
                     Board.Redraw();
                 }
             }

@@ -308,7 +308,7 @@ namespace Editor
                         TryResolveFile(ref BoothScreens.ScreenFiles[screenIndex], ref state);
                     }
                 }
-                TryResolveFile(ref BoothScreens.StartupFile, ref state);
+                TryResolveFile(ref BoothScreens.StartFile, ref state);
                 if (BoothScreens.FirstSourceMode == 3)
                 {
                     BoothScreens.FirstSourceFile = BoothScreens.EventsFolder + Path.GetFileName(BoothScreens.FirstSourceFile);
@@ -548,7 +548,7 @@ namespace Editor
             string reportFile = BoothScreens.TempFolder + StringResolver.LookupString(1204581667);
             File.WriteAllText(reportFile, BoothScreens.ImportReport);
             Process.Start(reportFile);
-            BoothScreens.NeedsImport = false;
+            BoothScreens.ImportOnStartup = false;
         }
 
         public void RunSteps(int step, bool confirm)

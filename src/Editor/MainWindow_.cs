@@ -98,8 +98,9 @@ namespace Editor
 			{
 				File.Copy(LastFile, ThumbnailPath, true);
 			}
-			BoothScreens.bng[GetPageIndex()] = SourcePath;
-			BoothScreens.bnh[GetPageIndex()] = BoothScreens.DataFolder + StringResolver.LookupString(1204582274) + GetPageIndex() + StringResolver.LookupString(1204564247);
+			BoothScreens.ShotFiles[GetPageIndex()] = SourcePath;
+			BoothScreens.ShotCount = GetPageIndex() + 1;
+			BoothScreens.ThumbnailPaths[GetPageIndex()] = BoothScreens.DataFolder + StringResolver.LookupString(1204582274) + GetPageIndex() + StringResolver.LookupString(1204564247);
 			WriteThumbnail(SourcePath, GetPageIndex());
 		}
 
@@ -250,13 +251,13 @@ namespace Editor
 
 		private void SizeShape(Shape shape, bool withStroke)
 		{
-			shape.MinWidth = HandleSize / BoothScreens.bme * BoothScreens.cbc;
-			shape.MinHeight = HandleSize / BoothScreens.bme * BoothScreens.cbc;
-			shape.Width = HandleSize / BoothScreens.bme * BoothScreens.cbc;
-			shape.Height = HandleSize / BoothScreens.bme * BoothScreens.cbc;
+			shape.MinWidth = HandleSize / BoothScreens.ZoomLevel * BoothScreens.CurrentFitScale;
+			shape.MinHeight = HandleSize / BoothScreens.ZoomLevel * BoothScreens.CurrentFitScale;
+			shape.Width = HandleSize / BoothScreens.ZoomLevel * BoothScreens.CurrentFitScale;
+			shape.Height = HandleSize / BoothScreens.ZoomLevel * BoothScreens.CurrentFitScale;
 			if (withStroke)
 			{
-				shape.StrokeThickness = 1.0 / BoothScreens.bme * BoothScreens.cbc;
+				shape.StrokeThickness = 1.0 / BoothScreens.ZoomLevel * BoothScreens.CurrentFitScale;
 			}
 			else
 			{
@@ -672,7 +673,7 @@ namespace Editor
 			{
 				UpdateCenter();
 				LayoutHandles();
-				double offset = HandleSize / 2 / BoothScreens.bme * BoothScreens.cbc;
+				double offset = HandleSize / 2 / BoothScreens.ZoomLevel * BoothScreens.CurrentFitScale;
 				if (BoothScreens.IsEditorMode)
 				{
 					Point position = ImageLoader.RotatePoint(CenterX - SelectedBox.Width * SelectedItem.GetScale() / 2.0 - offset, CenterY - SelectedBox.Height * SelectedItem.GetScale() / 2.0 - offset, CenterX, CenterY, SelectedItem.GetAngle());

@@ -702,8 +702,8 @@ namespace Editor
         {
             isDragging = false;
             Mouse.Capture(null);
-            BoothScreens.NoteEditorLocation.X = currentLeft;
-            BoothScreens.NoteEditorLocation.Y = currentTop;
+            BoothScreens.ActionBarPosition.X = currentLeft;
+            BoothScreens.ActionBarPosition.Y = currentTop;
             e.Handled = true;
         }
         private void ResizeGrip_MouseDown(object sender, MouseButtonEventArgs e)

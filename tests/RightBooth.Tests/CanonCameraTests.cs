@@ -58,6 +58,23 @@ public class CanonCameraTests
         }
     }
 
+    // A Canon event (CameraType 1) starts the Canon live view where the booth starts the capture
+    [Fact]
+    public void CanonEventStartsTheCanonLiveView()
+    {
+        OpenControlPanel();
+        try
+        {
+            CaptureSettings.StartCapture(true);
+            Pump(ControlPanelForm.IsConnected, 10000);
+            Assert.True(ControlPanelForm.IsConnected());
+        }
+        finally
+        {
+            CloseControlPanel();
+        }
+    }
+
     [Fact]
     public void IsoComboChangeReachesTheCamera()
     {

@@ -4,25 +4,24 @@ using System.Drawing.Imaging;
 using System.IO;
 using Xunit;
 
+// Green screen: the calibration shot in the file that CaptureEngine.TryMatchTemplate looks for (the name RenderPreviews
+// gives BoothScreens.PrimaryBackgrounds; RenderPreviews itself reads the WPF window's sizes) and the calibration window's
+// values (BoothScreens.Key*) key a live frame.
 public class CaptureEngineTests
 {
     [Fact]
     public void KeysGreenFrameAgainstBackground()
     {
-        string folder = Path.Combine(Path.GetTempPath(), "rb-key-" + Guid.NewGuid().ToString("N"));
+        string folder = Path.Combine(Path.GetTempPath(), "rb-key-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
         Directory.CreateDirectory(folder);
-        BoothScreens.TempFolder = folder + Path.DirectorySeparatorChar;
+        BoothScreens.DataFolder = BoothScreens.TempFolder = folder;
         DisplayTarget.Current = new DisplayTarget(0);
         int width = 64, height = 48;
-        string keyPath = SaveFilled(folder, "key.bmp", width, height, Color.FromArgb(0, 200, 0));
-        string backgroundPath = SaveFilled(folder, "background.bmp", width, height, Color.Blue);
-        CaptureEngine.DimPercent = 0;
-        CaptureEngine.BorderWidth = 0;
-        CaptureEngine.MergeGap = 0;
-        CaptureEngine.UseFastPath = false;
-        Assert.True(CaptureEngine.LoadSource(keyPath, 3));
-        CaptureEngine.PrepareOverlay(DisplayTarget.Current, backgroundPath, width, height, false);
-        CaptureEngine.ColorTolerance = 40 * 40;
+        BoothScreens.PrimaryBackgrounds[0] = SaveFilled(folder + "CaptionSize0" + width + height + ".bmp", width, height, Color.FromArgb(0, 200, 0));
+        BoothScreens.KeyTolerances[0] = 40;
+        BoothScreens.KeyDimPercents[0] = BoothScreens.KeyBorderWidths[0] = 0;
+        Assert.True(CaptureEngine.TryMatchTemplate(DisplayTarget.Current, true, width, height, 0, 0));
+        CaptureEngine.PrepareOverlay(DisplayTarget.Current, SaveFilled(folder + "background.bmp", width, height, Color.Blue), width, height, false);
 
         using (Bitmap frame = new Bitmap(width, height, PixelFormat.Format24bppRgb))
         {
@@ -42,9 +41,8 @@ public class CaptureEngineTests
         Directory.Delete(folder, true);
     }
 
-    private static string SaveFilled(string folder, string name, int width, int height, Color color)
+    private static string SaveFilled(string path, int width, int height, Color color)
     {
-        string path = Path.Combine(folder, name);
         using (Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb))
         {
             using (Graphics graphics = Graphics.FromImage(bitmap))
