@@ -827,8 +827,8 @@ public sealed class CaptureSetupForm : Form
       BoothScreens.PrintMode = 0;
     }
     BoothScreens.StartColumns = this.startColumnWidth;
-    BoothScreens.ApplyTheme();
     BoothScreens.BuildScreen(true);
+    BoothScreens.ApplyTheme();
     BoothScreens.RefreshScreens(true);
     BoothScreens.WriteReport();
     BoothScreens.SaveEvent();
