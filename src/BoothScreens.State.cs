@@ -938,7 +938,6 @@ public static partial class BoothScreens
 	public static bool ShowHints;
 	public static bool ShowLabels;
 	public static bool ShowPlaceholder;
-	public static bool SignatureEnabled;
 	public static List<string> SizeKeys = new List<string>();
 	public static int SkipAfterItem;
 	public static int SkipAfterSession;
@@ -965,7 +964,6 @@ public static partial class BoothScreens
 	public static List<string> StyleKeys = new List<string>();
 	public static bool SuppressPlayback;
 	public static bool SuppressRefresh;
-	public static bool SurveyEnabled;
 	public static bool SyncPrimaries;
 	public static string TempFolder = string.Empty;
 	public static int TextCount;

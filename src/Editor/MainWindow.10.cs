@@ -999,12 +999,12 @@ namespace Editor
 
         public bool HasVideoItem()
         {
-            return BoothScreens.SignatureEnabled && IsItemAvailable(StringResolver.LookupString(1204576593));
+            return BoothScreens.VideosEnabled && IsItemAvailable(StringResolver.LookupString(1204576593));
         }
 
         private bool HasPhotoItem()
         {
-            return BoothScreens.SurveyEnabled && IsItemAvailable(StringResolver.LookupString(1204576417));
+            return BoothScreens.PhotosEnabled && IsItemAvailable(StringResolver.LookupString(1204576417));
         }
 
         private bool TryStartProcess()

@@ -708,11 +708,11 @@ namespace Editor
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576593))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576593), Mode == 0 && BoothScreens.SignatureEnabled, false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576593), Mode == 0 && BoothScreens.VideosEnabled, false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576417))
                 {
-                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576417), Mode == 0 && BoothScreens.SurveyEnabled, false, 1);
+                    this.AddListItem(this.FirstList, StringResolver.LookupString(1204576417), Mode == 0 && BoothScreens.PhotosEnabled, false, 1);
                 }
                 else if (BoothScreens.FirstListEntries[i] == StringResolver.LookupString(1204576433))
                 {
