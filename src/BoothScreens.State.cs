@@ -808,7 +808,7 @@ public static partial class BoothScreens
 	public static bool LoggingEnabled;
 	public static string MailAddress = string.Empty;
 	public static string MarkerFolder = string.Empty;
-	public static double MaxCopies;
+	public static double MaxCopies = 10;
 	public static bool MediaDisabled;
 	public static string MediaFilter = string.Empty;
 	public static TimeSpan MediaStartDelay;
@@ -1086,7 +1086,6 @@ public static partial class BoothScreens
 	public static bool LayoutLocked;
 	public static string LayoutName = string.Empty;
 	public static string LineText = string.Empty;
-	public static bool LockEnabled;
 	public static bool Loop;
 	public static int MaxItems;
 	public static int ModeSelection;

@@ -467,7 +467,7 @@ public sealed partial class CaptureSettingsForm : System.Windows.Forms.Form
         thirdOptionBox.Checked = CaptureSettings.SaveSnapshots;
         exportBox.Checked = CaptureSettings.ExportEnabled;
 
-        lockBox.Checked = BoothScreens.LockEnabled;
+        lockBox.Checked = BoothScreens.SpeechEnabled;
         levelTrackBar.Value = BoothScreens.confidenceThreshold;
         linesBox.Text = BoothScreens.LineText;
         detectFacesBox.Checked = BoothScreens.FaceDetectionEnabled;
@@ -4756,7 +4756,7 @@ public sealed partial class CaptureSettingsForm : System.Windows.Forms.Form
         lockBox.Name = "lockBox";
         lockBox.TabIndex = 241;
         lockBox.Tag = "4495";
-        lockBox.Text = "Only these words";
+        lockBox.Text = "Voice commands";
         flowLayoutPanel94.Controls.Add(lockBox);
         tabPage17.BackColor = System.Drawing.Color.White;
         tabPage17.Name = "tabPage17";

@@ -849,7 +849,7 @@ public sealed partial class CaptureSettingsForm : System.Windows.Forms.Form
         CaptureSettings.SaveSnapshots = thirdOptionBox.Checked;
         CaptureSettings.ExportEnabled = exportBox.Checked;
 
-        BoothScreens.LockEnabled = lockBox.Checked;
+        BoothScreens.SpeechEnabled = lockBox.Checked;
         BoothScreens.confidenceThreshold = levelTrackBar.Value;
         BoothScreens.LineText = linesBox.Text;
         BoothScreens.FaceDetectionEnabled = detectFacesBox.Checked;
