@@ -544,7 +544,7 @@ public static partial class BoothScreens
 	public static bool skipFileWait;
 	public static bool skipWait;
 	public static bool snapCamActive;
-	public static int snapCamCount;
+	public static int snapCamCount = 9;
 	public static WindowsInput.Native.VirtualKeyCode snapCamKey = WindowsInput.Native.VirtualKeyCode.NONAME;
 	public static bool suppressEvents;
 	public static string tempBitmapPath = string.Empty;
@@ -599,7 +599,7 @@ public static partial class BoothScreens
 	public static bool BackgroundPerShot;
 	public static string BackTarget = string.Empty;
 	public static int bhg;
-	public static int bhq;
+	public static int bhq = 20;
 	public static bool bhw;
 	public static string bhx = string.Empty;
 	public static bool bik;
@@ -624,7 +624,7 @@ public static partial class BoothScreens
 	public static string bqh = string.Empty;
 	public static string bqm = string.Empty;
 	public static bool bqy;
-	public static int brl;
+	public static int brl = 24;
 	public static string[] brz = new string[5];
 	public static int btb;
 	public static bool BuildInline;
@@ -671,8 +671,8 @@ public static partial class BoothScreens
 	public static int CurrentTemplateType;
 	public static int CursorMode;
 	public static string CustomTextFile = string.Empty;
-	public static double DefaultElementHeight;
-	public static double DefaultElementWidth;
+	public static double DefaultElementHeight = 1080.0;
+	public static double DefaultElementWidth = 1920.0;
 	public static string DefaultFontName = string.Empty;
 	public static string DefaultScreen = string.Empty;
 	public static int DefaultSpeed;
@@ -740,7 +740,7 @@ public static partial class BoothScreens
 	public static int IdleTicks;
 	public static string ImageFileDialogFilter = string.Empty;
 	public static int ImageScaleMode;
-	public static string ImageSearchPattern = string.Empty;
+	public static string ImageSearchPattern = "*.jpg|*.png";
 	public static string ImportFolder = string.Empty;
 	public static bool ImportOnStartup;
 	public static string ImportReport = string.Empty;
@@ -763,7 +763,7 @@ public static partial class BoothScreens
 	public static bool IsShuttingDown;
 	public static bool IsTextEntryActive;
 	public static string ItemsFolder = string.Empty;
-	public static int JpegQuality;
+	public static int JpegQuality = 90;
 	public static int KaraokeCount;
 	public static bool KeepCopy;
 	public static bool KeepFirstText;
@@ -856,7 +856,7 @@ public static partial class BoothScreens
 	public static int PhotoCodeOption;
 	public static string PhotoCodeText = string.Empty;
 	public static int PhotoCount = 3;
-	public static int PhotoHeight;
+	public static int PhotoHeight = 720;
 	public static ScreenAction PhotoNextAction = ScreenAction.None;
 	public static int PhotoOnLayout;
 	public static int PhotoOnQuestion;
@@ -864,7 +864,7 @@ public static partial class BoothScreens
 	public static List<string> PhotoOverlays = new List<string>();
 	public static bool PhotoRequested;
 	public static ScreenAction PhotoRetakeAction = ScreenAction.None;
-	public static int PhotoWidth;
+	public static int PhotoWidth = 720;
 	public static string PlaceholderImage = string.Empty;
 	public static string[] PlaceholderImages = new string[5];
 	public static List<string> PositionKeys = new List<string>();
@@ -888,7 +888,7 @@ public static partial class BoothScreens
 	public static bool RandomPhotoOverlay;
 	public static int RefreshSeconds;
 	public static int ReorderMethod;
-	public static int ReorderMethodCount;
+	public static int ReorderMethodCount = 1;
 	public static int RetakeAfterItem;
 	public static int RetakeAfterSession;
 	public static int RevealDelay;
@@ -902,7 +902,7 @@ public static partial class BoothScreens
 	}
 	public static System.Windows.Point RulerPosition;
 	public static bool SaveCopy;
-	public static bool SaveDirectly;
+	public static bool SaveDirectly = true;
 	public static string SaveFolder = string.Empty;
 	public static double ScheduleMinutes;
 	public static int ScreenFileCount;
@@ -931,8 +931,8 @@ public static partial class BoothScreens
 	public static string SharedFolder = string.Empty;
 	public static int ShareMode;
 	public static BoothForm Shell;
-	public static string[] ShortcutArguments;
-	public static string[] ShortcutPaths;
+	public static string[] ShortcutArguments = new string[10];
+	public static string[] ShortcutPaths = new string[10];
 	public static bool ShowAdvancedTools;
 	public static bool ShowGrid;
 	public static bool ShowHints;
@@ -1211,7 +1211,7 @@ public static partial class BoothScreens
 	public static string StartupName = string.Empty;
 	public static string StorageFolder = string.Empty;
 	public static bool UseExternalRecorder;
-	public static bool UseOutputFolder;
+	public static bool UseOutputFolder = true;
 	public static int VideoQuality;
 
 	// ---- Used by the other windows and helpers ----
@@ -1237,7 +1237,7 @@ public static partial class BoothScreens
 	public static bool LimitVideoSize;
 	public static bool LockSystemKeys;
 	public static bool MailImageOption;
-	public static double MarkerInterval;
+	public static double MarkerInterval = 1.0;
 	public static double MaxLeft;
 	public static double MaxTop;
 	public static int MaxVideoHeight;
@@ -1276,7 +1276,7 @@ public static partial class BoothScreens
 		internal static DisplayTarget displayTarget;
 		internal static List<System.Windows.Media.FontFamily> installedFonts = new List<System.Windows.Media.FontFamily>();
 		internal static System.Windows.Media.Color ButtonColor = System.Windows.Media.Colors.White;
-		internal static System.Windows.Media.Color bzh;
+		internal static System.Windows.Media.Color bzh = System.Windows.Media.Colors.White;
 		internal static System.Windows.Media.Color FixedBackgroundColor = System.Windows.Media.Colors.Black;
 		internal static System.Windows.Media.Color ForegroundColor = System.Windows.Media.Colors.White;
 		internal static VirtualKeyboard Keyboard;
