@@ -18,6 +18,13 @@ public static partial class BoothScreens
 		tempImagePath = TempFolder + "Clipboard.png";
 		tempBitmapPath = TempFolder + "Frame.bmp";
 		TempPreviewFile = TempFolder + "Preview.jpg";
+		DefaultScreen = TempFolder + "Capture.jpg";
+		FramedPhotoPath = TempFolder + "Framed.jpg";
+		ErrorImagePath = TempFolder + "PrintLayout.jpg";
+		SessionFile1 = TempFolder + "Session1.tmp";
+		SessionFile2 = TempFolder + "Session2.tmp";
+		QuestionFile = TempFolder + "Question.tmp";
+		MessageFile = TempFolder + "Message.tmp";
 		CacheFolder = EnsureTrailingSlash(DataFolder + "Cache");
 		ScaledFolder = EnsureTrailingSlash(DataFolder + "Scaled");
 		MaskFolder = EnsureTrailingSlash(DataFolder + "Masks");
@@ -29,6 +36,7 @@ public static partial class BoothScreens
 		EventsFolder = EnsureTrailingSlash(documentsFolder + AppFolderName);
 		MediaFolder = EnsureTrailingSlash(EventsFolder + "Media");
 		ItemsFolder = EnsureTrailingSlash(EventsFolder + "Items");
+		OutputRoot = EnsureTrailingSlash(EventsFolder + "Templates");
 		resourceFolder = EnsureTrailingSlash(AppFolder + "Resources");
 		imageFolder = EnsureTrailingSlash(AppFolder + "Graphics");
 		TemplatesFolder = EnsureTrailingSlash(AppFolder + "Templates");

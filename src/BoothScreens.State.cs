@@ -583,7 +583,6 @@ public static partial class BoothScreens
 	public static double AnswerSeconds;
 	public static bool AppendUserFields;
 	public static string AppFolder = string.Empty;
-	public static string AssetFolder = string.Empty;
 	public static bool AssetTimersEnabled;
 	public static bool AttachAlternateMail;
 	public static bool AttachAlternateUpload;
@@ -611,7 +610,6 @@ public static partial class BoothScreens
 	public static double bly;
 	public static int bmq;
 	public static int bms;
-	public static string bnf = string.Empty;
 	public static bool bnk;
 	public static int bny;
 	public static System.Windows.Point BoardPosition;
@@ -677,7 +675,6 @@ public static partial class BoothScreens
 	public static string DefaultScreen = string.Empty;
 	public static int DefaultSpeed;
 	public static string DefaultTextFile = string.Empty;
-	public static string DefaultTrackPath = string.Empty;
 	public static double DisplayScale = 1.0;
 	public static int DpiLevel;
 	public static bool EditorOpen;
@@ -694,7 +691,6 @@ public static partial class BoothScreens
 	public static int ExtraPhotoCount;
 	public static string[] ExtraPhotos;
 	public static bool ExtraVideoScreen;
-	public static string FaceOutputFile = string.Empty;
 	public static int FaceThreshold = 1;
 	public static bool FastShutdown;
 	public static string[] FileList;
@@ -845,7 +841,6 @@ public static partial class BoothScreens
 	public static int OverlayStep;
 	public static string OverrideLayoutName = string.Empty;
 	public static string PackagePath = string.Empty;
-	public static int PageCount;
 	public static double PanelOpacity;
 	public static int PendingAction;
 	public static string PendingCommand = string.Empty;
@@ -866,7 +861,7 @@ public static partial class BoothScreens
 	public static ScreenAction PhotoRetakeAction = ScreenAction.None;
 	public static int PhotoWidth = 720;
 	public static string PlaceholderImage = string.Empty;
-	public static string[] PlaceholderImages = new string[5];
+	public static string[] PlaceholderImages = new string[] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty };
 	public static List<string> PositionKeys = new List<string>();
 	public static bool PrefixEventName;
 	public static bool PreviewEnabled;
@@ -948,7 +943,6 @@ public static partial class BoothScreens
 	public static bool SkipTransitions;
 	public static bool SnapToGrid;
 	public static bool SoundEffectsEnabled;
-	public static string SoundFilePattern = string.Empty;
 	public static string SpecialFolderName = string.Empty;
 	public static bool SpecialFolderSelected;
 	public static bool SpeechEnabled;

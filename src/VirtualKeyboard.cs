@@ -587,7 +587,7 @@ public sealed class VirtualKeyboard : OptionPanel
 		ElementExtensions.SetPosition(this.Items[i].canvas, ElementExtensions.GetLeft(this.Items[j].canvas) + this.Items[j].GetWidth() + this.Spacing(), ElementExtensions.GetTop(this.Items[j].canvas));
 	}
 
-	private readonly string[] memorizeSounds = BoothScreens.GetFilePaths(BoothScreens.AssetFolder + ThemeManager.GetLocalizedString(20037) + StringResolver.LookupString(1204564239), BoothScreens.SoundFilePattern, SearchOption.TopDirectoryOnly, 0);
+	private readonly string[] memorizeSounds = BoothScreens.GetFilePaths(BoothScreens.resourceFolder + ThemeManager.GetLocalizedString(20037) + StringResolver.LookupString(1204564239), BoothScreens.ImageSearchPattern, SearchOption.TopDirectoryOnly, 0);
 
 	private bool capsEnabled = true;
 

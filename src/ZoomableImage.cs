@@ -70,7 +70,7 @@ public sealed class ZoomableImage : DrawableElement
 				this.CurrentVariant.OnLoaded();
 				return;
 			case 2:
-				this.overlayImage.Source = ImageLoader.LoadImage(BoothScreens.AssetFolder + StringResolver.LookupString(1204601357), 0);
+				this.overlayImage.Source = ImageLoader.LoadImage(BoothScreens.resourceFolder + StringResolver.LookupString(1204601357), 0);
 				this.overlayImage.Stretch = Stretch.Fill;
 				ElementExtensions.Show(this.overlayImage);
 				this.RefreshLayout();
@@ -84,7 +84,7 @@ public sealed class ZoomableImage : DrawableElement
 		this.CurrentVariant.OnClosed();
 		if (BoothScreens.ShowPlaceholder && !BoothScreens.IsRunning)
 		{
-			this.image.Source = ImageLoader.LoadImage(BoothScreens.AssetFolder + StringResolver.LookupString(1204601357), 0);
+			this.image.Source = ImageLoader.LoadImage(BoothScreens.resourceFolder + StringResolver.LookupString(1204601357), 0);
 			this.image.Stretch = Stretch.Fill;
 		}
 		base.Activate();

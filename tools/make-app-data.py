@@ -95,6 +95,8 @@ FILES = {
        for w, h in ((1, 1), (4, 3), (16, 9), (11, 9), (3, 2)) for r in ('', 'r')},
     'Resources/CameraOff.jpg': JPEG,
     'Resources/CameraOff2.jpg': JPEG,
+    # the on-screen keyboard's picture keys (its smiley key: VirtualKeyboard style 7)
+    'Resources/Memory/1.png': png(16, 16),
     # the default screens' pictures (BuildScreen) and the event language buttons
     **{'Graphics/%s.png' % name: png(16, 16) for name in
        ('Flash', 'Wait', 'Mail', 'Printer', 'Mobile', 'Language1', 'Language2', 'Language3', 'Language4')},

@@ -1146,7 +1146,7 @@ namespace Editor
             int pick = BoothScreens.RandomBelow(matches.Count());
             if (Category == StringResolver.LookupString(1204567403) || Category == StringResolver.LookupString(1204576301))
             {
-                if (GetPageIndex() == BoothScreens.PageCount - 1)
+                if (GetPageIndex() == BoothScreens.PhotoCount - 1)
                 {
                     PrepareTrack();
                 }

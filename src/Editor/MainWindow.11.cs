@@ -144,7 +144,7 @@ namespace Editor {
                     MainWindow.AlternatePath = BoothScreens.GetOutputFolder() + this.BuildLogName(ThemeManager.GetLocalizedString(852), 0) + BoothScreens.GetPhotoExtension();
                     this.LogEntry(MainWindow.AlternatePath);
                 } else {
-                    MainWindow.AlternatePath = BoothScreens.DefaultTrackPath;
+                    MainWindow.AlternatePath = BoothScreens.ErrorImagePath;
                 }
                 int dpi = 96;
                 if (BoothScreens.DpiLevel == 1) {

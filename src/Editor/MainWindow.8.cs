@@ -78,11 +78,11 @@ namespace Editor
                                 FaceDetector.DetectAndSaveFile(ArchivePath);
                             }
 
-                            BoothScreens.CopyFile(BoothScreens.FaceOutputFile, LastFile, true);
+                            BoothScreens.CopyFile(BoothScreens.LastPhotoFile, LastFile, true);
 
                             if (BoothScreens.ThumbnailWidth > 0)
                             {
-                                System.IO.File.Copy(BoothScreens.FaceOutputFile, BoothScreens.TempFolder + StringResolver.LookupString(1204580435) + 0 + System.IO.Path.GetExtension(SourcePath), true);
+                                System.IO.File.Copy(BoothScreens.LastPhotoFile, BoothScreens.TempFolder + StringResolver.LookupString(1204580435) + 0 + System.IO.Path.GetExtension(SourcePath), true);
                             }
 
                             WriteThumbnail(LastFile, GetPageIndex());

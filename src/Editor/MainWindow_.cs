@@ -41,7 +41,7 @@ namespace Editor
 					{
 						FaceDetector.InitializeFrame((DisplayTarget)DisplayTarget.Extra, width, height);
 						FaceDetector.DetectAndSaveFile(imagePath);
-						File.Copy(BoothScreens.bnf, DestinationPath, true);
+						File.Copy(BoothScreens.LastPhotoFile, DestinationPath, true);
 						FaceDetector.InitializeFrame((DisplayTarget)DisplayTarget.Extra, DisplayTarget.Extra.SecondaryWidth, DisplayTarget.Extra.SecondaryHeight);
 					}
 					else
