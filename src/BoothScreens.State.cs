@@ -583,7 +583,6 @@ public static partial class BoothScreens
 	public static double AnswerSeconds;
 	public static bool AppendUserFields;
 	public static string AppFolder = string.Empty;
-	public static bool AssetTimersEnabled;
 	public static bool AttachAlternateMail;
 	public static bool AttachAlternateUpload;
 	public static bool AttachExtraMail;

@@ -51,14 +51,13 @@ public class DrawableElement : Canvas
 
 	public bool ExcludeOnce;
 
-	public bool HiddenOnLayout;
-
 	public bool IsSelectable = true;
 
 	public bool IsClickable = true;
 
 	public bool IsHotspot;
 
+	// Hidden while its recording screen waits for the recording; UpdateAnimatedItems shows it when the recording starts
 	public bool IsAnimated;
 
 	public bool IsActive;

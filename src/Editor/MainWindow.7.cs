@@ -73,7 +73,7 @@ namespace Editor
             HideOverlay();
             for (i = 0; i < ItemCount; i++)
             {
-                Elements[i].HiddenOnLayout = false;
+                Elements[i].IsAnimated = false;
                 if (BoothScreens.IsEditorMode)
                 {
                     Elements[i].Activate();
@@ -94,7 +94,7 @@ namespace Editor
                         Elements[i].Activate();
                     else if (Elements[i].Visibility == Visibility.Visible)
                     {
-                        Elements[i].HiddenOnLayout = true;
+                        Elements[i].IsAnimated = true;
                         ElementExtensions.Hide(Elements[i]);
                     }
                 }
@@ -224,7 +224,7 @@ namespace Editor
 
             if (!BoothScreens.IsEditorMode) ActionTimer.Start();
             DisplayTarget.Options.ApplyPictureInPictureLayout();
-            var assetTimers = BoothScreens.AssetTimersEnabled;
+            var assetTimers = BoothScreens.SpeechEnabled;
             if (assetTimers && !BoothScreens.IsEditorMode) HideTimer.Start();
         }
 
