@@ -874,7 +874,7 @@ public static partial class BoothScreens
 		nameof(CountDownTimer), nameof(ExtraOptionOne), nameof(ExtraOptionTwo), nameof(ExtraOptionThree), nameof(FontName),
 		nameof(FrameBackColor), nameof(buttonImagePath), nameof(FrameTextColor), nameof(KeepBackground), nameof(LanguageId),
 		nameof(LayoutFile), nameof(LoopNext), nameof(LoopOff), nameof(LoopToStart), nameof(LoopVideo), nameof(UseFixedBackground),
-		nameof(PrintMode), nameof(RoundedFrame), nameof(SavedFontName), nameof(SavedLayoutFile),
+		nameof(OutputMode), nameof(RoundedFrame), nameof(SavedFontName), nameof(SavedLayoutFile),
 		nameof(SavedLoopOff), nameof(SavedRoundedFrame), nameof(SavedTextColor), nameof(SavedTextShadow), nameof(ScreensEnabled),
 		nameof(SequenceEnabled), nameof(SessionStamp), nameof(ShowCountDown), nameof(SmileAfter), nameof(SmileAfterRepeat),
 		nameof(StartColumns), nameof(printTemplatePath), nameof(printHeight), nameof(printWidth), nameof(TextShadow),

@@ -590,7 +590,6 @@ public static partial class BoothScreens
 	public static bool AutoAdvance;
 	public static bool AutoExportPages;
 	public static bool AutoPlay;
-	public static int AutoPrintMode;
 	public static int BackAction;
 	public static List<string> BackgroundFiles = new List<string>();
 	public static string BackgroundImage = string.Empty;
@@ -869,8 +868,6 @@ public static partial class BoothScreens
 	public static bool PrintCountdown;
 	public static int PrintLimit;
 	public static bool PrintLimitEnabled;
-	public static int PrintMode;
-	public static int PrintOption;
 	public static bool PrintPageBreak;
 	public static int PrintQuality;
 	public static int PrintsThisSession;

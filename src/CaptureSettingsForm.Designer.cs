@@ -2500,7 +2500,7 @@ public sealed partial class CaptureSettingsForm : System.Windows.Forms.Form
         outputModeOneBox.Name = "outputModeOneBox";
         outputModeOneBox.TabIndex = 47;
         outputModeOneBox.Tag = "4104";
-        outputModeOneBox.Text = "Second screen output";
+        outputModeOneBox.Text = "Print the photos after each session";
         outputModeOneBox.CheckedChanged += new System.EventHandler(OnLevelTwoOptionChanged);
         outputModeOneBox.CheckedChanged += new System.EventHandler(OnOutputModeChanged);
         flowLayoutPanel12.Controls.Add(outputModeOneBox);

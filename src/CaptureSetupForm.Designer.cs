@@ -820,11 +820,11 @@ public sealed class CaptureSetupForm : Form
     BoothScreens.LoopVideo = !chkThemeError1.Checked;
     if (rbStartPrinterYes.Checked)
     {
-      BoothScreens.PrintMode = 1;
+      BoothScreens.OutputMode = 1;
     }
     else
     {
-      BoothScreens.PrintMode = 0;
+      BoothScreens.OutputMode = 0;
     }
     BoothScreens.StartColumns = this.startColumnWidth;
     BoothScreens.BuildScreen(true);
@@ -834,7 +834,7 @@ public sealed class CaptureSetupForm : Form
     BoothScreens.SaveEvent();
 
     string str1 = ThemeManager.GetLocalizedString(383) + "\r\n";
-    if (BoothScreens.PrintMode == 1)
+    if (BoothScreens.OutputMode == 1)
       str1 += ThemeManager.GetLocalizedString(384);
     else
       str1 += ThemeManager.GetLocalizedString(385);

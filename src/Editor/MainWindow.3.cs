@@ -958,7 +958,7 @@ namespace Editor {
                 } else if (HoveredItem == MediaKind.Skip) {
                     if (!IsLocked2 && CurrentKind == MediaKind.Photo && BoothScreens.PhoneOption == 1) {
                         DefaultMessage = StringResolver.LookupString(1204578252);
-                    } else if (!IsLocked2 && CurrentKind == MediaKind.Photo && BoothScreens.PrintOption == 1) {
+                    } else if (!IsLocked2 && CurrentKind == MediaKind.Photo && BoothScreens.OutputMode == 1) {
                         DefaultMessage = StringResolver.LookupString(1204576374);
                     } else if (!CheckLimits()) {
                         DefaultMessage = ResolveStatus();
@@ -972,7 +972,7 @@ namespace Editor {
                 }
                 if (!IsLocked2 && CurrentKind == MediaKind.Photo && BoothScreens.PhoneOption == 1) {
                     DefaultMessage = StringResolver.LookupString(1204578252);
-                } else if (!IsLocked2 && CurrentKind == MediaKind.Photo && BoothScreens.PrintOption == 1) {
+                } else if (!IsLocked2 && CurrentKind == MediaKind.Photo && BoothScreens.OutputMode == 1) {
                     DefaultMessage = StringResolver.LookupString(1204576374);
                 } else if (!CheckLimits()) {
                     DefaultMessage = ResolveStatus();
@@ -981,7 +981,7 @@ namespace Editor {
                 if (HoveredItem == MediaKind.OK || HoveredItem == MediaKind.Next || HoveredItem == MediaKind.SendToPhone) {
                     DefaultMessage = StringResolver.LookupString(1204578271);
                 } else if (HoveredItem == MediaKind.Skip) {
-                    if (!IsLocked2 && CurrentKind == MediaKind.Photo && BoothScreens.PrintOption == 1) {
+                    if (!IsLocked2 && CurrentKind == MediaKind.Photo && BoothScreens.OutputMode == 1) {
                         DefaultMessage = StringResolver.LookupString(1204576374);
                     } else if (!CheckLimits()) {
                         DefaultMessage = ResolveStatus();
@@ -993,7 +993,7 @@ namespace Editor {
                     IsLookupPending = false;
                     return;
                 }
-                if (!IsLocked2 && CurrentKind == MediaKind.Photo && BoothScreens.PrintOption == 1) {
+                if (!IsLocked2 && CurrentKind == MediaKind.Photo && BoothScreens.OutputMode == 1) {
                     DefaultMessage = StringResolver.LookupString(1204576374);
                 } else if (!CheckLimits()) {
                     DefaultMessage = ResolveStatus();

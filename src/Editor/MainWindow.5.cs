@@ -491,13 +491,13 @@ namespace Editor
                         NavigateTo(StringResolver.LookupString(1204578252));
                         return;
                     }
-                    printAfterCapture = CurrentKind == MediaKind.Photo && BoothScreens.AutoPrintMode == 1;
+                    printAfterCapture = CurrentKind == MediaKind.Photo && BoothScreens.OutputMode == 1;
                 }
             }
             else if (Category == StringResolver.LookupString(1204578271) && CanRetake)
             {
                 CanRetake = false;
-                printAfterCapture = CurrentKind == MediaKind.Photo && BoothScreens.AutoPrintMode == 1;
+                printAfterCapture = CurrentKind == MediaKind.Photo && BoothScreens.OutputMode == 1;
             }
             if (printAfterCapture)
             {

@@ -1008,7 +1008,7 @@ namespace Editor
 
         private bool CanRunEdits()
         {
-            if (BoothScreens.PrintMode == 1 || BoothScreens.PrintAuto || BoothScreens.ShareMode == 1 || BoothScreens.ShareAuto)
+            if (BoothScreens.OutputMode == 1 || BoothScreens.PrintAuto || BoothScreens.ShareMode == 1 || BoothScreens.ShareAuto)
             {
                 return false;
             }
