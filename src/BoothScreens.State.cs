@@ -637,12 +637,6 @@ public static partial class BoothScreens
 	public static string bxw = string.Empty;
 	public static string bxx = string.Empty;
 	public static int byr;
-	public static System.Windows.Media.Color bzh
-	{
-		get { return WpfState.bzh; }
-		set { WpfState.bzh = value; }
-	}
-	public static string bzj = string.Empty;
 	public static bool bzl;
 	public static string[] CaptureFiles = new string[5];
 	public static int CardCount;
@@ -1265,7 +1259,6 @@ public static partial class BoothScreens
 		internal static DisplayTarget displayTarget;
 		internal static List<System.Windows.Media.FontFamily> installedFonts = new List<System.Windows.Media.FontFamily>();
 		internal static System.Windows.Media.Color ButtonColor = System.Windows.Media.Colors.White;
-		internal static System.Windows.Media.Color bzh = System.Windows.Media.Colors.White;
 		internal static System.Windows.Media.Color FixedBackgroundColor = System.Windows.Media.Colors.Black;
 		internal static System.Windows.Media.Color ForegroundColor = System.Windows.Media.Colors.White;
 		internal static VirtualKeyboard Keyboard;

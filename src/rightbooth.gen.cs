@@ -25,6 +25,7 @@ public static partial class BoothScreens {
             } else {
                 displayTarget = DisplayTarget.Extra;
             }
+            ApplyTheme();
         } else {
             displayTarget = DisplayTarget.Current;
             titleText = GetText(134);

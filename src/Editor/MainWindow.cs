@@ -775,7 +775,7 @@ namespace Editor
                 BoothScreens.IsDialogOpen = true;
                 ItemEntry entry = (ItemEntry)this.CreateElement(LayoutMode.List, false);
                 entry.SetFontSize((double)BoothScreens.GetScaledIconSize());
-                entry.SetForeColor(BoothScreens.bzh);
+                entry.SetForeColor(BoothScreens.nTextColor);
                 entry.SetPlacement((Diagram.GetWidth() - 300) / 2, (Diagram.GetHeight() - 225) / 2, 300, 225, 1, 0);
                 entry.SetPadding(4);
                 if (Category == StringResolver.LookupString(1204576325))

@@ -753,7 +753,7 @@ namespace Editor
 				element.SetShadowDistance(5.0);
 				element.SetShadowBlur(10.0);
 				element.SetShadowDepth(0);
-				element.SetShadowColor(BoothScreens.bzh);
+				element.SetShadowColor(BoothScreens.nTextColor);
 			}
 			else
 			{
@@ -784,7 +784,7 @@ namespace Editor
 			{
 				clock.SetPlacement(left, top, width, height, 1.0, 0.0);
 				clock.CommandCode = command;
-				clock.SetForeColor(BoothScreens.bzh);
+				clock.SetForeColor(BoothScreens.nTextColor);
 				ElementExtensions.DimAndDisable(CloseButton);
 				ElementExtensions.DimAndDisable(ConfirmButton3);
 			}
@@ -812,9 +812,9 @@ namespace Editor
 				arrow.CommandCode = command;
 				arrow.SetPlacement(left, top, width, height, 1.0, 0.0);
 				arrow.__n7f8079d0be91c11296a419de(style);
-				arrow.SetFontFamily(BoothScreens.bzj);
+				arrow.SetFontFamily(BoothScreens.FontName);
 				arrow.SetFontSize(size);
-				arrow.SetForeColor(BoothScreens.bzh);
+				arrow.SetForeColor(BoothScreens.nTextColor);
 				if (BoothScreens.bzl)
 				{
 					arrow.SetGlowOpacity(45.0);
@@ -872,10 +872,10 @@ namespace Editor
 				button.TextIndex = index;
 				button.UsesSecondarySet = enabled;
 				button.SetPlacement(left, top, width, height, 1.0, 0.0);
-				button.SetFontFamily(BoothScreens.bzj);
+				button.SetFontFamily(BoothScreens.FontName);
 				button.SetFontSize((fontSize != 0.0) ? fontSize : ((double)BoothScreens.brl));
 				button.SetTextAlignment(alignment);
-				button.SetForeColor(BoothScreens.bzh);
+				button.SetForeColor(BoothScreens.nTextColor);
 				if (index < 0)
 				{
 					button.SetText(caption);
@@ -941,9 +941,9 @@ namespace Editor
 		{
 			CaptionItem caption = (CaptionItem)CreateElement((LayoutMode)17, false);
 			caption.ResetLayout();
-			caption.SetFontFamily(BoothScreens.bzj);
+			caption.SetFontFamily(BoothScreens.FontName);
 			Color color;
-			caption.SetSelectionColor(color = BoothScreens.bzh);
+			caption.SetSelectionColor(color = BoothScreens.nTextColor);
 			caption.SetForeColor(color);
 			caption.SetShadowBlur(10.0);
 			caption.SetPlacement(left, top, width, height, 1.0, 0.0);

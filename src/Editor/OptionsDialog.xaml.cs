@@ -250,7 +250,7 @@ namespace Editor
         void DrawCell(DrawingContext dc, double left, double top, double width, double height, int number) {
             dc.DrawImage(sampleImage, new Rect(left, top, width, height));
             FormattedText formattedText = new FormattedText(number.ToString(), CultureInfo.CurrentUICulture, ImageLoader.GetFlowDirection(),
-                new Typeface(new FontFamily(BoothScreens.bzj), FontStyles.Normal, FontWeights.Normal, FontStretches.Normal), 120, new SolidColorBrush(Colors.Black));
+                new Typeface(new FontFamily(BoothScreens.FontName), FontStyles.Normal, FontWeights.Normal, FontStretches.Normal), 120, new SolidColorBrush(Colors.Black));
             dc.DrawRectangle(new SolidColorBrush(Colors.Yellow), null, new Rect(left + width / 2 - formattedText.Width / 2, top + height / 2 - formattedText.Height / 2, formattedText.Width, formattedText.Height));
             dc.DrawText(formattedText, new Point(left + width / 2 - formattedText.Width / 2, top + height / 2 - formattedText.Height / 2));
         }
