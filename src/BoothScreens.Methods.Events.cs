@@ -23,7 +23,7 @@ public static partial class BoothScreens
 		ErrorImagePath = TempFolder + "PrintLayout.jpg";
 		SessionFile1 = TempFolder + "Session1.tmp";
 		SessionFile2 = TempFolder + "Session2.tmp";
-		QuestionFile = TempFolder + "Question.tmp";
+		QuestionFile = TempFolder + "Question.rtf";
 		MessageFile = TempFolder + "Message.tmp";
 		CacheFolder = EnsureTrailingSlash(DataFolder + "Cache");
 		ScaledFolder = EnsureTrailingSlash(DataFolder + "Scaled");

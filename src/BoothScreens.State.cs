@@ -640,7 +640,6 @@ public static partial class BoothScreens
 	public static bool bzl;
 	public static string[] CaptureFiles = new string[5];
 	public static int CardCount;
-	public static string CardFile = string.Empty;
 	public static int ClipOnLayout;
 	public static int ClipOnQuestion;
 	public static string CommandFile = string.Empty;

@@ -812,7 +812,8 @@ namespace Editor {
                     BoothScreens.CardCount++;
 
                     LogEntry(filename + StringResolver.LookupString(1204580688));
-                    System.IO.File.Copy(BoothScreens.CardFile, BoothScreens.GetOutputFolder() + filename + StringResolver.LookupString(1204580688), true);
+                    ActiveText.LoadFile(BoothScreens.QuestionFile);
+                    System.IO.File.Copy(BoothScreens.QuestionFile, BoothScreens.GetOutputFolder() + filename + StringResolver.LookupString(1204580688), true);
                     CurrentPage++;
                 }
                 if (BoothScreens.AudioSharingEnabled) {

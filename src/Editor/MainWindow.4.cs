@@ -224,6 +224,7 @@ namespace Editor
                     }
                     else if ((int)state.Item == 203)
                     {
+                        ActiveText = textItem;
                         textItem.aew(BoothScreens.bms);
 
                     }
