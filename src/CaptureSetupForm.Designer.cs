@@ -1178,6 +1178,8 @@ public sealed class CaptureSetupForm : Form
 
   private void OnDefaultCameraChanged(object sender, EventArgs e)
   {
+    if (rbCameraDefault.Checked)
+      BoothScreens.CameraType = 0;
     UpdateCameraMode();
   }
 
@@ -1185,7 +1187,8 @@ public sealed class CaptureSetupForm : Form
   {
     if (!CheckFeature(rbCameraDigiCamControl, rbCameraDefault, 3))
       return;
-    BoothScreens.CameraType = 1;
+    if (rbCameraDigiCamControl.Checked)
+      BoothScreens.CameraType = 1;
     UpdateCameraMode();
   }
 
@@ -1193,7 +1196,8 @@ public sealed class CaptureSetupForm : Form
   {
     if (!CheckFeature(rbCameraWinVideo, rbCameraDefault, 3))
       return;
-    BoothScreens.CameraType = 2;
+    if (rbCameraWinVideo.Checked)
+      BoothScreens.CameraType = 2;
     UpdateCameraMode();
   }
 
