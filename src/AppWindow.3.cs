@@ -503,6 +503,10 @@ public sealed partial class AppWindow : Form
         BoothScreens.SoundtrackFile = this.huh.Text;
         BoothScreens.SegmentSettings = this.huq.Text;
         BoothScreens.OutputFolder = this.pathTextBox.Text;
+        if (BoothScreens.OutputFolder != string.Empty)
+        {
+            BoothScreens.ReloadOutputFolder(true);
+        }
         BoothScreens.bkf = this.Width;
     }
 }

@@ -583,17 +583,17 @@ public static partial class BoothScreens
 
     public static void UpdateSameDriveFlag()
     {
-        if (bqq == OutputDrive)
+        if (DefaultFolder == OutputDrive)
         {
             byv = true;
             return;
         }
         if (OutputDrive == null || OutputDrive == string.Empty)
         {
-            OutputDrive = bqq;
+            OutputDrive = DefaultFolder;
         }
 
-        DirectoryInfo DesktopDriveInfo = new DirectoryInfo(bqq);
+        DirectoryInfo DesktopDriveInfo = new DirectoryInfo(DefaultFolder);
         DirectoryInfo GalleryDriveInfo = new DirectoryInfo(OutputDrive);
         if (DesktopDriveInfo.Root.ToString() == GalleryDriveInfo.Root.ToString())
         {

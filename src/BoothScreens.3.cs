@@ -743,6 +743,8 @@ public static partial class BoothScreens
                             LogEvents = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204587299))
                             prefBackground = sArray[1];
+                        else if (sArray[0] == "OutputFolder")
+                            SetBaseFolder(sArray[1]);
                         else if (sArray[0] == StringResolver.LookupString(1204587314))
                             prefCrop = checkBool;
                         else if (sArray[0] == StringResolver.LookupString(1204587277))

@@ -37,6 +37,8 @@ public static partial class BoothScreens
 		MediaFolder = EnsureTrailingSlash(EventsFolder + "Media");
 		ItemsFolder = EnsureTrailingSlash(EventsFolder + "Items");
 		OutputRoot = EnsureTrailingSlash(EventsFolder + "Templates");
+		DefaultFolder = EnsureTrailingSlash(EventsFolder + "Output");
+		SetBaseFolder(DefaultFolder);
 		resourceFolder = EnsureTrailingSlash(AppFolder + "Resources");
 		imageFolder = EnsureTrailingSlash(AppFolder + "Graphics");
 		TemplatesFolder = EnsureTrailingSlash(AppFolder + "Templates");
@@ -606,6 +608,10 @@ public static partial class BoothScreens
 			{
 				WriteLog(6, 1, lines[i] + " " + ex.Message);
 			}
+		}
+		if (OutputFolder != string.Empty)
+		{
+			ReloadOutputFolder(true);
 		}
 		try
 		{

@@ -430,7 +430,6 @@ public static partial class BoothScreens
 	public static bool backgroundIsAbsolute;
 	public static string backgroundPath = string.Empty;
 	public static string bic = string.Empty;
-	public static string bqq = string.Empty;
 	public static string busyText = string.Empty;
 	public static string buttonImagePath = string.Empty;
 	public static double buttonOffset;

@@ -23,6 +23,25 @@ public class BoothScreensTests
     }
 
     [Fact]
+    public void PhotosGoToTheDefaultOutputFolderUntilAnEventNamesItsOwn()
+    {
+        BoothScreens.InitializeStoragePaths();
+        BoothScreens.InitializeFolders();
+        Assert.True(Directory.Exists(BoothScreens.GetOutputFolder()));
+        string folder = Path.Combine(Path.GetTempPath(), "rb-output-" + System.Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+        BoothScreens.EventFile = folder + "Party.rbe";
+        BoothScreens.OutputFolder = folder + "Photos" + Path.DirectorySeparatorChar;
+        BoothScreens.SaveEvent();
+        BoothScreens.OutputFolder = string.Empty;
+        BoothScreens.InitializeFolders();
+        BoothScreens.LoadEvent(folder + "Party.rbe");
+        Assert.Equal(folder + "Photos" + Path.DirectorySeparatorChar, BoothScreens.GetOutputFolder());
+        BoothScreens.OutputFolder = string.Empty;
+        BoothScreens.SetBaseFolder(BoothScreens.DefaultFolder);
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
     public void FitSizeKeepsTheAspectInsideTheBox()
     {
         int width, height;

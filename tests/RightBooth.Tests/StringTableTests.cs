@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 // The string table: every id the sources ask for resolves, and each preferences key that WriteReport writes
-// ("Key=") is one that LoadSettings reads back ("Key"), but for the three that WriteReport only records.
+// ("Key=") is one that LoadSettings reads back ("Key"), but for the two that WriteReport only records.
 public class StringTableTests
 {
     private static readonly Regex Lookup = new Regex(@"StringResolver\s*\.\s*LookupString\s*\(\s*(\d+)\s*\)");
@@ -35,12 +35,13 @@ public class StringTableTests
     [Fact]
     public void EveryWrittenPreferenceIsReadBack()
     {
-        string[] read = Lookup.Matches(File.ReadAllText(Source("BoothScreens.3.cs"))).Cast<Match>().Select(m => StringResolver.LookupString(int.Parse(m.Groups[1].Value))).ToArray();
+        string loader = File.ReadAllText(Source("BoothScreens.3.cs"));
+        string[] read = Lookup.Matches(loader).Cast<Match>().Select(m => StringResolver.LookupString(int.Parse(m.Groups[1].Value))).Concat(Regex.Matches(loader, "== \"(\\w+)\"").Cast<Match>().Select(m => m.Groups[1].Value)).ToArray();
         Regex writer = new Regex(@"AppendLine\(\s*StringResolver\.LookupString\((\d+)\)");
         foreach (Match match in writer.Matches(File.ReadAllText(Source("BoothScreens.4.cs"))))
         {
             string key = StringResolver.LookupString(int.Parse(match.Groups[1].Value));
-            if (key.EndsWith("=") && key != "OutputFolder=" && key != "UseSettingsFile=" && key != "SettingsFolder=")
+            if (key.EndsWith("=") && key != "UseSettingsFile=" && key != "SettingsFolder=")
             {
                 Assert.Contains(key.Substring(0, key.Length - 1), read);
             }
