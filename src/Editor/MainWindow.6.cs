@@ -33,6 +33,7 @@ namespace Editor
             }
             else
             {
+                BoothScreens.StartFile = BoothScreens.OriginalEventFile = BoothScreens.EventFile;
                 Topmost = BoothScreens.AlwaysOnTop;
                 hasPendingFailure = true;
                 ShowEditPanels();
