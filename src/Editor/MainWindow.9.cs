@@ -371,6 +371,10 @@ namespace Editor
             {
                 File.WriteAllText(text, contents);
                 state.Archive.AddFile(text, StringResolver.LookupString(1204564239));
+                if (!File.Exists(BoothScreens.preferencesFile))
+                {
+                    BoothScreens.WriteReport();
+                }
                 state.Archive.AddFile(BoothScreens.preferencesFile, StringResolver.LookupString(1204564239));
                 state.Archive.Save(BoothScreens.PackagePath);
                 string contents2 = ThemeManager.GetLocalizedString(77) + BoothScreens.PackagePath + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(87) + StringResolver.LookupString(1204576752);
