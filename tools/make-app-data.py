@@ -57,25 +57,22 @@ INDEX = '''<!DOCTYPE html>
 <html><head><meta charset="utf-8"><title>Photo gallery</title>
 <style>body{font-family:sans-serif;margin:20px}a{color:inherit}img,video{width:320px;margin:6px;vertical-align:top}</style>
 </head><body><div id="gallery"></div>
+<script src="gallery.js"></script>
 <script>
-fetch('Settings.ini').then(r => r.text()).then(t => {
-  const s = t.split(/\\r?\\n/);
-  if (s[0] === 'True') document.body.style.background = 'rgb(' + s[1] + ')'; else if (s[3]) document.body.style.background = 'url("' + s[3] + '")';
-  document.body.style.color = 'rgb(' + s[2] + ')';
-}).catch(() => {});
-fetch('./').then(r => r.text()).then(t => {
-  const names = [...new Set([...t.matchAll(/href="([^"?\\/]+\\.(jpg|png|gif|mp4|mov))"/gi)].map(m => decodeURIComponent(m[1])))];
-  const gallery = document.getElementById('gallery');
-  for (const name of names.filter(n => !/_thumb\\.jpg$/i.test(n) && !/^background\\./i.test(n))) {
-    const item = document.createElement(/\\.(mp4|mov)$/i.test(name) ? 'video' : 'img');
-    item.src = name;
-    item.controls = true;
-    const link = document.createElement('a');
-    link.href = name;
-    link.appendChild(item);
-    gallery.appendChild(link);
-  }
-}).catch(() => { document.getElementById('gallery').textContent = 'Open this page from a web server that lists the folder.'; });
+// gallery.js (written by the export): settings, the lines of Settings.ini; files, the exported photos and videos
+const s = settings.split('\\n');
+if (s[0] === 'True') document.body.style.background = 'rgb(' + s[1] + ')'; else if (s[3]) document.body.style.background = 'url("' + s[3] + '")';
+document.body.style.color = 'rgb(' + s[2] + ')';
+const gallery = document.getElementById('gallery');
+for (const name of files) {
+  const item = document.createElement(/\\.(mp4|mov)$/i.test(name) ? 'video' : 'img');
+  item.src = encodeURIComponent(name);
+  item.controls = true;
+  const link = document.createElement('a');
+  link.href = item.src;
+  link.appendChild(item);
+  gallery.appendChild(link);
+}
 </script></body></html>
 '''
 

@@ -194,6 +194,8 @@ namespace Editor
                         Path.GetFileName(backgroundCopy)
                     };
                     File.WriteAllText(settingsPath, string.Concat(parts));
+                    // browsers read no files from disk: the page (index.html) gets the settings and the file list as a script
+                    File.WriteAllText(this.targetFolder + "gallery.js", "var settings = \"" + string.Concat(parts).Replace(StringResolver.LookupString(1204576752), "\\n") + "\";\r\nvar files = [" + string.Join(", ", this.files.Select(file => "\"" + Path.GetFileName(file) + "\"")) + "];\r\n");
                     this.Cursor = Cursors.Arrow;
                     this.CancelButton.Content = ThemeManager.GetLocalizedString(19);
                     this.StatusLabel.Content = ThemeManager.GetLocalizedString(1361);
