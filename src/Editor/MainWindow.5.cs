@@ -817,7 +817,7 @@ namespace Editor
         {
             if (Convert.ToInt32(((MenuItem)sender).Tag) == 0)
             {
-                string s = BoothScreens.BrowseForFile(BoothScreens.ImportFolder, ThemeManager.GetLocalizedString(920), StringResolver.LookupString(1204580457));
+                string s = BoothScreens.ShowSaveFileDialog(BoothScreens.ImportFolder, string.Empty, StringResolver.LookupString(1204580457));
                 if (s != string.Empty)
                 {
                     int requiresScaling = 0;
