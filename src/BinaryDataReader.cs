@@ -102,7 +102,7 @@ internal sealed class BinaryDataReader : IDisposable
 		}
 		long position = stream.GetPosition();
 		int result = ReadChar();
-		stream.SetLength2(position);
+		stream.Seek2(position - stream.GetPosition(), 1);
 		return result;
 	}
 
