@@ -700,7 +700,7 @@ public static partial class BoothScreens
                         message = GetWarningText(1);
                     }
                     else
-                        GetWarningText(2);
+                        message = GetWarningText(2);
                 }
         }
 
@@ -1032,15 +1032,15 @@ public static partial class BoothScreens
             }
         }
 
-        SettingsFolder = DataFolder + StringResolver.LookupString(1204568577);
-        CreateFolder(SettingsFolder);
-
         if (createCustomData)
         {
             DataFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + StringResolver.LookupString(1204564239) + AppFolderName + StringResolver.LookupString(1204564239);
             legacyFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + StringResolver.LookupString(1204564239) + AppFolderName + StringResolver.LookupString(1204564239);
             CreateFolder(DataFolder);
         }
+
+        SettingsFolder = DataFolder + StringResolver.LookupString(1204568577);
+        CreateFolder(SettingsFolder);
 
         if (!IsFolderWritable(DataFolder, false))
         {
