@@ -514,7 +514,7 @@ public static partial class BoothScreens
                         {
                             PicturesToPrint = checkInt;
                             if (PicturesToPrint == 51)
-                                ConvertOption2 = 50;
+                                PicturesToPrint = 50;
                         }
                         else if (sArray[0] == StringResolver.LookupString(1204597599))
                             ConvertResize = checkBool;
