@@ -907,7 +907,7 @@ public static partial class BoothScreens
         }
         if (crop)
         {
-            bitmap = CropBitmap(bitmap, (maxWidth - cropWidth) / 2, (maxHeight - cropHeight) / 2, cropWidth, cropHeight);
+            bitmap = CropBitmap(bitmap, (bitmap.Width - cropWidth) / 2, (bitmap.Height - cropHeight) / 2, cropWidth, cropHeight);
         }
         if (rotation != 0)
         {
