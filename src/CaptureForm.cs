@@ -880,8 +880,11 @@ public sealed class CaptureForm : Form
         {
             return;
         }
+        captureTimer.Stop();
         Dialogs2.ShowMessage(CaptureSettings.Caption, false, false, false);
         BoothScreens.CaptureInProgress = false;
+        suspendFrames = false;
+        SetControlsEnabled(!outputErrorLabel.Visible);
     }
 
     private void ReadyTimer_Tick(object sender, EventArgs e)
@@ -1637,7 +1640,7 @@ public sealed class CaptureForm : Form
         cameraThreeRadio.Tag = "QzI...";
         cameraThreeRadio.Text = "Display Camera 3 and output picture";
         cameraThreeRadio.UseVisualStyleBackColor = false;
-        cameraThreeRadio.Visible = false;
+        cameraThreeRadio.Visible = true;
         cameraThreeRadio.CheckedChanged += CameraThreeRadio_CheckedChanged;
         cameraThreeRadio.Click += CameraRadio_Click;
         cameraFourRadio.AutoSize = true;
