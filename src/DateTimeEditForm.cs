@@ -21,6 +21,7 @@ public sealed class DateTimeEditForm : Form
     private bool shownDst;
     private readonly IntPtr cameraRef = IntPtr.Zero;
     private NativeApi.ItemList timeZoneList;
+    private readonly List<uint> shownZones = new List<uint>();
     private IContainer components;
     protected Dictionary<uint, string> ZoneNames = new Dictionary<uint, string>();
     private Label labelDateTime;
@@ -96,9 +97,10 @@ public sealed class DateTimeEditForm : Form
                 if (!tValue.Equals(StringResolver.LookupString(1204566456)))
                 {
                     this.comboTimeZone.Items.Add(tValue);
+                    this.shownZones.Add((uint) this.timeZoneList.Values[i]);
                     if ((long) this.timeZone == this.timeZoneList.Values[i])
                     {
-                        this.comboTimeZone.SelectedIndex = i;
+                        this.comboTimeZone.SelectedIndex = this.comboTimeZone.Items.Count - 1;
                         this.timeZone = (uint) this.timeZoneList.Values[i];
                         this.shownTimeZone = this.timeZone;
                     }
@@ -133,7 +135,7 @@ public sealed class DateTimeEditForm : Form
     private void OnOkClick(object sender, EventArgs e)
     {
         int index = this.comboTimeZone.SelectedIndex;
-        uint tz = (uint) this.timeZoneList.Values[index];
+        uint tz = index >= 0 ? this.shownZones[index] : this.timeZone;
         if (this.timeZone != tz)
         {
             NativeApi.SetPropertyData(this.cameraRef, PropTimeZone, 0, 4, tz);
@@ -198,7 +200,7 @@ public sealed class DateTimeEditForm : Form
     private void OnTimeZoneCommitted(object sender, EventArgs e)
     {
         int index = this.comboTimeZone.SelectedIndex;
-        uint tz = (uint) this.timeZoneList.Values[index];
+        uint tz = this.shownZones[index];
         
         if (this.shownTimeZone != tz)
         {
