@@ -70,6 +70,7 @@ namespace Editor
             this.AccentSwatch.lfm = Colors.White;
             this.VideoPlayer.LoadedBehavior = MediaState.Manual;
             this.VideoPlayer.MediaOpened += this.VideoPlayer_MediaOpened;
+            this.VideoPlayer.MediaFailed += (s, a) => this.videoDone = true;
             ElementExtensions.SetBounds(this.PreviewImage, ElementExtensions.GetLeft(this.VideoPlayer), ElementExtensions.GetTop(this.VideoPlayer), this.VideoPlayer.Width, this.VideoPlayer.Height);
             this.PreviewImage.Source = ImageLoader.LoadImage(BoothScreens.AppFolder + StringResolver.LookupString(1204613999));
             this.videoTimer.Tick += this.VideoTimer_Tick;
@@ -135,7 +136,7 @@ namespace Editor
                         {
                             System.Windows.Forms.Application.DoEvents();
                         }
-                        while (!this.videoDone);
+                        while (!this.videoDone && !this.cancelRequested);
                     }
                     if (File.Exists(this.previewPath))
                     {
@@ -166,7 +167,7 @@ namespace Editor
                 {
                     File.Copy(BoothScreens.AppFolder + this.indexFileName, this.targetFolder + this.indexFileName, true);
                     string backgroundCopy = string.Empty;
-                    if (this.ImageRadio.IsChecked.Value)
+                    if (this.ImageRadio.IsChecked.Value && !string.IsNullOrEmpty(this.backgroundImagePath))
                     {
                         backgroundCopy = this.targetFolder + StringResolver.LookupString(1204613965) + Path.GetExtension(this.backgroundImagePath);
                         File.Copy(this.backgroundImagePath, backgroundCopy, true);
