@@ -339,6 +339,7 @@ namespace Editor
         }
         private void ConfirmButton_Click(object sender, RoutedEventArgs e)
         {
+            SelectedPaths.Clear();
             for (int i = 0; i < ItemChecked.Count; i++)
             {
                 if (ItemChecked[i])
@@ -365,6 +366,10 @@ namespace Editor
         private void Window_Closing(object sender, CancelEventArgs e)
         {
             this.Hide();
+            if (SelectedPaths.Count == 0)
+            {
+                IsAccepted = false;
+            }
 
             loadTimer.Stop();
             loadTimer.Tick -= Timer_Tick;
