@@ -132,9 +132,9 @@ namespace Editor
                             {
                                 File.Delete(CurrentFile);
                             }
+                            CurrentFile = targetPath;
                         }
-                        CurrentFile = targetPath;
-                        OutputFile = targetPath;
+                        OutputFile = CurrentFile;
                         if (!finish)
                         {
                             State = Phase.Editing;
