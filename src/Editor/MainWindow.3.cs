@@ -542,6 +542,7 @@ namespace Editor {
                 nextScreen = FindNextItem(Category);
                 if (nextScreen != string.Empty) {
                     NavigateTo(nextScreen);
+                    IsLookupPending = false;
                     return;
                 }
             }
