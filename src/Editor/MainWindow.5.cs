@@ -857,19 +857,22 @@ namespace Editor
                 NavigateTo(Category);
                 return;
             }
-            else if (i == 100 && DuplicateButton.IsHitTestVisible)
+            else if (i == 100)
             {
-                CutSelection(null, null);
+                if (DuplicateButton.IsHitTestVisible)
+                    CutSelection(null, null);
                 return;
             }
-            else if (i == 101 && DuplicateButton.IsHitTestVisible)
+            else if (i == 101)
             {
-                CopySelection(null, null);
+                if (DuplicateButton.IsHitTestVisible)
+                    CopySelection(null, null);
                 return;
             }
-            else if (i == 102 && PasteSelectionButton.IsHitTestVisible)
+            else if (i == 102)
             {
-                PasteSelection(null, null);
+                if (PasteSelectionButton.IsHitTestVisible)
+                    PasteSelection(null, null);
                 return;
             }
             else if (i > 19)
@@ -877,8 +880,8 @@ namespace Editor
                 string value = string.Empty;
                 if (BoothScreens.ShowInputDialog(ThemeManager.GetLocalizedString((i - 20) * 2 + 921), ThemeManager.GetLocalizedString((i - 20) * 2 + 922), 0, ref value, false, false) == System.Windows.Forms.DialogResult.OK)
                 {
-                    double dx = Board.Selection[0].Left;
-                    double dy = Board.Selection[0].Top;
+                    double dx = i == 20 ? Board.Selection[0].Left : 0;
+                    double dy = i == 20 ? Board.Selection[0].Top : 0;
 
                     SaveProject();
                     if (i == 20)
