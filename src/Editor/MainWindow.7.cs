@@ -262,7 +262,7 @@ namespace Editor
             if (DisplayTarget.Current.Columns == 1) ((JpegBitmapEncoder)bitmapEncoder).QualityLevel = BoothScreens.JpegQuality;
             try
             {
-                using (var fileStream = System.IO.File.OpenWrite(x))
+                using (var fileStream = System.IO.File.Create(x))
                 {
                     bitmapEncoder.Save(fileStream);
                 }
@@ -1183,6 +1183,10 @@ namespace Editor
                             ElementExtensions.DimAndDisable(OutlineButton);
                             ElementExtensions.DimAndDisable(MirrorButton);
                         }
+                    }
+                    else
+                    {
+                        return null;
                     }
 
                     break;
