@@ -323,7 +323,10 @@ namespace Editor
                 }
                 BoothScreens.SaveEvent();
             }
-            BoothScreens.LoadEvent(BoothScreens.EventsFolder + state.Parts[1]);
+            if (state.Parts != null)
+            {
+                BoothScreens.LoadEvent(BoothScreens.EventsFolder + state.Parts[1]);
+            }
             FinishOperation();
         }
 
