@@ -98,7 +98,7 @@ public static class ElementExtensions
         }
 
         enc.Frames.Add(BitmapFrame.Create(bitmap));
-        using (System.IO.FileStream outputStream = System.IO.File.OpenWrite(path))
+        using (System.IO.FileStream outputStream = System.IO.File.Create(path))
         {
             enc.Save(outputStream);
         }

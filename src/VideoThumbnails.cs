@@ -62,7 +62,7 @@ internal static class VideoThumbnails
 		BitmapFrame bitmapFrame = BitmapFrame.Create(renderTargetBitmap).GetCurrentValueAsFrozen() as BitmapFrame;
 		BitmapEncoder encoder = new JpegBitmapEncoder();
 		encoder.Frames.Add(bitmapFrame);
-		using (Stream stream = File.OpenWrite(path + StringResolver.LookupString(1204564247)))
+		using (Stream stream = File.Create(path + StringResolver.LookupString(1204564247)))
 		{
 			encoder.Save(stream);
 		}
