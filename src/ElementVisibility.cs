@@ -7,6 +7,7 @@ public static class ElementVisibility
 
 	public static void Show(this FrameworkElement element)
 	{
+		element.Visibility = Visibility.Visible;
 		if (BoothScreens.KeepOnTop || BoothScreens.Opacity < 1.0)
 		{
 			ElementExtensions.SetZIndex(element, ++BoothScreens.TopZIndex);
