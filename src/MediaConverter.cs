@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using NReco.VideoConverter;
 using System.IO;
@@ -123,7 +124,7 @@ public sealed class MediaConverter
     {
         inputPath = input;
         outputPath = output;
-        convertSettings.CustomInputArgs = StringResolver.LookupString(1204641341) + rate;
+        convertSettings.CustomInputArgs = StringResolver.LookupString(1204641341) + rate.ToString(CultureInfo.InvariantCulture);
         if (width > 0 && height > 0)
         {
             convertSettings.SetVideoFrameSize(width, height);
@@ -134,7 +135,7 @@ public sealed class MediaConverter
     {
         inputPath = input;
         outputPath = output;
-        convertSettings.CustomInputArgs = StringResolver.LookupString(1204641341) + 1 / rate;
+        convertSettings.CustomInputArgs = StringResolver.LookupString(1204641341) + (1 / rate).ToString(CultureInfo.InvariantCulture);
         convertSettings.CustomOutputArgs = StringResolver.LookupString(1204641287)
                                            + (51 - BoothScreens.VideoQuality);
         if (width > 0 && height > 0)
@@ -374,7 +375,7 @@ public sealed class MediaConverter
                 }
 
                 segmentFilters = segmentFilters + StringResolver.LookupString(1204641129) + segmentFrom + StringResolver.LookupString(1204564574) + segmentTo +
-                                 StringResolver.LookupString(1204641141) + speed +
+                                 StringResolver.LookupString(1204641141) + speed.ToString(CultureInfo.InvariantCulture) +
                                  StringResolver.LookupString(1204641092) + segmentCount + StringResolver.LookupString(1204641120) + reverseFilter;
                 segmentCount++;
             }
@@ -451,7 +452,6 @@ public sealed class MediaConverter
             introLabel = AddOverlayInput(BoothScreens.IntroVideoFile, ref state);
         }
 
-        useIntro = false;
         string outroLabel = string.Empty;
         bool useOutro = BoothScreens.UseOutroVideo && File.Exists(BoothScreens.OutroVideoFile);
         if (useOutro)
@@ -556,6 +556,7 @@ public sealed class MediaConverter
         }
 
         inputs = state.inputs.ToArray();
+        IsBusy = true;
         Start(runAsync);
     }
     public void BuildTiledSequence(string input, string output, bool runAsync, bool showProgress, int width, int height, int frameRate, bool crop, int cropX, int cropY, int cropWidth, int cropHeight, int rotation, bool mirror, bool flip, string overlayFile)
