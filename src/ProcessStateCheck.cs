@@ -29,7 +29,7 @@ internal sealed class ProcessStateCheck : CommandAction
         if (error == 129u)
         {
             context.Dispatch(new ErrorReport(ErrorReport.MessageKind.DeviceBusy, IntPtr.Zero));
-            return true;
+            return false;
         }
 
         context.Dispatch(new ErrorReport(ErrorReport.MessageKind.Error, (IntPtr)error));
