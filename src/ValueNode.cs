@@ -91,7 +91,7 @@ internal sealed class ValueNode : ValueWrapper
 
 	public override ValueWrapper Clone()
 	{
-		ValueNode node = new ValueNode(storedValue);
+		ValueNode node = new ValueNode(System.Runtime.CompilerServices.RuntimeHelpers.GetObjectValue(storedValue));
 		node.SetTargetType(GetTargetType());
 		return node;
 	}
