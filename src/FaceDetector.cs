@@ -390,7 +390,10 @@ public static partial class FaceDetector
             FaceRegion.UpdateRegions(regions, faces);
         }
 
-        DrawOverlays(System.Drawing.Graphics.FromHdcInternal(deviceContext), true);
+        using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromHdcInternal(deviceContext))
+        {
+            DrawOverlays(graphics, true);
+        }
     }
 
     public static void DetectAndDrawBitmap(System.Drawing.Graphics graphics, System.Drawing.Bitmap bitmap)

@@ -128,6 +128,7 @@ public sealed class VideoPreviewForm2 : Form
 		{
 			frameGraphics.DrawImage(BoothScreens.OverlayImage, new Rectangle(0, 0, frameInfo.bitmapWidth, frameInfo.bitmapHeight));
 		}
+		frameGraphics.Dispose();
 		isDrawing = false;
 	}
 
@@ -146,8 +147,15 @@ public sealed class VideoPreviewForm2 : Form
 		{
 			QuadMaskRenderer.CreateBitmap(480, 640, DisplayTarget.Current.Order);
 		}
-		Editor.MainWindow.MaskFileName = maskFiles[currentIndex];
-		QuadMaskRenderer.LoadCorners(Editor.MainWindow.MaskFileName);
+		if (currentIndex < 0 || currentIndex >= maskFiles.Length)
+		{
+			currentIndex = 0;
+		}
+		if (maskFiles.Length > 0)
+		{
+			Editor.MainWindow.MaskFileName = maskFiles[currentIndex];
+			QuadMaskRenderer.LoadCorners(Editor.MainWindow.MaskFileName);
+		}
 		BoothScreens.RefreshOverlay(false, true, false, 0, 0);
 		maskCheckBox.Checked = QuadMaskRenderer.maskEnabled;
 		if (maskCheckBox.Checked)
