@@ -261,7 +261,7 @@ public sealed class VideoViewport : DrawableElement
     }
     else
     {
-      FitScale = 1.0;
+      FitScale = num;
     }
     if (BoothScreens.UseViewportSize)
     {
@@ -786,7 +786,7 @@ public sealed class VideoViewport : DrawableElement
     }
     if (x == StringResolver.LookupString(1204613382))
     {
-      ApplyMediaVolume(Convert.ToInt32(y));
+      ApplyMediaVolume(BoothScreens.ParseDouble(y));
       return;
     }
     if (x == StringResolver.LookupString(1204606478))
