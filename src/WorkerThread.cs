@@ -13,7 +13,7 @@ internal sealed class WorkerThread
     internal WorkerThread(string name) {
 
         thread = new Thread(new ParameterizedThreadStart(ThreadMain)) { Name = name, IsBackground = true };
-        thread.Start();
+        thread.Start(queue);
     }
 
     internal int ThreadId()
@@ -23,7 +23,7 @@ internal sealed class WorkerThread
 
     private void ThreadMain(object _)
     {
-        queue.RunLoop();
+        ((DelegateWorkQueue)_).RunLoop();
     }
 
     /// <summary>
