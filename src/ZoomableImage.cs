@@ -133,7 +133,7 @@ public sealed class ZoomableImage : DrawableElement
 	{
 		this.scaleX = 1d;
 		this.scaleY = 1d;
-		if (this.image.Source != null && base.IsFlippedHorizontal())
+		if (this.image.Source != null && this.image.Stretch == Stretch.Uniform)
 		{
 			double x;
 			double y;
@@ -153,6 +153,7 @@ public sealed class ZoomableImage : DrawableElement
 	public override void SetWidth(double x)
 	{
 		base.SetWidth(x);
+		this.FitChild(this.image);
 		this.FitChild(this.overlayImage);
 	}
 
