@@ -18,6 +18,7 @@ public static partial class BoothScreens
 		{
 			stream.CopyTo(copy);
 		}
+		copy.Position = 0;
 		return new Bitmap(copy);
 	}
 

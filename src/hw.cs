@@ -725,6 +725,7 @@ public sealed class MediaPreviewControl : DrawableElement
         System.IO.Stream by = new System.IO.MemoryStream();
         y.Frames.Add(BitmapFrame.Create(x));
         y.Save(by);
+        by.Position = 0;
         CurrentFrame = new System.Drawing.Bitmap(by);
     }
 
