@@ -84,6 +84,7 @@ public static class CaptureEngine {
             MergeGap = BoothScreens.KeyMergeGaps[settingsIndex];
             BorderWidth = BoothScreens.KeyBorderWidths[settingsIndex];
             UseFastPath = BoothScreens.KeyFastPaths[settingsIndex];
+            ApplyDimming(primary ? BoothScreens.PrimaryBackgrounds[target.Index] : BoothScreens.SecondaryBackgrounds[target.Index], target.Order);
             return true;
         }
         return false;
@@ -163,6 +164,11 @@ public static class CaptureEngine {
         }
         photo.UnlockBits(photoData);
         photo.Save(photoPath, System.Drawing.Imaging.ImageFormat.Jpeg);
+        photo.Dispose();
+        keyImage.UnlockBits(keyData);
+        keyImage.Dispose();
+        background.UnlockBits(backgroundData);
+        background.Dispose();
     }
 
     public static unsafe void BlendSourcePixels(System.IntPtr frame, int width, int height) {
@@ -525,7 +531,7 @@ public static class CaptureEngine {
             int rowBytes = width * 3;
             rowOffset = 0;
             pixel = (byte*)(void*)frame;
-            overlay = (byte*)(void*)overlayData.Scan0;
+            overlay = (byte*)(void*)background;
             gapLength = 0;
             gapClosed = false;
             int scanLimit = width - MergeGap - 1;
@@ -634,10 +640,10 @@ public static class CaptureEngine {
                 inKey = false;
                 trailingEdge = false;
                 leadingEdge = false;
-                borderBytes = (BorderWidth * 3);
-                lastByte = borderBytes - 1;
-                secondLastByte = borderBytes - 2;
-                thirdLastByte = borderBytes - 3;
+                borderBytes = (BorderWidth * bytesPerPixel);
+                lastByte = borderBytes - bytesPerPixel + 2;
+                secondLastByte = borderBytes - bytesPerPixel + 1;
+                thirdLastByte = borderBytes - bytesPerPixel;
                 mapIndex = 0;
                 inMask = true;
                 pixelIndex = 0;
@@ -771,7 +777,7 @@ public static class CaptureEngine {
                                         edgePixel = pixel;
                                         edgeOverlay = overlay;
                                     } else if (edgeStep == BorderWidth) {
-                                        for (trailIndex = 0; (trailIndex < (borderBytes - 3)); trailIndex++) {
+                                        for (trailIndex = 0; (trailIndex < (borderBytes - bytesPerPixel)); trailIndex++) {
                                             edgePixel[trailIndex] = edgeOverlay[trailIndex];
                                         }
                                         edgePixel[lastByte] = (byte)(((edgePixel[lastByte] + edgeOverlay[lastByte]) >> 1));
@@ -833,6 +839,7 @@ public static class CaptureEngine {
                                         offset++;
                                         pixel[offset] = overlay[offset];
                                         offset++;
+                                        offset += bytesPerPixel - 3;
                                     }
                                     mergeCol += gapLength;
                                 }
