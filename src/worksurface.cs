@@ -412,7 +412,7 @@ public static partial class ImageAnimator
         else
         {
             MediaConverter converter = new MediaConverter();
-            converter.PrepareWithFrameRate(BoothScreens.TempFolder + StringResolver.LookupString(1204611608), outputPath, (double)((int)(1.0 / ImageAnimator.FrameDelaySeconds)), false, 0, 0);
+            converter.PrepareWithFrameRate(BoothScreens.TempFolder + StringResolver.LookupString(1204611608), outputPath, 1.0 / ImageAnimator.FrameDelaySeconds, false, 0, 0);
         }
         Editor.MainWindow.LastFile = outputPath;
         ImageAnimator.IsBusy = false;
@@ -534,6 +534,9 @@ public static partial class ImageAnimator
             }
         }
         bitmap.Save(targetPath);
+        bitmap.Dispose();
+        imageAttributes.Dispose();
+        image.Dispose();
     }
 
     private sealed partial class AnimationJobArgs
