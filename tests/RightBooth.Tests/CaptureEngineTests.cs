@@ -41,6 +41,68 @@ public class CaptureEngineTests
         Directory.Delete(folder, true);
     }
 
+    // The camera's photo: cut from its own centre to the layout's shape, then keyed against the chosen background
+    // with the gaps in the key (MergeGap) closed from that background
+    [Fact]
+    public void CameraPhotoIsCutFromItsCentreAndItsKeyGapsCloseFromTheBackground()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "rb-photo-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+        Directory.CreateDirectory(folder);
+        BoothScreens.DataFolder = BoothScreens.TempFolder = folder;
+        AdSizingButton extra = DisplayTarget.Extra;
+        try
+        {
+            string photoPath = SaveFilled(folder + "photo.bmp", 100, 80, Color.Blue);
+            using (Bitmap photo = BoothScreens.LoadBitmap(photoPath))
+            {
+                using (Graphics graphics = Graphics.FromImage(photo))
+                {
+                    graphics.FillRectangle(Brushes.Red, 25, 20, 50, 40);
+                }
+                photo.Save(photoPath, ImageFormat.Bmp);
+            }
+            BoothScreens.ResizeAndSaveImage(photoPath, photoPath, 200, 200, true, 50, 40, 0, false, false, ImageFormat.Bmp, 100);
+            using (Bitmap photo = BoothScreens.LoadBitmap(photoPath))
+            {
+                Assert.Equal(new Size(50, 40), photo.Size);
+                Assert.Equal(Color.Red.ToArgb(), photo.GetPixel(0, 0).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), photo.GetPixel(49, 39).ToArgb());
+            }
+
+            int width = 64, height = 48;
+            DisplayTarget.Current = new DisplayTarget(0);
+            DisplayTarget.Extra = new AdSizingButton(1) { SecondaryMaxWidth = width, SecondaryMaxHeight = height };
+            DisplayTarget.Extra.LastKey = SaveFilled(folder + "chosen.bmp", width, height, Color.Yellow);
+            BoothScreens.SecondaryBackgrounds[1] = folder + "DetailSize";
+            Assert.True(CaptureEngine.LoadSource(SaveFilled(folder + "DetailSizetemp.bmp", width, height, Color.FromArgb(0, 200, 0)), 3));
+            BoothScreens.KeyTolerances[3] = 40;
+            BoothScreens.KeyMergeGaps[3] = 2;
+            BoothScreens.KeyDimPercents[3] = BoothScreens.KeyBorderWidths[3] = 0;
+            BoothScreens.KeyFastPaths[3] = false;
+            CaptureEngine.LoadSettings(3);
+            SaveFilled(photoPath, width, height, Color.FromArgb(10, 190, 10));
+            using (Bitmap photo = BoothScreens.LoadBitmap(photoPath))
+            {
+                using (Graphics graphics = Graphics.FromImage(photo))
+                {
+                    graphics.FillRectangle(Brushes.Red, 30, 0, 1, height);
+                }
+                photo.Save(photoPath, ImageFormat.Bmp);
+            }
+            CaptureEngine.RenderToFile(photoPath);
+            using (Bitmap photo = BoothScreens.LoadBitmap(photoPath))
+            {
+                Color gap = photo.GetPixel(30, 24);
+                Assert.True(gap.R > 200 && gap.G > 200 && gap.B < 80, gap.ToString());
+            }
+        }
+        finally
+        {
+            DisplayTarget.Extra = extra;
+            Directory.Delete(folder, true);
+        }
+    }
+
     private static string SaveFilled(string path, int width, int height, Color color)
     {
         using (Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb))
