@@ -1,5 +1,5 @@
 // The kind of a screen element (Editor.MainWindow.CreateElement builds one per kind; page files store the
-// number), followed by the print layouts. The element numbers are fixed by the casts in MainWindow_.cs:
+// number), followed by the print layouts. The element numbers are fixed by the casts in MainWindow.Handles.cs:
 // Image 0, Button 1, Focusable 2, Banner 4, Media 6, Arrow 8, Camera 9, Grid 11, Sprite 12, List 15,
 // Clock 16, Caption 17, Browser 19, PageImage 21, Progress 25.
 public enum LayoutMode

@@ -1,5 +1,5 @@
 // Stand-in for CefSharp (the Chromium browser engine: CefSharp.Core and its native libcef), which can't be had here.
-// Written from its callers (BrowserPanel, PopupLifeSpanHandler, KeyboardHandlerAdapter in main.xaml.cs, BrowserRuntime):
+// Written from its callers (BrowserPanel, PopupLifeSpanHandler, KeyboardHandlerAdapter, BrowserRuntime):
 // the handler interfaces they implement and the types their methods take, the engine's start and the global
 // cookie store.
 // There is no engine behind it: nothing calls the handlers (no popup or key event is ever raised), the cookie store is empty.

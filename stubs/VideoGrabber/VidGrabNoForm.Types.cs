@@ -1,7 +1,7 @@
 // Stand-in for the types of Datastead TVideoGrabber's windowless API (namespace VidGrabNoForm): the enums
 // with the values the code uses, the event delegates and their argument types, and the frame description
 // OnFrameBitmap points to. Written from the callers in src/ (RecordingController in Main.cs,
-// VideoFrameGrabber, MediaPreviewControl in hw.cs, PreviewRecorder).
+// VideoFrameGrabber, MediaPreviewControl, PreviewRecorder).
 using System;
 using System.Runtime.InteropServices;
 

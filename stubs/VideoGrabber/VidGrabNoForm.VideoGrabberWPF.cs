@@ -3,7 +3,7 @@
 // OnFrameBitmap, and as a WPF BitmapSource to OnFrameRefresh), recording through ffmpeg, snapshots,
 // picture-in-picture of another grabber, and the player (a file decoded by ffmpeg).
 // Written from the callers in src/ (RecordingController in Main.cs, VideoFrameGrabber, PreviewRecorder,
-// MediaPreviewControl in hw.cs). Its fields hold no WPF type: only OnFrameRefresh's argument does, and the
+// MediaPreviewControl). Its fields hold no WPF type: only OnFrameRefresh's argument does, and the
 // frame is turned into a BitmapSource in a method of its own, so the class loads where WPF is absent.
 using System;
 using System.Drawing;

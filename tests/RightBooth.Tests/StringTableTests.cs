@@ -35,10 +35,10 @@ public class StringTableTests
     [Fact]
     public void EveryWrittenPreferenceIsReadBack()
     {
-        string loader = File.ReadAllText(Source("BoothScreens.3.cs"));
+        string loader = File.ReadAllText(Source("BoothScreens.LoadSettings.cs"));
         string[] read = Lookup.Matches(loader).Cast<Match>().Select(m => StringResolver.LookupString(int.Parse(m.Groups[1].Value))).Concat(Regex.Matches(loader, "== \"(\\w+)\"").Cast<Match>().Select(m => m.Groups[1].Value)).ToArray();
         Regex writer = new Regex(@"AppendLine\(\s*StringResolver\.LookupString\((\d+)\)");
-        foreach (Match match in writer.Matches(File.ReadAllText(Source("BoothScreens.4.cs"))))
+        foreach (Match match in writer.Matches(File.ReadAllText(Source("BoothScreens.Preferences.cs"))))
         {
             string key = StringResolver.LookupString(int.Parse(match.Groups[1].Value));
             if (key.EndsWith("=") && key != "UseSettingsFile=" && key != "SettingsFolder=")
