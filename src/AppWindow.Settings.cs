@@ -28,12 +28,12 @@ public sealed partial class AppWindow : Form
     // The section list at the left of the screens page follows the window's size
     private void hzm(object sender, EventArgs e)
     {
-        if (this.hfn == null || this.hkm == null)
+        if (this.screensTabPage == null || this.sectionTabControl == null)
         {
             return;
         }
-        this.hkm.Width = Math.Max(100, this.hfn.ClientSize.Width - this.hkm.Left - 4);
-        this.hkm.Height = Math.Max(100, this.hfn.ClientSize.Height - this.hkm.Top - 4);
+        this.sectionTabControl.Width = Math.Max(100, this.screensTabPage.ClientSize.Width - this.sectionTabControl.Left - 4);
+        this.sectionTabControl.Height = Math.Max(100, this.screensTabPage.ClientSize.Height - this.sectionTabControl.Top - 4);
     }
 
     // A click on a section label shows its page
@@ -44,7 +44,7 @@ public sealed partial class AppWindow : Form
         {
             return;
         }
-        this.hkm.SelectedIndex = (int)label.Tag;
+        this.sectionTabControl.SelectedIndex = (int)label.Tag;
         for (int lup = 0; lup < this.rowLabels.Count; lup++)
         {
             this.rowLabels[lup].Font = new System.Drawing.Font(this.rowLabels[lup].Font, this.rowLabels[lup] == label ? System.Drawing.FontStyle.Bold : System.Drawing.FontStyle.Regular);
@@ -200,7 +200,7 @@ public sealed partial class AppWindow : Form
         this.htr.Enabled = this.htp.Checked;
         this.htn.Enabled = this.htl.Checked;
         this.htc.Enabled = this.hta.Checked;
-        this.hmt.Enabled = this.hmy.Checked;
+        this.mostPhotosTextBox.Enabled = this.mostPhotosCheckBox.Checked;
     }
 
     // Report recipients are a level 2 option
@@ -326,30 +326,30 @@ public sealed partial class AppWindow : Form
 
         ImageAnimator.ReservedFlag = this.hor.Checked;
         ImageAnimator.AddReverseFrames = this.hpu.Checked;
-        BoothScreens.VideosEnabled = this.hfv.Checked;
+        BoothScreens.VideosEnabled = this.videosCheckBox.Checked;
         BoothScreens.bya = this.hnw.Checked;
-        BoothScreens.PhotosEnabled = this.hfu.Checked;
+        BoothScreens.PhotosEnabled = this.photosCheckBox.Checked;
         BoothScreens.byh = this.hsj.Checked;
-        BoothScreens.MessagesEnabled = this.hft.Checked;
-        BoothScreens.AudioEnabled = this.hfr.Checked;
-        BoothScreens.GifsEnabled = this.hjw.Checked;
+        BoothScreens.MessagesEnabled = this.votesCheckBox.Checked;
+        BoothScreens.AudioEnabled = this.questionsCheckBox.Checked;
+        BoothScreens.GifsEnabled = this.messagesCheckBox.Checked;
         BoothScreens.byf = this.hnv.Checked;
-        BoothScreens.PhotoCount = ReadNumber(this.hfs, 1, 1000);
-        BoothScreens.TimerSeconds = ReadNumber(this.hgn, 0, 100000);
-        BoothScreens.bxm = ReadNumber(this.hoi, 0, 100000);
-        BoothScreens.byj = ReadNumber(this.hmu, 0, 100000);
-        BoothScreens.PhotoCountLimit = ReadNumber(this.hmt, 0, 100000);
-        BoothScreens.byl = ReadNumber(this.how, 0, 100000);
-        BoothScreens.VideoSharingEnabled = this.hgj.Checked;
-        BoothScreens.PhotoSharingEnabled = this.hgi.Checked;
-        BoothScreens.MessageSharingEnabled = this.hgf.Checked;
-        BoothScreens.AudioSharingEnabled = this.hhj.Checked;
-        BoothScreens.GifSharingEnabled = this.hln.Checked;
-        BoothScreens.bzt = this.hhd.Checked;
-        BoothScreens.bzu = this.hhy.Checked;
-        BoothScreens.bww = this.hfx.Checked;
-        BoothScreens.bwv = this.hhl.Checked;
-        BoothScreens.bjz = this.hfy.Checked;
+        BoothScreens.PhotoCount = ReadNumber(this.sessionPhotosTextBox, 1, 1000);
+        BoothScreens.TimerSeconds = ReadNumber(this.photoSecondsTextBox, 0, 100000);
+        BoothScreens.bxm = ReadNumber(this.videoSecondsTextBox, 0, 100000);
+        BoothScreens.byj = ReadNumber(this.sessionVideosTextBox, 0, 100000);
+        BoothScreens.PhotoCountLimit = ReadNumber(this.mostPhotosTextBox, 0, 100000);
+        BoothScreens.byl = ReadNumber(this.videoLengthTextBox, 0, 100000);
+        BoothScreens.VideoSharingEnabled = this.playVideoCheckBox.Checked;
+        BoothScreens.PhotoSharingEnabled = this.showPhotoCheckBox.Checked;
+        BoothScreens.MessageSharingEnabled = this.keepPhotoCheckBox.Checked;
+        BoothScreens.AudioSharingEnabled = this.showAnswerCheckBox.Checked;
+        BoothScreens.GifSharingEnabled = this.askNameCheckBox.Checked;
+        BoothScreens.bzt = this.showCountCheckBox.Checked;
+        BoothScreens.bzu = this.showTimeLeftCheckBox.Checked;
+        BoothScreens.bww = this.showPhotosAfterCheckBox.Checked;
+        BoothScreens.bwv = this.showVideosAfterCheckBox.Checked;
+        BoothScreens.bjz = this.askBeforeCheckBox.Checked;
         BoothScreens.caf = this.hpw.Checked;
         BoothScreens.cag = this.hpv.Text;
         BoothScreens.FirstListIndex = ReadNumber(this.hnf, 0, 100000);
@@ -424,10 +424,10 @@ public sealed partial class AppWindow : Form
         BoothScreens.VideoPhoneLimit = ReadNumber(this.htr, 1, 100000);
         BoothScreens.PhotoPhoneLimit = ReadNumber(this.htn, 1, 100000);
         BoothScreens.MessageStepLimit = ReadNumber(this.htc, 1, 100000);
-        BoothScreens.bwy = this.hgk.Checked ? 0 : (this.hgl.Checked ? 1 : BoothScreens.bwy);
-        BoothScreens.PhotoCountLimitEnabled = this.hmy.Checked;
-        BoothScreens.bxg = this.hhc.Checked;
-        BoothScreens.bxb = this.hka.Checked;
+        BoothScreens.bwy = this.startAgainRadio.Checked ? 0 : (this.waitRadio.Checked ? 1 : BoothScreens.bwy);
+        BoothScreens.PhotoCountLimitEnabled = this.mostPhotosCheckBox.Checked;
+        BoothScreens.bxg = this.keepFilesCheckBox.Checked;
+        BoothScreens.bxb = this.logSessionsCheckBox.Checked;
         RecordNavigator.ShuffleEnabled = this.hsv.Checked;
         RecordNavigator.ShuffleIndex = ReadNumber(this.hsx, 0, 100000);
         BoothScreens.VideoClipCycle = this.hjr.Checked ? 0 : (this.hjs.Checked ? 1 : (this.hjt.Checked ? 2 : BoothScreens.VideoClipCycle));

@@ -22,14 +22,14 @@ public sealed partial class AppWindow : Form
             this.hqw.BackColor = this.hrb.BackColor = this.hrc.BackColor = this.hrd.BackColor = this.hre.BackColor = System.Drawing.Color.White;
         }
         BoothScreens.LoadLanguage(BoothScreens.LanguageId);
-        this.hfm.TabPages[0].Text = ThemeManager.GetLocalizedString(5000);
-        this.hfm.TabPages[1].Text = ThemeManager.GetLocalizedString(5100);
-        this.hfm.TabPages[2].Text = ThemeManager.GetLocalizedString(5850);
-        this.hfm.TabPages[3].Text = ThemeManager.GetLocalizedString(5900);
-        this.hfm.TabPages[4].Text = ThemeManager.GetLocalizedString(5950);
-        this.hfm.TabPages[5].Text = ThemeManager.GetLocalizedString(6000);
-        this.hfm.TabPages[6].Text = ThemeManager.GetLocalizedString(6250);
-        this.hfm.TabPages[7].Text = ThemeManager.GetLocalizedString(6300);
+        this.mainTabControl.TabPages[0].Text = ThemeManager.GetLocalizedString(5000);
+        this.mainTabControl.TabPages[1].Text = ThemeManager.GetLocalizedString(5100);
+        this.mainTabControl.TabPages[2].Text = ThemeManager.GetLocalizedString(5850);
+        this.mainTabControl.TabPages[3].Text = ThemeManager.GetLocalizedString(5900);
+        this.mainTabControl.TabPages[4].Text = ThemeManager.GetLocalizedString(5950);
+        this.mainTabControl.TabPages[5].Text = ThemeManager.GetLocalizedString(6000);
+        this.mainTabControl.TabPages[6].Text = ThemeManager.GetLocalizedString(6250);
+        this.mainTabControl.TabPages[7].Text = ThemeManager.GetLocalizedString(6300);
         if (Editor.MainWindow.AllowAll)
         {
             this.hqs.Checked = true;
@@ -167,9 +167,9 @@ public sealed partial class AppWindow : Form
         this.sourceComboBox.Items.Add(ThemeManager.GetLocalizedString(6066));
         this.hvl();
         
-        this.hkm.Appearance = TabAppearance.FlatButtons;
-        this.hkm.ItemSize = new Size(0, 1);
-        this.hkm.SizeMode = TabSizeMode.Fixed;
+        this.sectionTabControl.Appearance = TabAppearance.FlatButtons;
+        this.sectionTabControl.ItemSize = new Size(0, 1);
+        this.sectionTabControl.SizeMode = TabSizeMode.Fixed;
         for (int lup = 0; lup < 18; lup++)
         {
             Label label = new Label();
@@ -187,9 +187,9 @@ public sealed partial class AppWindow : Form
                 label.ForeColor = System.Drawing.Color.Black;
             }
             this.Controls.Add(label);
-            label.Parent = this.hfn;
-            label.Location = new System.Drawing.Point(2, this.hkm.Top + (int)(lup * 23 * BoothScreens.bxk));
-            label.Width = this.hkm.Left - 2;
+            label.Parent = this.screensTabPage;
+            label.Location = new System.Drawing.Point(2, this.sectionTabControl.Top + (int)(lup * 23 * BoothScreens.bxk));
+            label.Width = this.sectionTabControl.Left - 2;
             label.Click += this.hvn;
             switch (lup)
             {
@@ -258,7 +258,7 @@ public sealed partial class AppWindow : Form
         if (!BoothScreens.IsLicensedFor(2, false, true))
         {
             this.hmk.ForeColor = this.hmj.ForeColor = this.hnw.ForeColor = this.hsj.ForeColor = this.hnv.ForeColor = this.hod.ForeColor =
-                this.hjw.ForeColor = this.hjy.ForeColor = this.hln.ForeColor = this.hka.ForeColor = this.hix.ForeColor = this.hiz.ForeColor =
+                this.messagesCheckBox.ForeColor = this.hjy.ForeColor = this.askNameCheckBox.ForeColor = this.logSessionsCheckBox.ForeColor = this.hix.ForeColor = this.hiz.ForeColor =
                 this.hiy.ForeColor = this.hjx.ForeColor = this.hhn.ForeColor = this.hkf.ForeColor = this.hkh.ForeColor = this.hqh.ForeColor =
                 this.hqg.ForeColor = this.hjs.ForeColor = this.hjt.ForeColor = this.hjn.ForeColor = this.hjo.ForeColor = this.hlt.ForeColor =
                 this.hlu.ForeColor = this.hlw.ForeColor = this.hlx.ForeColor = this.hjd.ForeColor = this.hmv.ForeColor = this.hjh.ForeColor =
@@ -279,30 +279,30 @@ public sealed partial class AppWindow : Form
         this.hor.Checked = ImageAnimator.ReservedFlag;
         this.hpu.Checked = ImageAnimator.AddReverseFrames;
         this.hvq();
-        this.hfv.Checked = BoothScreens.VideosEnabled;
+        this.videosCheckBox.Checked = BoothScreens.VideosEnabled;
         this.hnw.Checked = BoothScreens.bya;
-        this.hfu.Checked = BoothScreens.PhotosEnabled;
+        this.photosCheckBox.Checked = BoothScreens.PhotosEnabled;
         this.hsj.Checked = BoothScreens.byh;
-        this.hft.Checked = BoothScreens.MessagesEnabled;
-        this.hfr.Checked = BoothScreens.AudioEnabled;
-        this.hjw.Checked = BoothScreens.GifsEnabled;
+        this.votesCheckBox.Checked = BoothScreens.MessagesEnabled;
+        this.questionsCheckBox.Checked = BoothScreens.AudioEnabled;
+        this.messagesCheckBox.Checked = BoothScreens.GifsEnabled;
         this.hnv.Checked = BoothScreens.byf;
-        this.hfs.Text = BoothScreens.PhotoCount.ToString();
-        this.hgn.Text = BoothScreens.TimerSeconds.ToString();
-        this.hoi.Text = BoothScreens.bxm.ToString();
-        this.hmu.Text = BoothScreens.byj.ToString();
-        this.hmt.Text = BoothScreens.PhotoCountLimit.ToString();
-        this.how.Text = BoothScreens.byl.ToString();
-        this.hgj.Checked = BoothScreens.VideoSharingEnabled;
-        this.hgi.Checked = BoothScreens.PhotoSharingEnabled;
-        this.hgf.Checked = BoothScreens.MessageSharingEnabled;
-        this.hhj.Checked = BoothScreens.AudioSharingEnabled;
-        this.hln.Checked = BoothScreens.GifSharingEnabled;
-        this.hhd.Checked = BoothScreens.bzt;
-        this.hhy.Checked = BoothScreens.bzu;
-        this.hfx.Checked = BoothScreens.bww;
-        this.hhl.Checked = BoothScreens.bwv;
-        this.hfy.Checked = BoothScreens.bjz;
+        this.sessionPhotosTextBox.Text = BoothScreens.PhotoCount.ToString();
+        this.photoSecondsTextBox.Text = BoothScreens.TimerSeconds.ToString();
+        this.videoSecondsTextBox.Text = BoothScreens.bxm.ToString();
+        this.sessionVideosTextBox.Text = BoothScreens.byj.ToString();
+        this.mostPhotosTextBox.Text = BoothScreens.PhotoCountLimit.ToString();
+        this.videoLengthTextBox.Text = BoothScreens.byl.ToString();
+        this.playVideoCheckBox.Checked = BoothScreens.VideoSharingEnabled;
+        this.showPhotoCheckBox.Checked = BoothScreens.PhotoSharingEnabled;
+        this.keepPhotoCheckBox.Checked = BoothScreens.MessageSharingEnabled;
+        this.showAnswerCheckBox.Checked = BoothScreens.AudioSharingEnabled;
+        this.askNameCheckBox.Checked = BoothScreens.GifSharingEnabled;
+        this.showCountCheckBox.Checked = BoothScreens.bzt;
+        this.showTimeLeftCheckBox.Checked = BoothScreens.bzu;
+        this.showPhotosAfterCheckBox.Checked = BoothScreens.bww;
+        this.showVideosAfterCheckBox.Checked = BoothScreens.bwv;
+        this.askBeforeCheckBox.Checked = BoothScreens.bjz;
         this.hpw.Checked = BoothScreens.caf;
         this.hpv.Text = BoothScreens.cag;
         this.hnf.Text = BoothScreens.FirstListIndex.ToString();
@@ -445,15 +445,15 @@ public sealed partial class AppWindow : Form
         switch (BoothScreens.bwy)
         {
             case 0:
-                this.hgk.Checked = true;
+                this.startAgainRadio.Checked = true;
                 break;
             case 1:
-                this.hgl.Checked = true;
+                this.waitRadio.Checked = true;
                 break;
         }
-        this.hmy.Checked = BoothScreens.PhotoCountLimitEnabled;
-        this.hhc.Checked = BoothScreens.bxg;
-        this.hka.Checked = BoothScreens.bxb;
+        this.mostPhotosCheckBox.Checked = BoothScreens.PhotoCountLimitEnabled;
+        this.keepFilesCheckBox.Checked = BoothScreens.bxg;
+        this.logSessionsCheckBox.Checked = BoothScreens.bxb;
         this.hvm();
         this.hsv.Checked = RecordNavigator.ShuffleEnabled;
         this.hsx.Text = RecordNavigator.ShuffleIndex.ToString();
