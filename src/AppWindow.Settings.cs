@@ -158,7 +158,7 @@ public sealed partial class AppWindow : Form
     // Where the random photo goes, only when one is added
     private void hvo()
     {
-        this.hri.Enabled = this.hrg.Enabled = this.hrh.Enabled = this.hqv.Checked;
+        this.firstPageRadio.Enabled = this.lastPageRadio.Enabled = this.bothPagesRadio.Enabled = this.randomPhotoCheckBox.Checked;
     }
 
     // The conversion of the background video
@@ -188,7 +188,7 @@ public sealed partial class AppWindow : Form
     // The slide show speed matters when an animation is made
     private void hvq()
     {
-        this.hqe.Enabled = this.hor.Checked || this.hpu.Checked || this.hok.Checked;
+        this.hqe.Enabled = this.animationCheckBox.Checked || this.boomerangCheckBox.Checked || this.hok.Checked;
     }
 
     // The limits of e-mails, phone messages and photos, each by its switch
@@ -219,12 +219,12 @@ public sealed partial class AppWindow : Form
 
     private void hvu()
     {
-        this.hlr.Enabled = this.flagCheckBox.Checked;
+        this.flagListBox.Enabled = this.flagCheckBox.Checked;
     }
 
     private void hvw()
     {
-        this.hmc.Enabled = this.hmd.Checked;
+        this.repeatCountTextBox.Enabled = this.repeatCountdownCheckBox.Checked;
     }
 
     private void hvx()
@@ -240,18 +240,18 @@ public sealed partial class AppWindow : Form
 
     private void OnFolderGridCellClick(object sender, DataGridViewCellEventArgs e)
     {
-        if (e.RowIndex < 0 || e.ColumnIndex != this.hpc.Columns.Count - 1)
+        if (e.RowIndex < 0 || e.ColumnIndex != this.folderGrid.Columns.Count - 1)
         {
             return;
         }
         string folder = BoothScreens.BrowseForFolder(true);
         if (folder != string.Empty)
         {
-            if (e.RowIndex >= this.hpc.Rows.Count - 1 && this.hpc.AllowUserToAddRows)
+            if (e.RowIndex >= this.folderGrid.Rows.Count - 1 && this.folderGrid.AllowUserToAddRows)
             {
-                this.hpc.Rows.Add();
+                this.folderGrid.Rows.Add();
             }
-            this.hpc.Rows[e.RowIndex].Cells[1].Value = folder;
+            this.folderGrid.Rows[e.RowIndex].Cells[1].Value = folder;
         }
     }
 
@@ -286,46 +286,46 @@ public sealed partial class AppWindow : Form
 
     private void SaveSettings()
     {
-        Editor.MainWindow.AllowAll = this.hqs.Checked;
-        BoothScreens.brh = this.hqv.Checked;
-        BoothScreens.bri = this.hri.Checked ? 0 : (this.hrg.Checked ? 1 : (this.hrh.Checked ? 2 : BoothScreens.bri));
-        BoothScreens.cbj = this.hqi.Checked ? 0 : (this.hqh.Checked ? 1 : (this.hqg.Checked ? 2 : BoothScreens.cbj));
-        Editor.MainWindow.PrimaryLayoutMode = this.hpt.Checked ? 0 : (this.hps.Checked ? 1 : (this.hpr.Checked ? 2 : Editor.MainWindow.PrimaryLayoutMode));
-        Editor.MainWindow.SecondaryLayoutMode = this.hpp.Checked ? 0 : (this.hpo.Checked ? 1 : (this.hpn.Checked ? 2 : Editor.MainWindow.SecondaryLayoutMode));
-        Editor.MainWindow.UsePrimaryAltSize = this.hrp.Checked;
-        Editor.MainWindow.PrimaryAltWidth = ReadNumber(this.hrs, 16, 20000);
-        Editor.MainWindow.PrimaryAltHeight = ReadNumber(this.hrr, 16, 20000);
-        Editor.MainWindow.UsePrimaryFixedSize = this.hrk.Checked;
-        Editor.MainWindow.PrimaryFixedWidth = ReadNumber(this.hrn, 16, 20000);
-        Editor.MainWindow.PrimaryFixedHeight = ReadNumber(this.hrm, 16, 20000);
-        Editor.MainWindow.UseSecondaryAltSize = this.hpl.Checked;
-        Editor.MainWindow.SecondaryAltWidth = ReadNumber(this.hpk, 16, 20000);
-        Editor.MainWindow.SecondaryAltHeight = ReadNumber(this.hpj, 16, 20000);
-        Editor.MainWindow.UseSecondaryFixedSize = this.hpz.Checked;
-        Editor.MainWindow.SecondaryFixedWidth = ReadNumber(this.hqc, 16, 20000);
-        Editor.MainWindow.SecondaryFixedHeight = ReadNumber(this.hqb, 16, 20000);
+        Editor.MainWindow.AllowAll = this.allScreensRadio.Checked;
+        BoothScreens.brh = this.randomPhotoCheckBox.Checked;
+        BoothScreens.bri = this.firstPageRadio.Checked ? 0 : (this.lastPageRadio.Checked ? 1 : (this.bothPagesRadio.Checked ? 2 : BoothScreens.bri));
+        BoothScreens.cbj = this.noPageTurnRadio.Checked ? 0 : (this.slidePageTurnRadio.Checked ? 1 : (this.fadePageTurnRadio.Checked ? 2 : BoothScreens.cbj));
+        Editor.MainWindow.PrimaryLayoutMode = this.videoCameraRadio.Checked ? 0 : (this.videoScreenRadio.Checked ? 1 : (this.videoCustomRadio.Checked ? 2 : Editor.MainWindow.PrimaryLayoutMode));
+        Editor.MainWindow.SecondaryLayoutMode = this.photoCameraRadio.Checked ? 0 : (this.photoScreenRadio.Checked ? 1 : (this.photoCustomRadio.Checked ? 2 : Editor.MainWindow.SecondaryLayoutMode));
+        Editor.MainWindow.UsePrimaryAltSize = this.videoOtherSizeCheckBox.Checked;
+        Editor.MainWindow.PrimaryAltWidth = ReadNumber(this.videoOtherWidthTextBox, 16, 20000);
+        Editor.MainWindow.PrimaryAltHeight = ReadNumber(this.videoOtherHeightTextBox, 16, 20000);
+        Editor.MainWindow.UsePrimaryFixedSize = this.videoFixedSizeCheckBox.Checked;
+        Editor.MainWindow.PrimaryFixedWidth = ReadNumber(this.videoFixedWidthTextBox, 16, 20000);
+        Editor.MainWindow.PrimaryFixedHeight = ReadNumber(this.videoFixedHeightTextBox, 16, 20000);
+        Editor.MainWindow.UseSecondaryAltSize = this.photoOtherSizeCheckBox.Checked;
+        Editor.MainWindow.SecondaryAltWidth = ReadNumber(this.photoOtherWidthTextBox, 16, 20000);
+        Editor.MainWindow.SecondaryAltHeight = ReadNumber(this.photoOtherHeightTextBox, 16, 20000);
+        Editor.MainWindow.UseSecondaryFixedSize = this.photoFixedSizeCheckBox.Checked;
+        Editor.MainWindow.SecondaryFixedWidth = ReadNumber(this.photoFixedWidthTextBox, 16, 20000);
+        Editor.MainWindow.SecondaryFixedHeight = ReadNumber(this.photoFixedHeightTextBox, 16, 20000);
         if (BoothScreens.IsLicensedFor(3, false, true))
         {
-            BoothScreens.bkj = this.hpg.Checked;
+            BoothScreens.bkj = this.useFoldersCheckBox.Checked;
         }
         BoothScreens.PathRows.Clear();
-        for (int lup = 0; lup < this.hpc.Rows.Count; lup++)
+        for (int lup = 0; lup < this.folderGrid.Rows.Count; lup++)
         {
-            if (this.hpc.Rows[lup].IsNewRow)
+            if (this.folderGrid.Rows[lup].IsNewRow)
             {
                 continue;
             }
-            string[] split = new string[this.hpc.Columns.Count - 1];
+            string[] split = new string[this.folderGrid.Columns.Count - 1];
             for (int for1 = 0; for1 < split.Length; for1++)
             {
-                object value = this.hpc.Rows[lup].Cells[for1].Value;
+                object value = this.folderGrid.Rows[lup].Cells[for1].Value;
                 split[for1] = value == null ? string.Empty : value.ToString();
             }
             BoothScreens.PathRows.Add(string.Join("ÿ", split));
         }
 
-        ImageAnimator.ReservedFlag = this.hor.Checked;
-        ImageAnimator.AddReverseFrames = this.hpu.Checked;
+        ImageAnimator.ReservedFlag = this.animationCheckBox.Checked;
+        ImageAnimator.AddReverseFrames = this.boomerangCheckBox.Checked;
         BoothScreens.VideosEnabled = this.videosCheckBox.Checked;
         BoothScreens.bya = this.hnw.Checked;
         BoothScreens.PhotosEnabled = this.photosCheckBox.Checked;
@@ -352,39 +352,39 @@ public sealed partial class AppWindow : Form
         BoothScreens.bjz = this.askBeforeCheckBox.Checked;
         BoothScreens.caf = this.hpw.Checked;
         BoothScreens.cag = this.hpv.Text;
-        BoothScreens.FirstListIndex = ReadNumber(this.hnf, 0, 100000);
-        BoothScreens.ModeListIndex = ReadNumber(this.hne, 0, 100000);
-        BoothScreens.LayerListIndex = ReadNumber(this.hnj, 0, 100000);
-        BoothScreens.FourthListIndex = ReadNumber(this.hnp, 0, 100000);
-        BoothScreens.bsl = this.hnh.Checked;
-        BoothScreens.ModeItemOneEnabled = this.hhn.Checked;
-        BoothScreens.ModeItemTwoEnabled = this.hkf.Checked;
-        BoothScreens.ModeItemThreeEnabled = this.hkh.Checked;
-        BoothScreens.bsp = this.hnk.Checked;
-        BoothScreens.LayerItemOneEnabled = this.hno.Checked;
-        BoothScreens.LayerItemTwoEnabled = this.hnn.Checked;
-        BoothScreens.LayerItemThreeEnabled = this.hnl.Checked;
-        BoothScreens.bst = this.hnq.Checked;
-        BoothScreens.FourthItemOneEnabled = this.hnu.Checked;
-        BoothScreens.FourthItemTwoEnabled = this.hnt.Checked;
-        BoothScreens.FourthItemThreeEnabled = this.hnr.Checked;
-        BoothScreens.SkipSelection = this.hop.Checked;
+        BoothScreens.FirstListIndex = ReadNumber(this.buttonSizeTextBox, 0, 100000);
+        BoothScreens.ModeListIndex = ReadNumber(this.buttonGapTextBox, 0, 100000);
+        BoothScreens.LayerListIndex = ReadNumber(this.buttonColumnsTextBox, 0, 100000);
+        BoothScreens.FourthListIndex = ReadNumber(this.buttonRowsTextBox, 0, 100000);
+        BoothScreens.bsl = this.photoButtonCheckBox.Checked;
+        BoothScreens.ModeItemOneEnabled = this.videoButtonCheckBox.Checked;
+        BoothScreens.ModeItemTwoEnabled = this.messageButtonCheckBox.Checked;
+        BoothScreens.ModeItemThreeEnabled = this.printButtonCheckBox.Checked;
+        BoothScreens.bsp = this.emailButtonCheckBox.Checked;
+        BoothScreens.LayerItemOneEnabled = this.phoneButtonCheckBox.Checked;
+        BoothScreens.LayerItemTwoEnabled = this.uploadButtonCheckBox.Checked;
+        BoothScreens.LayerItemThreeEnabled = this.gifButtonCheckBox.Checked;
+        BoothScreens.bst = this.questionButtonCheckBox.Checked;
+        BoothScreens.FourthItemOneEnabled = this.voteButtonCheckBox.Checked;
+        BoothScreens.FourthItemTwoEnabled = this.homeButtonCheckBox.Checked;
+        BoothScreens.FourthItemThreeEnabled = this.backButtonCheckBox.Checked;
+        BoothScreens.SkipSelection = this.photoCountdownCheckBox.Checked;
         BoothScreens.StartScreenEnabled = this.enableCheckBox.Checked;
-        BoothScreens.bto = this.hmd.Checked;
-        BoothScreens.btp = ReadNumber(this.hmc, 1, 100);
-        BoothScreens.AdvanceKeyEnabled = this.hou.Checked;
-        BoothScreens.bho = this.hoz.Checked;
-        BoothScreens.AdvanceKey = this.hot.Text;
-        BoothScreens.cak = this.hgh.Checked;
-        BoothScreens.cal = this.hgg.Checked;
-        BoothScreens.cam = this.hge.Checked;
-        BoothScreens.can = this.hhi.Checked;
-        BoothScreens.cao = this.hjy.Checked;
-        BoothScreens.cap = ReadNumber(this.hhh, 0, 1000);
-        BoothScreens.caq = ReadNumber(this.hhg, 0, 1000);
-        BoothScreens.car = ReadNumber(this.hhf, 0, 1000);
-        BoothScreens.cas = ReadNumber(this.hhe, 0, 1000);
-        BoothScreens.cat = ReadNumber(this.hjx, 0, 1000);
+        BoothScreens.bto = this.repeatCountdownCheckBox.Checked;
+        BoothScreens.btp = ReadNumber(this.repeatCountTextBox, 1, 100);
+        BoothScreens.AdvanceKeyEnabled = this.countdownSoundCheckBox.Checked;
+        BoothScreens.bho = this.countdownPictureCheckBox.Checked;
+        BoothScreens.AdvanceKey = this.countdownTextBox.Text;
+        BoothScreens.cak = this.firstTimeoutCheckBox.Checked;
+        BoothScreens.cal = this.secondTimeoutCheckBox.Checked;
+        BoothScreens.cam = this.thirdTimeoutCheckBox.Checked;
+        BoothScreens.can = this.fourthTimeoutCheckBox.Checked;
+        BoothScreens.cao = this.fifthTimeoutCheckBox.Checked;
+        BoothScreens.cap = ReadNumber(this.firstTimeoutTextBox, 0, 1000);
+        BoothScreens.caq = ReadNumber(this.secondTimeoutTextBox, 0, 1000);
+        BoothScreens.car = ReadNumber(this.thirdTimeoutTextBox, 0, 1000);
+        BoothScreens.cas = ReadNumber(this.fourthTimeoutTextBox, 0, 1000);
+        BoothScreens.cat = ReadNumber(this.fifthTimeoutTextBox, 0, 1000);
         BoothScreens.byn = this.hke.Checked;
         BoothScreens.bxc = this.hga.Checked;
         BoothScreens.boa = this.hgd.Checked;
@@ -463,22 +463,22 @@ public sealed partial class AppWindow : Form
         BoothScreens.SecondSourceFile = this.hql.Text;
         BoothScreens.ThirdSourceFile = this.hqk.Text;
         BoothScreens.bom = this.hnb.Checked;
-        char[] flags = new char[this.hlr.Items.Count];
+        char[] flags = new char[this.flagListBox.Items.Count];
         for (int lup = 0; lup < flags.Length; lup++)
         {
-            flags[lup] = this.hlr.GetItemChecked(lup) ? '1' : '0';
+            flags[lup] = this.flagListBox.GetItemChecked(lup) ? '1' : '0';
         }
         if (flags.Length > 0)
         {
             BoothScreens.blo = new string(flags);
         }
-        BoothScreens.cbd = BoothScreens.ParseDouble(this.hmg.Text);
-        BoothScreens.cbe = this.hme.SelectedIndex;
-        BoothScreens.cbf = this.hmk.Checked;
-        BoothScreens.cbg = this.hmj.Checked;
-        BoothScreens.cbk = this.hra.Checked;
-        BoothScreens.cbi = this.hob.Checked;
-        BoothScreens.byg = this.hod.Checked;
+        BoothScreens.cbd = BoothScreens.ParseDouble(this.layoutSecondsTextBox.Text);
+        BoothScreens.cbe = this.layoutComboBox.SelectedIndex;
+        BoothScreens.cbf = this.frameCheckBox.Checked;
+        BoothScreens.cbg = this.stampCheckBox.Checked;
+        BoothScreens.cbk = this.logoCheckBox.Checked;
+        BoothScreens.cbi = this.dateCheckBox.Checked;
+        BoothScreens.byg = this.eventNameCheckBox.Checked;
         int language = this.hny.SelectedIndex <= 0 || this.hny.SelectedIndex > BoothScreens.Languages.Count ? -1 : BoothScreens.Languages[this.hny.SelectedIndex - 1].Id;
         if (language != BoothScreens.LanguageId)
         {

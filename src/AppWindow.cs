@@ -19,7 +19,7 @@ public sealed partial class AppWindow : Form
 
         if (ThemeManager.IsDarkTheme)
         {
-            this.hqw.BackColor = this.hrb.BackColor = this.hrc.BackColor = this.hrd.BackColor = this.hre.BackColor = System.Drawing.Color.White;
+            this.screensDividerPanel.BackColor = this.videoLayoutDividerPanel.BackColor = this.videoSizeDividerPanel.BackColor = this.photoLayoutDividerPanel.BackColor = this.photoSizeDividerPanel.BackColor = System.Drawing.Color.White;
         }
         BoothScreens.LoadLanguage(BoothScreens.LanguageId);
         this.mainTabControl.TabPages[0].Text = ThemeManager.GetLocalizedString(5000);
@@ -32,104 +32,104 @@ public sealed partial class AppWindow : Form
         this.mainTabControl.TabPages[7].Text = ThemeManager.GetLocalizedString(6300);
         if (Editor.MainWindow.AllowAll)
         {
-            this.hqs.Checked = true;
+            this.allScreensRadio.Checked = true;
         }
         else
         {
-            this.hqt.Checked = true;
+            this.chosenScreensRadio.Checked = true;
         }
         this.hvo();
-        this.hqv.Checked = BoothScreens.brh;
+        this.randomPhotoCheckBox.Checked = BoothScreens.brh;
         switch (BoothScreens.bri)
         {
             case 0:
-                this.hri.Checked = true;
+                this.firstPageRadio.Checked = true;
                 break;
             case 1:
-                this.hrg.Checked = true;
+                this.lastPageRadio.Checked = true;
                 break;
             case 2:
-                this.hrh.Checked = true;
+                this.bothPagesRadio.Checked = true;
                 break;
         }
         switch (BoothScreens.cbj)
         {
             case 0:
-                this.hqi.Checked = true;
+                this.noPageTurnRadio.Checked = true;
                 break;
             case 1:
-                this.hqh.Checked = true;
+                this.slidePageTurnRadio.Checked = true;
                 break;
             case 2:
-                this.hqg.Checked = true;
+                this.fadePageTurnRadio.Checked = true;
                 break;
         }
         switch (Editor.MainWindow.PrimaryLayoutMode)
         {
             case 0:
-                this.hpt.Checked = true;
+                this.videoCameraRadio.Checked = true;
                 break;
             case 1:
-                this.hps.Checked = true;
+                this.videoScreenRadio.Checked = true;
                 break;
             case 2:
-                this.hpr.Checked = true;
+                this.videoCustomRadio.Checked = true;
                 break;
         }
         switch (Editor.MainWindow.SecondaryLayoutMode)
         {
             case 0:
-                this.hpp.Checked = true;
+                this.photoCameraRadio.Checked = true;
                 break;
             case 1:
-                this.hpo.Checked = true;
+                this.photoScreenRadio.Checked = true;
                 break;
             case 2:
-                this.hpn.Checked = true;
+                this.photoCustomRadio.Checked = true;
                 break;
         }
-        this.hrp.Checked = Editor.MainWindow.UsePrimaryAltSize;
-        this.hrs.Text = Editor.MainWindow.PrimaryAltWidth.ToString();
-        this.hrr.Text = Editor.MainWindow.PrimaryAltHeight.ToString();
-        this.hrk.Checked = Editor.MainWindow.UsePrimaryFixedSize;
-        this.hrn.Text = Editor.MainWindow.PrimaryFixedWidth.ToString();
-        this.hrm.Text = Editor.MainWindow.PrimaryFixedHeight.ToString();
-        this.hpl.Checked = Editor.MainWindow.UseSecondaryAltSize;
-        this.hpk.Text = Editor.MainWindow.SecondaryAltWidth.ToString();
-        this.hpj.Text = Editor.MainWindow.SecondaryAltHeight.ToString();
-        this.hpz.Checked = Editor.MainWindow.UseSecondaryFixedSize;
-        this.hqc.Text = Editor.MainWindow.SecondaryFixedWidth.ToString();
-        this.hqb.Text = Editor.MainWindow.SecondaryFixedHeight.ToString();
+        this.videoOtherSizeCheckBox.Checked = Editor.MainWindow.UsePrimaryAltSize;
+        this.videoOtherWidthTextBox.Text = Editor.MainWindow.PrimaryAltWidth.ToString();
+        this.videoOtherHeightTextBox.Text = Editor.MainWindow.PrimaryAltHeight.ToString();
+        this.videoFixedSizeCheckBox.Checked = Editor.MainWindow.UsePrimaryFixedSize;
+        this.videoFixedWidthTextBox.Text = Editor.MainWindow.PrimaryFixedWidth.ToString();
+        this.videoFixedHeightTextBox.Text = Editor.MainWindow.PrimaryFixedHeight.ToString();
+        this.photoOtherSizeCheckBox.Checked = Editor.MainWindow.UseSecondaryAltSize;
+        this.photoOtherWidthTextBox.Text = Editor.MainWindow.SecondaryAltWidth.ToString();
+        this.photoOtherHeightTextBox.Text = Editor.MainWindow.SecondaryAltHeight.ToString();
+        this.photoFixedSizeCheckBox.Checked = Editor.MainWindow.UseSecondaryFixedSize;
+        this.photoFixedWidthTextBox.Text = Editor.MainWindow.SecondaryFixedWidth.ToString();
+        this.photoFixedHeightTextBox.Text = Editor.MainWindow.SecondaryFixedHeight.ToString();
         if (BoothScreens.IsLicensedFor(3, false, true))
         {
-            this.hpg.Checked = BoothScreens.bkj;
+            this.useFoldersCheckBox.Checked = BoothScreens.bkj;
         }
         else
         {
-            this.hpg.ForeColor = System.Drawing.Color.DimGray;
-            this.hpb.Hide();
+            this.useFoldersCheckBox.ForeColor = System.Drawing.Color.DimGray;
+            this.foldersPanel.Hide();
         }
 
-        for (int lup = 0; lup < this.hpc.ColumnCount - 1; lup++)
+        for (int lup = 0; lup < this.folderGrid.ColumnCount - 1; lup++)
         {
-            this.hpc.Columns[lup].HeaderText = ThemeManager.GetLocalizedString(4577 + lup);
+            this.folderGrid.Columns[lup].HeaderText = ThemeManager.GetLocalizedString(4577 + lup);
         }
-        this.hpc.Rows.Clear();
+        this.folderGrid.Rows.Clear();
         for (int lup = 0; lup < BoothScreens.PathRows.Count; lup++)
         {
             string[] split = BoothScreens.PathRows[lup].Split('ÿ');
-            this.hpc.Rows.Add();
-            for (int for2 = 1; for2 < this.hpc.Columns.Count; for2++)
+            this.folderGrid.Rows.Add();
+            for (int for2 = 1; for2 < this.folderGrid.Columns.Count; for2++)
             {
-                this.hpc.Rows[this.hpc.Rows.Count - 1].Cells[for2].Value = "?";
+                this.folderGrid.Rows[this.folderGrid.Rows.Count - 1].Cells[for2].Value = "?";
             }
-            this.hpc.Rows[this.hpc.Rows.Count - 1].Cells[this.hpc.Columns.Count - 2].Value = string.Empty;
+            this.folderGrid.Rows[this.folderGrid.Rows.Count - 1].Cells[this.folderGrid.Columns.Count - 2].Value = string.Empty;
 
             try
             {
                 for (int for1 = 0; for1 < split.Length; for1++)
                 {
-                    this.hpc.Rows[this.hpc.Rows.Count - 1].Cells[for1].Value = split[for1];
+                    this.folderGrid.Rows[this.folderGrid.Rows.Count - 1].Cells[for1].Value = split[for1];
                 }
             }
             catch
@@ -161,7 +161,7 @@ public sealed partial class AppWindow : Form
 
         for (int lup = 5380; lup < 5389; lup++)
         {
-            this.hme.Items.Add(ThemeManager.GetLocalizedString(lup));
+            this.layoutComboBox.Items.Add(ThemeManager.GetLocalizedString(lup));
         }
         this.sourceComboBox.Items.Add(ThemeManager.GetLocalizedString(1505));
         this.sourceComboBox.Items.Add(ThemeManager.GetLocalizedString(6066));
@@ -257,27 +257,27 @@ public sealed partial class AppWindow : Form
         this.Text = ThemeManager.GetLocalizedString(4999) + ":  " + Path.GetFileNameWithoutExtension(BoothScreens.EventFile);
         if (!BoothScreens.IsLicensedFor(2, false, true))
         {
-            this.hmk.ForeColor = this.hmj.ForeColor = this.hnw.ForeColor = this.hsj.ForeColor = this.hnv.ForeColor = this.hod.ForeColor =
-                this.messagesCheckBox.ForeColor = this.hjy.ForeColor = this.askNameCheckBox.ForeColor = this.logSessionsCheckBox.ForeColor = this.hix.ForeColor = this.hiz.ForeColor =
-                this.hiy.ForeColor = this.hjx.ForeColor = this.hhn.ForeColor = this.hkf.ForeColor = this.hkh.ForeColor = this.hqh.ForeColor =
-                this.hqg.ForeColor = this.hjs.ForeColor = this.hjt.ForeColor = this.hjn.ForeColor = this.hjo.ForeColor = this.hlt.ForeColor =
+            this.frameCheckBox.ForeColor = this.stampCheckBox.ForeColor = this.hnw.ForeColor = this.hsj.ForeColor = this.hnv.ForeColor = this.eventNameCheckBox.ForeColor =
+                this.messagesCheckBox.ForeColor = this.fifthTimeoutCheckBox.ForeColor = this.askNameCheckBox.ForeColor = this.logSessionsCheckBox.ForeColor = this.hix.ForeColor = this.hiz.ForeColor =
+                this.hiy.ForeColor = this.fifthTimeoutTextBox.ForeColor = this.videoButtonCheckBox.ForeColor = this.messageButtonCheckBox.ForeColor = this.printButtonCheckBox.ForeColor = this.slidePageTurnRadio.ForeColor =
+                this.fadePageTurnRadio.ForeColor = this.hjs.ForeColor = this.hjt.ForeColor = this.hjn.ForeColor = this.hjo.ForeColor = this.hlt.ForeColor =
                 this.hlu.ForeColor = this.hlw.ForeColor = this.hlx.ForeColor = this.hjd.ForeColor = this.hmv.ForeColor = this.hjh.ForeColor =
                 this.hmx.ForeColor = this.hjf.ForeColor = this.hmw.ForeColor = this.hmp.ForeColor = this.hmo.ForeColor = this.hmn.ForeColor =
                 this.hiv.ForeColor = this.hiu.ForeColor = this.his.ForeColor = this.him.ForeColor = this.hio.ForeColor = this.hip.ForeColor =
                 this.hig.ForeColor = this.hii.ForeColor = this.hij.ForeColor =
-                this.hnh.ForeColor = this.hob.ForeColor = System.Drawing.Color.DimGray;
+                this.photoButtonCheckBox.ForeColor = this.dateCheckBox.ForeColor = System.Drawing.Color.DimGray;
         }
         if (!BoothScreens.IsLicensedFor(3, false, true))
         {
-            this.hps.ForeColor = this.hpr.ForeColor = this.hpo.ForeColor = this.hpn.ForeColor = this.hrk.ForeColor = this.hrp.ForeColor =
-                this.hpz.ForeColor = this.hpl.ForeColor = this.hqs.ForeColor = this.hqv.ForeColor = this.hor.ForeColor = this.hpu.ForeColor =
-                this.hmd.ForeColor = this.hpw.ForeColor = this.hou.ForeColor = this.hov.ForeColor = this.hoz.ForeColor = this.hnk.ForeColor =
-                this.hnl.ForeColor = this.hnn.ForeColor = this.hno.ForeColor = this.hnq.ForeColor = this.hnr.ForeColor = this.hnt.ForeColor =
-                this.hnu.ForeColor = this.hra.ForeColor = this.hoa.ForeColor = this.hok.ForeColor = System.Drawing.Color.DimGray;
-            this.hpx.ForeColor = ThemeManager.GetTextColor();
+            this.videoScreenRadio.ForeColor = this.videoCustomRadio.ForeColor = this.photoScreenRadio.ForeColor = this.photoCustomRadio.ForeColor = this.videoFixedSizeCheckBox.ForeColor = this.videoOtherSizeCheckBox.ForeColor =
+                this.photoFixedSizeCheckBox.ForeColor = this.photoOtherSizeCheckBox.ForeColor = this.allScreensRadio.ForeColor = this.randomPhotoCheckBox.ForeColor = this.animationCheckBox.ForeColor = this.boomerangCheckBox.ForeColor =
+                this.repeatCountdownCheckBox.ForeColor = this.hpw.ForeColor = this.countdownSoundCheckBox.ForeColor = this.hov.ForeColor = this.countdownPictureCheckBox.ForeColor = this.emailButtonCheckBox.ForeColor =
+                this.gifButtonCheckBox.ForeColor = this.uploadButtonCheckBox.ForeColor = this.phoneButtonCheckBox.ForeColor = this.questionButtonCheckBox.ForeColor = this.backButtonCheckBox.ForeColor = this.homeButtonCheckBox.ForeColor =
+                this.voteButtonCheckBox.ForeColor = this.logoCheckBox.ForeColor = this.hoa.ForeColor = this.hok.ForeColor = System.Drawing.Color.DimGray;
+            this.animationsLabel.ForeColor = ThemeManager.GetTextColor();
         }
-        this.hor.Checked = ImageAnimator.ReservedFlag;
-        this.hpu.Checked = ImageAnimator.AddReverseFrames;
+        this.animationCheckBox.Checked = ImageAnimator.ReservedFlag;
+        this.boomerangCheckBox.Checked = ImageAnimator.AddReverseFrames;
         this.hvq();
         this.videosCheckBox.Checked = BoothScreens.VideosEnabled;
         this.hnw.Checked = BoothScreens.bya;
@@ -305,39 +305,39 @@ public sealed partial class AppWindow : Form
         this.askBeforeCheckBox.Checked = BoothScreens.bjz;
         this.hpw.Checked = BoothScreens.caf;
         this.hpv.Text = BoothScreens.cag;
-        this.hnf.Text = BoothScreens.FirstListIndex.ToString();
-        this.hne.Text = BoothScreens.ModeListIndex.ToString();
-        this.hnj.Text = BoothScreens.LayerListIndex.ToString();
-        this.hnp.Text = BoothScreens.FourthListIndex.ToString();
-        this.hnh.Checked = BoothScreens.bsl;
-        this.hhn.Checked = BoothScreens.ModeItemOneEnabled;
-        this.hkf.Checked = BoothScreens.ModeItemTwoEnabled;
-        this.hkh.Checked = BoothScreens.ModeItemThreeEnabled;
-        this.hnk.Checked = BoothScreens.bsp;
-        this.hno.Checked = BoothScreens.LayerItemOneEnabled;
-        this.hnn.Checked = BoothScreens.LayerItemTwoEnabled;
-        this.hnl.Checked = BoothScreens.LayerItemThreeEnabled;
-        this.hnq.Checked = BoothScreens.bst;
-        this.hnu.Checked = BoothScreens.FourthItemOneEnabled;
-        this.hnt.Checked = BoothScreens.FourthItemTwoEnabled;
-        this.hnr.Checked = BoothScreens.FourthItemThreeEnabled;
-        this.hop.Checked = BoothScreens.SkipSelection;
+        this.buttonSizeTextBox.Text = BoothScreens.FirstListIndex.ToString();
+        this.buttonGapTextBox.Text = BoothScreens.ModeListIndex.ToString();
+        this.buttonColumnsTextBox.Text = BoothScreens.LayerListIndex.ToString();
+        this.buttonRowsTextBox.Text = BoothScreens.FourthListIndex.ToString();
+        this.photoButtonCheckBox.Checked = BoothScreens.bsl;
+        this.videoButtonCheckBox.Checked = BoothScreens.ModeItemOneEnabled;
+        this.messageButtonCheckBox.Checked = BoothScreens.ModeItemTwoEnabled;
+        this.printButtonCheckBox.Checked = BoothScreens.ModeItemThreeEnabled;
+        this.emailButtonCheckBox.Checked = BoothScreens.bsp;
+        this.phoneButtonCheckBox.Checked = BoothScreens.LayerItemOneEnabled;
+        this.uploadButtonCheckBox.Checked = BoothScreens.LayerItemTwoEnabled;
+        this.gifButtonCheckBox.Checked = BoothScreens.LayerItemThreeEnabled;
+        this.questionButtonCheckBox.Checked = BoothScreens.bst;
+        this.voteButtonCheckBox.Checked = BoothScreens.FourthItemOneEnabled;
+        this.homeButtonCheckBox.Checked = BoothScreens.FourthItemTwoEnabled;
+        this.backButtonCheckBox.Checked = BoothScreens.FourthItemThreeEnabled;
+        this.photoCountdownCheckBox.Checked = BoothScreens.SkipSelection;
         this.enableCheckBox.Checked = BoothScreens.StartScreenEnabled;
-        this.hmd.Checked = BoothScreens.bto;
-        this.hmc.Text = BoothScreens.btp.ToString();
-        this.hou.Checked = BoothScreens.AdvanceKeyEnabled;
-        this.hoz.Checked = BoothScreens.bho;
-        this.hot.Text = BoothScreens.AdvanceKey;
-        this.hgh.Checked = BoothScreens.cak;
-        this.hgg.Checked = BoothScreens.cal;
-        this.hge.Checked = BoothScreens.cam;
-        this.hhi.Checked = BoothScreens.can;
-        this.hjy.Checked = BoothScreens.cao;
-        this.hhh.Text = BoothScreens.cap.ToString();
-        this.hhg.Text = BoothScreens.caq.ToString();
-        this.hhf.Text = BoothScreens.car.ToString();
-        this.hhe.Text = BoothScreens.cas.ToString();
-        this.hjx.Text = BoothScreens.cat.ToString();
+        this.repeatCountdownCheckBox.Checked = BoothScreens.bto;
+        this.repeatCountTextBox.Text = BoothScreens.btp.ToString();
+        this.countdownSoundCheckBox.Checked = BoothScreens.AdvanceKeyEnabled;
+        this.countdownPictureCheckBox.Checked = BoothScreens.bho;
+        this.countdownTextBox.Text = BoothScreens.AdvanceKey;
+        this.firstTimeoutCheckBox.Checked = BoothScreens.cak;
+        this.secondTimeoutCheckBox.Checked = BoothScreens.cal;
+        this.thirdTimeoutCheckBox.Checked = BoothScreens.cam;
+        this.fourthTimeoutCheckBox.Checked = BoothScreens.can;
+        this.fifthTimeoutCheckBox.Checked = BoothScreens.cao;
+        this.firstTimeoutTextBox.Text = BoothScreens.cap.ToString();
+        this.secondTimeoutTextBox.Text = BoothScreens.caq.ToString();
+        this.thirdTimeoutTextBox.Text = BoothScreens.car.ToString();
+        this.fourthTimeoutTextBox.Text = BoothScreens.cas.ToString();
+        this.fifthTimeoutTextBox.Text = BoothScreens.cat.ToString();
         this.hke.Checked = BoothScreens.byn;
         this.hga.Checked = BoothScreens.bxc;
         this.hgd.Checked = BoothScreens.boa;
@@ -578,7 +578,7 @@ public sealed partial class AppWindow : Form
         this.hvs();
         foreach (string item in BoothScreens.bkw)
         {
-            this.hlr.Items.Add(item);
+            this.flagListBox.Items.Add(item);
         }
         this.flagCheckBox.Checked = BoothScreens.FlagMode != 0;
         try
@@ -587,20 +587,20 @@ public sealed partial class AppWindow : Form
             {
                 if (BoothScreens.blo.Substring(lup, 1) == "1")
                 {
-                    this.hlr.SetItemChecked(lup, true);
+                    this.flagListBox.SetItemChecked(lup, true);
                 }
             }
         }
         catch
         {
         }
-        this.hmg.Text = BoothScreens.cbd.ToString();
-        this.hme.SelectedIndex = BoothScreens.cbe;
-        this.hmk.Checked = BoothScreens.cbf;
-        this.hmj.Checked = BoothScreens.cbg;
-        this.hra.Checked = BoothScreens.cbk;
-        this.hob.Checked = BoothScreens.cbi;
-        this.hod.Checked = BoothScreens.byg;
+        this.layoutSecondsTextBox.Text = BoothScreens.cbd.ToString();
+        this.layoutComboBox.SelectedIndex = BoothScreens.cbe;
+        this.frameCheckBox.Checked = BoothScreens.cbf;
+        this.stampCheckBox.Checked = BoothScreens.cbg;
+        this.logoCheckBox.Checked = BoothScreens.cbk;
+        this.dateCheckBox.Checked = BoothScreens.cbi;
+        this.eventNameCheckBox.Checked = BoothScreens.byg;
         this.hvu();
         this.hvw();
         this.hny.Items.Add(ThemeManager.GetLocalizedString(30100) + ":  " + BoothScreens.GetLanguageName(BoothScreens.DefaultLanguage));
