@@ -188,18 +188,18 @@ public sealed partial class AppWindow : Form
     // The slide show speed matters when an animation is made
     private void hvq()
     {
-        this.hqe.Enabled = this.animationCheckBox.Checked || this.boomerangCheckBox.Checked || this.hok.Checked;
+        this.speedTrackBar.Enabled = this.animationCheckBox.Checked || this.boomerangCheckBox.Checked || this.slideShowCheckBox.Checked;
     }
 
     // The limits of e-mails, phone messages and photos, each by its switch
     private void hvm()
     {
-        this.hmq.Enabled = this.hmv.Checked;
-        this.hms.Enabled = this.hmx.Checked;
-        this.hmr.Enabled = this.hmw.Checked;
-        this.htr.Enabled = this.htp.Checked;
-        this.htn.Enabled = this.htl.Checked;
-        this.htc.Enabled = this.hta.Checked;
+        this.mostVideoMailsTextBox.Enabled = this.mostVideoMailsCheckBox.Checked;
+        this.mostPhotoMailsTextBox.Enabled = this.mostPhotoMailsCheckBox.Checked;
+        this.mostMessageMailsTextBox.Enabled = this.mostMessageMailsCheckBox.Checked;
+        this.mostPhoneVideosTextBox.Enabled = this.mostPhoneVideosCheckBox.Checked;
+        this.mostPhonePhotosTextBox.Enabled = this.mostPhonePhotosCheckBox.Checked;
+        this.mostPhoneMessagesTextBox.Enabled = this.mostPhoneMessagesCheckBox.Checked;
         this.mostPhotosTextBox.Enabled = this.mostPhotosCheckBox.Checked;
     }
 
@@ -212,9 +212,9 @@ public sealed partial class AppWindow : Form
     // The value of an option, when the option is on
     private void hvs()
     {
-        this.hqm.Enabled = !this.hiw.Checked;
-        this.hql.Enabled = !this.hiq.Checked;
-        this.hqk.Enabled = !this.hik.Checked;
+        this.firstOptionValueTextBox.Enabled = !this.firstOptionOffRadio.Checked;
+        this.secondOptionValueTextBox.Enabled = !this.secondOptionOffRadio.Checked;
+        this.thirdOptionValueTextBox.Enabled = !this.thirdOptionOffRadio.Checked;
     }
 
     private void hvu()
@@ -229,7 +229,7 @@ public sealed partial class AppWindow : Form
 
     private void hvx()
     {
-        this.hpv.Enabled = this.hpw.Checked;
+        this.stampTextBox.Enabled = this.stampTextCheckBox.Checked;
     }
 
     // The montage folder is chosen when the montage settings are used
@@ -327,13 +327,13 @@ public sealed partial class AppWindow : Form
         ImageAnimator.ReservedFlag = this.animationCheckBox.Checked;
         ImageAnimator.AddReverseFrames = this.boomerangCheckBox.Checked;
         BoothScreens.VideosEnabled = this.videosCheckBox.Checked;
-        BoothScreens.bya = this.hnw.Checked;
+        BoothScreens.bya = this.messageAfterPhotoCheckBox.Checked;
         BoothScreens.PhotosEnabled = this.photosCheckBox.Checked;
-        BoothScreens.byh = this.hsj.Checked;
+        BoothScreens.byh = this.messageAtEndCheckBox.Checked;
         BoothScreens.MessagesEnabled = this.votesCheckBox.Checked;
         BoothScreens.AudioEnabled = this.questionsCheckBox.Checked;
         BoothScreens.GifsEnabled = this.messagesCheckBox.Checked;
-        BoothScreens.byf = this.hnv.Checked;
+        BoothScreens.byf = this.messageAfterVideoCheckBox.Checked;
         BoothScreens.PhotoCount = ReadNumber(this.sessionPhotosTextBox, 1, 1000);
         BoothScreens.TimerSeconds = ReadNumber(this.photoSecondsTextBox, 0, 100000);
         BoothScreens.bxm = ReadNumber(this.videoSecondsTextBox, 0, 100000);
@@ -350,8 +350,8 @@ public sealed partial class AppWindow : Form
         BoothScreens.bww = this.showPhotosAfterCheckBox.Checked;
         BoothScreens.bwv = this.showVideosAfterCheckBox.Checked;
         BoothScreens.bjz = this.askBeforeCheckBox.Checked;
-        BoothScreens.caf = this.hpw.Checked;
-        BoothScreens.cag = this.hpv.Text;
+        BoothScreens.caf = this.stampTextCheckBox.Checked;
+        BoothScreens.cag = this.stampTextBox.Text;
         BoothScreens.FirstListIndex = ReadNumber(this.buttonSizeTextBox, 0, 100000);
         BoothScreens.ModeListIndex = ReadNumber(this.buttonGapTextBox, 0, 100000);
         BoothScreens.LayerListIndex = ReadNumber(this.buttonColumnsTextBox, 0, 100000);
@@ -385,45 +385,45 @@ public sealed partial class AppWindow : Form
         BoothScreens.car = ReadNumber(this.thirdTimeoutTextBox, 0, 1000);
         BoothScreens.cas = ReadNumber(this.fourthTimeoutTextBox, 0, 1000);
         BoothScreens.cat = ReadNumber(this.fifthTimeoutTextBox, 0, 1000);
-        BoothScreens.byn = this.hke.Checked;
-        BoothScreens.bxc = this.hga.Checked;
-        BoothScreens.boa = this.hgd.Checked;
-        BoothScreens.bob = this.hia.Checked;
-        BoothScreens.boc = this.hgc.Checked;
-        BoothScreens.bod = this.hov.Checked;
-        BoothScreens.RequireUserId = !this.hlh.Checked;
-        BoothScreens.RequirePassword = !this.hlg.Checked;
-        BoothScreens.ValidateEmail = !this.hlf.Checked;
-        BoothScreens.bxe = this.hfz.Checked;
-        BoothScreens.bxf = this.hkl.Checked;
-        BoothScreens.bxd = this.hqn.Text;
-        BoothScreens.boi = ReadNumber(this.hic, 1, 100);
-        BoothScreens.bon = ReadNumber(this.hmz, 1, 100);
+        BoothScreens.byn = this.showButtonsCheckBox.Checked;
+        BoothScreens.bxc = this.showTitleCheckBox.Checked;
+        BoothScreens.boa = this.showFirstPictureCheckBox.Checked;
+        BoothScreens.bob = this.showSecondPictureCheckBox.Checked;
+        BoothScreens.boc = this.showThirdPictureCheckBox.Checked;
+        BoothScreens.bod = this.showFourthPictureCheckBox.Checked;
+        BoothScreens.RequireUserId = !this.showPhotoCountCheckBox.Checked;
+        BoothScreens.RequirePassword = !this.showVideoCountCheckBox.Checked;
+        BoothScreens.ValidateEmail = !this.showMessageCountCheckBox.Checked;
+        BoothScreens.bxe = this.buttonSoundCheckBox.Checked;
+        BoothScreens.bxf = this.screenSoundCheckBox.Checked;
+        BoothScreens.bxd = this.titleTextBox.Text;
+        BoothScreens.boi = ReadNumber(this.columnsTextBox, 1, 100);
+        BoothScreens.bon = ReadNumber(this.rowsTextBox, 1, 100);
 
-        BoothScreens.VideoMailMode = this.hjg.Checked ? 0 : (this.hjh.Checked ? 1 : (this.hmn.Checked ? 3 : BoothScreens.VideoMailMode));
-        BoothScreens.PhotoMailMode = this.hje.Checked ? 0 : (this.hjf.Checked ? 1 : (this.hmp.Checked ? 3 : BoothScreens.PhotoMailMode));
-        BoothScreens.MessageMailMode = this.hjc.Checked ? 0 : (this.hjd.Checked ? 1 : (this.hmo.Checked ? 3 : BoothScreens.MessageMailMode));
-        BoothScreens.VideoMailLimitEnabled = this.hmv.Checked;
-        BoothScreens.PhotoMailLimitEnabled = this.hmx.Checked;
-        BoothScreens.MessageMailLimitEnabled = this.hmw.Checked;
-        BoothScreens.buq = this.hos.Checked;
-        BoothScreens.bup = this.hnx.Checked;
-        BoothScreens.bur = this.hoa.Checked;
-        BoothScreens.VideoMailLimit = ReadNumber(this.hmq, 1, 100000);
-        BoothScreens.PhotoMailLimit = ReadNumber(this.hms, 1, 100000);
-        BoothScreens.MessageMailLimit = ReadNumber(this.hmr, 1, 100000);
-        BoothScreens.VideoUploadMode = this.htq.Checked ? 0 : (this.hts.Checked ? 1 : (this.htt.Checked ? 3 : BoothScreens.VideoUploadMode));
-        BoothScreens.PhotoUploadMode = this.hti.Checked ? 0 : (this.htk.Checked ? 1 : (this.htm.Checked ? 3 : BoothScreens.PhotoUploadMode));
-        BoothScreens.MessageUploadMode = this.htb.Checked ? 0 : (this.htd.Checked ? 1 : (this.hte.Checked ? 3 : BoothScreens.MessageUploadMode));
-        BoothScreens.VideoPhoneLimitEnabled = this.htp.Checked;
-        BoothScreens.PhotoPhoneLimitEnabled = this.htl.Checked;
-        BoothScreens.MessageStepLimitEnabled = this.hta.Checked;
-        BoothScreens.bvc = this.htg.Checked;
-        BoothScreens.bvb = this.htj.Checked;
-        BoothScreens.bvd = this.hth.Checked;
-        BoothScreens.VideoPhoneLimit = ReadNumber(this.htr, 1, 100000);
-        BoothScreens.PhotoPhoneLimit = ReadNumber(this.htn, 1, 100000);
-        BoothScreens.MessageStepLimit = ReadNumber(this.htc, 1, 100000);
+        BoothScreens.VideoMailMode = this.videoMailNoRadio.Checked ? 0 : (this.videoMailYesRadio.Checked ? 1 : (this.videoMailLaterRadio.Checked ? 3 : BoothScreens.VideoMailMode));
+        BoothScreens.PhotoMailMode = this.photoMailNoRadio.Checked ? 0 : (this.photoMailYesRadio.Checked ? 1 : (this.photoMailLaterRadio.Checked ? 3 : BoothScreens.PhotoMailMode));
+        BoothScreens.MessageMailMode = this.messageMailNoRadio.Checked ? 0 : (this.messageMailYesRadio.Checked ? 1 : (this.messageMailLaterRadio.Checked ? 3 : BoothScreens.MessageMailMode));
+        BoothScreens.VideoMailLimitEnabled = this.mostVideoMailsCheckBox.Checked;
+        BoothScreens.PhotoMailLimitEnabled = this.mostPhotoMailsCheckBox.Checked;
+        BoothScreens.MessageMailLimitEnabled = this.mostMessageMailsCheckBox.Checked;
+        BoothScreens.buq = this.videoAddressCheckBox.Checked;
+        BoothScreens.bup = this.photoAddressCheckBox.Checked;
+        BoothScreens.bur = this.checkAddressCheckBox.Checked;
+        BoothScreens.VideoMailLimit = ReadNumber(this.mostVideoMailsTextBox, 1, 100000);
+        BoothScreens.PhotoMailLimit = ReadNumber(this.mostPhotoMailsTextBox, 1, 100000);
+        BoothScreens.MessageMailLimit = ReadNumber(this.mostMessageMailsTextBox, 1, 100000);
+        BoothScreens.VideoUploadMode = this.videoPhoneNoRadio.Checked ? 0 : (this.videoPhoneYesRadio.Checked ? 1 : (this.videoPhoneLaterRadio.Checked ? 3 : BoothScreens.VideoUploadMode));
+        BoothScreens.PhotoUploadMode = this.photoPhoneNoRadio.Checked ? 0 : (this.photoPhoneYesRadio.Checked ? 1 : (this.photoPhoneLaterRadio.Checked ? 3 : BoothScreens.PhotoUploadMode));
+        BoothScreens.MessageUploadMode = this.messagePhoneNoRadio.Checked ? 0 : (this.messagePhoneYesRadio.Checked ? 1 : (this.messagePhoneLaterRadio.Checked ? 3 : BoothScreens.MessageUploadMode));
+        BoothScreens.VideoPhoneLimitEnabled = this.mostPhoneVideosCheckBox.Checked;
+        BoothScreens.PhotoPhoneLimitEnabled = this.mostPhonePhotosCheckBox.Checked;
+        BoothScreens.MessageStepLimitEnabled = this.mostPhoneMessagesCheckBox.Checked;
+        BoothScreens.bvc = this.videoNumberCheckBox.Checked;
+        BoothScreens.bvb = this.photoNumberCheckBox.Checked;
+        BoothScreens.bvd = this.messageNumberCheckBox.Checked;
+        BoothScreens.VideoPhoneLimit = ReadNumber(this.mostPhoneVideosTextBox, 1, 100000);
+        BoothScreens.PhotoPhoneLimit = ReadNumber(this.mostPhonePhotosTextBox, 1, 100000);
+        BoothScreens.MessageStepLimit = ReadNumber(this.mostPhoneMessagesTextBox, 1, 100000);
         BoothScreens.bwy = this.startAgainRadio.Checked ? 0 : (this.waitRadio.Checked ? 1 : BoothScreens.bwy);
         BoothScreens.PhotoCountLimitEnabled = this.mostPhotosCheckBox.Checked;
         BoothScreens.bxg = this.keepFilesCheckBox.Checked;
@@ -443,11 +443,11 @@ public sealed partial class AppWindow : Form
         {
             Editor.MainWindow.Mode = 0;
         }
-        else if (this.hiz.Checked)
+        else if (this.photosOnlyRadio.Checked)
         {
             Editor.MainWindow.Mode = 1;
         }
-        else if (this.hiy.Checked)
+        else if (this.templateRadio.Checked)
         {
             Editor.MainWindow.Mode = 2;
         }
@@ -455,14 +455,14 @@ public sealed partial class AppWindow : Form
         {
             Editor.MainWindow.Mode = 3;
         }
-        BoothScreens.bmy = this.hix.Checked;
-        BoothScreens.FirstSourceMode = this.hiw.Checked ? 0 : (this.his.Checked ? 1 : (this.hiv.Checked ? 2 : (this.hiu.Checked ? 3 : BoothScreens.FirstSourceMode)));
-        BoothScreens.SecondSourceMode = this.hiq.Checked ? 0 : (this.him.Checked ? 1 : (this.hip.Checked ? 2 : (this.hio.Checked ? 3 : BoothScreens.SecondSourceMode)));
-        BoothScreens.ThirdSourceMode = this.hik.Checked ? 0 : (this.hig.Checked ? 1 : (this.hij.Checked ? 2 : (this.hii.Checked ? 3 : BoothScreens.ThirdSourceMode)));
-        BoothScreens.FirstSourceFile = this.hqm.Text;
-        BoothScreens.SecondSourceFile = this.hql.Text;
-        BoothScreens.ThirdSourceFile = this.hqk.Text;
-        BoothScreens.bom = this.hnb.Checked;
+        BoothScreens.bmy = this.fullScreenCheckBox.Checked;
+        BoothScreens.FirstSourceMode = this.firstOptionOffRadio.Checked ? 0 : (this.firstOptionTextRadio.Checked ? 1 : (this.firstOptionPictureRadio.Checked ? 2 : (this.firstOptionVideoRadio.Checked ? 3 : BoothScreens.FirstSourceMode)));
+        BoothScreens.SecondSourceMode = this.secondOptionOffRadio.Checked ? 0 : (this.secondOptionTextRadio.Checked ? 1 : (this.secondOptionPictureRadio.Checked ? 2 : (this.secondOptionVideoRadio.Checked ? 3 : BoothScreens.SecondSourceMode)));
+        BoothScreens.ThirdSourceMode = this.thirdOptionOffRadio.Checked ? 0 : (this.thirdOptionTextRadio.Checked ? 1 : (this.thirdOptionPictureRadio.Checked ? 2 : (this.thirdOptionVideoRadio.Checked ? 3 : BoothScreens.ThirdSourceMode)));
+        BoothScreens.FirstSourceFile = this.firstOptionValueTextBox.Text;
+        BoothScreens.SecondSourceFile = this.secondOptionValueTextBox.Text;
+        BoothScreens.ThirdSourceFile = this.thirdOptionValueTextBox.Text;
+        BoothScreens.bom = this.repeatOptionsCheckBox.Checked;
         char[] flags = new char[this.flagListBox.Items.Count];
         for (int lup = 0; lup < flags.Length; lup++)
         {
@@ -485,8 +485,8 @@ public sealed partial class AppWindow : Form
             BoothScreens.LanguageId = language;
             BoothScreens.LoadLanguage(BoothScreens.LanguageId);
         }
-        BoothScreens.bia = this.hok.Checked;
-        BoothScreens.SoundVolume = this.hqe.Value / 100.0;
+        BoothScreens.bia = this.slideShowCheckBox.Checked;
+        BoothScreens.SoundVolume = this.speedTrackBar.Value / 100.0;
         BoothScreens.UseFirstKeyedVideo = this.hug.Checked;
         BoothScreens.UseSecondKeyedVideo = this.huf.Checked;
         BoothScreens.UseIntroVideo = this.huo.Checked;

@@ -257,36 +257,36 @@ public sealed partial class AppWindow : Form
         this.Text = ThemeManager.GetLocalizedString(4999) + ":  " + Path.GetFileNameWithoutExtension(BoothScreens.EventFile);
         if (!BoothScreens.IsLicensedFor(2, false, true))
         {
-            this.frameCheckBox.ForeColor = this.stampCheckBox.ForeColor = this.hnw.ForeColor = this.hsj.ForeColor = this.hnv.ForeColor = this.eventNameCheckBox.ForeColor =
-                this.messagesCheckBox.ForeColor = this.fifthTimeoutCheckBox.ForeColor = this.askNameCheckBox.ForeColor = this.logSessionsCheckBox.ForeColor = this.hix.ForeColor = this.hiz.ForeColor =
-                this.hiy.ForeColor = this.fifthTimeoutTextBox.ForeColor = this.videoButtonCheckBox.ForeColor = this.messageButtonCheckBox.ForeColor = this.printButtonCheckBox.ForeColor = this.slidePageTurnRadio.ForeColor =
+            this.frameCheckBox.ForeColor = this.stampCheckBox.ForeColor = this.messageAfterPhotoCheckBox.ForeColor = this.messageAtEndCheckBox.ForeColor = this.messageAfterVideoCheckBox.ForeColor = this.eventNameCheckBox.ForeColor =
+                this.messagesCheckBox.ForeColor = this.fifthTimeoutCheckBox.ForeColor = this.askNameCheckBox.ForeColor = this.logSessionsCheckBox.ForeColor = this.fullScreenCheckBox.ForeColor = this.photosOnlyRadio.ForeColor =
+                this.templateRadio.ForeColor = this.fifthTimeoutTextBox.ForeColor = this.videoButtonCheckBox.ForeColor = this.messageButtonCheckBox.ForeColor = this.printButtonCheckBox.ForeColor = this.slidePageTurnRadio.ForeColor =
                 this.fadePageTurnRadio.ForeColor = this.hjs.ForeColor = this.hjt.ForeColor = this.hjn.ForeColor = this.hjo.ForeColor = this.hlt.ForeColor =
-                this.hlu.ForeColor = this.hlw.ForeColor = this.hlx.ForeColor = this.hjd.ForeColor = this.hmv.ForeColor = this.hjh.ForeColor =
-                this.hmx.ForeColor = this.hjf.ForeColor = this.hmw.ForeColor = this.hmp.ForeColor = this.hmo.ForeColor = this.hmn.ForeColor =
-                this.hiv.ForeColor = this.hiu.ForeColor = this.his.ForeColor = this.him.ForeColor = this.hio.ForeColor = this.hip.ForeColor =
-                this.hig.ForeColor = this.hii.ForeColor = this.hij.ForeColor =
+                this.hlu.ForeColor = this.hlw.ForeColor = this.hlx.ForeColor = this.messageMailYesRadio.ForeColor = this.mostVideoMailsCheckBox.ForeColor = this.videoMailYesRadio.ForeColor =
+                this.mostPhotoMailsCheckBox.ForeColor = this.photoMailYesRadio.ForeColor = this.mostMessageMailsCheckBox.ForeColor = this.photoMailLaterRadio.ForeColor = this.messageMailLaterRadio.ForeColor = this.videoMailLaterRadio.ForeColor =
+                this.firstOptionPictureRadio.ForeColor = this.firstOptionVideoRadio.ForeColor = this.firstOptionTextRadio.ForeColor = this.secondOptionTextRadio.ForeColor = this.secondOptionVideoRadio.ForeColor = this.secondOptionPictureRadio.ForeColor =
+                this.thirdOptionTextRadio.ForeColor = this.thirdOptionVideoRadio.ForeColor = this.thirdOptionPictureRadio.ForeColor =
                 this.photoButtonCheckBox.ForeColor = this.dateCheckBox.ForeColor = System.Drawing.Color.DimGray;
         }
         if (!BoothScreens.IsLicensedFor(3, false, true))
         {
             this.videoScreenRadio.ForeColor = this.videoCustomRadio.ForeColor = this.photoScreenRadio.ForeColor = this.photoCustomRadio.ForeColor = this.videoFixedSizeCheckBox.ForeColor = this.videoOtherSizeCheckBox.ForeColor =
                 this.photoFixedSizeCheckBox.ForeColor = this.photoOtherSizeCheckBox.ForeColor = this.allScreensRadio.ForeColor = this.randomPhotoCheckBox.ForeColor = this.animationCheckBox.ForeColor = this.boomerangCheckBox.ForeColor =
-                this.repeatCountdownCheckBox.ForeColor = this.hpw.ForeColor = this.countdownSoundCheckBox.ForeColor = this.hov.ForeColor = this.countdownPictureCheckBox.ForeColor = this.emailButtonCheckBox.ForeColor =
+                this.repeatCountdownCheckBox.ForeColor = this.stampTextCheckBox.ForeColor = this.countdownSoundCheckBox.ForeColor = this.showFourthPictureCheckBox.ForeColor = this.countdownPictureCheckBox.ForeColor = this.emailButtonCheckBox.ForeColor =
                 this.gifButtonCheckBox.ForeColor = this.uploadButtonCheckBox.ForeColor = this.phoneButtonCheckBox.ForeColor = this.questionButtonCheckBox.ForeColor = this.backButtonCheckBox.ForeColor = this.homeButtonCheckBox.ForeColor =
-                this.voteButtonCheckBox.ForeColor = this.logoCheckBox.ForeColor = this.hoa.ForeColor = this.hok.ForeColor = System.Drawing.Color.DimGray;
+                this.voteButtonCheckBox.ForeColor = this.logoCheckBox.ForeColor = this.checkAddressCheckBox.ForeColor = this.slideShowCheckBox.ForeColor = System.Drawing.Color.DimGray;
             this.animationsLabel.ForeColor = ThemeManager.GetTextColor();
         }
         this.animationCheckBox.Checked = ImageAnimator.ReservedFlag;
         this.boomerangCheckBox.Checked = ImageAnimator.AddReverseFrames;
         this.hvq();
         this.videosCheckBox.Checked = BoothScreens.VideosEnabled;
-        this.hnw.Checked = BoothScreens.bya;
+        this.messageAfterPhotoCheckBox.Checked = BoothScreens.bya;
         this.photosCheckBox.Checked = BoothScreens.PhotosEnabled;
-        this.hsj.Checked = BoothScreens.byh;
+        this.messageAtEndCheckBox.Checked = BoothScreens.byh;
         this.votesCheckBox.Checked = BoothScreens.MessagesEnabled;
         this.questionsCheckBox.Checked = BoothScreens.AudioEnabled;
         this.messagesCheckBox.Checked = BoothScreens.GifsEnabled;
-        this.hnv.Checked = BoothScreens.byf;
+        this.messageAfterVideoCheckBox.Checked = BoothScreens.byf;
         this.sessionPhotosTextBox.Text = BoothScreens.PhotoCount.ToString();
         this.photoSecondsTextBox.Text = BoothScreens.TimerSeconds.ToString();
         this.videoSecondsTextBox.Text = BoothScreens.bxm.ToString();
@@ -303,8 +303,8 @@ public sealed partial class AppWindow : Form
         this.showPhotosAfterCheckBox.Checked = BoothScreens.bww;
         this.showVideosAfterCheckBox.Checked = BoothScreens.bwv;
         this.askBeforeCheckBox.Checked = BoothScreens.bjz;
-        this.hpw.Checked = BoothScreens.caf;
-        this.hpv.Text = BoothScreens.cag;
+        this.stampTextCheckBox.Checked = BoothScreens.caf;
+        this.stampTextBox.Text = BoothScreens.cag;
         this.buttonSizeTextBox.Text = BoothScreens.FirstListIndex.ToString();
         this.buttonGapTextBox.Text = BoothScreens.ModeListIndex.ToString();
         this.buttonColumnsTextBox.Text = BoothScreens.LayerListIndex.ToString();
@@ -338,110 +338,110 @@ public sealed partial class AppWindow : Form
         this.thirdTimeoutTextBox.Text = BoothScreens.car.ToString();
         this.fourthTimeoutTextBox.Text = BoothScreens.cas.ToString();
         this.fifthTimeoutTextBox.Text = BoothScreens.cat.ToString();
-        this.hke.Checked = BoothScreens.byn;
-        this.hga.Checked = BoothScreens.bxc;
-        this.hgd.Checked = BoothScreens.boa;
-        this.hia.Checked = BoothScreens.bob;
-        this.hgc.Checked = BoothScreens.boc;
-        this.hov.Checked = BoothScreens.bod;
-        this.hlh.Checked = !BoothScreens.RequireUserId;
-        this.hlg.Checked = !BoothScreens.RequirePassword;
-        this.hlf.Checked = !BoothScreens.ValidateEmail;
-        this.hfz.Checked = BoothScreens.bxe;
-        this.hkl.Checked = BoothScreens.bxf;
-        this.hqn.Text = BoothScreens.bxd;
-        this.hic.Text = BoothScreens.boi.ToString();
-        this.hmz.Text = BoothScreens.bon.ToString();
+        this.showButtonsCheckBox.Checked = BoothScreens.byn;
+        this.showTitleCheckBox.Checked = BoothScreens.bxc;
+        this.showFirstPictureCheckBox.Checked = BoothScreens.boa;
+        this.showSecondPictureCheckBox.Checked = BoothScreens.bob;
+        this.showThirdPictureCheckBox.Checked = BoothScreens.boc;
+        this.showFourthPictureCheckBox.Checked = BoothScreens.bod;
+        this.showPhotoCountCheckBox.Checked = !BoothScreens.RequireUserId;
+        this.showVideoCountCheckBox.Checked = !BoothScreens.RequirePassword;
+        this.showMessageCountCheckBox.Checked = !BoothScreens.ValidateEmail;
+        this.buttonSoundCheckBox.Checked = BoothScreens.bxe;
+        this.screenSoundCheckBox.Checked = BoothScreens.bxf;
+        this.titleTextBox.Text = BoothScreens.bxd;
+        this.columnsTextBox.Text = BoothScreens.boi.ToString();
+        this.rowsTextBox.Text = BoothScreens.bon.ToString();
         switch (BoothScreens.VideoMailMode)
         {
             case 0:
-                this.hjg.Checked = true;
+                this.videoMailNoRadio.Checked = true;
                 break;
             case 1:
-                this.hjh.Checked = true;
+                this.videoMailYesRadio.Checked = true;
                 break;
             case 3:
-                this.hmn.Checked = true;
+                this.videoMailLaterRadio.Checked = true;
                 break;
         }
         switch (BoothScreens.PhotoMailMode)
         {
             case 0:
-                this.hje.Checked = true;
+                this.photoMailNoRadio.Checked = true;
                 break;
             case 1:
-                this.hjf.Checked = true;
+                this.photoMailYesRadio.Checked = true;
                 break;
             case 3:
-                this.hmp.Checked = true;
+                this.photoMailLaterRadio.Checked = true;
                 break;
         }
         switch (BoothScreens.MessageMailMode)
         {
             case 0:
-                this.hjc.Checked = true;
+                this.messageMailNoRadio.Checked = true;
                 break;
             case 1:
-                this.hjd.Checked = true;
+                this.messageMailYesRadio.Checked = true;
                 break;
             case 3:
-                this.hmo.Checked = true;
+                this.messageMailLaterRadio.Checked = true;
                 break;
         }
-        this.hmv.Checked = BoothScreens.VideoMailLimitEnabled;
-        this.hmx.Checked = BoothScreens.PhotoMailLimitEnabled;
-        this.hmw.Checked = BoothScreens.MessageMailLimitEnabled;
-        this.hos.Checked = BoothScreens.buq;
-        this.hnx.Checked = BoothScreens.bup;
-        this.hoa.Checked = BoothScreens.bur;
-        this.hmq.Text = BoothScreens.VideoMailLimit.ToString();
-        this.hms.Text = BoothScreens.PhotoMailLimit.ToString();
-        this.hmr.Text = BoothScreens.MessageMailLimit.ToString();
+        this.mostVideoMailsCheckBox.Checked = BoothScreens.VideoMailLimitEnabled;
+        this.mostPhotoMailsCheckBox.Checked = BoothScreens.PhotoMailLimitEnabled;
+        this.mostMessageMailsCheckBox.Checked = BoothScreens.MessageMailLimitEnabled;
+        this.videoAddressCheckBox.Checked = BoothScreens.buq;
+        this.photoAddressCheckBox.Checked = BoothScreens.bup;
+        this.checkAddressCheckBox.Checked = BoothScreens.bur;
+        this.mostVideoMailsTextBox.Text = BoothScreens.VideoMailLimit.ToString();
+        this.mostPhotoMailsTextBox.Text = BoothScreens.PhotoMailLimit.ToString();
+        this.mostMessageMailsTextBox.Text = BoothScreens.MessageMailLimit.ToString();
         switch (BoothScreens.VideoUploadMode)
         {
             case 0:
-                this.htq.Checked = true;
+                this.videoPhoneNoRadio.Checked = true;
                 break;
             case 1:
-                this.hts.Checked = true;
+                this.videoPhoneYesRadio.Checked = true;
                 break;
             case 3:
-                this.htt.Checked = true;
+                this.videoPhoneLaterRadio.Checked = true;
                 break;
         }
         switch (BoothScreens.PhotoUploadMode)
         {
             case 0:
-                this.hti.Checked = true;
+                this.photoPhoneNoRadio.Checked = true;
                 break;
             case 1:
-                this.htk.Checked = true;
+                this.photoPhoneYesRadio.Checked = true;
                 break;
             case 3:
-                this.htm.Checked = true;
+                this.photoPhoneLaterRadio.Checked = true;
                 break;
         }
         switch (BoothScreens.MessageUploadMode)
         {
             case 0:
-                this.htb.Checked = true;
+                this.messagePhoneNoRadio.Checked = true;
                 break;
             case 1:
-                this.htd.Checked = true;
+                this.messagePhoneYesRadio.Checked = true;
                 break;
             case 3:
-                this.hte.Checked = true;
+                this.messagePhoneLaterRadio.Checked = true;
                 break;
         }
-        this.htp.Checked = BoothScreens.VideoPhoneLimitEnabled;
-        this.htl.Checked = BoothScreens.PhotoPhoneLimitEnabled;
-        this.hta.Checked = BoothScreens.MessageStepLimitEnabled;
-        this.htg.Checked = BoothScreens.bvc;
-        this.htj.Checked = BoothScreens.bvb;
-        this.hth.Checked = BoothScreens.bvd;
-        this.htr.Text = BoothScreens.VideoPhoneLimit.ToString();
-        this.htn.Text = BoothScreens.PhotoPhoneLimit.ToString();
-        this.htc.Text = BoothScreens.MessageStepLimit.ToString();
+        this.mostPhoneVideosCheckBox.Checked = BoothScreens.VideoPhoneLimitEnabled;
+        this.mostPhonePhotosCheckBox.Checked = BoothScreens.PhotoPhoneLimitEnabled;
+        this.mostPhoneMessagesCheckBox.Checked = BoothScreens.MessageStepLimitEnabled;
+        this.videoNumberCheckBox.Checked = BoothScreens.bvc;
+        this.photoNumberCheckBox.Checked = BoothScreens.bvb;
+        this.messageNumberCheckBox.Checked = BoothScreens.bvd;
+        this.mostPhoneVideosTextBox.Text = BoothScreens.VideoPhoneLimit.ToString();
+        this.mostPhonePhotosTextBox.Text = BoothScreens.PhotoPhoneLimit.ToString();
+        this.mostPhoneMessagesTextBox.Text = BoothScreens.MessageStepLimit.ToString();
         switch (BoothScreens.bwy)
         {
             case 0:
@@ -516,65 +516,65 @@ public sealed partial class AppWindow : Form
                 this.secondaryRadio.Checked = true;
                 break;
             case 1:
-                this.hiz.Checked = true;
+                this.photosOnlyRadio.Checked = true;
                 break;
             case 2:
-                this.hiy.Checked = true;
+                this.templateRadio.Checked = true;
                 break;
             case 3:
                 this.primaryRadio.Checked = true;
                 break;
         }
-        this.hix.Checked = BoothScreens.bmy;
+        this.fullScreenCheckBox.Checked = BoothScreens.bmy;
         switch (BoothScreens.FirstSourceMode)
         {
             case 0:
-                this.hiw.Checked = true;
+                this.firstOptionOffRadio.Checked = true;
                 break;
             case 1:
-                this.his.Checked = true;
+                this.firstOptionTextRadio.Checked = true;
                 break;
             case 2:
-                this.hiv.Checked = true;
+                this.firstOptionPictureRadio.Checked = true;
                 break;
             case 3:
-                this.hiu.Checked = true;
+                this.firstOptionVideoRadio.Checked = true;
                 break;
         }
         switch (BoothScreens.SecondSourceMode)
         {
             case 0:
-                this.hiq.Checked = true;
+                this.secondOptionOffRadio.Checked = true;
                 break;
             case 1:
-                this.him.Checked = true;
+                this.secondOptionTextRadio.Checked = true;
                 break;
             case 2:
-                this.hip.Checked = true;
+                this.secondOptionPictureRadio.Checked = true;
                 break;
             case 3:
-                this.hio.Checked = true;
+                this.secondOptionVideoRadio.Checked = true;
                 break;
         }
         switch (BoothScreens.ThirdSourceMode)
         {
             case 0:
-                this.hik.Checked = true;
+                this.thirdOptionOffRadio.Checked = true;
                 break;
             case 1:
-                this.hig.Checked = true;
+                this.thirdOptionTextRadio.Checked = true;
                 break;
             case 2:
-                this.hij.Checked = true;
+                this.thirdOptionPictureRadio.Checked = true;
                 break;
             case 3:
-                this.hii.Checked = true;
+                this.thirdOptionVideoRadio.Checked = true;
                 break;
         }
-        this.hqm.Text = BoothScreens.FirstSourceFile;
-        this.hql.Text = BoothScreens.SecondSourceFile;
-        this.hqk.Text = BoothScreens.ThirdSourceFile;
-        this.hnb.Checked = BoothScreens.bom;
+        this.firstOptionValueTextBox.Text = BoothScreens.FirstSourceFile;
+        this.secondOptionValueTextBox.Text = BoothScreens.SecondSourceFile;
+        this.thirdOptionValueTextBox.Text = BoothScreens.ThirdSourceFile;
+        this.repeatOptionsCheckBox.Checked = BoothScreens.bom;
         this.hvs();
         foreach (string item in BoothScreens.bkw)
         {
@@ -616,8 +616,8 @@ public sealed partial class AppWindow : Form
                 this.hny.SelectedIndex = lup + 1;
             }
         }
-        this.hok.Checked = BoothScreens.bia;
-        this.hqe.Value = (int)(BoothScreens.SoundVolume * 100);
+        this.slideShowCheckBox.Checked = BoothScreens.bia;
+        this.speedTrackBar.Value = (int)(BoothScreens.SoundVolume * 100);
         this.hvx();
         this.hvr();
         this.hug.Checked = BoothScreens.UseFirstKeyedVideo;
