@@ -172,16 +172,16 @@ public sealed partial class AppWindow : Form
     {
         if (second)
         {
-            this.hur.Enabled = this.hun.Checked;
-            this.huh.Enabled = this.hut.Checked;
-            this.huq.Enabled = this.optionCheckBox.Checked;
+            this.overlayTextBox.Enabled = this.overlayCheckBox.Checked;
+            this.soundtrackTextBox.Enabled = this.soundtrackCheckBox.Checked;
+            this.settingsTextBox.Enabled = this.optionCheckBox.Checked;
         }
         else
         {
-            this.hud.Enabled = this.hug.Checked;
-            this.hub.Enabled = this.huf.Checked;
-            this.hul.Enabled = this.huo.Checked;
-            this.huj.Enabled = this.hup.Checked;
+            this.firstVideoTextBox.Enabled = this.firstVideoCheckBox.Checked;
+            this.secondVideoTextBox.Enabled = this.secondVideoCheckBox.Checked;
+            this.introTextBox.Enabled = this.introCheckBox.Checked;
+            this.outroTextBox.Enabled = this.outroCheckBox.Checked;
         }
     }
 
@@ -206,7 +206,7 @@ public sealed partial class AppWindow : Form
     // Report recipients are a level 2 option
     private void hvt()
     {
-        this.hht.Enabled = this.hhv.Enabled = this.hhw.Enabled = this.hhm.Enabled = BoothScreens.IsLicensedFor(2, false, true);
+        this.alwaysSendToTextBox.Enabled = this.alsoSendToTextBox.Enabled = this.sendToGuestCheckBox.Enabled = this.sendCopyCheckBox.Enabled = BoothScreens.IsLicensedFor(2, false, true);
     }
 
     // The value of an option, when the option is on
@@ -428,16 +428,16 @@ public sealed partial class AppWindow : Form
         BoothScreens.PhotoCountLimitEnabled = this.mostPhotosCheckBox.Checked;
         BoothScreens.bxg = this.keepFilesCheckBox.Checked;
         BoothScreens.bxb = this.logSessionsCheckBox.Checked;
-        RecordNavigator.ShuffleEnabled = this.hsv.Checked;
-        RecordNavigator.ShuffleIndex = ReadNumber(this.hsx, 0, 100000);
-        BoothScreens.VideoClipCycle = this.hjr.Checked ? 0 : (this.hjs.Checked ? 1 : (this.hjt.Checked ? 2 : BoothScreens.VideoClipCycle));
-        BoothScreens.VideoPhotoCycle = this.hjm.Checked ? 0 : (this.hjn.Checked ? 1 : (this.hjo.Checked ? 2 : BoothScreens.VideoPhotoCycle));
-        BoothScreens.PhotoClipCycle = this.hlv.Checked ? 0 : (this.hlw.Checked ? 1 : (this.hlx.Checked ? 2 : BoothScreens.PhotoClipCycle));
-        BoothScreens.PhotoPhotoCycle = this.hls.Checked ? 0 : (this.hlt.Checked ? 1 : (this.hlu.Checked ? 2 : BoothScreens.PhotoPhotoCycle));
-        ReportMailer.DefaultRecipient = this.hht.Text;
-        ReportMailer.ExtraRecipients = this.hhv.Text;
-        ReportMailer.IncludeDefaultRecipient = this.hhw.Checked;
-        BoothScreens.caj = this.hhm.Checked;
+        RecordNavigator.ShuffleEnabled = this.shuffleCheckBox.Checked;
+        RecordNavigator.ShuffleIndex = ReadNumber(this.sessionRecordsTextBox, 0, 100000);
+        BoothScreens.VideoClipCycle = this.firstRecordOffRadio.Checked ? 0 : (this.firstRecordOnRadio.Checked ? 1 : (this.firstRecordRandomRadio.Checked ? 2 : BoothScreens.VideoClipCycle));
+        BoothScreens.VideoPhotoCycle = this.secondRecordOffRadio.Checked ? 0 : (this.secondRecordOnRadio.Checked ? 1 : (this.secondRecordRandomRadio.Checked ? 2 : BoothScreens.VideoPhotoCycle));
+        BoothScreens.PhotoClipCycle = this.thirdRecordOffRadio.Checked ? 0 : (this.thirdRecordOnRadio.Checked ? 1 : (this.thirdRecordRandomRadio.Checked ? 2 : BoothScreens.PhotoClipCycle));
+        BoothScreens.PhotoPhotoCycle = this.fourthRecordOffRadio.Checked ? 0 : (this.fourthRecordOnRadio.Checked ? 1 : (this.fourthRecordRandomRadio.Checked ? 2 : BoothScreens.PhotoPhotoCycle));
+        ReportMailer.DefaultRecipient = this.alwaysSendToTextBox.Text;
+        ReportMailer.ExtraRecipients = this.alsoSendToTextBox.Text;
+        ReportMailer.IncludeDefaultRecipient = this.sendToGuestCheckBox.Checked;
+        BoothScreens.caj = this.sendCopyCheckBox.Checked;
 
         if (this.secondaryRadio.Checked)
         {
@@ -479,7 +479,7 @@ public sealed partial class AppWindow : Form
         BoothScreens.cbk = this.logoCheckBox.Checked;
         BoothScreens.cbi = this.dateCheckBox.Checked;
         BoothScreens.byg = this.eventNameCheckBox.Checked;
-        int language = this.hny.SelectedIndex <= 0 || this.hny.SelectedIndex > BoothScreens.Languages.Count ? -1 : BoothScreens.Languages[this.hny.SelectedIndex - 1].Id;
+        int language = this.languageComboBox.SelectedIndex <= 0 || this.languageComboBox.SelectedIndex > BoothScreens.Languages.Count ? -1 : BoothScreens.Languages[this.languageComboBox.SelectedIndex - 1].Id;
         if (language != BoothScreens.LanguageId)
         {
             BoothScreens.LanguageId = language;
@@ -487,21 +487,21 @@ public sealed partial class AppWindow : Form
         }
         BoothScreens.bia = this.slideShowCheckBox.Checked;
         BoothScreens.SoundVolume = this.speedTrackBar.Value / 100.0;
-        BoothScreens.UseFirstKeyedVideo = this.hug.Checked;
-        BoothScreens.UseSecondKeyedVideo = this.huf.Checked;
-        BoothScreens.UseIntroVideo = this.huo.Checked;
-        BoothScreens.UseOutroVideo = this.hup.Checked;
-        BoothScreens.UseOverlayVideo = this.hun.Checked;
-        BoothScreens.UseSoundtrack = this.hut.Checked;
+        BoothScreens.UseFirstKeyedVideo = this.firstVideoCheckBox.Checked;
+        BoothScreens.UseSecondKeyedVideo = this.secondVideoCheckBox.Checked;
+        BoothScreens.UseIntroVideo = this.introCheckBox.Checked;
+        BoothScreens.UseOutroVideo = this.outroCheckBox.Checked;
+        BoothScreens.UseOverlayVideo = this.overlayCheckBox.Checked;
+        BoothScreens.UseSoundtrack = this.soundtrackCheckBox.Checked;
         BoothScreens.UseSegmentSettings = this.optionCheckBox.Checked;
-        BoothScreens.FirstKeyedVideoFile = this.hud.Text;
-        BoothScreens.SecondKeyedVideoFile = this.hub.Text;
-        BoothScreens.IntroVideoFile = this.hul.Text;
-        BoothScreens.OutroVideoFile = this.huj.Text;
+        BoothScreens.FirstKeyedVideoFile = this.firstVideoTextBox.Text;
+        BoothScreens.SecondKeyedVideoFile = this.secondVideoTextBox.Text;
+        BoothScreens.IntroVideoFile = this.introTextBox.Text;
+        BoothScreens.OutroVideoFile = this.outroTextBox.Text;
         BoothScreens.SelectedSourceIndex = this.sourceComboBox.SelectedIndex;
-        BoothScreens.OverlayVideoFile = this.hur.Text;
-        BoothScreens.SoundtrackFile = this.huh.Text;
-        BoothScreens.SegmentSettings = this.huq.Text;
+        BoothScreens.OverlayVideoFile = this.overlayTextBox.Text;
+        BoothScreens.SoundtrackFile = this.soundtrackTextBox.Text;
+        BoothScreens.SegmentSettings = this.settingsTextBox.Text;
         BoothScreens.OutputFolder = this.pathTextBox.Text;
         if (BoothScreens.OutputFolder != string.Empty)
         {

@@ -137,26 +137,26 @@ public sealed partial class AppWindow : Form
             }
         }
 
-        this.hsp.Items.Add(ThemeManager.GetLocalizedString(5915));
-        this.hsp.Items.Add(ThemeManager.GetLocalizedString(5916));
-        this.hsp.Items.Add(ThemeManager.GetLocalizedString(5917));
-        this.hsq.Items.Add(ThemeManager.GetLocalizedString(5915));
-        this.hsq.Items.Add(ThemeManager.GetLocalizedString(5916));
-        this.hsq.Items.Add(ThemeManager.GetLocalizedString(5918));
-        this.hsq.Items.Add(ThemeManager.GetLocalizedString(5919));
+        this.recordKindComboBox.Items.Add(ThemeManager.GetLocalizedString(5915));
+        this.recordKindComboBox.Items.Add(ThemeManager.GetLocalizedString(5916));
+        this.recordKindComboBox.Items.Add(ThemeManager.GetLocalizedString(5917));
+        this.recordScreenComboBox.Items.Add(ThemeManager.GetLocalizedString(5915));
+        this.recordScreenComboBox.Items.Add(ThemeManager.GetLocalizedString(5916));
+        this.recordScreenComboBox.Items.Add(ThemeManager.GetLocalizedString(5918));
+        this.recordScreenComboBox.Items.Add(ThemeManager.GetLocalizedString(5919));
 
-        this.hgx.Columns[0].Width = (int)(25 * BoothScreens.bxk);
-        this.hgx.Columns[1].Width = (int)(140 * BoothScreens.bxk);
-        this.hgx.Columns[2].Width = (int)(140 * BoothScreens.bxk);
-        this.hgx.Columns[3].Width = (int)(50 * BoothScreens.bxk);
-        this.hgx.Columns[4].Width = (int)(50 * BoothScreens.bxk);
-        this.hgx.Columns[5].Width = (int)(120 * BoothScreens.bxk);
-        this.hgx.Columns[6].Width = (int)(100 * BoothScreens.bxk);
-        this.hgx.Columns[7].Width = (int)(30 * BoothScreens.bxk);
-        this.hgx.Columns[8].Width = (int)(70 * BoothScreens.bxk);
+        this.recordGrid.Columns[0].Width = (int)(25 * BoothScreens.bxk);
+        this.recordGrid.Columns[1].Width = (int)(140 * BoothScreens.bxk);
+        this.recordGrid.Columns[2].Width = (int)(140 * BoothScreens.bxk);
+        this.recordGrid.Columns[3].Width = (int)(50 * BoothScreens.bxk);
+        this.recordGrid.Columns[4].Width = (int)(50 * BoothScreens.bxk);
+        this.recordGrid.Columns[5].Width = (int)(120 * BoothScreens.bxk);
+        this.recordGrid.Columns[6].Width = (int)(100 * BoothScreens.bxk);
+        this.recordGrid.Columns[7].Width = (int)(30 * BoothScreens.bxk);
+        this.recordGrid.Columns[8].Width = (int)(70 * BoothScreens.bxk);
         for (int lup = 0; lup < 8; lup++)
         {
-            this.hgx.Columns[lup].HeaderText = ThemeManager.GetLocalizedString(5905 + lup);
+            this.recordGrid.Columns[lup].HeaderText = ThemeManager.GetLocalizedString(5905 + lup);
         }
 
         for (int lup = 5380; lup < 5389; lup++)
@@ -260,8 +260,8 @@ public sealed partial class AppWindow : Form
             this.frameCheckBox.ForeColor = this.stampCheckBox.ForeColor = this.messageAfterPhotoCheckBox.ForeColor = this.messageAtEndCheckBox.ForeColor = this.messageAfterVideoCheckBox.ForeColor = this.eventNameCheckBox.ForeColor =
                 this.messagesCheckBox.ForeColor = this.fifthTimeoutCheckBox.ForeColor = this.askNameCheckBox.ForeColor = this.logSessionsCheckBox.ForeColor = this.fullScreenCheckBox.ForeColor = this.photosOnlyRadio.ForeColor =
                 this.templateRadio.ForeColor = this.fifthTimeoutTextBox.ForeColor = this.videoButtonCheckBox.ForeColor = this.messageButtonCheckBox.ForeColor = this.printButtonCheckBox.ForeColor = this.slidePageTurnRadio.ForeColor =
-                this.fadePageTurnRadio.ForeColor = this.hjs.ForeColor = this.hjt.ForeColor = this.hjn.ForeColor = this.hjo.ForeColor = this.hlt.ForeColor =
-                this.hlu.ForeColor = this.hlw.ForeColor = this.hlx.ForeColor = this.messageMailYesRadio.ForeColor = this.mostVideoMailsCheckBox.ForeColor = this.videoMailYesRadio.ForeColor =
+                this.fadePageTurnRadio.ForeColor = this.firstRecordOnRadio.ForeColor = this.firstRecordRandomRadio.ForeColor = this.secondRecordOnRadio.ForeColor = this.secondRecordRandomRadio.ForeColor = this.fourthRecordOnRadio.ForeColor =
+                this.fourthRecordRandomRadio.ForeColor = this.thirdRecordOnRadio.ForeColor = this.thirdRecordRandomRadio.ForeColor = this.messageMailYesRadio.ForeColor = this.mostVideoMailsCheckBox.ForeColor = this.videoMailYesRadio.ForeColor =
                 this.mostPhotoMailsCheckBox.ForeColor = this.photoMailYesRadio.ForeColor = this.mostMessageMailsCheckBox.ForeColor = this.photoMailLaterRadio.ForeColor = this.messageMailLaterRadio.ForeColor = this.videoMailLaterRadio.ForeColor =
                 this.firstOptionPictureRadio.ForeColor = this.firstOptionVideoRadio.ForeColor = this.firstOptionTextRadio.ForeColor = this.secondOptionTextRadio.ForeColor = this.secondOptionVideoRadio.ForeColor = this.secondOptionPictureRadio.ForeColor =
                 this.thirdOptionTextRadio.ForeColor = this.thirdOptionVideoRadio.ForeColor = this.thirdOptionPictureRadio.ForeColor =
@@ -455,60 +455,60 @@ public sealed partial class AppWindow : Form
         this.keepFilesCheckBox.Checked = BoothScreens.bxg;
         this.logSessionsCheckBox.Checked = BoothScreens.bxb;
         this.hvm();
-        this.hsv.Checked = RecordNavigator.ShuffleEnabled;
-        this.hsx.Text = RecordNavigator.ShuffleIndex.ToString();
+        this.shuffleCheckBox.Checked = RecordNavigator.ShuffleEnabled;
+        this.sessionRecordsTextBox.Text = RecordNavigator.ShuffleIndex.ToString();
         switch (BoothScreens.VideoClipCycle)
         {
             case 0:
-                this.hjr.Checked = true;
+                this.firstRecordOffRadio.Checked = true;
                 break;
             case 1:
-                this.hjs.Checked = true;
+                this.firstRecordOnRadio.Checked = true;
                 break;
             case 2:
-                this.hjt.Checked = true;
+                this.firstRecordRandomRadio.Checked = true;
                 break;
         }
         switch (BoothScreens.VideoPhotoCycle)
         {
             case 0:
-                this.hjm.Checked = true;
+                this.secondRecordOffRadio.Checked = true;
                 break;
             case 1:
-                this.hjn.Checked = true;
+                this.secondRecordOnRadio.Checked = true;
                 break;
             case 2:
-                this.hjo.Checked = true;
+                this.secondRecordRandomRadio.Checked = true;
                 break;
         }
         switch (BoothScreens.PhotoClipCycle)
         {
             case 0:
-                this.hlv.Checked = true;
+                this.thirdRecordOffRadio.Checked = true;
                 break;
             case 1:
-                this.hlw.Checked = true;
+                this.thirdRecordOnRadio.Checked = true;
                 break;
             case 2:
-                this.hlx.Checked = true;
+                this.thirdRecordRandomRadio.Checked = true;
                 break;
         }
         switch (BoothScreens.PhotoPhotoCycle)
         {
             case 0:
-                this.hls.Checked = true;
+                this.fourthRecordOffRadio.Checked = true;
                 break;
             case 1:
-                this.hlt.Checked = true;
+                this.fourthRecordOnRadio.Checked = true;
                 break;
             case 2:
-                this.hlu.Checked = true;
+                this.fourthRecordRandomRadio.Checked = true;
                 break;
         }
-        this.hht.Text = ReportMailer.DefaultRecipient;
-        this.hhv.Text = ReportMailer.ExtraRecipients;
-        this.hhw.Checked = ReportMailer.IncludeDefaultRecipient;
-        this.hhm.Checked = BoothScreens.caj;
+        this.alwaysSendToTextBox.Text = ReportMailer.DefaultRecipient;
+        this.alsoSendToTextBox.Text = ReportMailer.ExtraRecipients;
+        this.sendToGuestCheckBox.Checked = ReportMailer.IncludeDefaultRecipient;
+        this.sendCopyCheckBox.Checked = BoothScreens.caj;
         this.hvt();
         switch (Editor.MainWindow.Mode)
         {
@@ -603,41 +603,41 @@ public sealed partial class AppWindow : Form
         this.eventNameCheckBox.Checked = BoothScreens.byg;
         this.hvu();
         this.hvw();
-        this.hny.Items.Add(ThemeManager.GetLocalizedString(30100) + ":  " + BoothScreens.GetLanguageName(BoothScreens.DefaultLanguage));
+        this.languageComboBox.Items.Add(ThemeManager.GetLocalizedString(30100) + ":  " + BoothScreens.GetLanguageName(BoothScreens.DefaultLanguage));
         if (BoothScreens.LanguageId == -1)
         {
-            this.hny.SelectedIndex = 0;
+            this.languageComboBox.SelectedIndex = 0;
         }
         for (int lup = 0; lup < BoothScreens.Languages.Count; lup++)
         {
-            this.hny.Items.Add(BoothScreens.Languages[lup]);
+            this.languageComboBox.Items.Add(BoothScreens.Languages[lup]);
             if (BoothScreens.LanguageId == BoothScreens.Languages[lup].Id)
             {
-                this.hny.SelectedIndex = lup + 1;
+                this.languageComboBox.SelectedIndex = lup + 1;
             }
         }
         this.slideShowCheckBox.Checked = BoothScreens.bia;
         this.speedTrackBar.Value = (int)(BoothScreens.SoundVolume * 100);
         this.hvx();
         this.hvr();
-        this.hug.Checked = BoothScreens.UseFirstKeyedVideo;
-        this.huf.Checked = BoothScreens.UseSecondKeyedVideo;
-        this.huo.Checked = BoothScreens.UseIntroVideo;
-        this.hup.Checked = BoothScreens.UseOutroVideo;
-        this.hun.Checked = BoothScreens.UseOverlayVideo;
-        this.hut.Checked = BoothScreens.UseSoundtrack;
+        this.firstVideoCheckBox.Checked = BoothScreens.UseFirstKeyedVideo;
+        this.secondVideoCheckBox.Checked = BoothScreens.UseSecondKeyedVideo;
+        this.introCheckBox.Checked = BoothScreens.UseIntroVideo;
+        this.outroCheckBox.Checked = BoothScreens.UseOutroVideo;
+        this.overlayCheckBox.Checked = BoothScreens.UseOverlayVideo;
+        this.soundtrackCheckBox.Checked = BoothScreens.UseSoundtrack;
         this.optionCheckBox.Checked = BoothScreens.UseSegmentSettings;
-        this.hud.Text = BoothScreens.FirstKeyedVideoFile;
-        this.hub.Text = BoothScreens.SecondKeyedVideoFile;
-        this.hul.Text = BoothScreens.IntroVideoFile;
-        this.huj.Text = BoothScreens.OutroVideoFile;
-        this.huw.Text = ThemeManager.GetLocalizedString(6063) + ":  " + BoothScreens.SourceVideoPath;
+        this.firstVideoTextBox.Text = BoothScreens.FirstKeyedVideoFile;
+        this.secondVideoTextBox.Text = BoothScreens.SecondKeyedVideoFile;
+        this.introTextBox.Text = BoothScreens.IntroVideoFile;
+        this.outroTextBox.Text = BoothScreens.OutroVideoFile;
+        this.sourceFileLabel.Text = ThemeManager.GetLocalizedString(6063) + ":  " + BoothScreens.SourceVideoPath;
         this.sourceComboBox.SelectedIndex = BoothScreens.SelectedSourceIndex;
         this.hvl(false);
         this.hvl(true);
-        this.hur.Text = BoothScreens.OverlayVideoFile;
-        this.huh.Text = BoothScreens.SoundtrackFile;
-        this.huq.Text = BoothScreens.SegmentSettings;
+        this.overlayTextBox.Text = BoothScreens.OverlayVideoFile;
+        this.soundtrackTextBox.Text = BoothScreens.SoundtrackFile;
+        this.settingsTextBox.Text = BoothScreens.SegmentSettings;
         this.pathTextBox.Text = BoothScreens.OutputFolder;
         this.hfa = true;
     }
