@@ -425,7 +425,7 @@ public sealed partial class AppWindow : Form
     private System.Windows.Forms.Label label53;
     private System.Windows.Forms.Timer pollTimer;
 
-    private void hvy()
+    private void InitializeComponent()
     {
         this.components = new System.ComponentModel.Container();
         this.pollTimer = new System.Windows.Forms.Timer(this.components);
@@ -3682,7 +3682,7 @@ public sealed partial class AppWindow : Form
         this.Text = "Event settings";
         this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnWindowClosing);
         this.Load += new System.EventHandler(this.OnWindowLoad);
-        this.Resize += new System.EventHandler(this.hzm);
+        this.Resize += new System.EventHandler(this.OnWindowResize);
         ((System.ComponentModel.ISupportInitialize)this.folderGrid).EndInit();
         ((System.ComponentModel.ISupportInitialize)this.speedTrackBar).EndInit();
         ((System.ComponentModel.ISupportInitialize)this.recordGrid).EndInit();

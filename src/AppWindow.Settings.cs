@@ -8,7 +8,7 @@ using System.Windows.Forms;
 // BoothScreens, Editor.MainWindow, ImageAnimator, ReportMailer and RecordNavigator, then saves the event file.
 public sealed partial class AppWindow : Form
 {
-    private bool hfa;
+    private bool isLoaded;
 
     private int tickCount;
 
@@ -20,13 +20,13 @@ public sealed partial class AppWindow : Form
 
     private void OnWindowLoad(object sender, EventArgs e)
     {
-        this.hzm(null, null);
-        this.hvn(this.rowLabels.Count > 0 ? this.rowLabels[0] : null, null);
+        this.OnWindowResize(null, null);
+        this.OnSectionLabelClick(this.rowLabels.Count > 0 ? this.rowLabels[0] : null, null);
         this.UpdateControls();
     }
 
     // The section list at the left of the screens page follows the window's size
-    private void hzm(object sender, EventArgs e)
+    private void OnWindowResize(object sender, EventArgs e)
     {
         if (this.screensTabPage == null || this.sectionTabControl == null)
         {
@@ -37,7 +37,7 @@ public sealed partial class AppWindow : Form
     }
 
     // A click on a section label shows its page
-    private void hvn(object sender, EventArgs e)
+    private void OnSectionLabelClick(object sender, EventArgs e)
     {
         Label label = sender as Label;
         if (label == null)
@@ -76,7 +76,7 @@ public sealed partial class AppWindow : Form
         {
             return false;
         }
-        if (!this.hfa || BoothScreens.IsLicensedFor(level, true, true))
+        if (!this.isLoaded || BoothScreens.IsLicensedFor(level, true, true))
         {
             return true;
         }
@@ -90,7 +90,7 @@ public sealed partial class AppWindow : Form
         {
             return false;
         }
-        if (!this.hfa || BoothScreens.IsLicensedFor(level, true, true))
+        if (!this.isLoaded || BoothScreens.IsLicensedFor(level, true, true))
         {
             return true;
         }
@@ -133,7 +133,7 @@ public sealed partial class AppWindow : Form
 
     private void OnSectionChanged(object sender, EventArgs e)
     {
-        if (this.hfa)
+        if (this.isLoaded)
         {
             this.UpdateControls();
         }
@@ -141,34 +141,34 @@ public sealed partial class AppWindow : Form
 
     private void UpdateControls()
     {
-        this.hvo();
-        this.hvl();
-        this.hvq();
-        this.hvm();
-        this.hvt();
-        this.hvs();
-        this.hvu();
-        this.hvw();
-        this.hvx();
-        this.hvr();
-        this.hvl(false);
-        this.hvl(true);
+        this.EnableRandomPhotoPlaces();
+        this.EnableVideoControls();
+        this.EnableSpeed();
+        this.EnableLimits();
+        this.EnableRecipients();
+        this.EnableOptionValues();
+        this.EnableFlagList();
+        this.EnableRepeatCount();
+        this.EnableStampText();
+        this.EnableOutputFolder();
+        this.EnableVideoControls(false);
+        this.EnableVideoControls(true);
     }
 
     // Where the random photo goes, only when one is added
-    private void hvo()
+    private void EnableRandomPhotoPlaces()
     {
         this.firstPageRadio.Enabled = this.lastPageRadio.Enabled = this.bothPagesRadio.Enabled = this.randomPhotoCheckBox.Checked;
     }
 
     // The conversion of the background video
-    private void hvl()
+    private void EnableVideoControls()
     {
         this.startButton.Enabled = this.sourceComboBox.SelectedIndex >= 0 && File.Exists(BoothScreens.SourceVideoPath);
     }
 
     // The video files of the montage (false: the first four, true: overlay, soundtrack and settings), each by its switch
-    private void hvl(bool second)
+    private void EnableVideoControls(bool second)
     {
         if (second)
         {
@@ -186,13 +186,13 @@ public sealed partial class AppWindow : Form
     }
 
     // The slide show speed matters when an animation is made
-    private void hvq()
+    private void EnableSpeed()
     {
         this.speedTrackBar.Enabled = this.animationCheckBox.Checked || this.boomerangCheckBox.Checked || this.slideShowCheckBox.Checked;
     }
 
     // The limits of e-mails, phone messages and photos, each by its switch
-    private void hvm()
+    private void EnableLimits()
     {
         this.mostVideoMailsTextBox.Enabled = this.mostVideoMailsCheckBox.Checked;
         this.mostPhotoMailsTextBox.Enabled = this.mostPhotoMailsCheckBox.Checked;
@@ -204,36 +204,36 @@ public sealed partial class AppWindow : Form
     }
 
     // Report recipients are a level 2 option
-    private void hvt()
+    private void EnableRecipients()
     {
         this.alwaysSendToTextBox.Enabled = this.alsoSendToTextBox.Enabled = this.sendToGuestCheckBox.Enabled = this.sendCopyCheckBox.Enabled = BoothScreens.IsLicensedFor(2, false, true);
     }
 
     // The value of an option, when the option is on
-    private void hvs()
+    private void EnableOptionValues()
     {
         this.firstOptionValueTextBox.Enabled = !this.firstOptionOffRadio.Checked;
         this.secondOptionValueTextBox.Enabled = !this.secondOptionOffRadio.Checked;
         this.thirdOptionValueTextBox.Enabled = !this.thirdOptionOffRadio.Checked;
     }
 
-    private void hvu()
+    private void EnableFlagList()
     {
         this.flagListBox.Enabled = this.flagCheckBox.Checked;
     }
 
-    private void hvw()
+    private void EnableRepeatCount()
     {
         this.repeatCountTextBox.Enabled = this.repeatCountdownCheckBox.Checked;
     }
 
-    private void hvx()
+    private void EnableStampText()
     {
         this.stampTextBox.Enabled = this.stampTextCheckBox.Checked;
     }
 
     // The montage folder is chosen when the montage settings are used
-    private void hvr()
+    private void EnableOutputFolder()
     {
         this.pathTextBox.Enabled = this.browseButton.Enabled = this.optionCheckBox.Checked;
     }

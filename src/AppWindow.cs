@@ -14,7 +14,7 @@ public sealed partial class AppWindow : Form
 
     public AppWindow()
     {
-        this.hvy();
+        this.InitializeComponent();
         ThemeManager.ApplyDarkTheme(this);
 
         if (ThemeManager.IsDarkTheme)
@@ -38,7 +38,7 @@ public sealed partial class AppWindow : Form
         {
             this.chosenScreensRadio.Checked = true;
         }
-        this.hvo();
+        this.EnableRandomPhotoPlaces();
         this.randomPhotoCheckBox.Checked = BoothScreens.brh;
         switch (BoothScreens.bri)
         {
@@ -165,7 +165,7 @@ public sealed partial class AppWindow : Form
         }
         this.sourceComboBox.Items.Add(ThemeManager.GetLocalizedString(1505));
         this.sourceComboBox.Items.Add(ThemeManager.GetLocalizedString(6066));
-        this.hvl();
+        this.EnableVideoControls();
         
         this.sectionTabControl.Appearance = TabAppearance.FlatButtons;
         this.sectionTabControl.ItemSize = new Size(0, 1);
@@ -190,7 +190,7 @@ public sealed partial class AppWindow : Form
             label.Parent = this.screensTabPage;
             label.Location = new System.Drawing.Point(2, this.sectionTabControl.Top + (int)(lup * 23 * BoothScreens.bxk));
             label.Width = this.sectionTabControl.Left - 2;
-            label.Click += this.hvn;
+            label.Click += this.OnSectionLabelClick;
             switch (lup)
             {
                 case 0:
@@ -252,7 +252,7 @@ public sealed partial class AppWindow : Form
         if (BoothScreens.bkf > 0)
         {
             this.Width = BoothScreens.bkf;
-            this.hzm(null, null);
+            this.OnWindowResize(null, null);
         }
         this.Text = ThemeManager.GetLocalizedString(4999) + ":  " + Path.GetFileNameWithoutExtension(BoothScreens.EventFile);
         if (!BoothScreens.IsLicensedFor(2, false, true))
@@ -278,7 +278,7 @@ public sealed partial class AppWindow : Form
         }
         this.animationCheckBox.Checked = ImageAnimator.ReservedFlag;
         this.boomerangCheckBox.Checked = ImageAnimator.AddReverseFrames;
-        this.hvq();
+        this.EnableSpeed();
         this.videosCheckBox.Checked = BoothScreens.VideosEnabled;
         this.messageAfterPhotoCheckBox.Checked = BoothScreens.bya;
         this.photosCheckBox.Checked = BoothScreens.PhotosEnabled;
@@ -454,7 +454,7 @@ public sealed partial class AppWindow : Form
         this.mostPhotosCheckBox.Checked = BoothScreens.PhotoCountLimitEnabled;
         this.keepFilesCheckBox.Checked = BoothScreens.bxg;
         this.logSessionsCheckBox.Checked = BoothScreens.bxb;
-        this.hvm();
+        this.EnableLimits();
         this.shuffleCheckBox.Checked = RecordNavigator.ShuffleEnabled;
         this.sessionRecordsTextBox.Text = RecordNavigator.ShuffleIndex.ToString();
         switch (BoothScreens.VideoClipCycle)
@@ -509,7 +509,7 @@ public sealed partial class AppWindow : Form
         this.alsoSendToTextBox.Text = ReportMailer.ExtraRecipients;
         this.sendToGuestCheckBox.Checked = ReportMailer.IncludeDefaultRecipient;
         this.sendCopyCheckBox.Checked = BoothScreens.caj;
-        this.hvt();
+        this.EnableRecipients();
         switch (Editor.MainWindow.Mode)
         {
             case 0:
@@ -575,7 +575,7 @@ public sealed partial class AppWindow : Form
         this.secondOptionValueTextBox.Text = BoothScreens.SecondSourceFile;
         this.thirdOptionValueTextBox.Text = BoothScreens.ThirdSourceFile;
         this.repeatOptionsCheckBox.Checked = BoothScreens.bom;
-        this.hvs();
+        this.EnableOptionValues();
         foreach (string item in BoothScreens.bkw)
         {
             this.flagListBox.Items.Add(item);
@@ -601,8 +601,8 @@ public sealed partial class AppWindow : Form
         this.logoCheckBox.Checked = BoothScreens.cbk;
         this.dateCheckBox.Checked = BoothScreens.cbi;
         this.eventNameCheckBox.Checked = BoothScreens.byg;
-        this.hvu();
-        this.hvw();
+        this.EnableFlagList();
+        this.EnableRepeatCount();
         this.languageComboBox.Items.Add(ThemeManager.GetLocalizedString(30100) + ":  " + BoothScreens.GetLanguageName(BoothScreens.DefaultLanguage));
         if (BoothScreens.LanguageId == -1)
         {
@@ -618,8 +618,8 @@ public sealed partial class AppWindow : Form
         }
         this.slideShowCheckBox.Checked = BoothScreens.bia;
         this.speedTrackBar.Value = (int)(BoothScreens.SoundVolume * 100);
-        this.hvx();
-        this.hvr();
+        this.EnableStampText();
+        this.EnableOutputFolder();
         this.firstVideoCheckBox.Checked = BoothScreens.UseFirstKeyedVideo;
         this.secondVideoCheckBox.Checked = BoothScreens.UseSecondKeyedVideo;
         this.introCheckBox.Checked = BoothScreens.UseIntroVideo;
@@ -633,12 +633,12 @@ public sealed partial class AppWindow : Form
         this.outroTextBox.Text = BoothScreens.OutroVideoFile;
         this.sourceFileLabel.Text = ThemeManager.GetLocalizedString(6063) + ":  " + BoothScreens.SourceVideoPath;
         this.sourceComboBox.SelectedIndex = BoothScreens.SelectedSourceIndex;
-        this.hvl(false);
-        this.hvl(true);
+        this.EnableVideoControls(false);
+        this.EnableVideoControls(true);
         this.overlayTextBox.Text = BoothScreens.OverlayVideoFile;
         this.soundtrackTextBox.Text = BoothScreens.SoundtrackFile;
         this.settingsTextBox.Text = BoothScreens.SegmentSettings;
         this.pathTextBox.Text = BoothScreens.OutputFolder;
-        this.hfa = true;
+        this.isLoaded = true;
     }
 }
