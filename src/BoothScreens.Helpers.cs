@@ -491,11 +491,11 @@ public static partial class BoothScreens
     public static string GetOutputFolder()
     {
         string folder = OutputDrive;
-        if (bxn)
+        if (UseEventSubfolder)
         {
-            if (bic != string.Empty)
+            if (EventSubfolderName != string.Empty)
             {
-                folder += bic + StringResolver.LookupString(1204564239);
+                folder += EventSubfolderName + StringResolver.LookupString(1204564239);
             }
             else
             {
@@ -585,7 +585,7 @@ public static partial class BoothScreens
     {
         if (DefaultFolder == OutputDrive)
         {
-            byv = true;
+            OutputOnSameDrive = true;
             return;
         }
         if (OutputDrive == null || OutputDrive == string.Empty)
@@ -597,7 +597,7 @@ public static partial class BoothScreens
         DirectoryInfo GalleryDriveInfo = new DirectoryInfo(OutputDrive);
         if (DesktopDriveInfo.Root.ToString() == GalleryDriveInfo.Root.ToString())
         {
-            byv = true;
+            OutputOnSameDrive = true;
         }
     }
 
@@ -639,7 +639,7 @@ public static partial class BoothScreens
         // return 0: stop
         // return 1: allow start
         // return 2: a warning was shown and confirmed
-        byo = false;
+        OutputOnOtherDrive = false;
 
         UpdateSameDriveFlag();
         if (MainWindow.Mode == 0)
@@ -656,9 +656,9 @@ public static partial class BoothScreens
 
             if (IsFolderWritable(GetOutputFolder(), false))
             {
-                if (!byv)
+                if (!OutputOnSameDrive)
                 {
-                    byo = true;
+                    OutputOnOtherDrive = true;
                 }
             }
             else
@@ -831,8 +831,8 @@ public static partial class BoothScreens
         FlagMode = 0;
         bty = false;
         btz = bua = true;
-        BackgroundFiles = new System.Collections.Generic.List<string>() { bqc + StringResolver.LookupString(1204568717) };
-        PhotoOverlays = new System.Collections.Generic.List<string>() { bqd + StringResolver.LookupString(1204568733) };
+        BackgroundFiles = new System.Collections.Generic.List<string>() { DefaultBackgroundFolder + StringResolver.LookupString(1204568717) };
+        PhotoOverlays = new System.Collections.Generic.List<string>() { DefaultOverlayFolder + StringResolver.LookupString(1204568733) };
         brh = false;
         bri = 1;
         brg.Clear();

@@ -419,8 +419,8 @@ public static partial class BoothScreens
 	public static string blo = StringResolver.LookupString(1204580435);
 	public static string[] boj = new string[10];
 	public static string[] bok = new string[10];
-	public static string bqc = string.Empty;
-	public static string bqd = string.Empty;
+	public static string DefaultBackgroundFolder = string.Empty;
+	public static string DefaultOverlayFolder = string.Empty;
 	public static List<string> brg = new List<string>();
 
 	// ---- Screen builder (BuildScreen and the Show*Screen pieces) ----
@@ -429,7 +429,7 @@ public static partial class BoothScreens
 	public static string backgroundFile = string.Empty;
 	public static bool backgroundIsAbsolute;
 	public static string backgroundPath = string.Empty;
-	public static string bic = string.Empty;
+	public static string EventSubfolderName = string.Empty;
 	public static string busyText = string.Empty;
 	public static string buttonImagePath = string.Empty;
 	public static double buttonOffset;
@@ -440,9 +440,9 @@ public static partial class BoothScreens
 	public static long bvq;
 	public static int bvr;
 	public static int bvs;
-	public static bool bxn;
-	public static bool byo;
-	public static bool byv;
+	public static bool UseEventSubfolder;
+	public static bool OutputOnOtherDrive;
+	public static bool OutputOnSameDrive;
 	public static char[] cah = new char[] { ',', ';' };
 	public static string cameraIconPath = string.Empty;
 	public static string cameraTitle = string.Empty;
@@ -596,12 +596,12 @@ public static partial class BoothScreens
 	public static string BackTarget = string.Empty;
 	public static int bhg;
 	public static int bhq = 20;
-	public static bool bhw;
-	public static string bhx = string.Empty;
+	public static bool UseExportSourceFolder;
+	public static string ExportSourceFolder = string.Empty;
 	public static bool bik;
 	public static string biw = string.Empty;
 	public static string bix = string.Empty;
-	public static string bjc = string.Empty;
+	public static string CaptionFileFilter = string.Empty;
 	public static bool bkg;
 	public static double blx;
 	public static double bly;
@@ -612,15 +612,15 @@ public static partial class BoothScreens
 	public static System.Windows.Point BoardPosition;
 	public static int BoothType;
 	public static System.Windows.Point BottomPanelPosition;
-	public static string bpa = string.Empty;
-	public static string bpu = string.Empty;
-	public static string bpv = string.Empty;
-	public static string bpy = string.Empty;
-	public static string bqh = string.Empty;
-	public static string bqm = string.Empty;
+	public static string MissingMediaFile = string.Empty;
+	public static string ExportBackgroundFolder = string.Empty;
+	public static string LastExportBackgroundFolder = string.Empty;
+	public static string LastCaptionFolder = string.Empty;
+	public static string SampleImageFolder = string.Empty;
+	public static string ListVideoFolder = string.Empty;
 	public static bool bqy;
 	public static int brl = 24;
-	public static string[] brz = new string[5];
+	public static string[] SampleImagePaths = new string[5];
 	public static int btb;
 	public static bool BuildInline;
 	public static System.Windows.Media.Color ButtonColor
@@ -633,8 +633,8 @@ public static partial class BoothScreens
 	public static string ButtonStyleFolder = string.Empty;
 	public static string ButtonStylePath = string.Empty;
 	public static string ButtonText = string.Empty;
-	public static string bxw = string.Empty;
-	public static string bxx = string.Empty;
+	public static string DefaultFrameFile = string.Empty;
+	public static string StartSoundFolder = string.Empty;
 	public static int byr;
 	public static bool bzl;
 	public static string[] CaptureFiles = new string[5];
@@ -1198,7 +1198,7 @@ public static partial class BoothScreens
 	// ---- Used by the other windows and helpers ----
 	public static bool AllowExit;
 	public static System.Version AssemblyVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
-	public static string bhu = string.Empty;
+	public static string DownloadedFile = string.Empty;
 	public static double CaptureFrameRate;
 	public static bool DialogOpening;
 	public static int ExitState;

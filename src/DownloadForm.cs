@@ -80,7 +80,7 @@ public sealed class DownloadForm : Form
         if (Succeeded && showSuccessMessage)
         {
             Dialogs2.ShowMessage(itemName + StringResolver.LookupString(1204564566) + ThemeManager.GetLocalizedString(561), false, false, false);
-            BoothScreens.bhu = DestinationPath;
+            BoothScreens.DownloadedFile = DestinationPath;
         }
         Close();
     }

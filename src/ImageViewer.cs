@@ -79,7 +79,7 @@ public sealed class ImageViewer : DrawableElement
 
                     if (!File.Exists(value))
                     {
-                        value = BoothScreens.FramesFolder + BoothScreens.bxw;
+                        value = BoothScreens.FramesFolder + BoothScreens.DefaultFrameFile;
                     }
                 }
             }

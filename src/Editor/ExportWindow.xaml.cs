@@ -28,16 +28,16 @@ namespace Editor
             }
             string text = Path.GetFileNameWithoutExtension(BoothScreens.EventFile);
             this.sourceFolder = BoothScreens.GetOutputFolder();
-            if (BoothScreens.bhw)
+            if (BoothScreens.UseExportSourceFolder)
             {
-                if (Directory.Exists(BoothScreens.bhx))
+                if (Directory.Exists(BoothScreens.ExportSourceFolder))
                 {
-                    this.sourceFolder = BoothScreens.bhx;
-                    text = BoothScreens.bhx;
+                    this.sourceFolder = BoothScreens.ExportSourceFolder;
+                    text = BoothScreens.ExportSourceFolder;
                 }
                 else
                 {
-                    Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(4593) + StringResolver.LookupString(1204576752) + BoothScreens.bhx, false, false, false);
+                    Dialogs2.ShowMessage(ThemeManager.GetLocalizedString(4593) + StringResolver.LookupString(1204576752) + BoothScreens.ExportSourceFolder, false, false, false);
                 }
             }
             base.Title = base.Title + StringResolver.LookupString(1204564566) + text;
@@ -291,10 +291,10 @@ namespace Editor
 
         private void ImageButton_Click(object sender, RoutedEventArgs e)
         {
-            ImagePickerWindow imagePicker = new ImagePickerWindow(BoothScreens.bpu, true, BoothScreens.bpv, true, true, false, true, false, false, false, true, false, false, 0);
+            ImagePickerWindow imagePicker = new ImagePickerWindow(BoothScreens.ExportBackgroundFolder, true, BoothScreens.LastExportBackgroundFolder, true, true, false, true, false, false, false, true, false, false, 0);
             if (imagePicker.IsAccepted)
             {
-                BoothScreens.bpv = imagePicker.CurrentPath;
+                BoothScreens.LastExportBackgroundFolder = imagePicker.CurrentPath;
                 this.backgroundImagePath = imagePicker.SelectedPaths[0];
                 this.PreviewCanvas.Background = ImageLoader.aaq(this.backgroundImagePath, this.PreviewCanvas.Width, this.PreviewCanvas.Height);
             }

@@ -737,7 +737,7 @@ namespace Editor
 		{
 			DrawableElement element = CreateElement((LayoutMode)12, false);
 			element.SetPlacement(0.0, 0.0, 80.0, 60.0, 1.0, 0.0);
-			element.SetFilePath(BoothScreens.bqh + StringResolver.LookupString(1204582241));
+			element.SetFilePath(BoothScreens.SampleImageFolder + StringResolver.LookupString(1204582241));
 			element.CommandCode = (CommandId)300;
 		}
 
@@ -848,7 +848,7 @@ namespace Editor
 			int i = 0;
 			while (i < items.Count)
 			{
-				items[i] = BoothScreens.bqm + items[i] + StringResolver.LookupString(1204583821);
+				items[i] = BoothScreens.ListVideoFolder + items[i] + StringResolver.LookupString(1204583821);
 				i++;
 			}
 			list.ayo(items);

@@ -620,7 +620,7 @@ namespace Editor
                             sourcePath = RecordNavigator.CurrentFields[2];
 
                             if (!File.Exists(sourcePath))
-                                sourcePath = BoothScreens.bpa;
+                                sourcePath = BoothScreens.MissingMediaFile;
 
                             ((MediaPreviewControl)element).LoadSource(sourcePath);
                         }

@@ -20,7 +20,7 @@ namespace Editor
             }
             try
             {
-                Player.Open(new Uri(BoothScreens.bxx + StringResolver.LookupString(1204580936)));
+                Player.Open(new Uri(BoothScreens.StartSoundFolder + StringResolver.LookupString(1204580936)));
                 Player.Play();
             }
             catch
@@ -677,11 +677,11 @@ namespace Editor
         }
         private void OnAddCaptionClick(object sender, System.Windows.RoutedEventArgs e)
         {
-            string path = BoothScreens.bpy;
-            string[] files = BoothScreens.ShowOpenFileDialog(ref path, BoothScreens.bjc, false);
+            string path = BoothScreens.LastCaptionFolder;
+            string[] files = BoothScreens.ShowOpenFileDialog(ref path, BoothScreens.CaptionFileFilter, false);
             if (files != null)
             {
-                BoothScreens.bpy = path;
+                BoothScreens.LastCaptionFolder = path;
                 BoothScreens.IsDialogOpen = true;
                 this.AddCaption(CommandId.None, (Diagram.GetWidth() - 320) / 2, (Diagram.GetHeight() - 240) / 2, 320, 240, files[0], false);
                 BoothScreens.IsDialogOpen = false;

@@ -120,7 +120,7 @@ namespace Editor
             ModeComboBox.SelectedIndex = Mode;
             LayoutComboBox.SelectedIndex = Layout;
 
-            sampleImage = ImageLoader.LoadImage(BoothScreens.brz[DisplayTarget.Current.Index]);
+            sampleImage = ImageLoader.LoadImage(BoothScreens.SampleImagePaths[DisplayTarget.Current.Index]);
 
             RenderPreview();
             initializing = false;

@@ -52,7 +52,7 @@ public class DownloadTests
 		{
 			Assert.True(Download("http://127.0.0.1:" + port.ToString() + "/RightBoothSetup.exe", folder + "RightBoothSetup.exe"));
 			Assert.Equal(setup, File.ReadAllBytes(folder + "RightBoothSetup.exe"));
-			Assert.Equal(folder + "RightBoothSetup.exe", BoothScreens.bhu);
+			Assert.Equal(folder + "RightBoothSetup.exe", BoothScreens.DownloadedFile);
 			Assert.False(Download("http://127.0.0.1:" + port.ToString() + "/missing.exe", folder + "missing.exe"));
 		}
 		finally
