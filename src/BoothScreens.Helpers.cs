@@ -947,7 +947,7 @@ public static partial class BoothScreens
         }
 
         System.Drawing.Imaging.ImageFormat im = System.Drawing.Imaging.ImageFormat.Jpeg;
-        if (bvp)
+        if (SnapshotAsJpeg)
         {
             newPath += StringResolver.LookupString(1204564247);
         }
@@ -969,15 +969,15 @@ public static partial class BoothScreens
         }
 
         ReadImageSize(path);
-        if (ImageWidth > bvr || ImageHeight > bvs)
+        if (ImageWidth > SnapshotMaxWidth || ImageHeight > SnapshotMaxHeight)
         {
-            ScaleImageFile(path, newPath, bvr, bvs, im, true, bvq, false);
+            ScaleImageFile(path, newPath, SnapshotMaxWidth, SnapshotMaxHeight, im, true, SnapshotQuality, false);
         }
         else
         {
             using (Bitmap objBitmap = LoadBitmap(path))
             {
-                SaveImage(objBitmap, newPath, im, bvq);
+                SaveImage(objBitmap, newPath, im, SnapshotQuality);
             }
         }
 

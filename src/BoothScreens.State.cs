@@ -436,10 +436,10 @@ public static partial class BoothScreens
 	public static double buttonSize;
 	public static string buttonSkin = string.Empty;
 	public static double buttonSpacing;
-	public static bool bvp;
-	public static long bvq;
-	public static int bvr;
-	public static int bvs;
+	public static bool SnapshotAsJpeg;
+	public static long SnapshotQuality;
+	public static int SnapshotMaxWidth;
+	public static int SnapshotMaxHeight;
 	public static bool UseEventSubfolder;
 	public static bool OutputOnOtherDrive;
 	public static bool OutputOnSameDrive;
@@ -621,7 +621,7 @@ public static partial class BoothScreens
 	public static bool bqy;
 	public static int brl = 24;
 	public static string[] SampleImagePaths = new string[5];
-	public static int btb;
+	public static int SavedPhotoCount;
 	public static bool BuildInline;
 	public static System.Windows.Media.Color ButtonColor
 	{
@@ -1140,7 +1140,7 @@ public static partial class BoothScreens
 
 	// ---- Capture, recording and camera windows ----
 	public static string BasePath = string.Empty;
-	public static bool bif;
+	public static bool KeepPreviewRunning;
 	public static bool bra;
 	public static bool brc;
 	public static int bwk;

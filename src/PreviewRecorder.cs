@@ -145,7 +145,7 @@ public sealed class PreviewRecorder : DisplayTarget
 						bool flag13 = this.grabber.CurrentState == VidGrabNoForm.TCurrentState.cs_Preview && !flag12 && !this.NeedsRefresh;
 						if (!flag13)
 						{
-							bool flag14 = !BoothScreens.bif || flag12;
+							bool flag14 = !BoothScreens.KeepPreviewRunning || flag12;
 							if (flag14)
 							{
 								this.OnRefresh();
@@ -161,7 +161,7 @@ public sealed class PreviewRecorder : DisplayTarget
 							{
 								StrokeRecorder.InitializeCanvas(this.SecondaryWidth, this.SecondaryHeight);
 							}
-							bool flag16 = !BoothScreens.bif || flag12 || this.grabber.CurrentState != VidGrabNoForm.TCurrentState.cs_Preview;
+							bool flag16 = !BoothScreens.KeepPreviewRunning || flag12 || this.grabber.CurrentState != VidGrabNoForm.TCurrentState.cs_Preview;
 							if (flag16)
 							{
 								this.grabber.StartPreviewWithSettings();

@@ -63,7 +63,7 @@ namespace Editor
 				SaveImage(DestinationPath, (BitmapSource)(object)ImageLoader.LoadImage(imagePath));
 			}
 			LogEntry(OutputPrefix + BoothScreens.GetPhotoExtension());
-			BoothScreens.btb++;
+			BoothScreens.SavedPhotoCount++;
 			CurrentPage++;
 			if (DestinationPath != SourcePath)
 			{
