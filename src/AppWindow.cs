@@ -145,15 +145,15 @@ public sealed partial class AppWindow : Form
         this.hsq.Items.Add(ThemeManager.GetLocalizedString(5918));
         this.hsq.Items.Add(ThemeManager.GetLocalizedString(5919));
 
-        this.hgx.Columns[0].Width = (int)(25 * BoothScreens.bxk);
-        this.hgx.Columns[1].Width = (int)(140 * BoothScreens.bxk);
-        this.hgx.Columns[2].Width = (int)(140 * BoothScreens.bxk);
-        this.hgx.Columns[3].Width = (int)(50 * BoothScreens.bxk);
-        this.hgx.Columns[4].Width = (int)(50 * BoothScreens.bxk);
-        this.hgx.Columns[5].Width = (int)(120 * BoothScreens.bxk);
-        this.hgx.Columns[6].Width = (int)(100 * BoothScreens.bxk);
-        this.hgx.Columns[7].Width = (int)(30 * BoothScreens.bxk);
-        this.hgx.Columns[8].Width = (int)(70 * BoothScreens.bxk);
+        this.hgx.Columns[0].Width = (int)(25 * BoothScreens.ControlScale);
+        this.hgx.Columns[1].Width = (int)(140 * BoothScreens.ControlScale);
+        this.hgx.Columns[2].Width = (int)(140 * BoothScreens.ControlScale);
+        this.hgx.Columns[3].Width = (int)(50 * BoothScreens.ControlScale);
+        this.hgx.Columns[4].Width = (int)(50 * BoothScreens.ControlScale);
+        this.hgx.Columns[5].Width = (int)(120 * BoothScreens.ControlScale);
+        this.hgx.Columns[6].Width = (int)(100 * BoothScreens.ControlScale);
+        this.hgx.Columns[7].Width = (int)(30 * BoothScreens.ControlScale);
+        this.hgx.Columns[8].Width = (int)(70 * BoothScreens.ControlScale);
         for (int lup = 0; lup < 8; lup++)
         {
             this.hgx.Columns[lup].HeaderText = ThemeManager.GetLocalizedString(5905 + lup);
@@ -176,7 +176,7 @@ public sealed partial class AppWindow : Form
             this.rowLabels.Add(label);
             label.Tag = lup;
             label.AutoSize = false;
-            label.Height = (int)(20 * BoothScreens.bxk);
+            label.Height = (int)(20 * BoothScreens.ControlScale);
             label.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             if (ThemeManager.IsDarkTheme)
             {
@@ -188,7 +188,7 @@ public sealed partial class AppWindow : Form
             }
             this.Controls.Add(label);
             label.Parent = this.hfn;
-            label.Location = new System.Drawing.Point(2, this.hkm.Top + (int)(lup * 23 * BoothScreens.bxk));
+            label.Location = new System.Drawing.Point(2, this.hkm.Top + (int)(lup * 23 * BoothScreens.ControlScale));
             label.Width = this.hkm.Left - 2;
             label.Click += this.hvn;
             switch (lup)

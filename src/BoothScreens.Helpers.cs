@@ -166,7 +166,7 @@ public static partial class BoothScreens
 
         if (names.Trim() == string.Empty) return true;
 
-        string[] entries = names.Split(cah, StringSplitOptions.RemoveEmptyEntries);
+        string[] entries = names.Split(ListSeparators, StringSplitOptions.RemoveEmptyEntries);
         if (entries.Count() == 0) return true;
         for (int i = 0; i < entries.Count(); i++)
             if (entries[i].Trim() == MainWindow.SecondKeyword) return true;
@@ -341,7 +341,7 @@ public static partial class BoothScreens
 
     public static bool IsDefaultLayout()
     {
-        return (!IsSingleModeActive()) && (bny == 0 || bny == 2);
+        return (!IsSingleModeActive()) && (LayoutStyle == 0 || LayoutStyle == 2);
     }
 
     public static string GetItemName(int index)
@@ -362,7 +362,7 @@ public static partial class BoothScreens
             return true;
         }
 
-        string[] names = fieldValue.Split(cah, StringSplitOptions.RemoveEmptyEntries);
+        string[] names = fieldValue.Split(ListSeparators, StringSplitOptions.RemoveEmptyEntries);
         if (names.Count() == 0)
         {
             return true;
@@ -387,7 +387,7 @@ public static partial class BoothScreens
                 if (MainWindow.CurrentKind == MediaKind.Photo)
                     if (caf && cag != string.Empty)
                     {
-                        string[] printCount = cag.Split(cah, StringSplitOptions.RemoveEmptyEntries);
+                        string[] printCount = cag.Split(ListSeparators, StringSplitOptions.RemoveEmptyEntries);
                         if (printCount.Count() > 0)
                         {
                             if (MainWindow.GetPageIndex() < printCount.Count())
@@ -730,7 +730,7 @@ public static partial class BoothScreens
 
     public static int ScaleByFactor(int value)
     {
-        return (int)(value * bxk);
+        return (int)(value * ControlScale);
     }
 
     public static void ResetCaptureState(bool keepModes)

@@ -131,7 +131,7 @@ public static partial class BoothScreens
 		{
 			text = "W";
 		}
-		float size = fontSize > 0 ? (float)fontSize : (float)brl;
+		float size = fontSize > 0 ? (float)fontSize : (float)DefaultFontSize;
 		if (size <= 0f)
 		{
 			size = 24f;

@@ -97,7 +97,7 @@ public static partial class BoothScreens
 	}
 
 	// Opens a page of the program's web site (the address of the About box's link)
-	public static void cbv(string page)
+	public static void OpenWebPage(string page)
 	{
 		try
 		{

@@ -112,8 +112,8 @@ public sealed class ImageViewer : DrawableElement
 
         String layout = BoothScreens.GetButtonCaption(this.Kind);
         stampImage.Source = ImageLoader.LoadImage(BoothScreens.ThemesFolder + stampName + StringResolver.LookupString(1204564239) + layout + StringResolver.LookupString(1204580699));
-        stampWidth = BoothScreens.blx;
-        this.stampHeight = BoothScreens.bly;
+        stampWidth = BoothScreens.StampWidth;
+        this.stampHeight = BoothScreens.StampHeight;
         ElementExtensions.Show(stampImage);
         UpdateStampLayout(false);
     }

@@ -60,12 +60,12 @@ public sealed class MainForm2 : Form
 
 	private void OnSecondaryPictureClick(object sender, EventArgs e)
 	{
-		BoothScreens.cbv(StringResolver.LookupString(1204577268));
+		BoothScreens.OpenWebPage(StringResolver.LookupString(1204577268));
 	}
 
 	private void OnLogoClick(object sender, EventArgs e)
 	{
-		BoothScreens.cbv(string.Empty);
+		BoothScreens.OpenWebPage(string.Empty);
 	}
 
 	protected override void Dispose(bool disposing)

@@ -295,7 +295,7 @@ namespace Editor
 			}
 			else
 			{
-				HandleSize = BoothScreens.bhq;
+				HandleSize = BoothScreens.BoothHandleSize;
 			}
 			for (int i = 0; i < 8; i++)
 			{
@@ -815,7 +815,7 @@ namespace Editor
 				arrow.SetFontFamily(BoothScreens.FontName);
 				arrow.SetFontSize(size);
 				arrow.SetForeColor(BoothScreens.nTextColor);
-				if (BoothScreens.bzl)
+				if (BoothScreens.TextGlow)
 				{
 					arrow.SetGlowOpacity(45.0);
 					arrow.SetGlow(true);
@@ -873,14 +873,14 @@ namespace Editor
 				button.UsesSecondarySet = enabled;
 				button.SetPlacement(left, top, width, height, 1.0, 0.0);
 				button.SetFontFamily(BoothScreens.FontName);
-				button.SetFontSize((fontSize != 0.0) ? fontSize : ((double)BoothScreens.brl));
+				button.SetFontSize((fontSize != 0.0) ? fontSize : ((double)BoothScreens.DefaultFontSize));
 				button.SetTextAlignment(alignment);
 				button.SetForeColor(BoothScreens.nTextColor);
 				if (index < 0)
 				{
 					button.SetText(caption);
 				}
-				if (BoothScreens.bzl)
+				if (BoothScreens.TextGlow)
 				{
 					button.SetGlowOpacity(45.0);
 					button.SetGlow(true);
@@ -972,9 +972,9 @@ namespace Editor
 			item.CommandCode = command;
 			item.SetPlacement(left, top, width, height, 1.0, 0.0);
 			item.SetFontFamily(text);
-			item.SetFontSize((fontSize != 0) ? ((double)fontSize) : ((double)BoothScreens.brl));
+			item.SetFontSize((fontSize != 0) ? ((double)fontSize) : ((double)BoothScreens.DefaultFontSize));
 			item.SetTextAlignment(alignment);
-			item.SetText(BoothScreens.bix);
+			item.SetText(BoothScreens.EditorSampleText);
 			item.SetForeColor(Colors.Black);
 			item.SetBackgroundColor(Colors.White);
 			item.SetBold(true);

@@ -205,7 +205,7 @@ namespace Editor
                     //=======================>Texts
                     if (BoothScreens.IsEditorMode)
                     {
-                        element.SetText(BoothScreens.bix);
+                        element.SetText(BoothScreens.EditorSampleText);
                     }
                     else if ((int)state.Item == 201)
                     { element.SetText(BoothScreens.FirstName); }
@@ -220,7 +220,7 @@ namespace Editor
                         ResultBox = textItem.InputBox;
                         ActiveText = textItem;
 
-                        textItem.aew(BoothScreens.bmq);
+                        textItem.aew(BoothScreens.MessageLines);
                     }
                     else if ((int)state.Item == 203)
                     {
@@ -300,7 +300,7 @@ namespace Editor
 
                     if (BoothScreens.IsEditorMode)
                     {
-                        element.SetText(BoothScreens.bix);
+                        element.SetText(BoothScreens.EditorSampleText);
                     }
                     else
                     {
@@ -318,7 +318,7 @@ namespace Editor
                 }
 
 
-                if (BoothScreens.bny > 3)
+                if (BoothScreens.LayoutStyle > 3)
                 {
                     if (action == MediaKind.Previous_Item || action == MediaKind.Next_Item)
                     {
@@ -532,7 +532,7 @@ namespace Editor
                         PagedView.SetItems(BoothScreens.BackgroundFiles, false);
                     }
 
-                    if (BoothScreens.bny > 3)
+                    if (BoothScreens.LayoutStyle > 3)
                     {
                         if (action == MediaKind.Previous_Item || action == MediaKind.Next_Item)
                         {
@@ -549,7 +549,7 @@ namespace Editor
 
                     }
 
-                    if (BoothScreens.bny > 3)
+                    if (BoothScreens.LayoutStyle > 3)
                     {
                         if (action == MediaKind.Previous_Item || action == MediaKind.Next_Item)
                         {
@@ -564,7 +564,7 @@ namespace Editor
                         PagedView = (Command)element;
                     }
 
-                    if (BoothScreens.bny > 3)
+                    if (BoothScreens.LayoutStyle > 3)
                     {
                         if (action == MediaKind.Previous_Item || action == MediaKind.Next_Item)
                         {
@@ -798,14 +798,14 @@ namespace Editor
 
                         if (BoothScreens.IsEditorMode)
                         {
-                            element.SetText(BoothScreens.bix);
+                            element.SetText(BoothScreens.EditorSampleText);
                         }
                         else
                         {
                             textItem = element as FocusableItem;
                             if (textItem != null)
                             {
-                                textItem.aew(BoothScreens.bmq);
+                                textItem.aew(BoothScreens.MessageLines);
                                 textItem.InputBox.IsReadOnly = true;
                             }
                         }
@@ -928,14 +928,14 @@ namespace Editor
 
                         if (BoothScreens.IsEditorMode)
                         {
-                            element.SetText(BoothScreens.bix);
+                            element.SetText(BoothScreens.EditorSampleText);
                         }
                         else
                         {
                             textItem = element as FocusableItem;
                             if (textItem != null)
                             {
-                                textItem.aew(BoothScreens.bmq);
+                                textItem.aew(BoothScreens.MessageLines);
                                 textItem.InputBox.IsReadOnly = true;
                             }
                         }

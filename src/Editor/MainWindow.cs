@@ -12,7 +12,7 @@ namespace Editor
         {
             InitializeComponent();
             RightOptionCheck.IsChecked = LeftOptionCheck.IsChecked = BoothScreens.UseGridLayout;
-            if (BoothScreens.bik)
+            if (BoothScreens.TransparentWindow)
             {
                 this.AllowsTransparency = true;
                 this.Background = new SolidColorBrush(Colors.Transparent);
@@ -735,7 +735,7 @@ namespace Editor
         private void OnAddStrokeClick(object sender, System.Windows.RoutedEventArgs e)
         {
             BoothScreens.IsDialogOpen = true;
-            this.AddStroke(CommandId.None, -1, false, BoothScreens.biw, (Diagram.GetWidth() - 500) / 2, (Diagram.GetHeight() - 100) / 2, 500, 200, (double)BoothScreens.GetScaledIconSize(), 4, false, MediaKind.Nothing);
+            this.AddStroke(CommandId.None, -1, false, BoothScreens.NewStrokeText, (Diagram.GetWidth() - 500) / 2, (Diagram.GetHeight() - 100) / 2, 500, 200, (double)BoothScreens.GetScaledIconSize(), 4, false, MediaKind.Nothing);
             BoothScreens.IsDialogOpen = false;
             AdvanceHistory();
             NavigateTo(Category);
