@@ -145,15 +145,15 @@ public sealed partial class AppWindow : Form
         this.recordScreenComboBox.Items.Add(ThemeManager.GetLocalizedString(5918));
         this.recordScreenComboBox.Items.Add(ThemeManager.GetLocalizedString(5919));
 
-        this.recordGrid.Columns[0].Width = (int)(25 * BoothScreens.bxk);
-        this.recordGrid.Columns[1].Width = (int)(140 * BoothScreens.bxk);
-        this.recordGrid.Columns[2].Width = (int)(140 * BoothScreens.bxk);
-        this.recordGrid.Columns[3].Width = (int)(50 * BoothScreens.bxk);
-        this.recordGrid.Columns[4].Width = (int)(50 * BoothScreens.bxk);
-        this.recordGrid.Columns[5].Width = (int)(120 * BoothScreens.bxk);
-        this.recordGrid.Columns[6].Width = (int)(100 * BoothScreens.bxk);
-        this.recordGrid.Columns[7].Width = (int)(30 * BoothScreens.bxk);
-        this.recordGrid.Columns[8].Width = (int)(70 * BoothScreens.bxk);
+        this.recordGrid.Columns[0].Width = (int)(25 * BoothScreens.ControlScale);
+        this.recordGrid.Columns[1].Width = (int)(140 * BoothScreens.ControlScale);
+        this.recordGrid.Columns[2].Width = (int)(140 * BoothScreens.ControlScale);
+        this.recordGrid.Columns[3].Width = (int)(50 * BoothScreens.ControlScale);
+        this.recordGrid.Columns[4].Width = (int)(50 * BoothScreens.ControlScale);
+        this.recordGrid.Columns[5].Width = (int)(120 * BoothScreens.ControlScale);
+        this.recordGrid.Columns[6].Width = (int)(100 * BoothScreens.ControlScale);
+        this.recordGrid.Columns[7].Width = (int)(30 * BoothScreens.ControlScale);
+        this.recordGrid.Columns[8].Width = (int)(70 * BoothScreens.ControlScale);
         for (int lup = 0; lup < 8; lup++)
         {
             this.recordGrid.Columns[lup].HeaderText = ThemeManager.GetLocalizedString(5905 + lup);
@@ -176,7 +176,7 @@ public sealed partial class AppWindow : Form
             this.rowLabels.Add(label);
             label.Tag = lup;
             label.AutoSize = false;
-            label.Height = (int)(20 * BoothScreens.bxk);
+            label.Height = (int)(20 * BoothScreens.ControlScale);
             label.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             if (ThemeManager.IsDarkTheme)
             {
@@ -188,7 +188,7 @@ public sealed partial class AppWindow : Form
             }
             this.Controls.Add(label);
             label.Parent = this.screensTabPage;
-            label.Location = new System.Drawing.Point(2, this.sectionTabControl.Top + (int)(lup * 23 * BoothScreens.bxk));
+            label.Location = new System.Drawing.Point(2, this.sectionTabControl.Top + (int)(lup * 23 * BoothScreens.ControlScale));
             label.Width = this.sectionTabControl.Left - 2;
             label.Click += this.OnSectionLabelClick;
             switch (lup)

@@ -166,7 +166,7 @@ public static partial class BoothScreens
 
         if (names.Trim() == string.Empty) return true;
 
-        string[] entries = names.Split(cah, StringSplitOptions.RemoveEmptyEntries);
+        string[] entries = names.Split(ListSeparators, StringSplitOptions.RemoveEmptyEntries);
         if (entries.Count() == 0) return true;
         for (int i = 0; i < entries.Count(); i++)
             if (entries[i].Trim() == MainWindow.SecondKeyword) return true;
@@ -341,7 +341,7 @@ public static partial class BoothScreens
 
     public static bool IsDefaultLayout()
     {
-        return (!IsSingleModeActive()) && (bny == 0 || bny == 2);
+        return (!IsSingleModeActive()) && (LayoutStyle == 0 || LayoutStyle == 2);
     }
 
     public static string GetItemName(int index)
@@ -362,7 +362,7 @@ public static partial class BoothScreens
             return true;
         }
 
-        string[] names = fieldValue.Split(cah, StringSplitOptions.RemoveEmptyEntries);
+        string[] names = fieldValue.Split(ListSeparators, StringSplitOptions.RemoveEmptyEntries);
         if (names.Count() == 0)
         {
             return true;
@@ -387,7 +387,7 @@ public static partial class BoothScreens
                 if (MainWindow.CurrentKind == MediaKind.Photo)
                     if (caf && cag != string.Empty)
                     {
-                        string[] printCount = cag.Split(cah, StringSplitOptions.RemoveEmptyEntries);
+                        string[] printCount = cag.Split(ListSeparators, StringSplitOptions.RemoveEmptyEntries);
                         if (printCount.Count() > 0)
                         {
                             if (MainWindow.GetPageIndex() < printCount.Count())
@@ -491,11 +491,11 @@ public static partial class BoothScreens
     public static string GetOutputFolder()
     {
         string folder = OutputDrive;
-        if (bxn)
+        if (UseEventSubfolder)
         {
-            if (bic != string.Empty)
+            if (EventSubfolderName != string.Empty)
             {
-                folder += bic + StringResolver.LookupString(1204564239);
+                folder += EventSubfolderName + StringResolver.LookupString(1204564239);
             }
             else
             {
@@ -585,7 +585,7 @@ public static partial class BoothScreens
     {
         if (DefaultFolder == OutputDrive)
         {
-            byv = true;
+            OutputOnSameDrive = true;
             return;
         }
         if (OutputDrive == null || OutputDrive == string.Empty)
@@ -597,7 +597,7 @@ public static partial class BoothScreens
         DirectoryInfo GalleryDriveInfo = new DirectoryInfo(OutputDrive);
         if (DesktopDriveInfo.Root.ToString() == GalleryDriveInfo.Root.ToString())
         {
-            byv = true;
+            OutputOnSameDrive = true;
         }
     }
 
@@ -639,7 +639,7 @@ public static partial class BoothScreens
         // return 0: stop
         // return 1: allow start
         // return 2: a warning was shown and confirmed
-        byo = false;
+        OutputOnOtherDrive = false;
 
         UpdateSameDriveFlag();
         if (MainWindow.Mode == 0)
@@ -656,9 +656,9 @@ public static partial class BoothScreens
 
             if (IsFolderWritable(GetOutputFolder(), false))
             {
-                if (!byv)
+                if (!OutputOnSameDrive)
                 {
-                    byo = true;
+                    OutputOnOtherDrive = true;
                 }
             }
             else
@@ -730,7 +730,7 @@ public static partial class BoothScreens
 
     public static int ScaleByFactor(int value)
     {
-        return (int)(value * bxk);
+        return (int)(value * ControlScale);
     }
 
     public static void ResetCaptureState(bool keepModes)
@@ -831,8 +831,8 @@ public static partial class BoothScreens
         FlagMode = 0;
         bty = false;
         btz = bua = true;
-        BackgroundFiles = new System.Collections.Generic.List<string>() { bqc + StringResolver.LookupString(1204568717) };
-        PhotoOverlays = new System.Collections.Generic.List<string>() { bqd + StringResolver.LookupString(1204568733) };
+        BackgroundFiles = new System.Collections.Generic.List<string>() { DefaultBackgroundFolder + StringResolver.LookupString(1204568717) };
+        PhotoOverlays = new System.Collections.Generic.List<string>() { DefaultOverlayFolder + StringResolver.LookupString(1204568733) };
         brh = false;
         bri = 1;
         brg.Clear();
@@ -947,7 +947,7 @@ public static partial class BoothScreens
         }
 
         System.Drawing.Imaging.ImageFormat im = System.Drawing.Imaging.ImageFormat.Jpeg;
-        if (bvp)
+        if (SnapshotAsJpeg)
         {
             newPath += StringResolver.LookupString(1204564247);
         }
@@ -969,15 +969,15 @@ public static partial class BoothScreens
         }
 
         ReadImageSize(path);
-        if (ImageWidth > bvr || ImageHeight > bvs)
+        if (ImageWidth > SnapshotMaxWidth || ImageHeight > SnapshotMaxHeight)
         {
-            ScaleImageFile(path, newPath, bvr, bvs, im, true, bvq, false);
+            ScaleImageFile(path, newPath, SnapshotMaxWidth, SnapshotMaxHeight, im, true, SnapshotQuality, false);
         }
         else
         {
             using (Bitmap objBitmap = LoadBitmap(path))
             {
-                SaveImage(objBitmap, newPath, im, bvq);
+                SaveImage(objBitmap, newPath, im, SnapshotQuality);
             }
         }
 

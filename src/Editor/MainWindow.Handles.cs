@@ -63,7 +63,7 @@ namespace Editor
 				SaveImage(DestinationPath, (BitmapSource)(object)ImageLoader.LoadImage(imagePath));
 			}
 			LogEntry(OutputPrefix + BoothScreens.GetPhotoExtension());
-			BoothScreens.btb++;
+			BoothScreens.SavedPhotoCount++;
 			CurrentPage++;
 			if (DestinationPath != SourcePath)
 			{
@@ -295,7 +295,7 @@ namespace Editor
 			}
 			else
 			{
-				HandleSize = BoothScreens.bhq;
+				HandleSize = BoothScreens.BoothHandleSize;
 			}
 			for (int i = 0; i < 8; i++)
 			{
@@ -737,7 +737,7 @@ namespace Editor
 		{
 			DrawableElement element = CreateElement((LayoutMode)12, false);
 			element.SetPlacement(0.0, 0.0, 80.0, 60.0, 1.0, 0.0);
-			element.SetFilePath(BoothScreens.bqh + StringResolver.LookupString(1204582241));
+			element.SetFilePath(BoothScreens.SampleImageFolder + StringResolver.LookupString(1204582241));
 			element.CommandCode = (CommandId)300;
 		}
 
@@ -815,7 +815,7 @@ namespace Editor
 				arrow.SetFontFamily(BoothScreens.FontName);
 				arrow.SetFontSize(size);
 				arrow.SetForeColor(BoothScreens.nTextColor);
-				if (BoothScreens.bzl)
+				if (BoothScreens.TextGlow)
 				{
 					arrow.SetGlowOpacity(45.0);
 					arrow.SetGlow(true);
@@ -848,7 +848,7 @@ namespace Editor
 			int i = 0;
 			while (i < items.Count)
 			{
-				items[i] = BoothScreens.bqm + items[i] + StringResolver.LookupString(1204583821);
+				items[i] = BoothScreens.ListVideoFolder + items[i] + StringResolver.LookupString(1204583821);
 				i++;
 			}
 			list.ayo(items);
@@ -873,14 +873,14 @@ namespace Editor
 				button.UsesSecondarySet = enabled;
 				button.SetPlacement(left, top, width, height, 1.0, 0.0);
 				button.SetFontFamily(BoothScreens.FontName);
-				button.SetFontSize((fontSize != 0.0) ? fontSize : ((double)BoothScreens.brl));
+				button.SetFontSize((fontSize != 0.0) ? fontSize : ((double)BoothScreens.DefaultFontSize));
 				button.SetTextAlignment(alignment);
 				button.SetForeColor(BoothScreens.nTextColor);
 				if (index < 0)
 				{
 					button.SetText(caption);
 				}
-				if (BoothScreens.bzl)
+				if (BoothScreens.TextGlow)
 				{
 					button.SetGlowOpacity(45.0);
 					button.SetGlow(true);
@@ -972,9 +972,9 @@ namespace Editor
 			item.CommandCode = command;
 			item.SetPlacement(left, top, width, height, 1.0, 0.0);
 			item.SetFontFamily(text);
-			item.SetFontSize((fontSize != 0) ? ((double)fontSize) : ((double)BoothScreens.brl));
+			item.SetFontSize((fontSize != 0) ? ((double)fontSize) : ((double)BoothScreens.DefaultFontSize));
 			item.SetTextAlignment(alignment);
-			item.SetText(BoothScreens.bix);
+			item.SetText(BoothScreens.EditorSampleText);
 			item.SetForeColor(Colors.Black);
 			item.SetBackgroundColor(Colors.White);
 			item.SetBold(true);

@@ -12,7 +12,7 @@ namespace Editor
         {
             InitializeComponent();
             RightOptionCheck.IsChecked = LeftOptionCheck.IsChecked = BoothScreens.UseGridLayout;
-            if (BoothScreens.bik)
+            if (BoothScreens.TransparentWindow)
             {
                 this.AllowsTransparency = true;
                 this.Background = new SolidColorBrush(Colors.Transparent);
@@ -20,7 +20,7 @@ namespace Editor
             }
             try
             {
-                Player.Open(new Uri(BoothScreens.bxx + StringResolver.LookupString(1204580936)));
+                Player.Open(new Uri(BoothScreens.StartSoundFolder + StringResolver.LookupString(1204580936)));
                 Player.Play();
             }
             catch
@@ -677,11 +677,11 @@ namespace Editor
         }
         private void OnAddCaptionClick(object sender, System.Windows.RoutedEventArgs e)
         {
-            string path = BoothScreens.bpy;
-            string[] files = BoothScreens.ShowOpenFileDialog(ref path, BoothScreens.bjc, false);
+            string path = BoothScreens.LastCaptionFolder;
+            string[] files = BoothScreens.ShowOpenFileDialog(ref path, BoothScreens.CaptionFileFilter, false);
             if (files != null)
             {
-                BoothScreens.bpy = path;
+                BoothScreens.LastCaptionFolder = path;
                 BoothScreens.IsDialogOpen = true;
                 this.AddCaption(CommandId.None, (Diagram.GetWidth() - 320) / 2, (Diagram.GetHeight() - 240) / 2, 320, 240, files[0], false);
                 BoothScreens.IsDialogOpen = false;
@@ -735,7 +735,7 @@ namespace Editor
         private void OnAddStrokeClick(object sender, System.Windows.RoutedEventArgs e)
         {
             BoothScreens.IsDialogOpen = true;
-            this.AddStroke(CommandId.None, -1, false, BoothScreens.biw, (Diagram.GetWidth() - 500) / 2, (Diagram.GetHeight() - 100) / 2, 500, 200, (double)BoothScreens.GetScaledIconSize(), 4, false, MediaKind.Nothing);
+            this.AddStroke(CommandId.None, -1, false, BoothScreens.NewStrokeText, (Diagram.GetWidth() - 500) / 2, (Diagram.GetHeight() - 100) / 2, 500, 200, (double)BoothScreens.GetScaledIconSize(), 4, false, MediaKind.Nothing);
             BoothScreens.IsDialogOpen = false;
             AdvanceHistory();
             NavigateTo(Category);
