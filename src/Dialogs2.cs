@@ -30,7 +30,7 @@ public static class Dialogs2
 
 	private static DialogResult ShowBox(string text, MessageBoxButtons buttons, MessageBoxIcon icon)
 	{
-		string caption = lz.fxr ? lz.fxs : Application.ProductName;
+		string caption = OemBranding.HasProductName ? OemBranding.ProductName : Application.ProductName;
 		using (Form owner = new Form())
 		{
 			owner.TopMost = true;

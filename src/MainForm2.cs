@@ -16,7 +16,7 @@ public sealed class MainForm2 : Form
 			this.secondaryPictureBox.Image = BoothScreens.LoadBitmap(BoothScreens.AppFolder + StringResolver.LookupString(1204579393));
 		}
 		this.infoLabel.Text = LicenseManager.GetKeyTypeLabel() + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(408) + StringResolver.LookupString(1204564566) + BoothScreens.AssemblyVersion.Major.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.AssemblyVersion.Minor.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.AssemblyVersion.Build.ToString() + StringResolver.LookupString(1204579422);
-		bool condition = lz.fxp;
+		bool condition = OemBranding.IsOemBuild;
 		if (condition)
 		{
 			this.secondaryPictureBox.Hide();
@@ -24,11 +24,11 @@ public sealed class MainForm2 : Form
 			this.extraButton.Hide();
 			this.secondFileButton.Hide();
 			this.firstFileButton.Hide();
-			bool condition2 = lz.fxr;
+			bool condition2 = OemBranding.HasProductName;
 			if (condition2)
 			{
-				base.Text = lz.fxs;
-				this.infoLabel.Text = lz.fxs + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(408) + StringResolver.LookupString(1204564566) + BoothScreens.AssemblyVersion.Major.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.AssemblyVersion.Minor.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.AssemblyVersion.Build.ToString();
+				base.Text = OemBranding.ProductName;
+				this.infoLabel.Text = OemBranding.ProductName + StringResolver.LookupString(1204579411) + ThemeManager.GetLocalizedString(408) + StringResolver.LookupString(1204564566) + BoothScreens.AssemblyVersion.Major.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.AssemblyVersion.Minor.ToString() + StringResolver.LookupString(1204563786) + BoothScreens.AssemblyVersion.Build.ToString();
 			}
 		}
 	}
