@@ -26,7 +26,7 @@ public sealed partial class CameraProperties : EventSource
     private uint orientation;
     private NativeApi.EdsRect bounds;
     private uint tone;
-    private bool isRecording;
+    private bool canDownloadImage;
     private bool isLocked;
     private uint pressure;
     private uint temperature;
@@ -49,7 +49,7 @@ public sealed partial class CameraProperties : EventSource
     private NativeApi.ItemList strobe;
     private NativeApi.ItemList remote;
     private NativeApi.ItemList sensor;
-    public CameraState il;
+    public CameraState JobState;
     private int focusPosition;
 
     public CameraProperties(IntPtr cameraHandle)
@@ -73,7 +73,7 @@ public sealed partial class CameraProperties : EventSource
         Orientation(uint.MaxValue);
         Tone(uint.MaxValue);
         Zoom(0u);
-        IsRecording(true);
+        CanDownloadImage(true);
         Pressure(uint.MaxValue);
         Temperature(1u);
         DeviceId(uint.MaxValue);
@@ -322,14 +322,14 @@ public sealed partial class CameraProperties : EventSource
         tone = value;
     }
 
-    public bool IsRecording()
+    public bool CanDownloadImage()
     {
-        return isRecording;
+        return canDownloadImage;
     }
 
-    public void IsRecording(bool value)
+    public void CanDownloadImage(bool value)
     {
-        isRecording = value;
+        canDownloadImage = value;
     }
 
     public bool IsLocked()

@@ -22,7 +22,7 @@ internal sealed class CheckStepAction : CommandAction
 		{
 			if (parameter == 3u && context.Aperture() != 1u && context.Aperture() != 4u)
 			{
-				context.IsRecording(true);
+				context.CanDownloadImage(true);
 			}
 			return true;
 		}

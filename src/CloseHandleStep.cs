@@ -31,7 +31,7 @@ internal sealed class CloseHandleStep : CommandAction
 			context.Dispatch(new ErrorReport(ErrorReport.MessageKind.DownloadStarted, (IntPtr)total));
 			for (int i = 0; i < items.Count && result == 0u; i++)
 			{
-				if (context.il == CameraProperties.CameraState.ShuttingDown)
+				if (context.JobState == CameraProperties.CameraState.ShuttingDown)
 				{
 					break;
 				}

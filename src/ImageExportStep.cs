@@ -76,7 +76,7 @@ internal sealed class ImageExportStep : CommandAction
             NativeApi.Release(item);
             NativeApi.Release(stream);
             downloadIndex++;
-            if (context.il == CameraProperties.CameraState.ShuttingDown)
+            if (context.JobState == CameraProperties.CameraState.ShuttingDown)
             {
                 context.Dispatch(new ErrorReport(ErrorReport.MessageKind.DownloadComplete, (System.IntPtr)i));
                 downloadIndex = 0;

@@ -21,7 +21,7 @@ internal sealed class ProcessHandleGuard : CommandAction
 
     public override bool CanExecute()
     {
-        if (!context.IsRecording())
+        if (!context.CanDownloadImage())
         {
             return true;
         }

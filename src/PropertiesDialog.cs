@@ -25,7 +25,7 @@ internal sealed class PropertiesDialog : Form, IMessageHandler
 	{
 		InitializeComponent();
 		this.dispatcher = dispatcher;
-		this.dispatcher.GetContext().il = CameraProperties.CameraState.None;
+		this.dispatcher.GetContext().JobState = CameraProperties.CameraState.None;
 		CreateHandle();
 	}
 
@@ -90,7 +90,7 @@ internal sealed class PropertiesDialog : Form, IMessageHandler
 
 	private void cancelButton_Click(object sender, EventArgs e)
 	{
-		dispatcher.GetContext().il = CameraProperties.CameraState.ShuttingDown;
+		dispatcher.GetContext().JobState = CameraProperties.CameraState.ShuttingDown;
 		DialogResult = DialogResult.Cancel;
 		Close();
 	}
