@@ -97,7 +97,7 @@ public static class ImageLoader
 	}
 
 	// Image brush for a canvas background, decoded to the canvas width; null without an image.
-	public static Brush aaq(string path, double width, double height)
+	public static Brush CreateImageBrush(string path, double width, double height)
 	{
 		BitmapImage image = ImageLoader.LoadImage(path, (int)Math.Max(0d, width));
 		if (image == null)
@@ -125,7 +125,7 @@ public static class ImageLoader
 	}
 
 	// Reads a number from a text box, kept within min..max (the box shows the value used); NaN when empty.
-	public static double aaq(TextBox box, double min, double max)
+	public static double ReadNumber(TextBox box, double min, double max)
 	{
 		string text = box.Text.Trim();
 		if (text == string.Empty)
@@ -153,13 +153,13 @@ public static class ImageLoader
 	}
 
 	// Resizing from the element's centre while Ctrl is held.
-	public static bool aar()
+	public static bool IsControlPressed()
 	{
 		return (Keyboard.Modifiers & ModifierKeys.Control) == ModifierKeys.Control;
 	}
 
 	// Angle in degrees of the point (x, y) seen from the centre (centerX, centerY); 0 is to the right, 90 below.
-	public static double aaq(double x, double y, double centerX, double centerY)
+	public static double GetAngle(double x, double y, double centerX, double centerY)
 	{
 		return Math.Atan2(y - centerY, x - centerX) * 180d / Math.PI;
 	}

@@ -266,7 +266,7 @@ namespace Editor
         {
             if (this.ImageRadio.IsChecked.Value)
             {
-                this.PreviewCanvas.Background = ImageLoader.aaq(this.backgroundImagePath, this.PreviewCanvas.Width, this.PreviewCanvas.Height);
+                this.PreviewCanvas.Background = ImageLoader.CreateImageBrush(this.backgroundImagePath, this.PreviewCanvas.Width, this.PreviewCanvas.Height);
                 ElementExtensions.Hide(this.BackgroundSwatch);
                 ElementExtensions.Show(this.ImageButton);
             }
@@ -296,7 +296,7 @@ namespace Editor
             {
                 BoothScreens.bpv = imagePicker.CurrentPath;
                 this.backgroundImagePath = imagePicker.SelectedPaths[0];
-                this.PreviewCanvas.Background = ImageLoader.aaq(this.backgroundImagePath, this.PreviewCanvas.Width, this.PreviewCanvas.Height);
+                this.PreviewCanvas.Background = ImageLoader.CreateImageBrush(this.backgroundImagePath, this.PreviewCanvas.Width, this.PreviewCanvas.Height);
             }
         }
 

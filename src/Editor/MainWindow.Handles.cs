@@ -554,14 +554,14 @@ namespace Editor
 			IsDragged = true;
 			if (ActiveHandle == RotateHandle)
 			{
-				TargetAngle = ImageLoader.aaq(ElementLeft + HandleSize / 2, ElementTop + HandleSize / 2, CenterX, CenterY);
+				TargetAngle = ImageLoader.GetAngle(ElementLeft + HandleSize / 2, ElementTop + HandleSize / 2, CenterX, CenterY);
 				double angle = (TargetAngle + 90.0) % 360.0;
 				Board.jsq(angle - StartAngle);
 				StartAngle = angle;
 			}
 			else if (ActiveHandle == Handles[0])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
 					Board.jsq((0.0 - delta.X) * 2.0, (0.0 - delta.Y) * 2.0, 2, false);
 					Board.MoveSelection(delta.X, delta.Y, true);
@@ -573,7 +573,7 @@ namespace Editor
 			}
 			else if (ActiveHandle == Handles[1])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
 					Board.jsq(0.0, (0.0 - delta.Y) * 2.0, 2, false);
 					Board.MoveSelection(0.0, delta.Y, true);
@@ -585,7 +585,7 @@ namespace Editor
 			}
 			else if (ActiveHandle == Handles[2])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
 					Board.jsq(delta.X * 2.0, (0.0 - delta.Y) * 2.0, 3, false);
 					Board.MoveSelection(0.0 - delta.X, delta.Y, true);
@@ -597,7 +597,7 @@ namespace Editor
 			}
 			else if (ActiveHandle == Handles[3])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
 					Board.jsq(delta.X * 2.0, 0.0, 0, false);
 					Board.MoveSelection(0.0 - delta.X, 0.0, true);
@@ -609,7 +609,7 @@ namespace Editor
 			}
 			else if (ActiveHandle == Handles[4])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
 					Board.jsq(delta.X * 2.0, delta.Y * 2.0, 0, false);
 					Board.MoveSelection(0.0 - delta.X, 0.0 - delta.Y, true);
@@ -621,7 +621,7 @@ namespace Editor
 			}
 			else if (ActiveHandle == Handles[5])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
 					Board.jsq(0.0, delta.Y * 2.0, 0, false);
 					Board.MoveSelection(0.0, 0.0 - delta.Y, true);
@@ -633,7 +633,7 @@ namespace Editor
 			}
 			else if (ActiveHandle == Handles[6])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
 					Board.jsq((0.0 - delta.X) * 2.0, delta.Y * 2.0, 1, false);
 					Board.MoveSelection(delta.X, 0.0 - delta.Y, true);
@@ -645,7 +645,7 @@ namespace Editor
 			}
 			else if (ActiveHandle == Handles[7])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
 					Board.jsq((0.0 - delta.X) * 2.0, 0.0, 2, false);
 					Board.MoveSelection(delta.X, 0.0, true);

@@ -32,7 +32,7 @@ namespace Editor
         {
             if (this.ValueTextBox.Text != this.lastText && this.ValueChanged != null)
             {
-                this.value = ImageLoader.aaq(this.ValueTextBox, this.minimum, this.maximum);
+                this.value = ImageLoader.ReadNumber(this.ValueTextBox, this.minimum, this.maximum);
                 this.lastText = this.ValueTextBox.Text;
                 this.ValueChanged(this.value);
             }
@@ -75,7 +75,7 @@ namespace Editor
         private void ValueTextBox_LostFocus(object sender, RoutedEventArgs e)
         {
             BoothScreens.IsTextEntryActive = false;
-            this.value = ImageLoader.aaq(this.ValueTextBox, this.minimum, this.maximum);
+            this.value = ImageLoader.ReadNumber(this.ValueTextBox, this.minimum, this.maximum);
             this.CommitText();
         }
 
