@@ -1,7 +1,7 @@
 using System.Windows.Controls;
 using System.Windows.Media;
 
-// A colour swatch (ExportWindow's background and text colours): a framed square filled with lfm.
+// A colour swatch (ExportWindow's background and text colours): a framed square filled with SwatchColor.
 public sealed class ColorPreview : Border
 {
 	private Color color = Colors.Transparent;
@@ -14,7 +14,7 @@ public sealed class ColorPreview : Border
 	}
 
 	// The colour shown.
-	public Color lfm
+	public Color SwatchColor
 	{
 		get
 		{

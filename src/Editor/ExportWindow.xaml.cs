@@ -66,8 +66,8 @@ namespace Editor
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            this.BackgroundSwatch.lfm = Color.FromRgb(40, 40, 40);
-            this.AccentSwatch.lfm = Colors.White;
+            this.BackgroundSwatch.SwatchColor = Color.FromRgb(40, 40, 40);
+            this.AccentSwatch.SwatchColor = Colors.White;
             this.VideoPlayer.LoadedBehavior = MediaState.Manual;
             this.VideoPlayer.MediaOpened += this.VideoPlayer_MediaOpened;
             this.VideoPlayer.MediaFailed += (s, a) => this.videoDone = true;
@@ -86,12 +86,12 @@ namespace Editor
             this.VideoPlayer.Effect = this.shadow;
             this.BrowseButton.Cursor = Cursors.Arrow;
             this.CancelButton.Cursor = Cursors.Arrow;
-            this.PreviewCanvas.Background = new SolidColorBrush(this.BackgroundSwatch.lfm);
+            this.PreviewCanvas.Background = new SolidColorBrush(this.BackgroundSwatch.SwatchColor);
             for (int i = 0; i < 5; i++)
             {
                 this.icons[i] = new HoverIconCanvas(this.PreviewCanvas, i);
                 this.icons[i].Layout(440.0, (double)(40 + i * 50), 30.0, 30.0);
-                this.icons[i].SetColor(this.AccentSwatch.lfm);
+                this.icons[i].SetColor(this.AccentSwatch.SwatchColor);
             }
         }
 
@@ -174,8 +174,8 @@ namespace Editor
                     }
                     File.WriteAllText(this.targetFolder + StringResolver.LookupString(1204613982), StringResolver.LookupString(1204613808));
                     string settingsPath = this.targetFolder + StringResolver.LookupString(1204568087);
-                    Color background = this.BackgroundSwatch.lfm;
-                    Color accent = this.AccentSwatch.lfm;
+                    Color background = this.BackgroundSwatch.SwatchColor;
+                    Color accent = this.AccentSwatch.SwatchColor;
                     string[] parts = new string[]
                     {
                         this.SolidColorRadio.IsChecked.ToString(),
@@ -243,7 +243,7 @@ namespace Editor
         {
             if (this.SolidColorRadio.IsChecked.Value)
             {
-                this.PreviewCanvas.Background = new SolidColorBrush(this.BackgroundSwatch.lfm);
+                this.PreviewCanvas.Background = new SolidColorBrush(this.BackgroundSwatch.SwatchColor);
                 ElementExtensions.Show(this.BackgroundSwatch);
                 ElementExtensions.Hide(this.ImageButton);
             }
@@ -254,10 +254,10 @@ namespace Editor
             System.Windows.Forms.ColorDialog colorDialog = new System.Windows.Forms.ColorDialog();
             if (colorDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                this.AccentSwatch.lfm = Color.FromRgb(colorDialog.Color.R, colorDialog.Color.G, colorDialog.Color.B);
+                this.AccentSwatch.SwatchColor = Color.FromRgb(colorDialog.Color.R, colorDialog.Color.G, colorDialog.Color.B);
                 for (int i = 0; i < 5; i++)
                 {
-                    this.icons[i].SetColor(this.AccentSwatch.lfm);
+                    this.icons[i].SetColor(this.AccentSwatch.SwatchColor);
                 }
             }
         }
@@ -277,8 +277,8 @@ namespace Editor
             System.Windows.Forms.ColorDialog colorDialog = new System.Windows.Forms.ColorDialog();
             if (colorDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                this.BackgroundSwatch.lfm = Color.FromRgb(colorDialog.Color.R, colorDialog.Color.G, colorDialog.Color.B);
-                this.PreviewCanvas.Background = new SolidColorBrush(this.BackgroundSwatch.lfm);
+                this.BackgroundSwatch.SwatchColor = Color.FromRgb(colorDialog.Color.R, colorDialog.Color.G, colorDialog.Color.B);
+                this.PreviewCanvas.Background = new SolidColorBrush(this.BackgroundSwatch.SwatchColor);
             }
         }
 
