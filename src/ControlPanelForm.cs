@@ -48,7 +48,7 @@ public sealed class ControlPanelForm : Form
     {
         if (BoothScreens.CameraType == 1 && IsOpened == false)
         {
-            IsOpened = NativeApi.lcq() == 0;
+            IsOpened = NativeApi.EdsInitializeSDK() == 0;
             if (IsOpened == true)
             {
                 if (CaptureSettings.KeyCodes.Count == 0)
@@ -259,11 +259,11 @@ public sealed class ControlPanelForm : Form
         {
             uint result;
             IntPtr listHandle = IntPtr.Zero;
-            result = NativeApi.lcq(out listHandle);
+            result = NativeApi.EdsGetCameraList(out listHandle);
             if (result == 0U)
             {
                 int deviceCount;
-                result = NativeApi.lcq(listHandle, out deviceCount);
+                result = NativeApi.EdsGetChildCount(listHandle, out deviceCount);
                 if (deviceCount == 0)
                 {
                     result = 128U;
@@ -272,12 +272,12 @@ public sealed class ControlPanelForm : Form
             this.deviceHandle = IntPtr.Zero;
             if (result == 0U)
             {
-                result = NativeApi.lcq(listHandle, 0, out this.deviceHandle);
+                result = NativeApi.GetChildAtIndex(listHandle, 0, out this.deviceHandle);
             }
             if (result == 0U)
             {
                 NativeApi.NativeInfo info;
-                result = NativeApi.lcq(this.deviceHandle, out info);
+                result = NativeApi.EdsGetDeviceInfo(this.deviceHandle, out info);
                 if (result == 0U && this.deviceHandle == IntPtr.Zero)
                 {
                     result = 128U;
@@ -285,7 +285,7 @@ public sealed class ControlPanelForm : Form
             }
             if (listHandle != IntPtr.Zero)
             {
-                NativeApi.lcr(listHandle);
+                NativeApi.EdsRelease(listHandle);
             }
             CameraProperties properties = null;
             if (result == 0U)
@@ -306,15 +306,15 @@ public sealed class ControlPanelForm : Form
                 IntPtr context = GCHandle.ToIntPtr(this.dispatcherHandle);
                 if (result == 0U)
                 {
-                    result = NativeApi.lcq(this.deviceHandle, 256U, this.inputHook, context);
+                    result = NativeApi.EdsSetPropertyEventHandler(this.deviceHandle, 256U, this.inputHook, context);
                 }
                 if (result == 0U)
                 {
-                    result = NativeApi.lcq(this.deviceHandle, 512U, this.pointerHook, context);
+                    result = NativeApi.EdsSetObjectEventHandler(this.deviceHandle, 512U, this.pointerHook, context);
                 }
                 if (result == 0U)
                 {
-                    result = NativeApi.lcq(this.deviceHandle, 768U, this.commandHook, context);
+                    result = NativeApi.EdsSetCameraStateEventHandler(this.deviceHandle, 768U, this.commandHook, context);
                 }
                 this.dispatcher.ResetActions();
                 IMessageHandler handler = new CameraControlForm(ref this.dispatcher);
@@ -333,7 +333,7 @@ public sealed class ControlPanelForm : Form
                 GC.KeepAlive(this.commandHook);
                 if (this.deviceHandle != IntPtr.Zero)
                 {
-                    NativeApi.lcr(this.deviceHandle);
+                    NativeApi.EdsRelease(this.deviceHandle);
                 }
                 if (this.isShuttingDown == true) { this.timer1.Stop();this.Close(); return; }
                 Window = null;
@@ -347,7 +347,7 @@ public sealed class ControlPanelForm : Form
     {
         if (IsOpened == true)
         {
-            NativeApi.lcr();
+            NativeApi.EdsTerminateSDK();
             IsOpened = false;
         }
     }

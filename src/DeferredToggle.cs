@@ -15,11 +15,11 @@ internal sealed class DeferredToggle : CommandAction
         }
         if (targetValue == 1u && context.Saturation() == 0u)
         {
-            NativeApi.lcq(context.Handle(), 16778296u, 0, 4, (object)1u);
+            NativeApi.EdsSetPropertyData(context.Handle(), 16778296u, 0, 4, (object)1u);
         }
         else if (targetValue == 0u && context.Saturation() == 1u)
         {
-            NativeApi.lcq(context.Handle(), 16778296u, 0, 4, (object)0u);
+            NativeApi.EdsSetPropertyData(context.Handle(), 16778296u, 0, 4, (object)0u);
         }
         return true;
     }

@@ -12,7 +12,7 @@ internal sealed class FlagUpdateCommand : CommandAction
 	{
 		if (context.Sharpness() == 1u)
 		{
-			NativeApi.lcq(context.Handle(), 1296u, 0, 4, flagValue);
+			NativeApi.EdsSetPropertyData(context.Handle(), 1296u, 0, 4, flagValue);
 		}
 		return true;
 	}

@@ -18,7 +18,7 @@ internal sealed class ModuleLocator : CommandAction
         info.FileName = string.Empty;
         info.Size = 0UL;
         int moduleCount;
-        uint status = NativeApi.lcq(this.deviceHandle, out moduleCount);
+        uint status = NativeApi.EdsGetChildCount(this.deviceHandle, out moduleCount);
         if (status != 0u)
         {
             return status;
@@ -26,26 +26,26 @@ internal sealed class ModuleLocator : CommandAction
         for (int i = 0; i < moduleCount; i++)
         {
             IntPtr candidate;
-            status = NativeApi.lcq(this.deviceHandle, i, out candidate);
+            status = NativeApi.GetChildAtIndex(this.deviceHandle, i, out candidate);
             if (status == 0u)
             {
-                status = NativeApi.lcq(candidate, out info);
+                status = NativeApi.EdsGetDirectoryItemInfo(candidate, out info);
                 if (status != 0u)
                 {
                     return status;
                 }
-                if (info.FileName == StringResolver.LookupString(1204565338) && info.ldk == 1)
+                if (info.FileName == StringResolver.LookupString(1204565338) && info.IsFolder == 1)
                 {
                     module = candidate;
                     break;
                 }
                 if (candidate != IntPtr.Zero)
                 {
-                    NativeApi.lcr(candidate);
+                    NativeApi.EdsRelease(candidate);
                 }
             }
         }
-        return NativeApi.lcq(module, out count);
+        return NativeApi.EdsGetChildCount(module, out count);
     }
 
     public uint CollectModules(ref IntPtr device, ref int moduleCount, ref int total, ref HandleBuffer buffer, ref List<IntPtr> handles)
@@ -69,20 +69,20 @@ internal sealed class ModuleLocator : CommandAction
     private uint CountModule(ref IntPtr device, int index, ref int found, ref List<IntPtr> handles)
     {
         IntPtr module;
-        uint status = NativeApi.lcq(device, index, out module);
+        uint status = NativeApi.GetChildAtIndex(device, index, out module);
         if (status != 0u)
         {
             return status;
         }
         NativeApi.ModuleInfo info;
-        status = NativeApi.lcq(module, out info);
+        status = NativeApi.EdsGetDirectoryItemInfo(module, out info);
         if (status != 0u)
         {
             return status;
         }
         int matches = 0;
         int childCount = 0;
-        status = NativeApi.lcq(module, out childCount);
+        status = NativeApi.EdsGetChildCount(module, out childCount);
         if (status != 0u)
         {
             return status;
@@ -90,17 +90,17 @@ internal sealed class ModuleLocator : CommandAction
         for (int i = 0; i < childCount; i++)
         {
             IntPtr child;
-            status = NativeApi.lcq(module, i, out child);
+            status = NativeApi.GetChildAtIndex(module, i, out child);
             if (status != 0u)
             {
                 return status;
             }
-            status = NativeApi.lcq(child, out info);
+            status = NativeApi.EdsGetDirectoryItemInfo(child, out info);
             if (status != 0u)
             {
                 return status;
             }
-            if (info.ldk == 0)
+            if (info.IsFolder == 0)
             {
                 handles.Add(child);
                 matches++;

@@ -725,7 +725,7 @@ public static partial class NativeApi
 					return ErrInvalidHandle;
 				}
 				outDirItemInfo.FileName = item.Name;
-				outDirItemInfo.ldk = item.IsFolder ? 1 : 0;
+				outDirItemInfo.IsFolder = item.IsFolder ? 1 : 0;
 				outDirItemInfo.Size = item.IsFolder ? 0UL : (ulong)item.Data.Length;
 				return Ok;
 			}

@@ -103,7 +103,7 @@ public static partial class NativeApi
 	{
 		public ulong Size;
 
-		public int ldk;
+		public int IsFolder;
 
 		public string FileName;
 	}
@@ -169,23 +169,23 @@ public static partial class NativeApi
 	public delegate uint CommandHookCallback(uint inEvent, uint inEventData, IntPtr inContext);
 
 	// SDK start and end.
-	public static uint lcq()
+	public static uint EdsInitializeSDK()
 	{
 		return Simulator.Initialize();
 	}
 
-	public static uint lcr()
+	public static uint EdsTerminateSDK()
 	{
 		return Simulator.Terminate();
 	}
 
 	// Camera list, children, device info.
-	public static uint lcq(out IntPtr outCameraListRef)
+	public static uint EdsGetCameraList(out IntPtr outCameraListRef)
 	{
 		return Simulator.GetCameraList(out outCameraListRef);
 	}
 
-	public static uint lcq(IntPtr inRef, out int outCount)
+	public static uint EdsGetChildCount(IntPtr inRef, out int outCount)
 	{
 		return Simulator.GetChildCount(inRef, out outCount);
 	}
@@ -195,7 +195,7 @@ public static partial class NativeApi
 		return Simulator.GetChildCount(inRef, out outCount);
 	}
 
-	public static uint lcq(IntPtr inRef, int inIndex, out IntPtr outRef)
+	public static uint GetChildAtIndex(IntPtr inRef, int inIndex, out IntPtr outRef)
 	{
 		return Simulator.GetChildAtIndex(inRef, inIndex, out outRef);
 	}
@@ -205,7 +205,7 @@ public static partial class NativeApi
 		return Simulator.GetChildAtIndex(inRef, inIndex, out outRef);
 	}
 
-	public static uint lcq(IntPtr inCameraRef, out NativeInfo outDeviceInfo)
+	public static uint EdsGetDeviceInfo(IntPtr inCameraRef, out NativeInfo outDeviceInfo)
 	{
 		return Simulator.GetDeviceInfo(inCameraRef, out outDeviceInfo);
 	}
@@ -215,7 +215,7 @@ public static partial class NativeApi
 		return Simulator.GetVolumeInfo(inVolumeRef, out outVolumeInfo);
 	}
 
-	public static uint lcr(IntPtr inRef)
+	public static uint EdsRelease(IntPtr inRef)
 	{
 		return Simulator.Release(inRef);
 	}
@@ -226,17 +226,17 @@ public static partial class NativeApi
 	}
 
 	// Event handlers: 0x100 property events, 0x200 object events, 0x300 state events.
-	public static uint lcq(IntPtr inCameraRef, uint inEvent, InputHookCallback inPropertyEventHandler, IntPtr inContext)
+	public static uint EdsSetPropertyEventHandler(IntPtr inCameraRef, uint inEvent, InputHookCallback inPropertyEventHandler, IntPtr inContext)
 	{
 		return Simulator.SetEventHandler(inCameraRef, inEvent, inPropertyEventHandler, inContext);
 	}
 
-	public static uint lcq(IntPtr inCameraRef, uint inEvent, PointerHookCallback inObjectEventHandler, IntPtr inContext)
+	public static uint EdsSetObjectEventHandler(IntPtr inCameraRef, uint inEvent, PointerHookCallback inObjectEventHandler, IntPtr inContext)
 	{
 		return Simulator.SetEventHandler(inCameraRef, inEvent, inObjectEventHandler, inContext);
 	}
 
-	public static uint lcq(IntPtr inCameraRef, uint inEvent, CommandHookCallback inStateEventHandler, IntPtr inContext)
+	public static uint EdsSetCameraStateEventHandler(IntPtr inCameraRef, uint inEvent, CommandHookCallback inStateEventHandler, IntPtr inContext)
 	{
 		return Simulator.SetEventHandler(inCameraRef, inEvent, inStateEventHandler, inContext);
 	}
@@ -263,7 +263,7 @@ public static partial class NativeApi
 		return Simulator.SetPropertyData(inRef, inPropertyID, inParam, inPropertyData);
 	}
 
-	public static uint lcq(IntPtr inRef, uint inPropertyID, int inParam, int inPropertySize, object inPropertyData)
+	public static uint EdsSetPropertyData(IntPtr inRef, uint inPropertyID, int inParam, int inPropertySize, object inPropertyData)
 	{
 		return Simulator.SetPropertyData(inRef, inPropertyID, inParam, inPropertyData);
 	}
@@ -405,7 +405,7 @@ public static partial class NativeApi
 	}
 
 	// Card files.
-	public static uint lcq(IntPtr inDirItemRef, out ModuleInfo outDirItemInfo)
+	public static uint EdsGetDirectoryItemInfo(IntPtr inDirItemRef, out ModuleInfo outDirItemInfo)
 	{
 		return Simulator.GetDirectoryItemInfo(inDirItemRef, out outDirItemInfo);
 	}

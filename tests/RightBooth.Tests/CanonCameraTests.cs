@@ -119,8 +119,8 @@ public class CanonCameraTests
     {
         IntPtr list;
         IntPtr camera;
-        NativeApi.lcq(out list);
-        NativeApi.lcq(list, 0, out camera);
+        NativeApi.EdsGetCameraList(out list);
+        NativeApi.GetChildAtIndex(list, 0, out camera);
         return camera;
     }
 
