@@ -296,9 +296,9 @@ public sealed class ControlPanelForm : Form
             {
                 return;
             }
-            this.inputHook = new NativeApi.InputHookCallback(HookDispatcher.abj);
-            this.pointerHook = new NativeApi.PointerHookCallback(HookDispatcher.abj);
-            this.commandHook = new NativeApi.CommandHookCallback(HookDispatcher.abj);
+            this.inputHook = new NativeApi.InputHookCallback(HookDispatcher.HandlePropertyEvent);
+            this.pointerHook = new NativeApi.PointerHookCallback(HookDispatcher.HandleObjectEvent);
+            this.commandHook = new NativeApi.CommandHookCallback(HookDispatcher.HandleStateEvent);
             if (result == 0U)
             {
                 this.dispatcher = new CommandDispatcher(ref properties);

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 // that shuts down closes the session.
 public static class HookDispatcher
 {
-	public static uint abj(uint inEvent, uint inPropertyID, uint inParam, IntPtr inContext)
+	public static uint HandlePropertyEvent(uint inEvent, uint inPropertyID, uint inParam, IntPtr inContext)
 	{
 		CommandDispatcher dispatcher = HookDispatcher.GetDispatcher(inContext);
 		if (dispatcher == null)
@@ -26,7 +26,7 @@ public static class HookDispatcher
 		return 0u;
 	}
 
-	public static uint abj(uint inEvent, IntPtr inRef, IntPtr inContext)
+	public static uint HandleObjectEvent(uint inEvent, IntPtr inRef, IntPtr inContext)
 	{
 		CommandDispatcher dispatcher = HookDispatcher.GetDispatcher(inContext);
 		if (inEvent == 520u && dispatcher != null)
@@ -40,7 +40,7 @@ public static class HookDispatcher
 		return 0u;
 	}
 
-	public static uint abj(uint inEvent, uint inEventData, IntPtr inContext)
+	public static uint HandleStateEvent(uint inEvent, uint inEventData, IntPtr inContext)
 	{
 		CommandDispatcher dispatcher = HookDispatcher.GetDispatcher(inContext);
 		if (inEvent == 769u && dispatcher != null)
