@@ -133,15 +133,15 @@ public sealed class BrowserPanel : DrawableElement
 
 	private void ApplyBrowserSettings()
 	{
-		Brush accent = new SolidColorBrush(this.__neb49aa172805841027d04421());
+		Brush accent = new SolidColorBrush(this.GetAccentColor());
 		this.backButton.Background = accent;
 		this.homeButton.Background = accent;
-		this.navigationBar.Visibility = this.__nd1875c54ef3415d26aa983bb() ? Visibility.Visible : Visibility.Collapsed;
+		this.navigationBar.Visibility = this.IsNavVisible() ? Visibility.Visible : Visibility.Collapsed;
 		if (this.browser != null)
 		{
 			this.browser.IsHitTestVisible = this.IsKeyboardEnabled() && !BoothScreens.IsEditorMode;
 		}
-		this.SetShowBorder(this.__n2ac3f1f5c446f42eaf355400());
+		this.SetShowBorder(this.IsEdgeVisible());
 	}
 
 	public override void ApplyEdgeVisibility(bool value)
@@ -192,7 +192,7 @@ public sealed class BrowserPanel : DrawableElement
 			this.FitChild(this.browser);
 			Canvas.SetTop(this.browser, this.GetPadding() + barHeight);
 			this.browser.Height = Math.Max(0.0, this.browser.Height - barHeight);
-			if (this.__na610d280d969361a65018b57())
+			if (this.IsClipped())
 			{
 				this.ApplyClip(this.browser);
 			}
@@ -228,12 +228,12 @@ public sealed class BrowserPanel : DrawableElement
 		StringBuilder builder = new StringBuilder();
 		builder.AppendLine(base.DescribeState());
 		builder.AppendLine(Line("Address", this.currentAddress));
-		builder.AppendLine(Line("EdgeVisible", this.__n2ac3f1f5c446f42eaf355400()));
+		builder.AppendLine(Line("EdgeVisible", this.IsEdgeVisible()));
 		builder.AppendLine(Line("Interactive", this.IsKeyboardEnabled()));
-		builder.AppendLine(Line("NavigationBar", this.__nd1875c54ef3415d26aa983bb()));
-		builder.AppendLine(Line("Clip", this.__na610d280d969361a65018b57()));
-		builder.AppendLine(Line("AccentColor", this.__neb49aa172805841027d04421()));
-		builder.AppendLine(Line("ScrollBars", this.__nb8b0659c6039b7cf6dd76d58()));
+		builder.AppendLine(Line("NavigationBar", this.IsNavVisible()));
+		builder.AppendLine(Line("Clip", this.IsClipped()));
+		builder.AppendLine(Line("AccentColor", this.GetAccentColor()));
+		builder.AppendLine(Line("ScrollBars", this.ShowsScrollbars()));
 		return builder.ToString();
 	}
 
@@ -260,7 +260,7 @@ public sealed class BrowserPanel : DrawableElement
 				this.ApplyAccentColor(ParseColor(value));
 				break;
 			case "ScrollBars":
-				this.__na610d280d969361a65018b57(Convert.ToBoolean(value));
+				this.ApplyScrollbarVisibility(Convert.ToBoolean(value));
 				break;
 			default:
 				base.SetProperty(key, value);

@@ -65,20 +65,20 @@ public class DrawableElement : Canvas
 	public bool HasText;
 
 	// Shown for a video, uses a name filter, for a message, a question, a karaoke; the name filter
-	public bool fic = true;
+	public bool ShowForVideo = true;
 
-	public bool fid = true;
+	public bool UseNameFilter = true;
 
-	public bool fie = true;
+	public bool ShowForMessage = true;
 
-	public bool fif = true;
+	public bool ShowForQuestion = true;
 
-	public bool fig = true;
+	public bool ShowForKaraoke = true;
 
-	public string fih = string.Empty;
+	public string NameFilter = string.Empty;
 
 	// Extra text shown by the element (MainWindow.ExtraText)
-	public string fjm = string.Empty;
+	public string ExtraText = string.Empty;
 
 	// Options of the effect dialog (OptionsForm2)
 	public bool Blix;
@@ -772,9 +772,9 @@ public class DrawableElement : Canvas
 		this.IsClickable = true;
 		this.IsHotspot = false;
 		this.IsAnimated = false;
-		this.fic = this.fid = this.fie = this.fif = this.fig = true;
-		this.fih = string.Empty;
-		this.fjm = string.Empty;
+		this.ShowForVideo = this.UseNameFilter = this.ShowForMessage = this.ShowForQuestion = this.ShowForKaraoke = true;
+		this.NameFilter = string.Empty;
+		this.ExtraText = string.Empty;
 		this.ImageFile = string.Empty;
 		this.MediaFile = string.Empty;
 		this.SoundFile = string.Empty;
@@ -1926,12 +1926,12 @@ public class DrawableElement : Canvas
 		return this.browserMode;
 	}
 
-	public virtual void __n10e5c56dd2d32abb7c329923(int value)
+	public virtual void SetBrowserMode(int value)
 	{
 		this.browserMode = value;
 	}
 
-	public virtual bool __n2ac3f1f5c446f42eaf355400()
+	public virtual bool IsEdgeVisible()
 	{
 		return this.edgeVisibility;
 	}
@@ -1951,7 +1951,7 @@ public class DrawableElement : Canvas
 		this.interactive = value;
 	}
 
-	public virtual bool __nd1875c54ef3415d26aa983bb()
+	public virtual bool IsNavVisible()
 	{
 		return this.navVisibility;
 	}
@@ -1961,7 +1961,7 @@ public class DrawableElement : Canvas
 		this.navVisibility = value;
 	}
 
-	public virtual bool __na610d280d969361a65018b57()
+	public virtual bool IsClipped()
 	{
 		return this.browserClip;
 	}
@@ -1971,7 +1971,7 @@ public class DrawableElement : Canvas
 		this.browserClip = value;
 	}
 
-	public virtual Color __neb49aa172805841027d04421()
+	public virtual Color GetAccentColor()
 	{
 		return this.accentColor;
 	}
@@ -1982,12 +1982,12 @@ public class DrawableElement : Canvas
 	}
 
 	// Scroll bars of the page
-	public virtual bool __nb8b0659c6039b7cf6dd76d58()
+	public virtual bool ShowsScrollbars()
 	{
 		return this.showScrollbars;
 	}
 
-	public virtual void __na610d280d969361a65018b57(bool value)
+	public virtual void ApplyScrollbarVisibility(bool value)
 	{
 		this.showScrollbars = value;
 	}
@@ -2106,13 +2106,13 @@ public class DrawableElement : Canvas
 		builder.AppendLine(Line("VisibleOnStart", this.visibleOnStart));
 		builder.AppendLine(Line("FadeIn", this.fadeIn));
 		builder.AppendLine(Line("FadeOut", this.fadeOut));
-		builder.AppendLine(Line("ShowForVideo", this.fic));
-		builder.AppendLine(Line("UseNameFilter", this.fid));
-		builder.AppendLine(Line("ShowForMessage", this.fie));
-		builder.AppendLine(Line("ShowForQuestion", this.fif));
-		builder.AppendLine(Line("ShowForKaraoke", this.fig));
-		builder.AppendLine(Line("NameFilter", this.fih));
-		builder.AppendLine(Line("ExtraText", BoothScreens.EncodeText(this.fjm)));
+		builder.AppendLine(Line("ShowForVideo", this.ShowForVideo));
+		builder.AppendLine(Line("UseNameFilter", this.UseNameFilter));
+		builder.AppendLine(Line("ShowForMessage", this.ShowForMessage));
+		builder.AppendLine(Line("ShowForQuestion", this.ShowForQuestion));
+		builder.AppendLine(Line("ShowForKaraoke", this.ShowForKaraoke));
+		builder.AppendLine(Line("NameFilter", this.NameFilter));
+		builder.AppendLine(Line("ExtraText", BoothScreens.EncodeText(this.ExtraText)));
 		builder.AppendLine(Line("Image", this.ImageFile));
 		builder.AppendLine(Line("Opacity", this.opacityValue));
 		builder.AppendLine(Line("FillOpacity", this.opacityPercent));
@@ -2332,25 +2332,25 @@ public class DrawableElement : Canvas
 				this.fadeOut = BoothScreens.ParseDouble(value);
 				break;
 			case "ShowForVideo":
-				this.fic = Convert.ToBoolean(value);
+				this.ShowForVideo = Convert.ToBoolean(value);
 				break;
 			case "UseNameFilter":
-				this.fid = Convert.ToBoolean(value);
+				this.UseNameFilter = Convert.ToBoolean(value);
 				break;
 			case "ShowForMessage":
-				this.fie = Convert.ToBoolean(value);
+				this.ShowForMessage = Convert.ToBoolean(value);
 				break;
 			case "ShowForQuestion":
-				this.fif = Convert.ToBoolean(value);
+				this.ShowForQuestion = Convert.ToBoolean(value);
 				break;
 			case "ShowForKaraoke":
-				this.fig = Convert.ToBoolean(value);
+				this.ShowForKaraoke = Convert.ToBoolean(value);
 				break;
 			case "NameFilter":
-				this.fih = value;
+				this.NameFilter = value;
 				break;
 			case "ExtraText":
-				this.fjm = BoothScreens.DecodeText(value);
+				this.ExtraText = BoothScreens.DecodeText(value);
 				break;
 			case "Image":
 				this.SetFilePath(value);
@@ -2516,7 +2516,7 @@ public class DrawableElement : Canvas
 				this.TransitionY = BoothScreens.ParseDouble(value);
 				break;
 			case "BrowserMode":
-				this.__n10e5c56dd2d32abb7c329923(Convert.ToInt32(value));
+				this.SetBrowserMode(Convert.ToInt32(value));
 				break;
 			case "Blix":
 				this.Blix = Convert.ToBoolean(value);

@@ -70,15 +70,15 @@ public sealed class DualBufferSelector : ItemEntry
         return firstPanel.GetMode();
     }
 
-    public override void __n10e5c56dd2d32abb7c329923(int x)
+    public override void SetBrowserMode(int x)
     {
-        secondPanel.__n10e5c56dd2d32abb7c329923(x);
-        firstPanel.__n10e5c56dd2d32abb7c329923(x);
+        secondPanel.SetBrowserMode(x);
+        firstPanel.SetBrowserMode(x);
     }
 
-    public override bool __n2ac3f1f5c446f42eaf355400()
+    public override bool IsEdgeVisible()
     {
-        return firstPanel.__n2ac3f1f5c446f42eaf355400();
+        return firstPanel.IsEdgeVisible();
     }
 
     public override void ApplyEdgeVisibility(bool x)
@@ -98,9 +98,9 @@ public sealed class DualBufferSelector : ItemEntry
         firstPanel.SetInteractive(x);
     }
 
-    public override bool __nd1875c54ef3415d26aa983bb()
+    public override bool IsNavVisible()
     {
-        return firstPanel.__nd1875c54ef3415d26aa983bb();
+        return firstPanel.IsNavVisible();
     }
 
     public override void ApplyNavVisibility(bool x)
@@ -109,9 +109,9 @@ public sealed class DualBufferSelector : ItemEntry
         firstPanel.ApplyNavVisibility(x);
     }
 
-    public override bool __na610d280d969361a65018b57()
+    public override bool IsClipped()
     {
-        return firstPanel.__na610d280d969361a65018b57();
+        return firstPanel.IsClipped();
     }
 
     public override void ApplyClip(bool x)
@@ -120,9 +120,9 @@ public sealed class DualBufferSelector : ItemEntry
         firstPanel.ApplyClip(x);
     }
 
-    public override System.Windows.Media.Color __neb49aa172805841027d04421()
+    public override System.Windows.Media.Color GetAccentColor()
     {
-        return firstPanel.__neb49aa172805841027d04421();
+        return firstPanel.GetAccentColor();
     }
 
     public override void ApplyAccentColor(System.Windows.Media.Color x)
@@ -131,15 +131,15 @@ public sealed class DualBufferSelector : ItemEntry
         firstPanel.ApplyAccentColor(x);
     }
 
-    public override bool __nb8b0659c6039b7cf6dd76d58()
+    public override bool ShowsScrollbars()
     {
-        return firstPanel.__nb8b0659c6039b7cf6dd76d58();
+        return firstPanel.ShowsScrollbars();
     }
 
-    public override void __na610d280d969361a65018b57(bool x)
+    public override void ApplyScrollbarVisibility(bool x)
     {
-        secondPanel.__na610d280d969361a65018b57(x);
-        firstPanel.__na610d280d969361a65018b57(x);
+        secondPanel.ApplyScrollbarVisibility(x);
+        firstPanel.ApplyScrollbarVisibility(x);
     }
 
     public override void Activate()

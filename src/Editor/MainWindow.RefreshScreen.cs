@@ -676,7 +676,7 @@ namespace Editor
                 {
                     if ((int)state.Item == 317 && ExtraText != string.Empty)
                     {
-                        element.fjm = ExtraText;
+                        element.ExtraText = ExtraText;
                     }
                     ApplyAnswer(element, BoothScreens.byf);
                 }
@@ -1099,15 +1099,15 @@ namespace Editor
                 {
                     for (int filterIndex = 0; filterIndex < ItemCount; filterIndex++)
                     {
-                        if (!Elements[filterIndex].fic && CurrentKind == MediaKind.Video)
+                        if (!Elements[filterIndex].ShowForVideo && CurrentKind == MediaKind.Video)
                         {
                             ElementExtensions.Hide(Elements[filterIndex]);
                         }
-                        if (Elements[filterIndex].fid)
+                        if (Elements[filterIndex].UseNameFilter)
                         {
-                            if (Elements[filterIndex].fih != string.Empty)
+                            if (Elements[filterIndex].NameFilter != string.Empty)
                             {
-                                if (!BoothScreens.IsIgnoredName(Elements[filterIndex].fih))
+                                if (!BoothScreens.IsIgnoredName(Elements[filterIndex].NameFilter))
                                 {
                                     ElementExtensions.Hide(Elements[filterIndex]);
                                 }
@@ -1117,15 +1117,15 @@ namespace Editor
                         {
                             ElementExtensions.Hide(Elements[filterIndex]);
                         }
-                        if (!Elements[filterIndex].fie && CurrentKind == MediaKind.Message)
+                        if (!Elements[filterIndex].ShowForMessage && CurrentKind == MediaKind.Message)
                         {
                             ElementExtensions.Hide(Elements[filterIndex]);
                         }
-                        if (!Elements[filterIndex].fif && CurrentKind == MediaKind.Question)
+                        if (!Elements[filterIndex].ShowForQuestion && CurrentKind == MediaKind.Question)
                         {
                             ElementExtensions.Hide(Elements[filterIndex]);
                         }
-                        if (!Elements[filterIndex].fig && CurrentKind == MediaKind.Karaoke)
+                        if (!Elements[filterIndex].ShowForKaraoke && CurrentKind == MediaKind.Karaoke)
                         {
                             ElementExtensions.Hide(Elements[filterIndex]);
                         }
