@@ -31,7 +31,7 @@ public sealed class Arrow2 : ItemEntry
 	}
 
 	// The number the countdown starts at
-	public void __n7f8079d0be91c11296a419de(int value)
+	public void SetStartCount(int value)
 	{
 		this.startCount = value < 0 ? 0 : value;
 		this.ShowCount(this.startCount);
@@ -146,7 +146,7 @@ public sealed class Arrow2 : ItemEntry
 	{
 		if (key == "Count")
 		{
-			this.__n7f8079d0be91c11296a419de(Convert.ToInt32(value));
+			this.SetStartCount(Convert.ToInt32(value));
 		}
 		else if (!this.LoadStyleSetting(key, value))
 		{

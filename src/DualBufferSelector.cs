@@ -49,8 +49,8 @@ public sealed class DualBufferSelector : ItemEntry
         Mode = LayoutMode.Selector;
         firstPanel = new BrowserPanel(x);
         secondPanel = new BrowserPanel(x);
-        this.ayo(firstPanel, secondPanel, true);
-        __nd8f83c7f9129a99c2d04649d(true);
+        this.SetBuffers(firstPanel, secondPanel, true);
+        SetTimed(true);
     }
 
     public void ReleaseBoth()
@@ -148,44 +148,44 @@ public sealed class DualBufferSelector : ItemEntry
         {
             return;
         }
-        fir.Stop();
-        ayi.Clear();
+        itemTimer.Stop();
+        shownItems.Clear();
         if (EntryType == 3)
         {
-            string[] array = BoothScreens.GetFilePaths(ayd, StringResolver.LookupString(1204601499), SearchOption.TopDirectoryOnly, 0);
+            string[] array = BoothScreens.GetFilePaths(ItemFolder, StringResolver.LookupString(1204601499), SearchOption.TopDirectoryOnly, 0);
             for (int i = 0; i < array.Length; i++)
             {
-                ayi.Add(array[i]);
+                shownItems.Add(array[i]);
             }
         }
         else
         {
             for (int j = 0; j < Options.Count; j++)
             {
-                ayi.Add(Options[j]);
+                shownItems.Add(Options[j]);
             }
         }
-        ayl = false;
-        this.ayo(firstPanel, secondPanel, false);
-        if (ayi.Count == 0)
+        secondInFront = false;
+        this.SetBuffers(firstPanel, secondPanel, false);
+        if (shownItems.Count == 0)
         {
             ResetBoth();
         }
-        else if (ayi.Count == 1)
+        else if (shownItems.Count == 1)
         {
             firstPanel.NavigateHome();
-            secondPanel.NavigateTo(ayi[0]);
+            secondPanel.NavigateTo(shownItems[0]);
         }
         else
         {
-            ayq();
-            if (ayh || aye)
+            StartItems();
+            if (RandomOrder || StartInSecondBuffer)
             {
-                secondPanel.NavigateTo(ayi[ayk]);
+                secondPanel.NavigateTo(shownItems[currentIndex]);
             }
             else
             {
-                firstPanel.NavigateTo(ayi[ayk]);
+                firstPanel.NavigateTo(shownItems[currentIndex]);
             }
         }
         base.Activate();
@@ -200,32 +200,32 @@ public sealed class DualBufferSelector : ItemEntry
 
     public override string DescribeState()
     {
-        return string.Concat(base.DescribeState(), lqz());
+        return string.Concat(base.DescribeState(), DescribeItems());
     }
 
     public override void SetProperty(string x, string y)
     {
-        if (!this.fnb(x, y))
+        if (!this.TrySetItemProperty(x, y))
         {
             base.SetProperty(x, y);
         }
     }
 
-    public override void __n2a6680019061c18ad239de21(object x, System.EventArgs y)
+    public override void OnItemTimerTick(object x, System.EventArgs y)
     {
-        base.__n2a6680019061c18ad239de21(x, y);
-        ayr();
-        if (ayi.Count > 0)
+        base.OnItemTimerTick(x, y);
+        AdvanceItem();
+        if (shownItems.Count > 0)
         {
-            if (ayl)
+            if (secondInFront)
             {
-                firstPanel.NavigateTo(ayi[ayk]);
+                firstPanel.NavigateTo(shownItems[currentIndex]);
             }
             else
             {
-                secondPanel.NavigateTo(ayi[ayk]);
+                secondPanel.NavigateTo(shownItems[currentIndex]);
             }
         }
-        ayt();
+        ShowLoadedBuffer();
     }
 }

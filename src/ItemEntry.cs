@@ -27,7 +27,7 @@ public class ItemEntry : DrawableElement
 
 	public bool IsNumeric;
 
-	// 1 = the items are files, 3 = the items are the files of the folder ayd
+	// 1 = the items are files, 3 = the items are the files of the folder ItemFolder
 	public int EntryType;
 
 	// The items, and the values or files that go with them
@@ -39,27 +39,27 @@ public class ItemEntry : DrawableElement
 	public int OrderIndex = -1;
 
 	// Folder of the items when EntryType is 3
-	public string ayd = string.Empty;
+	public string ItemFolder = string.Empty;
 
 	// The first item goes to the second page buffer
-	public bool aye;
+	public bool StartInSecondBuffer;
 
 	// The items start again after the last one
-	public bool ayg = true;
+	public bool RepeatItems = true;
 
 	// The items are shown in a random order
-	public bool ayh;
+	public bool RandomOrder;
 
 	// The items in the order they are shown, and the one shown now
-	protected readonly List<string> ayi = new List<string>();
+	protected readonly List<string> shownItems = new List<string>();
 
-	protected int ayk;
+	protected int currentIndex;
 
 	// The second buffer is in front
-	protected bool ayl;
+	protected bool secondInFront;
 
 	// Steps to the next item
-	protected readonly DispatcherTimer fir = new DispatcherTimer();
+	protected readonly DispatcherTimer itemTimer = new DispatcherTimer();
 
 	private FrameworkElement firstBuffer;
 
@@ -79,8 +79,8 @@ public class ItemEntry : DrawableElement
 	public ItemEntry()
 	{
 		entries.Add(this);
-		this.fir.Interval = TimeSpan.FromSeconds(this.interval);
-		this.fir.Tick += this.OnTimerTick;
+		this.itemTimer.Interval = TimeSpan.FromSeconds(this.interval);
+		this.itemTimer.Tick += this.OnTimerTick;
 	}
 
 	// Every element starts at its first item again
@@ -88,10 +88,10 @@ public class ItemEntry : DrawableElement
 	{
 		foreach (ItemEntry entry in entries)
 		{
-			entry.fir.Stop();
-			entry.ayi.Clear();
-			entry.ayk = 0;
-			entry.ayl = false;
+			entry.itemTimer.Stop();
+			entry.shownItems.Clear();
+			entry.currentIndex = 0;
+			entry.secondInFront = false;
 		}
 	}
 
@@ -107,13 +107,13 @@ public class ItemEntry : DrawableElement
 	}
 
 	// The items of the element
-	public void ayo(List<string> items)
+	public void SetItems(List<string> items)
 	{
 		this.Options = new List<string>(items);
 	}
 
 	// Two page buffers: the one in front is shown, the other one loads the next item
-	protected void ayo(FrameworkElement first, FrameworkElement second, bool initial)
+	protected void SetBuffers(FrameworkElement first, FrameworkElement second, bool initial)
 	{
 		this.firstBuffer = first;
 		this.secondBuffer = second;
@@ -124,70 +124,70 @@ public class ItemEntry : DrawableElement
 		}
 		this.FitChild(first);
 		this.FitChild(second);
-		Panel.SetZIndex(first, this.ayl ? 0 : 1);
-		Panel.SetZIndex(second, this.ayl ? 1 : 0);
-		first.Visibility = this.ayl ? Visibility.Hidden : Visibility.Visible;
-		second.Visibility = this.ayl ? Visibility.Visible : Visibility.Hidden;
+		Panel.SetZIndex(first, this.secondInFront ? 0 : 1);
+		Panel.SetZIndex(second, this.secondInFront ? 1 : 0);
+		first.Visibility = this.secondInFront ? Visibility.Hidden : Visibility.Visible;
+		second.Visibility = this.secondInFront ? Visibility.Visible : Visibility.Hidden;
 	}
 
 	// Starts the list: in a random order when asked, where OrderIndex says
-	protected void ayq()
+	protected void StartItems()
 	{
-		if (this.ayh)
+		if (this.RandomOrder)
 		{
-			for (int i = this.ayi.Count - 1; i > 0; i--)
+			for (int i = this.shownItems.Count - 1; i > 0; i--)
 			{
 				int j = random.Next(i + 1);
-				string item = this.ayi[i];
-				this.ayi[i] = this.ayi[j];
-				this.ayi[j] = item;
+				string item = this.shownItems[i];
+				this.shownItems[i] = this.shownItems[j];
+				this.shownItems[j] = item;
 			}
 		}
-		this.ayk = this.OrderIndex > 0 && this.ayi.Count > 0 ? this.OrderIndex % this.ayi.Count : 0;
+		this.currentIndex = this.OrderIndex > 0 && this.shownItems.Count > 0 ? this.OrderIndex % this.shownItems.Count : 0;
 	}
 
 	// Moves to the next item
-	protected void ayr()
+	protected void AdvanceItem()
 	{
-		this.ayk++;
-		if (this.ayk >= this.ayi.Count)
+		this.currentIndex++;
+		if (this.currentIndex >= this.shownItems.Count)
 		{
-			this.ayk = this.ayg ? 0 : Math.Max(0, this.ayi.Count - 1);
+			this.currentIndex = this.RepeatItems ? 0 : Math.Max(0, this.shownItems.Count - 1);
 		}
-		this.OrderIndex = this.ayk;
+		this.OrderIndex = this.currentIndex;
 	}
 
 	// Brings the buffer that has just been loaded to the front and waits for the next item
-	protected void ayt()
+	protected void ShowLoadedBuffer()
 	{
-		this.ayl = !this.ayl;
+		this.secondInFront = !this.secondInFront;
 		if (this.firstBuffer != null && this.secondBuffer != null)
 		{
-			this.ayo(this.firstBuffer, this.secondBuffer, false);
+			this.SetBuffers(this.firstBuffer, this.secondBuffer, false);
 		}
-		this.fir.Stop();
-		if (this.timed && (this.ayg || this.ayk < this.ayi.Count - 1))
+		this.itemTimer.Stop();
+		if (this.timed && (this.RepeatItems || this.currentIndex < this.shownItems.Count - 1))
 		{
-			this.fir.Start();
+			this.itemTimer.Start();
 		}
 	}
 
 	// The items to show: the files of the folder, or the items
 	protected void BuildList()
 	{
-		this.ayi.Clear();
-		if (this.EntryType == 3 && Directory.Exists(this.ayd))
+		this.shownItems.Clear();
+		if (this.EntryType == 3 && Directory.Exists(this.ItemFolder))
 		{
-			this.ayi.AddRange(Directory.GetFiles(this.ayd));
+			this.shownItems.AddRange(Directory.GetFiles(this.ItemFolder));
 		}
 		else
 		{
-			this.ayi.AddRange(this.Options);
+			this.shownItems.AddRange(this.Options);
 		}
 	}
 
 	// The list steps on a timer
-	public void __nd8f83c7f9129a99c2d04649d(bool value)
+	public void SetTimed(bool value)
 	{
 		this.timed = value;
 	}
@@ -195,42 +195,42 @@ public class ItemEntry : DrawableElement
 	public void SetInterval(double seconds)
 	{
 		this.interval = seconds > 0.1 ? seconds : 0.1;
-		this.fir.Interval = TimeSpan.FromSeconds(this.interval);
+		this.itemTimer.Interval = TimeSpan.FromSeconds(this.interval);
 	}
 
-	public void __ncaca44a98d9767ec0411d19c(bool value)
+	public void SetOptionA(bool value)
 	{
 		this.optionA = value;
 	}
 
-	public void __na3469fac6fdaadb9b442d2ef(bool value)
+	public void SetOptionB(bool value)
 	{
 		this.optionB = value;
 	}
 
 	private void OnTimerTick(object sender, EventArgs e)
 	{
-		this.__n2a6680019061c18ad239de21(sender, e);
+		this.OnItemTimerTick(sender, e);
 	}
 
 	// The timer of the list ticked
-	public virtual void __n2a6680019061c18ad239de21(object sender, EventArgs e)
+	public virtual void OnItemTimerTick(object sender, EventArgs e)
 	{
-		this.fir.Stop();
+		this.itemTimer.Stop();
 	}
 
 	public override void Activate()
 	{
 		base.Activate();
-		if (this.timed && this.ayi.Count > 1)
+		if (this.timed && this.shownItems.Count > 1)
 		{
-			this.fir.Start();
+			this.itemTimer.Start();
 		}
 	}
 
 	public override void Release()
 	{
-		this.fir.Stop();
+		this.itemTimer.Stop();
 		base.Release();
 	}
 
@@ -239,13 +239,13 @@ public class ItemEntry : DrawableElement
 		base.Reset();
 		this.ClearItems();
 		this.EntryType = 0;
-		this.ayd = string.Empty;
+		this.ItemFolder = string.Empty;
 		this.OrderIndex = -1;
 		this.SetInterval(5.0);
 	}
 
 	// Settings of the items, one line each
-	public string lqz()
+	public string DescribeItems()
 	{
 		StringBuilder builder = new StringBuilder();
 		builder.AppendLine(Line("EntryTitle", this.Title));
@@ -256,10 +256,10 @@ public class ItemEntry : DrawableElement
 		builder.AppendLine(Line("Required", this.IsRequired));
 		builder.AppendLine(Line("Numeric", this.IsNumeric));
 		builder.AppendLine(Line("EntryType", this.EntryType));
-		builder.AppendLine(Line("Folder", this.ayd));
-		builder.AppendLine(Line("SecondFirst", this.aye));
-		builder.AppendLine(Line("Repeat", this.ayg));
-		builder.AppendLine(Line("Random", this.ayh));
+		builder.AppendLine(Line("Folder", this.ItemFolder));
+		builder.AppendLine(Line("SecondFirst", this.StartInSecondBuffer));
+		builder.AppendLine(Line("Repeat", this.RepeatItems));
+		builder.AppendLine(Line("Random", this.RandomOrder));
 		builder.AppendLine(Line("Timed", this.timed));
 		builder.AppendLine(Line("Interval", this.interval));
 		builder.AppendLine(Line("OptionA", this.optionA));
@@ -276,7 +276,7 @@ public class ItemEntry : DrawableElement
 	}
 
 	// Reads one setting of the items; false when the key is not one of them
-	public bool fnb(string key, string value)
+	public bool TrySetItemProperty(string key, string value)
 	{
 		switch (key)
 		{
@@ -305,16 +305,16 @@ public class ItemEntry : DrawableElement
 				this.EntryType = Convert.ToInt32(value);
 				return true;
 			case "Folder":
-				this.ayd = value;
+				this.ItemFolder = value;
 				return true;
 			case "SecondFirst":
-				this.aye = Convert.ToBoolean(value);
+				this.StartInSecondBuffer = Convert.ToBoolean(value);
 				return true;
 			case "Repeat":
-				this.ayg = Convert.ToBoolean(value);
+				this.RepeatItems = Convert.ToBoolean(value);
 				return true;
 			case "Random":
-				this.ayh = Convert.ToBoolean(value);
+				this.RandomOrder = Convert.ToBoolean(value);
 				return true;
 			case "Timed":
 				this.timed = Convert.ToBoolean(value);

@@ -49,35 +49,35 @@ public sealed class ListBox2 : ItemEntry
 	}
 
 	// Room between the options
-	public void __n7a44e8875c3e56e82e152941(double value)
+	public void SetItemSpacing(double value)
 	{
 		this.itemSpacing = value;
 		this.FillList();
 	}
 
 	// Columns of options
-	public void __ne6e032552aea7660accacc26(int value)
+	public void SetColumns(int value)
 	{
 		this.columns = value < 1 ? 1 : value;
 		this.ApplyColumns();
 	}
 
 	// Height of an option as a part of the room a row has
-	public void __nd8366d6e186023f0e056abec(double value)
+	public void SetRowHeightRatio(double value)
 	{
 		this.rowHeightRatio = value;
 		this.FillList();
 	}
 
 	// Rows of options shown at once
-	public void __n88ef4f2d5f13b57813a9d25c(int value)
+	public void SetVisibleRows(int value)
 	{
 		this.visibleRows = value < 1 ? 1 : value;
 		this.FillList();
 	}
 
 	// Opacity of the options that are not chosen (0 = left as they are)
-	public void __ncaca44a98d9767ec0411d19c(double value)
+	public void SetDimmedOpacity(double value)
 	{
 		this.dimmedOpacity = value;
 		this.UpdateDimming();
@@ -195,7 +195,7 @@ public sealed class ListBox2 : ItemEntry
 		StringBuilder builder = new StringBuilder();
 		builder.AppendLine(base.DescribeState());
 		builder.AppendLine(GetStyleDescription());
-		builder.AppendLine(this.lqz());
+		builder.AppendLine(this.DescribeItems());
 		builder.AppendLine(Line("ItemSpacing", this.itemSpacing));
 		builder.AppendLine(Line("ListColumns", this.columns));
 		builder.AppendLine(Line("RowHeight", this.rowHeightRatio));
@@ -212,7 +212,7 @@ public sealed class ListBox2 : ItemEntry
 				this.itemSpacing = BoothScreens.ParseDouble(value);
 				break;
 			case "ListColumns":
-				this.__ne6e032552aea7660accacc26(Convert.ToInt32(value));
+				this.SetColumns(Convert.ToInt32(value));
 				break;
 			case "RowHeight":
 				this.rowHeightRatio = BoothScreens.ParseDouble(value);
@@ -224,7 +224,7 @@ public sealed class ListBox2 : ItemEntry
 				this.dimmedOpacity = BoothScreens.ParseDouble(value);
 				break;
 			default:
-				if (!this.fnb(key, value))
+				if (!this.TrySetItemProperty(key, value))
 				{
 					base.SetProperty(key, value);
 				}

@@ -11,9 +11,9 @@ public sealed class Sprite : ItemEntry
 	{
 		this.Mode = LayoutMode.Sprite;
 		this.EntryType = 1;
-		this.ayg = false;
+		this.RepeatItems = false;
 		this.raiseClickOnTouch = false;
-		this.__nd8f83c7f9129a99c2d04649d(true);
+		this.SetTimed(true);
 		this.SetInterval(0.2);
 		this.ContentCanvas.Children.Add(this.image);
 		this.image.Stretch = Stretch.Uniform;
@@ -21,9 +21,9 @@ public sealed class Sprite : ItemEntry
 
 	private void ShowCurrent()
 	{
-		if (this.ayk < this.ayi.Count && this.image.LoadImage(this.ayi[this.ayk], 0))
+		if (this.currentIndex < this.shownItems.Count && this.image.LoadImage(this.shownItems[this.currentIndex], 0))
 		{
-			this.RegisterResource(this.ayi[this.ayk], null);
+			this.RegisterResource(this.shownItems[this.currentIndex], null);
 		}
 		else
 		{
@@ -35,27 +35,27 @@ public sealed class Sprite : ItemEntry
 	public override void Activate()
 	{
 		this.BuildList();
-		this.ayq();
+		this.StartItems();
 		this.ShowCurrent();
 		base.Activate();
 	}
 
-	public override void __n2a6680019061c18ad239de21(object sender, EventArgs e)
+	public override void OnItemTimerTick(object sender, EventArgs e)
 	{
-		base.__n2a6680019061c18ad239de21(sender, e);
-		int last = this.ayk;
-		this.ayr();
+		base.OnItemTimerTick(sender, e);
+		int last = this.currentIndex;
+		this.AdvanceItem();
 		this.ShowCurrent();
-		if (this.ayk == last || this.ayk == 0)
+		if (this.currentIndex == last || this.currentIndex == 0)
 		{
 			// The sequence is over
 			this.RaiseClick();
-			if (!this.ayg)
+			if (!this.RepeatItems)
 			{
 				return;
 			}
 		}
-		this.fir.Start();
+		this.itemTimer.Start();
 	}
 
 	public override void SetKeepAspectRatio(bool value)
@@ -78,12 +78,12 @@ public sealed class Sprite : ItemEntry
 
 	public override string DescribeState()
 	{
-		return base.DescribeState() + Environment.NewLine + this.lqz();
+		return base.DescribeState() + Environment.NewLine + this.DescribeItems();
 	}
 
 	public override void SetProperty(string key, string value)
 	{
-		if (!this.fnb(key, value))
+		if (!this.TrySetItemProperty(key, value))
 		{
 			base.SetProperty(key, value);
 		}

@@ -811,7 +811,7 @@ namespace Editor
 			{
 				arrow.CommandCode = command;
 				arrow.SetPlacement(left, top, width, height, 1.0, 0.0);
-				arrow.__n7f8079d0be91c11296a419de(style);
+				arrow.SetStartCount(style);
 				arrow.SetFontFamily(BoothScreens.FontName);
 				arrow.SetFontSize(size);
 				arrow.SetForeColor(BoothScreens.nTextColor);
@@ -842,22 +842,22 @@ namespace Editor
 			list.SetPlacement(left, top, width, height, 1.0, 0.0);
 			list.SetVisibleOnStart(true);
 			list.EntryType = 1;
-			list.__nd8f83c7f9129a99c2d04649d(false);
-			list.ayh = scrollable;
-			list.ayg = false;
+			list.SetTimed(false);
+			list.RandomOrder = scrollable;
+			list.RepeatItems = false;
 			int i = 0;
 			while (i < items.Count)
 			{
 				items[i] = BoothScreens.bqm + items[i] + StringResolver.LookupString(1204583821);
 				i++;
 			}
-			list.ayo(items);
-			list.__n7a44e8875c3e56e82e152941(spacing);
+			list.SetItems(items);
+			list.SetItemSpacing(spacing);
 			list.SetPadding(offset);
-			list.__ne6e032552aea7660accacc26(columns);
-			list.__nd8366d6e186023f0e056abec(0.8);
-			list.__n88ef4f2d5f13b57813a9d25c(19);
-			list.__ncaca44a98d9767ec0411d19c(0.1);
+			list.SetColumns(columns);
+			list.SetRowHeightRatio(0.8);
+			list.SetVisibleRows(19);
+			list.SetDimmedOpacity(0.1);
 			return list;
 		}
 

@@ -661,7 +661,7 @@ namespace Editor
                 {
                     if (element is Arrow2)
                     {
-                        ((Arrow2)element).__n7f8079d0be91c11296a419de(BoothScreens.TimerSeconds);
+                        ((Arrow2)element).SetStartCount(BoothScreens.TimerSeconds);
                     }
                     else if (element is LeftBoundedPanel)
                     {

@@ -758,10 +758,10 @@ namespace Editor
                 entry.SetPadding(4);
                 if (Category == StringResolver.LookupString(1204576325))
                 {
-                    entry.ayg = false;
-                    entry.ayh = true;
-                    entry.__ncaca44a98d9767ec0411d19c(false);
-                    entry.__na3469fac6fdaadb9b442d2ef(false);
+                    entry.RepeatItems = false;
+                    entry.RandomOrder = true;
+                    entry.SetOptionA(false);
+                    entry.SetOptionB(false);
                 }
                 BoothScreens.IsDialogOpen = false;
                 AdvanceHistory();
@@ -780,10 +780,10 @@ namespace Editor
                 entry.SetPadding(4);
                 if (Category == StringResolver.LookupString(1204576325))
                 {
-                    entry.ayg = false;
-                    entry.ayh = true;
-                    entry.__ncaca44a98d9767ec0411d19c(false);
-                    entry.__na3469fac6fdaadb9b442d2ef(false);
+                    entry.RepeatItems = false;
+                    entry.RandomOrder = true;
+                    entry.SetOptionA(false);
+                    entry.SetOptionB(false);
                 }
                 BoothScreens.IsDialogOpen = false;
                 AdvanceHistory();
