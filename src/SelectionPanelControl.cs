@@ -219,7 +219,7 @@ public sealed class SelectionPanelControl : Canvas
 	}
 
 	// Turns the chosen elements by the angle
-	public void jsq(double angle)
+	public void RotateSelection(double angle)
 	{
 		foreach (DrawableElement element in this.Selection)
 		{
@@ -230,7 +230,7 @@ public sealed class SelectionPanelControl : Canvas
 
 	// Sizes the chosen elements by dw, dh; anchor is the corner that stays (0 top left, 1 top right,
 	// 2 bottom right, 3 bottom left) when keepAnchor is set
-	public void jsq(double dw, double dh, int anchor, bool keepAnchor)
+	public void ResizeSelection(double dw, double dh, int anchor, bool keepAnchor)
 	{
 		foreach (DrawableElement element in this.Selection)
 		{
@@ -338,7 +338,7 @@ public sealed class SelectionPanelControl : Canvas
 	}
 
 	// Hides the outlines while the handles are dragged
-	public void jtd()
+	public void HideOutlines()
 	{
 		foreach (Rectangle outline in this.outlines)
 		{

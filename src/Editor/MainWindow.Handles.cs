@@ -343,7 +343,7 @@ namespace Editor
 			ElementExtensions.SetLeft(RotateHandle, 20000.0);
 			if (Board != null)
 			{
-				Board.jtd();
+				Board.HideOutlines();
 			}
 		}
 
@@ -368,7 +368,7 @@ namespace Editor
 				Handles[i].Opacity = 0.0;
 			}
 			RotateHandle.Opacity = 0.0;
-			Board.jtd();
+			Board.HideOutlines();
 			StartAngle = SelectedItem.GetAngle();
 		}
 
@@ -556,103 +556,103 @@ namespace Editor
 			{
 				TargetAngle = ImageLoader.GetAngle(ElementLeft + HandleSize / 2, ElementTop + HandleSize / 2, CenterX, CenterY);
 				double angle = (TargetAngle + 90.0) % 360.0;
-				Board.jsq(angle - StartAngle);
+				Board.RotateSelection(angle - StartAngle);
 				StartAngle = angle;
 			}
 			else if (ActiveHandle == Handles[0])
 			{
 				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq((0.0 - delta.X) * 2.0, (0.0 - delta.Y) * 2.0, 2, false);
+					Board.ResizeSelection((0.0 - delta.X) * 2.0, (0.0 - delta.Y) * 2.0, 2, false);
 					Board.MoveSelection(delta.X, delta.Y, true);
 				}
 				else
 				{
-					Board.jsq(0.0 - delta.X, 0.0 - delta.Y, 2, true);
+					Board.ResizeSelection(0.0 - delta.X, 0.0 - delta.Y, 2, true);
 				}
 			}
 			else if (ActiveHandle == Handles[1])
 			{
 				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq(0.0, (0.0 - delta.Y) * 2.0, 2, false);
+					Board.ResizeSelection(0.0, (0.0 - delta.Y) * 2.0, 2, false);
 					Board.MoveSelection(0.0, delta.Y, true);
 				}
 				else
 				{
-					Board.jsq(0.0, 0.0 - delta.Y, 2, true);
+					Board.ResizeSelection(0.0, 0.0 - delta.Y, 2, true);
 				}
 			}
 			else if (ActiveHandle == Handles[2])
 			{
 				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq(delta.X * 2.0, (0.0 - delta.Y) * 2.0, 3, false);
+					Board.ResizeSelection(delta.X * 2.0, (0.0 - delta.Y) * 2.0, 3, false);
 					Board.MoveSelection(0.0 - delta.X, delta.Y, true);
 				}
 				else
 				{
-					Board.jsq(delta.X, 0.0 - delta.Y, 3, true);
+					Board.ResizeSelection(delta.X, 0.0 - delta.Y, 3, true);
 				}
 			}
 			else if (ActiveHandle == Handles[3])
 			{
 				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq(delta.X * 2.0, 0.0, 0, false);
+					Board.ResizeSelection(delta.X * 2.0, 0.0, 0, false);
 					Board.MoveSelection(0.0 - delta.X, 0.0, true);
 				}
 				else
 				{
-					Board.jsq(delta.X, 0.0, 0, true);
+					Board.ResizeSelection(delta.X, 0.0, 0, true);
 				}
 			}
 			else if (ActiveHandle == Handles[4])
 			{
 				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq(delta.X * 2.0, delta.Y * 2.0, 0, false);
+					Board.ResizeSelection(delta.X * 2.0, delta.Y * 2.0, 0, false);
 					Board.MoveSelection(0.0 - delta.X, 0.0 - delta.Y, true);
 				}
 				else
 				{
-					Board.jsq(delta.X, delta.Y, 0, true);
+					Board.ResizeSelection(delta.X, delta.Y, 0, true);
 				}
 			}
 			else if (ActiveHandle == Handles[5])
 			{
 				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq(0.0, delta.Y * 2.0, 0, false);
+					Board.ResizeSelection(0.0, delta.Y * 2.0, 0, false);
 					Board.MoveSelection(0.0, 0.0 - delta.Y, true);
 				}
 				else
 				{
-					Board.jsq(0.0, delta.Y, 0, true);
+					Board.ResizeSelection(0.0, delta.Y, 0, true);
 				}
 			}
 			else if (ActiveHandle == Handles[6])
 			{
 				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq((0.0 - delta.X) * 2.0, delta.Y * 2.0, 1, false);
+					Board.ResizeSelection((0.0 - delta.X) * 2.0, delta.Y * 2.0, 1, false);
 					Board.MoveSelection(delta.X, 0.0 - delta.Y, true);
 				}
 				else
 				{
-					Board.jsq(0.0 - delta.X, delta.Y, 1, true);
+					Board.ResizeSelection(0.0 - delta.X, delta.Y, 1, true);
 				}
 			}
 			else if (ActiveHandle == Handles[7])
 			{
 				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq((0.0 - delta.X) * 2.0, 0.0, 2, false);
+					Board.ResizeSelection((0.0 - delta.X) * 2.0, 0.0, 2, false);
 					Board.MoveSelection(delta.X, 0.0, true);
 				}
 				else
 				{
-					Board.jsq(0.0 - delta.X, 0.0, 2, true);
+					Board.ResizeSelection(0.0 - delta.X, 0.0, 2, true);
 				}
 			}
 		}
