@@ -17,7 +17,7 @@ public sealed class FocusableItem : DrawableElement
 	public bool HasFocus;
 
 	// The text is cleared when the input takes the focus
-	public bool aeu;
+	public bool ClearOnFocus;
 
 	private EventHandler focusHandlers;
 
@@ -52,7 +52,7 @@ public sealed class FocusableItem : DrawableElement
 	}
 
 	// Lines the input takes: 1 is a one-line input
-	public void aew(int lines)
+	public void SetMaxLines(int lines)
 	{
 		this.maxLines = lines < 1 ? 1 : lines;
 		this.InputBox.AcceptsReturn = this.maxLines > 1;
@@ -114,7 +114,7 @@ public sealed class FocusableItem : DrawableElement
 
 	private void OnInputFocused(object sender, KeyboardFocusChangedEventArgs e)
 	{
-		if (this.aeu && !BoothScreens.IsEditorMode)
+		if (this.ClearOnFocus && !BoothScreens.IsEditorMode)
 		{
 			this.SetText(string.Empty);
 		}
@@ -244,8 +244,8 @@ public sealed class FocusableItem : DrawableElement
 	{
 		base.Reset();
 		this.HasFocus = false;
-		this.aeu = false;
-		this.aew(1);
+		this.ClearOnFocus = false;
+		this.SetMaxLines(1);
 		this.SetBackgroundColor(Colors.White);
 		this.SetForeColor(Colors.Black);
 		this.SetFontSize(24.0);
@@ -260,7 +260,7 @@ public sealed class FocusableItem : DrawableElement
 		builder.AppendLine(GetStyleDescription());
 		builder.AppendLine(Line("Lines", this.maxLines));
 		builder.AppendLine(Line("HasFocus", this.HasFocus));
-		builder.AppendLine(Line("ClearOnFocus", this.aeu));
+		builder.AppendLine(Line("ClearOnFocus", this.ClearOnFocus));
 		return builder.ToString();
 	}
 
@@ -269,13 +269,13 @@ public sealed class FocusableItem : DrawableElement
 		switch (key)
 		{
 			case "Lines":
-				this.aew(Convert.ToInt32(value));
+				this.SetMaxLines(Convert.ToInt32(value));
 				break;
 			case "HasFocus":
 				this.HasFocus = Convert.ToBoolean(value);
 				break;
 			case "ClearOnFocus":
-				this.aeu = Convert.ToBoolean(value);
+				this.ClearOnFocus = Convert.ToBoolean(value);
 				break;
 			default:
 				base.SetProperty(key, value);

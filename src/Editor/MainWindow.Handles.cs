@@ -978,8 +978,8 @@ namespace Editor
 			item.SetForeColor(Colors.Black);
 			item.SetBackgroundColor(Colors.White);
 			item.SetBold(true);
-			item.aew(index);
-			item.aeu = false;
+			item.SetMaxLines(index);
+			item.ClearOnFocus = false;
 			return item;
 		}
 	}

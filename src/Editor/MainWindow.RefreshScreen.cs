@@ -220,12 +220,12 @@ namespace Editor
                         ResultBox = textItem.InputBox;
                         ActiveText = textItem;
 
-                        textItem.aew(BoothScreens.bmq);
+                        textItem.SetMaxLines(BoothScreens.bmq);
                     }
                     else if ((int)state.Item == 203)
                     {
                         ActiveText = textItem;
-                        textItem.aew(BoothScreens.bms);
+                        textItem.SetMaxLines(BoothScreens.bms);
 
                     }
                     //=======================>Texts
@@ -307,7 +307,7 @@ namespace Editor
                         textItem = element as FocusableItem;
                         if (textItem != null)
                         {
-                            textItem.aew(BoothScreens.bms);
+                            textItem.SetMaxLines(BoothScreens.bms);
                             textItem.InputBox.IsReadOnly = true;
                         }
                     }
@@ -805,7 +805,7 @@ namespace Editor
                             textItem = element as FocusableItem;
                             if (textItem != null)
                             {
-                                textItem.aew(BoothScreens.bmq);
+                                textItem.SetMaxLines(BoothScreens.bmq);
                                 textItem.InputBox.IsReadOnly = true;
                             }
                         }
@@ -935,7 +935,7 @@ namespace Editor
                             textItem = element as FocusableItem;
                             if (textItem != null)
                             {
-                                textItem.aew(BoothScreens.bmq);
+                                textItem.SetMaxLines(BoothScreens.bmq);
                                 textItem.InputBox.IsReadOnly = true;
                             }
                         }
