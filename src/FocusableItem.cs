@@ -85,7 +85,7 @@ public sealed class FocusableItem : DrawableElement
 	}
 
 	// Writes the text to a file: rich text for .rtf, plain text otherwise
-	public void LoadFile(string path)
+	public void SaveText(string path)
 	{
 		TextRange range = new TextRange(this.InputBox.Document.ContentStart, this.InputBox.Document.ContentEnd);
 		using (FileStream stream = File.Create(path))

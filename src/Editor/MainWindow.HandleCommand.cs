@@ -760,7 +760,7 @@ namespace Editor {
                 if (BoothScreens.AddNamesToPrint || BoothScreens.AddNamesToCard) {
                     System.Windows.Documents.TextRange textRange = new System.Windows.Documents.TextRange(ResultBox.Document.ContentEnd, ResultBox.Document.ContentEnd);
                     textRange.Text = StringResolver.LookupString(1204579411) + BoothScreens.FirstName + StringResolver.LookupString(1204564566) + BoothScreens.LastName;
-                    ActiveText.LoadFile(BoothScreens.GetOutputFolder() + filename + StringResolver.LookupString(1204580688));
+                    ActiveText.SaveText(BoothScreens.GetOutputFolder() + filename + StringResolver.LookupString(1204580688));
                     DocumentPrinter.Print(ResultBox);
                 }
                 BoothScreens.LastImagePath = BoothScreens.GetOutputFolder() + filename + StringResolver.LookupString(1204580699);
@@ -813,7 +813,7 @@ namespace Editor {
                     BoothScreens.CardCount++;
 
                     LogEntry(filename + StringResolver.LookupString(1204580688));
-                    ActiveText.LoadFile(BoothScreens.QuestionFile);
+                    ActiveText.SaveText(BoothScreens.QuestionFile);
                     System.IO.File.Copy(BoothScreens.QuestionFile, BoothScreens.GetOutputFolder() + filename + StringResolver.LookupString(1204580688), true);
                     CurrentPage++;
                 }
