@@ -933,7 +933,7 @@ public static partial class BoothScreens
     {
         InputDialog dialog = new InputDialog(title, prompt, maxLength, value, firstOption, secondOption);
         System.Windows.Forms.DialogResult result = dialog.ShowDialog();
-        value = dialog.gbe;
+        value = dialog.EnteredText;
         return result;
     }
 

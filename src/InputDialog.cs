@@ -4,10 +4,10 @@ using System.Drawing;
 using System.Windows.Forms;
 
 // Asks for one text (BoothScreens.ShowInputDialog): a title, a prompt, the text box and OK / Cancel.
-// The text typed is in gbe after OK.
+// The text typed is in EnteredText after OK.
 public sealed class InputDialog : Form
 {
-	public string gbe;
+	public string EnteredText;
 
 	private IContainer components;
 
@@ -43,12 +43,12 @@ public sealed class InputDialog : Form
 		}
 		this.valueBox.UseSystemPasswordChar = masked;
 		this.valueBox.Text = value ?? string.Empty;
-		this.gbe = this.valueBox.Text;
+		this.EnteredText = this.valueBox.Text;
 	}
 
 	private void okButton_Click(object sender, EventArgs e)
 	{
-		this.gbe = this.valueBox.Text;
+		this.EnteredText = this.valueBox.Text;
 		this.DialogResult = DialogResult.OK;
 		this.Close();
 	}
