@@ -54,13 +54,13 @@ public sealed class CameraControlForm : Form, IMessageHandler
 
 		b = _b;
 
-		NativeApi.EdsGetCameraList(b.GetContext().Handle(), out cameracount);
+		NativeApi.GetVolumeCount(b.GetContext().Handle(), out cameracount);
 
 		if (cameracount > 0)
 		{
 			NativeApi.EdsGetChildAtIndex(b.GetContext().Handle(), 0, out ip[0]);
 			NativeApi.CameraInfo deviceInfo;
-			NativeApi.EdsGetDeviceInfo(ip[0], out deviceInfo);
+			NativeApi.EdsGetVolumeInfo(ip[0], out deviceInfo);
 
 			if (deviceInfo.deviceSubType != 0u)
 			{
@@ -73,7 +73,7 @@ public sealed class CameraControlForm : Form, IMessageHandler
 			if (cameracount > 1)
 			{
 				NativeApi.EdsGetChildAtIndex(b.GetContext().Handle(), 1, out ip[1]);
-				NativeApi.EdsGetDeviceInfo(ip[1], out deviceInfo);
+				NativeApi.EdsGetVolumeInfo(ip[1], out deviceInfo);
 
 				if (deviceInfo.deviceSubType != 0u)
 				{

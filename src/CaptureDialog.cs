@@ -31,7 +31,7 @@ internal sealed class CaptureDialog : Form, IMessageHandler
 		for (int i = 0; i < count && i < volumes.Length && i < 2; i++)
 		{
 			NativeApi.CameraInfo info;
-			if (volumes[i] != IntPtr.Zero && NativeApi.EdsGetDeviceInfo(volumes[i], out info) == 0u && info.deviceSubType != 0u)
+			if (volumes[i] != IntPtr.Zero && NativeApi.EdsGetVolumeInfo(volumes[i], out info) == 0u && info.deviceSubType != 0u)
 			{
 				cards = cards + StringResolver.LookupString(i == 0 ? 1204567823 : 1204567909) + info.szPortName + StringResolver.LookupString(1204563133) + Environment.NewLine;
 			}

@@ -190,7 +190,7 @@ public static partial class NativeApi
 		return Simulator.GetChildCount(inRef, out outCount);
 	}
 
-	public static uint EdsGetCameraList(IntPtr inRef, out int outCount)
+	public static uint GetVolumeCount(IntPtr inRef, out int outCount)
 	{
 		return Simulator.GetChildCount(inRef, out outCount);
 	}
@@ -210,7 +210,7 @@ public static partial class NativeApi
 		return Simulator.GetDeviceInfo(inCameraRef, out outDeviceInfo);
 	}
 
-	public static uint EdsGetDeviceInfo(IntPtr inVolumeRef, out CameraInfo outVolumeInfo)
+	public static uint EdsGetVolumeInfo(IntPtr inVolumeRef, out CameraInfo outVolumeInfo)
 	{
 		return Simulator.GetVolumeInfo(inVolumeRef, out outVolumeInfo);
 	}
