@@ -16,19 +16,19 @@ public sealed class CameraControlForm : Form, IMessageHandler
 	public MainForm LiveView;
 
 	/// <summary>カメラ操作の受付</summary>
-	private CommandDispatcher b;
+	private CommandDispatcher dispatcher;
 
 	/// <summary>カメラの台数</summary>
 	private int cameracount;
 
 	/// <summary>アプリの各機能へ通知するためのディスパッチャ</summary>
-	private EventDispatcher am = new EventDispatcher();
+	private EventDispatcher eventDispatcher = new EventDispatcher();
 
 	/// <summary>通知を受けるハンドラのリスト</summary>
 	private readonly List<BaseHandler> cameras = new List<BaseHandler>();
 
 	/// <summary>使用するカメラのハンドル</summary>
-	private IntPtr[] ip = new IntPtr[2];
+	private IntPtr[] volumes = new IntPtr[2];
 
 	/// <summary>
 	/// 必要なデザイナー変数です。
@@ -52,15 +52,15 @@ public sealed class CameraControlForm : Form, IMessageHandler
 	{
 		InitializeComponent();
 
-		b = _b;
+		dispatcher = _b;
 
-		NativeApi.GetVolumeCount(b.GetContext().Handle(), out cameracount);
+		NativeApi.GetVolumeCount(dispatcher.GetContext().Handle(), out cameracount);
 
 		if (cameracount > 0)
 		{
-			NativeApi.EdsGetChildAtIndex(b.GetContext().Handle(), 0, out ip[0]);
+			NativeApi.EdsGetChildAtIndex(dispatcher.GetContext().Handle(), 0, out volumes[0]);
 			NativeApi.CameraInfo deviceInfo;
-			NativeApi.EdsGetVolumeInfo(ip[0], out deviceInfo);
+			NativeApi.EdsGetVolumeInfo(volumes[0], out deviceInfo);
 
 			if (deviceInfo.deviceSubType != 0u)
 			{
@@ -72,8 +72,8 @@ public sealed class CameraControlForm : Form, IMessageHandler
 
 			if (cameracount > 1)
 			{
-				NativeApi.EdsGetChildAtIndex(b.GetContext().Handle(), 1, out ip[1]);
-				NativeApi.EdsGetVolumeInfo(ip[1], out deviceInfo);
+				NativeApi.EdsGetChildAtIndex(dispatcher.GetContext().Handle(), 1, out volumes[1]);
+				NativeApi.EdsGetVolumeInfo(volumes[1], out deviceInfo);
 
 				if (deviceInfo.deviceSubType != 0u)
 				{
@@ -85,10 +85,10 @@ public sealed class CameraControlForm : Form, IMessageHandler
 			}
 		}
 
-		cameras.Add(b);
+		cameras.Add(dispatcher);
 
 		cameras.ForEach(delegate (BaseHandler c) {
-			am.Subscribe(ref c);
+			eventDispatcher.Subscribe(ref c);
 		});
 	}
 
@@ -97,7 +97,7 @@ public sealed class CameraControlForm : Form, IMessageHandler
 	/// </summary>
 	private void button2_Click(object sender, EventArgs e)
 	{
-		LiveView = new MainForm(this, ref b, ref am);
+		LiveView = new MainForm(this, ref dispatcher, ref eventDispatcher);
 		LiveView.Show(this);
 	}
 
@@ -106,11 +106,11 @@ public sealed class CameraControlForm : Form, IMessageHandler
 	/// </summary>
 	private void button7_Click(object sender, EventArgs e)
 	{
-		IMessageHandler handler = new PropertiesDialog(ref b);
-		b.GetContext().AddListener(ref handler);
-		b.QueueSaveHandle(ip[0]);
+		IMessageHandler handler = new PropertiesDialog(ref dispatcher);
+		dispatcher.GetContext().AddListener(ref handler);
+		dispatcher.QueueSaveHandle(volumes[0]);
 		((PropertiesDialog)handler).ShowDialog();
-		b.GetContext().RemoveListener(ref handler);
+		dispatcher.GetContext().RemoveListener(ref handler);
 	}
 
 	/// <summary>
@@ -118,12 +118,12 @@ public sealed class CameraControlForm : Form, IMessageHandler
 	/// </summary>
 	private void button3_Click(object sender, EventArgs e)
 	{
-		IMessageHandler handler = new CaptureDialog(ref b, ref ip, ref cameracount);
-		NativeApi.EdsSendStatusCommand(b.GetContext().Handle(), 0u, 1);
-		b.GetContext().AddListener(ref handler);
+		IMessageHandler handler = new CaptureDialog(ref dispatcher, ref volumes, ref cameracount);
+		NativeApi.EdsSendStatusCommand(dispatcher.GetContext().Handle(), 0u, 1);
+		dispatcher.GetContext().AddListener(ref handler);
 		((CaptureDialog)handler).RunCapture();
-		b.GetContext().RemoveListener(ref handler);
-		NativeApi.EdsSendStatusCommand(b.GetContext().Handle(), 1u, 1);
+		dispatcher.GetContext().RemoveListener(ref handler);
+		NativeApi.EdsSendStatusCommand(dispatcher.GetContext().Handle(), 1u, 1);
 	}
 
 	/// <summary>
@@ -151,15 +151,15 @@ public sealed class CameraControlForm : Form, IMessageHandler
 					int propertyId = (int)sm.Parameter;
 					if (propertyId == 1294)
 					{
-						LiveView.SetPadEnabled(!(2u == b.GetContext().AfMode()));
+						LiveView.SetPadEnabled(!(2u == dispatcher.GetContext().AfMode()));
 					}
 					if (propertyId == 16778274)
 					{
-						LiveView.UpdateCheckState(b.GetContext().Sharpness());
+						LiveView.UpdateCheckState(dispatcher.GetContext().Sharpness());
 					}
 					if (propertyId == 16778273)
 					{
-						LiveView.UpdateOptionCheck(b.GetContext().Saturation());
+						LiveView.UpdateOptionCheck(dispatcher.GetContext().Saturation());
 					}
 				}
 				break;
@@ -178,7 +178,7 @@ public sealed class CameraControlForm : Form, IMessageHandler
 					}
 					else
 					{
-						NativeApi.EdsSendCommand(b.GetContext().Handle(), 265u, 1);
+						NativeApi.EdsSendCommand(dispatcher.GetContext().Handle(), 265u, 1);
 						LiveView.UpdateInfoText(StringResolver.LookupString(1204552306), StringResolver.LookupString(1204552306), StringResolver.LookupString(1204552306));
 					}
 				}
@@ -194,7 +194,7 @@ public sealed class CameraControlForm : Form, IMessageHandler
 					else
 					{
 						LiveView.SetCrossCursor(false);
-						am.Raise(Commands.CommandId.ClearCursor, IntPtr.Zero);
+						eventDispatcher.Raise(Commands.CommandId.ClearCursor, IntPtr.Zero);
 					}
 				}
 				break;
@@ -215,7 +215,7 @@ public sealed class CameraControlForm : Form, IMessageHandler
 	/// </summary>
 	private void Bt_DateTime_Click(object sender, EventArgs e)
 	{
-		using (DateTimeEditForm form = new DateTimeEditForm(ref b))
+		using (DateTimeEditForm form = new DateTimeEditForm(ref dispatcher))
 		{
 			form.ShowDialog(this);
 		}
@@ -226,10 +226,10 @@ public sealed class CameraControlForm : Form, IMessageHandler
 	/// </summary>
 	private void CameraForm_FormClosing(object sender, FormClosingEventArgs e)
 	{
-		am.Raise(Commands.CommandId.Closing, IntPtr.Zero);
+		eventDispatcher.Raise(Commands.CommandId.Closing, IntPtr.Zero);
 
 		cameras.ForEach(delegate (BaseHandler c) {
-			am.Unsubscribe(ref c);
+			eventDispatcher.Unsubscribe(ref c);
 		});
 	}
 
@@ -238,11 +238,11 @@ public sealed class CameraControlForm : Form, IMessageHandler
 	/// </summary>
 	private void button8_Click(object sender, EventArgs e)
 	{
-		IMessageHandler handler = new PropertiesDialog(ref b);
-		b.GetContext().AddListener(ref handler);
-		b.QueueSaveHandle(ip[1]);
+		IMessageHandler handler = new PropertiesDialog(ref dispatcher);
+		dispatcher.GetContext().AddListener(ref handler);
+		dispatcher.QueueSaveHandle(volumes[1]);
 		((PropertiesDialog)handler).ShowDialog();
-		b.GetContext().RemoveListener(ref handler);
+		dispatcher.GetContext().RemoveListener(ref handler);
 	}
 
 	/// <summary>
@@ -250,11 +250,11 @@ public sealed class CameraControlForm : Form, IMessageHandler
 	/// </summary>
 	private void ecamOpen1_Click(object sender, EventArgs e)
 	{
-		IMessageHandler handler = new PropertiesDialog(ref b);
-		b.GetContext().AddListener(ref handler);
-		b.QueueOpenHandle(ip[0]);
+		IMessageHandler handler = new PropertiesDialog(ref dispatcher);
+		dispatcher.GetContext().AddListener(ref handler);
+		dispatcher.QueueOpenHandle(volumes[0]);
 		((PropertiesDialog)handler).ShowDialog();
-		b.GetContext().RemoveListener(ref handler);
+		dispatcher.GetContext().RemoveListener(ref handler);
 	}
 
 	/// <summary>
@@ -262,11 +262,11 @@ public sealed class CameraControlForm : Form, IMessageHandler
 	/// </summary>
 	private void ecamOpen2_Click(object sender, EventArgs e)
 	{
-		IMessageHandler handler = new PropertiesDialog(ref b);
-		b.GetContext().AddListener(ref handler);
-		b.QueueOpenHandle(ip[1]);
+		IMessageHandler handler = new PropertiesDialog(ref dispatcher);
+		dispatcher.GetContext().AddListener(ref handler);
+		dispatcher.QueueOpenHandle(volumes[1]);
 		((PropertiesDialog)handler).ShowDialog();
-		b.GetContext().RemoveListener(ref handler);
+		dispatcher.GetContext().RemoveListener(ref handler);
 	}
 
 	/// <summary>
