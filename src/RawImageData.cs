@@ -15,10 +15,10 @@ public sealed class RawImageData
 
 	internal RawImageData(ImageHeader header, IntPtr data)
 	{
-		stride = (int)header.ehh;
-		offsetX = (int)header.ehe.Width;
-		height = (int)header.ehe.Height;
-		format = header.ehf;
+		stride = (int)header.RowBytes;
+		offsetX = (int)header.TotalPixels.Width;
+		height = (int)header.TotalPixels.Height;
+		format = header.ColorSpace;
 		pixels = new byte[stride * height];
 		Marshal.Copy(data, pixels, 0, pixels.Length);
 	}

@@ -98,14 +98,14 @@ public enum ExtendedFlags : uint
 	Style5 = 16
 }
 
-// A raw image's description: row bytes (ehh), total pixels (ehe) and colour space (ehf).
+// A raw image's description: row bytes (RowBytes), total pixels (TotalPixels) and colour space (ColorSpace).
 public struct ImageHeader
 {
-	public uint ehh;
+	public uint RowBytes;
 
-	public ImageSize ehe;
+	public ImageSize TotalPixels;
 
-	public PixelFormatInfo ehf;
+	public PixelFormatInfo ColorSpace;
 }
 
 // The colour space code of a raw image, kept as the camera gives it.
