@@ -7,7 +7,7 @@ public sealed class RawImageData
 
 	private readonly int stride;
 
-	private readonly int offsetX;
+	private readonly int width;
 
 	private readonly int height;
 
@@ -16,7 +16,7 @@ public sealed class RawImageData
 	internal RawImageData(ImageHeader header, IntPtr data)
 	{
 		stride = (int)header.RowBytes;
-		offsetX = (int)header.TotalPixels.Width;
+		width = (int)header.TotalPixels.Width;
 		height = (int)header.TotalPixels.Height;
 		format = header.ColorSpace;
 		pixels = new byte[stride * height];
@@ -33,9 +33,9 @@ public sealed class RawImageData
 		return stride;
 	}
 
-	public int GetOffsetX()
+	public int GetWidth()
 	{
-		return offsetX;
+		return width;
 	}
 
 	public int GetHeight()
