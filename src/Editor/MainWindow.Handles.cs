@@ -343,7 +343,7 @@ namespace Editor
 			ElementExtensions.SetLeft(RotateHandle, 20000.0);
 			if (Board != null)
 			{
-				Board.jtd();
+				Board.HideOutlines();
 			}
 		}
 
@@ -368,7 +368,7 @@ namespace Editor
 				Handles[i].Opacity = 0.0;
 			}
 			RotateHandle.Opacity = 0.0;
-			Board.jtd();
+			Board.HideOutlines();
 			StartAngle = SelectedItem.GetAngle();
 		}
 
@@ -554,105 +554,105 @@ namespace Editor
 			IsDragged = true;
 			if (ActiveHandle == RotateHandle)
 			{
-				TargetAngle = ImageLoader.aaq(ElementLeft + HandleSize / 2, ElementTop + HandleSize / 2, CenterX, CenterY);
+				TargetAngle = ImageLoader.GetAngle(ElementLeft + HandleSize / 2, ElementTop + HandleSize / 2, CenterX, CenterY);
 				double angle = (TargetAngle + 90.0) % 360.0;
-				Board.jsq(angle - StartAngle);
+				Board.RotateSelection(angle - StartAngle);
 				StartAngle = angle;
 			}
 			else if (ActiveHandle == Handles[0])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq((0.0 - delta.X) * 2.0, (0.0 - delta.Y) * 2.0, 2, false);
+					Board.ResizeSelection((0.0 - delta.X) * 2.0, (0.0 - delta.Y) * 2.0, 2, false);
 					Board.MoveSelection(delta.X, delta.Y, true);
 				}
 				else
 				{
-					Board.jsq(0.0 - delta.X, 0.0 - delta.Y, 2, true);
+					Board.ResizeSelection(0.0 - delta.X, 0.0 - delta.Y, 2, true);
 				}
 			}
 			else if (ActiveHandle == Handles[1])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq(0.0, (0.0 - delta.Y) * 2.0, 2, false);
+					Board.ResizeSelection(0.0, (0.0 - delta.Y) * 2.0, 2, false);
 					Board.MoveSelection(0.0, delta.Y, true);
 				}
 				else
 				{
-					Board.jsq(0.0, 0.0 - delta.Y, 2, true);
+					Board.ResizeSelection(0.0, 0.0 - delta.Y, 2, true);
 				}
 			}
 			else if (ActiveHandle == Handles[2])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq(delta.X * 2.0, (0.0 - delta.Y) * 2.0, 3, false);
+					Board.ResizeSelection(delta.X * 2.0, (0.0 - delta.Y) * 2.0, 3, false);
 					Board.MoveSelection(0.0 - delta.X, delta.Y, true);
 				}
 				else
 				{
-					Board.jsq(delta.X, 0.0 - delta.Y, 3, true);
+					Board.ResizeSelection(delta.X, 0.0 - delta.Y, 3, true);
 				}
 			}
 			else if (ActiveHandle == Handles[3])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq(delta.X * 2.0, 0.0, 0, false);
+					Board.ResizeSelection(delta.X * 2.0, 0.0, 0, false);
 					Board.MoveSelection(0.0 - delta.X, 0.0, true);
 				}
 				else
 				{
-					Board.jsq(delta.X, 0.0, 0, true);
+					Board.ResizeSelection(delta.X, 0.0, 0, true);
 				}
 			}
 			else if (ActiveHandle == Handles[4])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq(delta.X * 2.0, delta.Y * 2.0, 0, false);
+					Board.ResizeSelection(delta.X * 2.0, delta.Y * 2.0, 0, false);
 					Board.MoveSelection(0.0 - delta.X, 0.0 - delta.Y, true);
 				}
 				else
 				{
-					Board.jsq(delta.X, delta.Y, 0, true);
+					Board.ResizeSelection(delta.X, delta.Y, 0, true);
 				}
 			}
 			else if (ActiveHandle == Handles[5])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq(0.0, delta.Y * 2.0, 0, false);
+					Board.ResizeSelection(0.0, delta.Y * 2.0, 0, false);
 					Board.MoveSelection(0.0, 0.0 - delta.Y, true);
 				}
 				else
 				{
-					Board.jsq(0.0, delta.Y, 0, true);
+					Board.ResizeSelection(0.0, delta.Y, 0, true);
 				}
 			}
 			else if (ActiveHandle == Handles[6])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq((0.0 - delta.X) * 2.0, delta.Y * 2.0, 1, false);
+					Board.ResizeSelection((0.0 - delta.X) * 2.0, delta.Y * 2.0, 1, false);
 					Board.MoveSelection(delta.X, 0.0 - delta.Y, true);
 				}
 				else
 				{
-					Board.jsq(0.0 - delta.X, delta.Y, 1, true);
+					Board.ResizeSelection(0.0 - delta.X, delta.Y, 1, true);
 				}
 			}
 			else if (ActiveHandle == Handles[7])
 			{
-				if (ImageLoader.aar())
+				if (ImageLoader.IsControlPressed())
 				{
-					Board.jsq((0.0 - delta.X) * 2.0, 0.0, 2, false);
+					Board.ResizeSelection((0.0 - delta.X) * 2.0, 0.0, 2, false);
 					Board.MoveSelection(delta.X, 0.0, true);
 				}
 				else
 				{
-					Board.jsq(0.0 - delta.X, 0.0, 2, true);
+					Board.ResizeSelection(0.0 - delta.X, 0.0, 2, true);
 				}
 			}
 		}
@@ -811,7 +811,7 @@ namespace Editor
 			{
 				arrow.CommandCode = command;
 				arrow.SetPlacement(left, top, width, height, 1.0, 0.0);
-				arrow.__n7f8079d0be91c11296a419de(style);
+				arrow.SetStartCount(style);
 				arrow.SetFontFamily(BoothScreens.FontName);
 				arrow.SetFontSize(size);
 				arrow.SetForeColor(BoothScreens.nTextColor);
@@ -842,22 +842,22 @@ namespace Editor
 			list.SetPlacement(left, top, width, height, 1.0, 0.0);
 			list.SetVisibleOnStart(true);
 			list.EntryType = 1;
-			list.__nd8f83c7f9129a99c2d04649d(false);
-			list.ayh = scrollable;
-			list.ayg = false;
+			list.SetTimed(false);
+			list.RandomOrder = scrollable;
+			list.RepeatItems = false;
 			int i = 0;
 			while (i < items.Count)
 			{
 				items[i] = BoothScreens.ListVideoFolder + items[i] + StringResolver.LookupString(1204583821);
 				i++;
 			}
-			list.ayo(items);
-			list.__n7a44e8875c3e56e82e152941(spacing);
+			list.SetItems(items);
+			list.SetItemSpacing(spacing);
 			list.SetPadding(offset);
-			list.__ne6e032552aea7660accacc26(columns);
-			list.__nd8366d6e186023f0e056abec(0.8);
-			list.__n88ef4f2d5f13b57813a9d25c(19);
-			list.__ncaca44a98d9767ec0411d19c(0.1);
+			list.SetColumns(columns);
+			list.SetRowHeightRatio(0.8);
+			list.SetVisibleRows(19);
+			list.SetDimmedOpacity(0.1);
 			return list;
 		}
 
@@ -978,8 +978,8 @@ namespace Editor
 			item.SetForeColor(Colors.Black);
 			item.SetBackgroundColor(Colors.White);
 			item.SetBold(true);
-			item.aew(index);
-			item.aeu = false;
+			item.SetMaxLines(index);
+			item.ClearOnFocus = false;
 			return item;
 		}
 	}

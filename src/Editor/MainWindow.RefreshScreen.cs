@@ -220,12 +220,12 @@ namespace Editor
                         ResultBox = textItem.InputBox;
                         ActiveText = textItem;
 
-                        textItem.aew(BoothScreens.MessageLines);
+                        textItem.SetMaxLines(BoothScreens.MessageLines);
                     }
                     else if ((int)state.Item == 203)
                     {
                         ActiveText = textItem;
-                        textItem.aew(BoothScreens.bms);
+                        textItem.SetMaxLines(BoothScreens.bms);
 
                     }
                     //=======================>Texts
@@ -307,7 +307,7 @@ namespace Editor
                         textItem = element as FocusableItem;
                         if (textItem != null)
                         {
-                            textItem.aew(BoothScreens.bms);
+                            textItem.SetMaxLines(BoothScreens.bms);
                             textItem.InputBox.IsReadOnly = true;
                         }
                     }
@@ -661,7 +661,7 @@ namespace Editor
                 {
                     if (element is Arrow2)
                     {
-                        ((Arrow2)element).__n7f8079d0be91c11296a419de(BoothScreens.TimerSeconds);
+                        ((Arrow2)element).SetStartCount(BoothScreens.TimerSeconds);
                     }
                     else if (element is LeftBoundedPanel)
                     {
@@ -676,7 +676,7 @@ namespace Editor
                 {
                     if ((int)state.Item == 317 && ExtraText != string.Empty)
                     {
-                        element.fjm = ExtraText;
+                        element.ExtraText = ExtraText;
                     }
                     ApplyAnswer(element, BoothScreens.byf);
                 }
@@ -805,7 +805,7 @@ namespace Editor
                             textItem = element as FocusableItem;
                             if (textItem != null)
                             {
-                                textItem.aew(BoothScreens.MessageLines);
+                                textItem.SetMaxLines(BoothScreens.MessageLines);
                                 textItem.InputBox.IsReadOnly = true;
                             }
                         }
@@ -935,7 +935,7 @@ namespace Editor
                             textItem = element as FocusableItem;
                             if (textItem != null)
                             {
-                                textItem.aew(BoothScreens.MessageLines);
+                                textItem.SetMaxLines(BoothScreens.MessageLines);
                                 textItem.InputBox.IsReadOnly = true;
                             }
                         }
@@ -1099,15 +1099,15 @@ namespace Editor
                 {
                     for (int filterIndex = 0; filterIndex < ItemCount; filterIndex++)
                     {
-                        if (!Elements[filterIndex].fic && CurrentKind == MediaKind.Video)
+                        if (!Elements[filterIndex].ShowForVideo && CurrentKind == MediaKind.Video)
                         {
                             ElementExtensions.Hide(Elements[filterIndex]);
                         }
-                        if (Elements[filterIndex].fid)
+                        if (Elements[filterIndex].UseNameFilter)
                         {
-                            if (Elements[filterIndex].fih != string.Empty)
+                            if (Elements[filterIndex].NameFilter != string.Empty)
                             {
-                                if (!BoothScreens.IsIgnoredName(Elements[filterIndex].fih))
+                                if (!BoothScreens.IsIgnoredName(Elements[filterIndex].NameFilter))
                                 {
                                     ElementExtensions.Hide(Elements[filterIndex]);
                                 }
@@ -1117,15 +1117,15 @@ namespace Editor
                         {
                             ElementExtensions.Hide(Elements[filterIndex]);
                         }
-                        if (!Elements[filterIndex].fie && CurrentKind == MediaKind.Message)
+                        if (!Elements[filterIndex].ShowForMessage && CurrentKind == MediaKind.Message)
                         {
                             ElementExtensions.Hide(Elements[filterIndex]);
                         }
-                        if (!Elements[filterIndex].fif && CurrentKind == MediaKind.Question)
+                        if (!Elements[filterIndex].ShowForQuestion && CurrentKind == MediaKind.Question)
                         {
                             ElementExtensions.Hide(Elements[filterIndex]);
                         }
-                        if (!Elements[filterIndex].fig && CurrentKind == MediaKind.Karaoke)
+                        if (!Elements[filterIndex].ShowForKaraoke && CurrentKind == MediaKind.Karaoke)
                         {
                             ElementExtensions.Hide(Elements[filterIndex]);
                         }
