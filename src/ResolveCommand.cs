@@ -22,11 +22,9 @@ internal sealed class ResolveCommand : CommandAction
     public override bool CanExecute()
     {
         uint num = this.FetchProperty(this.propertyId);
-        bool flag = num > 0u;
-        if (flag)
+        if (num > 0u)
         {
-            bool flag2 = num == 129u;
-            if (flag2)
+            if (num == 129u)
             {
                 this.context.Dispatch(new ErrorReport(ErrorReport.MessageKind.DeviceBusy, IntPtr.Zero));
                 return false;
@@ -44,83 +42,67 @@ internal sealed class ResolveCommand : CommandAction
         if (flag)
         {
             num = this.FetchProperty(1078u);
-            bool flag2 = num == 0u;
-            if (flag2)
+            if (num == 0u)
             {
                 num = this.FetchProperty(1025u);
             }
-            bool flag3 = num == 0u;
-            if (flag3)
+            if (num == 0u)
             {
                 num = this.FetchProperty(262u);
             }
-            bool flag4 = num == 0u;
-            if (flag4)
+            if (num == 0u)
             {
                 num = this.FetchProperty(1030u);
             }
-            bool flag5 = num == 0u;
-            if (flag5)
+            if (num == 0u)
             {
                 num = this.FetchProperty(1029u);
             }
-            bool flag6 = num == 0u;
-            if (flag6)
+            if (num == 0u)
             {
                 num = this.FetchProperty(1026u);
             }
-            bool flag7 = num == 0u;
-            if (flag7)
+            if (num == 0u)
             {
                 num = this.FetchProperty(1027u);
             }
-            bool flag8 = num == 0u;
-            if (flag8)
+            if (num == 0u)
             {
                 num = this.FetchProperty(1031u);
             }
-            bool flag9 = num == 0u;
-            if (flag9)
+            if (num == 0u)
             {
                 num = this.FetchProperty(256u);
             }
-            bool flag10 = num == 0u;
-            if (flag10)
+            if (num == 0u)
             {
                 num = this.FetchProperty(1034u);
             }
-            bool flag11 = num == 0u;
-            if (flag11)
+            if (num == 0u)
             {
                 num = this.FetchProperty(8u);
             }
-            bool flag12 = num == 0u;
-            if (flag12)
+            if (num == 0u)
             {
                 num = this.FetchProperty(16778261u);
             }
-            bool flag13 = num == 0u;
-            if (flag13)
+            if (num == 0u)
             {
                 num = this.FetchProperty(16778275u);
             }
-            bool flag14 = num == 0u;
-            if (flag14)
+            if (num == 0u)
             {
                 num = this.FetchProperty(16778502u);
             }
-            bool flag15 = num == 0u;
-            if (flag15)
+            if (num == 0u)
             {
                 num = this.FetchProperty(16778274u);
             }
-            bool flag16 = num == 0u;
-            if (flag16)
+            if (num == 0u)
             {
                 num = this.FetchProperty(16778296u);
             }
-            bool flag17 = num == 0u;
-            if (flag17)
+            if (num == 0u)
             {
                 num = this.FetchProperty(16778273u);
             }
@@ -131,16 +113,13 @@ internal sealed class ResolveCommand : CommandAction
             NativeApi.NativeStatus dataType;
             int num2;
             num = NativeApi.GetPropertySize(this.context.Handle(), id, 0, out dataType, out num2);
-            bool flag18 = num == 0u;
-            if (flag18)
+            if (num == 0u)
             {
-                bool flag19 = dataType == NativeApi.NativeStatus.UInt32;
-                if (flag19)
+                if (dataType == NativeApi.NativeStatus.UInt32)
                 {
                     uint b;
                     num = NativeApi.GetPropertyData(this.context.Handle(), id, 0, out b);
-                    bool flag20 = num == 0u;
-                    if (flag20)
+                    if (num == 0u)
                     {
                         this.context.ApplyPropertyValue(id, b);
                     }
@@ -148,51 +127,43 @@ internal sealed class ResolveCommand : CommandAction
                 else
                 {
                     uint num3;
-                    bool flag21 = dataType == NativeApi.NativeStatus.Int32;
-                    if (flag21)
+                    if (dataType == NativeApi.NativeStatus.Int32)
                     {
                         num = NativeApi.GetPropertyData(this.context.Handle(), id, 0, out num3);
-                        bool flag22 = num == 0u;
-                        if (flag22)
+                        if (num == 0u)
                         {
                             this.context.ApplyCodeValue(id, num3);
                         }
                     }
                     else
                     {
-                        bool flag23 = dataType == NativeApi.NativeStatus.String;
-                        if (flag23)
+                        if (dataType == NativeApi.NativeStatus.String)
                         {
                             string text;
                             num = NativeApi.GetPropertyData(this.context.Handle(), id, 0, out text);
-                            bool flag24 = num == 0u;
-                            if (flag24)
+                            if (num == 0u)
                             {
                                 this.context.ApplyStringProperty(id, text);
                             }
                         }
                         else
                         {
-                            bool flag25 = dataType == NativeApi.NativeStatus.FocusInfo;
-                            if (flag25)
+                            if (dataType == NativeApi.NativeStatus.FocusInfo)
                             {
                                 NativeApi.EdsFocusInfo value;
                                 num = NativeApi.GetPropertyData(this.context.Handle(), id, 0, out value);
-                                bool flag26 = num == 0u;
-                                if (flag26)
+                                if (num == 0u)
                                 {
                                     this.context.ApplyFocusInfo(id, value);
                                 }
                             }
                             else
                             {
-                                bool flag27 = dataType == NativeApi.NativeStatus.ByteBlock;
-                                if (flag27)
+                                if (dataType == NativeApi.NativeStatus.ByteBlock)
                                 {
                                     byte[] array;
                                     num = NativeApi.GetPropertyData(this.context.Handle(), id, 0, out array);
-                                    bool flag28 = num == 0u;
-                                    if (flag28)
+                                    if (num == 0u)
                                     {
                                         this.context.ApplyByteProperty(id, array);
                                     }
@@ -204,15 +175,13 @@ internal sealed class ResolveCommand : CommandAction
             }
             else
             {
-                bool flag29 = dataType == NativeApi.NativeStatus.FocusInfo || num == 80u;
-                if (flag29)
+                if (dataType == NativeApi.NativeStatus.FocusInfo || num == 80u)
                 {
                     this.context.FocusInfo(default(NativeApi.EdsFocusInfo));
                     num = 0u;
                 }
             }
-            bool flag30 = num == 0u;
-            if (flag30)
+            if (num == 0u)
             {
                 this.context.Dispatch(new ErrorReport(ErrorReport.MessageKind.PropertyChanged, (IntPtr)((long)((ulong)id))));
             }
