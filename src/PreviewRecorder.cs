@@ -25,8 +25,7 @@ public sealed class PreviewRecorder : DisplayTarget
 	public override void CancelPending()
 	{
 		base.CancelPending();
-		bool bjq = BoothScreens.UseExternalRecorder;
-		if (bjq)
+		if (BoothScreens.UseExternalRecorder)
 		{
 			BoothScreens.ExternalRecorder.StopCapture();
 		}
@@ -45,36 +44,29 @@ public sealed class PreviewRecorder : DisplayTarget
 
 	public override void SetMediaKind(string x, MediaKind y)
 	{
-		bool flag = BoothScreens.bra & !BoothScreens.brc;
-		if (!flag)
+		if (!(BoothScreens.bra & !BoothScreens.brc))
 		{
-			bool flag2 = this.IsPending;
-			if (!flag2)
+			if (!this.IsPending)
 			{
-				bool flag3 = Editor.MainWindow.PhotoPending && this.grabber.CurrentState == VidGrabNoForm.TCurrentState.cs_Preview;
-				if (!flag3)
+				if (!(Editor.MainWindow.PhotoPending && this.grabber.CurrentState == VidGrabNoForm.TCurrentState.cs_Preview))
 				{
-					bool flag4 = this.GetText() == string.Empty;
-					if (flag4)
+					if (this.GetText() == string.Empty)
 					{
 						this.RefreshImages();
 					}
 					else
 					{
 						string text = string.Empty;
-						bool bqz = BoothScreens.IsEditorMode;
-						if (bqz)
+						if (BoothScreens.IsEditorMode)
 						{
-							bool flag5 = Editor.MainWindow.Category == StringResolver.LookupString(1204567403);
-							if (flag5)
+							if (Editor.MainWindow.Category == StringResolver.LookupString(1204567403))
 							{
 								text = this.Detail;
 								this.IsPrimary = false;
 							}
 							else
 							{
-								bool flag6 = BoothScreens.VideosEnabled || BoothScreens.GifsEnabled;
-								if (flag6)
+								if (BoothScreens.VideosEnabled || BoothScreens.GifsEnabled)
 								{
 									text = this.Caption;
 									this.IsPrimary = true;
@@ -88,32 +80,28 @@ public sealed class PreviewRecorder : DisplayTarget
 						}
 						else
 						{
-							bool flag7 = Editor.MainWindow.CurrentKind == MediaKind.Video || Editor.MainWindow.CurrentKind == MediaKind.Question || Editor.MainWindow.CurrentKind == MediaKind.Karaoke;
-							if (flag7)
+							if (Editor.MainWindow.CurrentKind == MediaKind.Video || Editor.MainWindow.CurrentKind == MediaKind.Question || Editor.MainWindow.CurrentKind == MediaKind.Karaoke)
 							{
 								text = this.Caption;
 								this.IsPrimary = true;
 							}
 							else
 							{
-								bool flag8 = Editor.MainWindow.CurrentKind == MediaKind.Photo;
-								if (flag8)
+								if (Editor.MainWindow.CurrentKind == MediaKind.Photo)
 								{
 									text = this.Detail;
 									this.IsPrimary = false;
 								}
 								else
 								{
-									bool flag9 = BoothScreens.VideosEnabled || BoothScreens.GifsEnabled;
-									if (flag9)
+									if (BoothScreens.VideosEnabled || BoothScreens.GifsEnabled)
 									{
 										text = this.Caption;
 										this.IsPrimary = true;
 									}
 									else
 									{
-										bool flag10 = BoothScreens.PhotosEnabled;
-										if (flag10)
+										if (BoothScreens.PhotosEnabled)
 										{
 											text = this.Detail;
 											this.IsPrimary = false;
@@ -123,8 +111,7 @@ public sealed class PreviewRecorder : DisplayTarget
 							}
 						}
 						this.PendingText = text;
-						bool flag11 = BoothScreens.IsEditorMode && Editor.MainWindow.Category != StringResolver.LookupString(1204576615);
-						if (flag11)
+						if (BoothScreens.IsEditorMode && Editor.MainWindow.Category != StringResolver.LookupString(1204576615))
 						{
 							this.grabber.SetImageOverlay_Enabled(0, false);
 						}
@@ -142,8 +129,7 @@ public sealed class PreviewRecorder : DisplayTarget
 							flag12 = (this.SecondaryWidth != this.grabber.VideoWidth || this.SecondaryHeight != this.grabber.VideoHeight);
 						}
 						this.IsDrawn = true;
-						bool flag13 = this.grabber.CurrentState == VidGrabNoForm.TCurrentState.cs_Preview && !flag12 && !this.NeedsRefresh;
-						if (!flag13)
+						if (!(this.grabber.CurrentState == VidGrabNoForm.TCurrentState.cs_Preview && !flag12 && !this.NeedsRefresh))
 						{
 							bool flag14 = !BoothScreens.bif || flag12;
 							if (flag14)
@@ -152,8 +138,7 @@ public sealed class PreviewRecorder : DisplayTarget
 								BoothScreens.WaitWithMessagePump();
 							}
 							BoothScreens.RefreshOverlay(true, false, false, 0, 0);
-							bool flag15 = this.IsPrimary;
-							if (flag15)
+							if (this.IsPrimary)
 							{
 								StrokeRecorder.InitializeCanvas(this.PrimaryWidth, this.PrimaryHeight);
 							}
