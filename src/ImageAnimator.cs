@@ -47,8 +47,7 @@ public static partial class ImageAnimator
     {
         ImageAnimator.AnimationJobArgs job = new ImageAnimator.AnimationJobArgs();
         job.SourcePath = outputPath;
-        bool flag = ImageAnimator.RunInThread;
-        if (flag)
+        if (ImageAnimator.RunInThread)
         {
             BoothScreens.commandHandler.LoadPage(StringResolver.LookupString(1204578074), false);
             ImageAnimator.IsBusy = true;
@@ -72,14 +71,12 @@ public static partial class ImageAnimator
         BoothScreens.ReadImageSize(BoothScreens.ShotFiles[0]);
         int num = BoothScreens.ImageWidth;
         int num2 = BoothScreens.ImageHeight;
-        bool flag = ImageAnimator.QualityPercent < 100;
-        if (flag)
+        if (ImageAnimator.QualityPercent < 100)
         {
             num = (int)((double)BoothScreens.ImageWidth * (double)ImageAnimator.QualityPercent / 100.0);
             num2 = (int)((double)BoothScreens.ImageHeight * (double)ImageAnimator.QualityPercent / 100.0);
         }
-        bool flag2 = ImageAnimator.ReuseSourceFrames && ImageAnimator.QualityPercent < 100;
-        if (flag2)
+        if (ImageAnimator.ReuseSourceFrames && ImageAnimator.QualityPercent < 100)
         {
             for (int i = 0; i < BoothScreens.ShotCount; i++)
             {
@@ -92,8 +89,7 @@ public static partial class ImageAnimator
         {
             for (int j = 0; j < BoothScreens.ShotCount; j++)
             {
-                bool flag3 = !ImageAnimator.ReuseSourceFrames;
-                if (flag3)
+                if (!ImageAnimator.ReuseSourceFrames)
                 {
                     string text = BoothScreens.TempFolder + StringResolver.LookupString(1204572646) + j.ToString() + StringResolver.LookupString(1204564247);
                     BoothScreens.ScaleImageFile(BoothScreens.ShotFiles[j], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
@@ -104,21 +100,18 @@ public static partial class ImageAnimator
                     ImageAnimator.FramePaths.Add(BoothScreens.ShotFiles[j]);
                 }
             }
-            bool flag4 = !ImageAnimator.ReuseSourceFrames;
-            if (flag4)
+            if (!ImageAnimator.ReuseSourceFrames)
             {
                 string text = BoothScreens.TempFolder + StringResolver.LookupString(1204572646) + BoothScreens.ShotCount.ToString() + StringResolver.LookupString(1204564247);
                 BoothScreens.ScaleImageFile(BoothScreens.ShotFiles[0], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
                 ImageAnimator.FramePaths.Add(text);
             }
         }
-        bool flag5 = ImageAnimator.AddReverseFrames && BoothScreens.ShotCount > 2;
-        if (flag5)
+        if (ImageAnimator.AddReverseFrames && BoothScreens.ShotCount > 2)
         {
             for (int k = BoothScreens.ShotCount - 2; k > 0; k--)
             {
-                bool flag6 = !ImageAnimator.ReuseSourceFrames;
-                if (flag6)
+                if (!ImageAnimator.ReuseSourceFrames)
                 {
                     string text = BoothScreens.TempFolder + StringResolver.LookupString(1204572646) + (2 * BoothScreens.ShotCount - 2 - k).ToString() + StringResolver.LookupString(1204564247);
                     BoothScreens.ScaleImageFile(BoothScreens.ShotFiles[k], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
@@ -129,16 +122,14 @@ public static partial class ImageAnimator
                     ImageAnimator.FramePaths.Add(ImageAnimator.FramePaths[k]);
                 }
             }
-            bool flag7 = !ImageAnimator.ReuseSourceFrames;
-            if (flag7)
+            if (!ImageAnimator.ReuseSourceFrames)
             {
                 string text = BoothScreens.TempFolder + StringResolver.LookupString(1204572646) + (BoothScreens.ShotCount * 2 - 2).ToString() + StringResolver.LookupString(1204564247);
                 BoothScreens.ScaleImageFile(BoothScreens.ShotFiles[0], text, num, num2, ImageFormat.Jpeg, false, 100L, false);
                 ImageAnimator.FramePaths.Add(text);
             }
         }
-        bool flag8 = ImageAnimator.ReuseSourceFrames;
-        if (flag8)
+        if (ImageAnimator.ReuseSourceFrames)
         {
             ImageAnimator.WriteAnimation(outputPath);
         }
@@ -155,8 +146,7 @@ public static partial class ImageAnimator
     {
         ImageAnimator.BuildJobArgs job = new ImageAnimator.BuildJobArgs();
         job.SourcePath = outputPath;
-        bool flag = ImageAnimator.RunInThread;
-        if (flag)
+        if (ImageAnimator.RunInThread)
         {
             BoothScreens.commandHandler.LoadPage(StringResolver.LookupString(1204578074), false);
             ImageAnimator.IsBusy = true;
@@ -189,8 +179,7 @@ public static partial class ImageAnimator
                 magickImageCollection.Add(ImageAnimator.FramePaths[i]);
                 magickImageCollection[i].AnimationDelay = (uint)(ImageAnimator.FrameDelaySeconds * 120.0);
             }
-            bool useQuantize = ImageAnimator.UseQuantize;
-            if (useQuantize)
+            if (ImageAnimator.UseQuantize)
             {
                 ImageMagick.QuantizeSettings settings = new ImageMagick.QuantizeSettings
                 {
