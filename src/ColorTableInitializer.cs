@@ -29,24 +29,20 @@ internal sealed class ColorTableInitializer : CommandAction
         NativeApi.CommitSettings(this.context.Handle());
         bool flag = false;
         uint num = 2u;
-        bool flag2 = !CaptureSettings.ShowPreview;
-        if (flag2)
+        if (!CaptureSettings.ShowPreview)
         {
             num = 3u;
         }
         uint num2 = NativeApi.SetPropertyData(this.context.Handle(), 11u, 0, 4, num);
-        bool flag3 = num2 == 0u;
-        if (flag3)
+        if (num2 == 0u)
         {
             num2 = NativeApi.SendStatusCommand(this.context.Handle(), 0u, 0);
         }
-        bool flag4 = num2 == 0u;
-        if (flag4)
+        if (num2 == 0u)
         {
             flag = true;
         }
-        bool flag5 = num2 == 0u;
-        if (flag5)
+        if (num2 == 0u)
         {
             NativeApi.NativeParams capacity;
             capacity.NumberOfFreeClusters = 2147483647;
@@ -54,13 +50,11 @@ internal sealed class ColorTableInitializer : CommandAction
             capacity.Reset = 1;
             num2 = NativeApi.SetCapacity(this.context.Handle(), capacity);
         }
-        bool flag6 = flag;
-        if (flag6)
+        if (flag)
         {
             num2 = NativeApi.SendStatusCommand(this.context.Handle(), 1u, 0);
         }
-        bool flag7 = num2 > 0u;
-        if (flag7)
+        if (num2 > 0u)
         {
             this.context.Dispatch(new ErrorReport(ErrorReport.MessageKind.Error, (IntPtr)((long)((ulong)num2))));
         }
