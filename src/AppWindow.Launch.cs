@@ -14,11 +14,9 @@ public sealed partial class AppWindow : Form
 {
     internal static void SetHandleRegistered(bool registered, MediaKind kind)
     {
-        bool flag = registered;
-        if (flag)
+        if (registered)
         {
-            bool flag2 = !Editor.MainWindow.Items.Contains(kind);
-            if (flag2)
+            if (!Editor.MainWindow.Items.Contains(kind))
             {
                 Editor.MainWindow.Items.Add(kind);
             }

@@ -66,8 +66,7 @@ public static class BuildInfo
             {
             '.'
             });
-            bool flag = BoothScreens.AssemblyVersion.Major == Convert.ToInt32(array[0]) && BoothScreens.AssemblyVersion.Minor == Convert.ToInt32(array[1]) && BoothScreens.AssemblyVersion.Build == Convert.ToInt32(array[2]);
-            if (flag)
+            if (BoothScreens.AssemblyVersion.Major == Convert.ToInt32(array[0]) && BoothScreens.AssemblyVersion.Minor == Convert.ToInt32(array[1]) && BoothScreens.AssemblyVersion.Build == Convert.ToInt32(array[2]))
             {
                 return new DateTime(Convert.ToInt32(array[5]), Convert.ToInt32(array[4]), Convert.ToInt32(array[3]));
             }
@@ -86,8 +85,7 @@ public static class BuildInfo
             '.'
             });
             DateTime d2 = new DateTime(Convert.ToInt32(array[5]), Convert.ToInt32(array[4]), Convert.ToInt32(array[3]));
-            bool flag = d2 < LicenseManager.licenseExpires && d2 > d;
-            if (flag)
+            if (d2 < LicenseManager.licenseExpires && d2 > d)
             {
                 d = d2;
                 result = array[0] + StringResolver.LookupString(1204563786) + array[1] + StringResolver.LookupString(1204563786) + array[2];

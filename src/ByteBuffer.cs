@@ -42,14 +42,12 @@ internal sealed partial class ByteBuffer : IDisposable, IByteBuffer
     {
         for (; ; )
         {
-            bool flag = this.bytes.Count > index;
-            if (flag)
+            if (this.bytes.Count > index)
             {
                 this.bytes[index] = this.Encode(value, index);
                 return;
             }
-            bool flag2 = this.bytes.Count == index;
-            if (flag2)
+            if (this.bytes.Count == index)
             {
                 this.bytes.Add(this.Encode(value, this.bytes.Count));
                 return;
