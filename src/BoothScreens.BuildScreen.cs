@@ -66,17 +66,17 @@ public static partial class BoothScreens {
         Editor.MainWindow.Diagram.Kind = MediaKind.Next;
         if (ChoiceForm.CurrentState == AppMode.Portrait) {
             posY = defaultTop;
-            textSize = (System.Drawing.SizeF)MeasureString(StringResolver.LookupString(1204581028), textAngle, false);
+            textSize = MeasureString(StringResolver.LookupString(1204581028), textAngle, false);
             commandHandler.AddListBox(new System.Collections.Generic.List<string>(){StringResolver.LookupString(1204572128), StringResolver.LookupString(1204572141), StringResolver.LookupString(1204572154)}, 135d, 240d, 810d, 1440d, true, 0, 1d, 4d);
         } else {
             if (ChoiceForm.CurrentState != AppMode.Simple) {
                 AddHomeButton(CommandId.None, false);
             }
-            textSize = (System.Drawing.SizeF)MeasureString(titleText, 0, false);
+            textSize = MeasureString(titleText, 0, false);
             posY = defaultTop;
             commandHandler.AddStroke(CommandId.None, -1, false, titleText, defaultLeft, posY, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
             double titleHeight = textSize.Height;
-            textSize = (System.Drawing.SizeF)MeasureText(0, true, MediaKind.Nothing, 0, false);
+            textSize = MeasureText(0, true, MediaKind.Nothing, 0, false);
             if (ChoiceForm.CurrentState != AppMode.Simple) {
                 commandHandler.AddStroke(CommandId.Title, 0, true, string.Empty, defaultLeft, defaultTop + titleHeight, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
             }
@@ -98,7 +98,7 @@ public static partial class BoothScreens {
         FinishScreen(true, true, false, false, 150);
         ProgressSplash.ProgressValue = 10;
         commandHandler.ShowItem(StringResolver.LookupString(1204576723), AnimationKind.Slide, ViewState.Normal, backgroundPath, 300d, 0d, true, true, true);
-        textSize = (System.Drawing.SizeF)MeasureText(75, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(75, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.NameLabel, 75, false, string.Empty, screenCenterX - 350d, 30d, 700d, (double)textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.AddText(CommandId.NameInput, screenCenterX - 350d, (double)(30f + textSize.Height), 700d, (double)textSize.Height, inputStyle, 0, 0, 1);
         commandHandler.AddStroke(CommandId.PhoneLabel, 123, false, string.Empty, screenCenterX - 350d, 30d + textSize.Height * 2.5, 700d, (double)textSize.Height, 0d, 3, false, MediaKind.Nothing);
@@ -111,7 +111,7 @@ public static partial class BoothScreens {
         FinishScreen(true, true, false, true, 150);
         ProgressSplash.ProgressValue = 15;
         commandHandler.ShowItem(StringResolver.LookupString(1204576550), AnimationKind.Slide, ViewState.Normal, backgroundPath, 300d, 0d, true, true, true);
-        textSize = (System.Drawing.SizeF)MeasureText(100, true, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(100, true, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 100, true, string.Empty, centeredLeft, screenHeight - textSize.Height, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         posX = screenWidth / 4d - buttonSize / 2d;
         posY = 40d;
@@ -140,7 +140,7 @@ public static partial class BoothScreens {
                 menuItem = MediaKind.Menu_Item_10;
             }
             commandHandler.AddDialogButton(CommandId.MenuButton, menuButtonImage, string.Empty, menuItem, posX, posY, buttonSize, buttonSize);
-            textSize = (System.Drawing.SizeF)MeasureText(124 + j, false, menuItem, 0, false);
+            textSize = MeasureText(124 + j, false, menuItem, 0, false);
             commandHandler.AddStroke(CommandId.MenuItemLabel, 124 + j, false, string.Empty, posX + buttonSize + 10d, posY + (buttonSize - textSize.Height) / 2d, (double)textSize.Width, (double)textSize.Height, 0d, 3, false, menuItem);
             column++;
             if (column == 1) {
@@ -157,7 +157,7 @@ public static partial class BoothScreens {
         if (ChoiceForm.CurrentState != AppMode.Portrait) {
             AddHomeButton(CommandId.None, false);
         }
-        textSize = (System.Drawing.SizeF)MeasureText(6, true, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(6, true, MediaKind.Nothing, 0, false);
         posY = defaultTop;
         commandHandler.AddStroke(CommandId.Title, 6, true, string.Empty, defaultLeft, posY, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         posX = screenCenterX - 460d;
@@ -181,11 +181,11 @@ public static partial class BoothScreens {
         ProgressSplash.ProgressValue = 25;
         commandHandler.ShowItem(StringResolver.LookupString(1204576526), AnimationKind.Slide, ViewState.Normal, backgroundPath, 60d, 0d, true, true, true);
         AddHomeButton(CommandId.Decoration, false);
-        textSize = (System.Drawing.SizeF)MeasureText(160, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(160, false, MediaKind.Nothing, 0, false);
         itemWidth = previewLeft;
         itemHeight = textSize.Height * 3f;
         commandHandler.AddStroke(CommandId.Title, 160, false, string.Empty, 10d, 20d, itemWidth, itemHeight, 0d, 0, false, MediaKind.Nothing);
-        textSize = (System.Drawing.SizeF)MeasureText(100, true, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(100, true, MediaKind.Nothing, 0, false);
         posX = centeredLeft;
         posY = defaultTop;
         commandHandler.AddStroke(CommandId.Title, 100, true, string.Empty, posX, posY, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
@@ -204,11 +204,11 @@ public static partial class BoothScreens {
         ProgressSplash.ProgressValue = 30;
         commandHandler.ShowItem(StringResolver.LookupString(1204576615), AnimationKind.Slide, ViewState.Normal, backgroundPath, 60d, 0d, true, true, true);
         AddHomeButton(CommandId.Decoration, false);
-        textSize = (System.Drawing.SizeF)MeasureText(161, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(161, false, MediaKind.Nothing, 0, false);
         itemWidth = previewLeft;
         itemHeight = textSize.Height * 3f;
         commandHandler.AddStroke(CommandId.Title, 161, false, string.Empty, 10d, 20d, itemWidth, itemHeight, 0d, 0, false, MediaKind.Nothing);
-        textSize = (System.Drawing.SizeF)MeasureText(100, true, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(100, true, MediaKind.Nothing, 0, false);
         posX = centeredLeft;
         posY = defaultTop;
         commandHandler.AddStroke(CommandId.Title, 100, true, string.Empty, posX, posY, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
@@ -226,7 +226,7 @@ public static partial class BoothScreens {
         FinishScreen(true, true, true, false, 150);
         ProgressSplash.ProgressValue = 35;
         commandHandler.ShowItem(StringResolver.LookupString(1204576636), AnimationKind.Slide, ViewState.Normal, backgroundPath, 60d, 0d, true, true, true);
-        textSize = (System.Drawing.SizeF)MeasureText(162, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(162, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 162, false, string.Empty, centeredLeft, 10d, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         PrepareThumbnails(true);
         CaptionItem captionList = commandHandler.AddHighlight(CommandId.ItemList, gridLeft, (double)(10f + textSize.Height), gridWidth, screenHeight - textSize.Height * 3f - 10d);
@@ -238,7 +238,7 @@ public static partial class BoothScreens {
         captionList.SetColumnCount(6);
         captionList.SetRowCount(1);
         captionList.SetSpacing(25);
-        textSize = (System.Drawing.SizeF)MeasureText(100, true, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(100, true, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 100, true, string.Empty, centeredLeft, screenHeight - textSize.Height * 2f, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         AddActionButton(220d, -2d, MediaKind.Previous_Item, 158, CommandId.Default, CommandId.Caption);
         AddActionButton(600d, -1d, MediaKind.Next_Item, 159, CommandId.Default, CommandId.Caption);
@@ -254,7 +254,7 @@ public static partial class BoothScreens {
             commandHandler.AddListBox(new System.Collections.Generic.List<string>(){StringResolver.LookupString(1204572103), StringResolver.LookupString(1204572116), StringResolver.LookupString(1204571937)}, 140d, 400d, 800d, 800d, true, 0, 1d, 4d);
         } else {
             AddHomeButton(CommandId.None, false);
-            textSize = (System.Drawing.SizeF)MeasureText(79, false, MediaKind.Nothing, textAngle, false);
+            textSize = MeasureText(79, false, MediaKind.Nothing, textAngle, false);
             commandHandler.AddStroke(CommandId.Title, 79, false, string.Empty, defaultLeft, defaultTop + 50d, (double)textSize.Width, (double)textSize.Height, (double)textAngle, 4, false, MediaKind.Nothing);
         }
         FinishScreen(true, false, true, false, 150);
@@ -265,7 +265,7 @@ public static partial class BoothScreens {
         if (ChoiceForm.CurrentState == AppMode.Portrait) {
             fontSize = 400;
         }
-        textSize = (System.Drawing.SizeF)MeasureString(StringResolver.LookupString(1204579056), fontSize, false);
+        textSize = MeasureString(StringResolver.LookupString(1204579056), fontSize, false);
         DrawableElement element = commandHandler.AddArrow(CommandId.Decoration, 3, previewLeft, previewTop + (previewHeight - textSize.Height) / 2d, previewWidth, (double)textSize.Height, (double)fontSize);
         element.SetFadeIn(0.2);
         element.SetFadeOut(0.3);
@@ -275,13 +275,13 @@ public static partial class BoothScreens {
         commandHandler.ShowItem(StringResolver.LookupString(1204576397), AnimationKind.None, ViewState.LiveCamera, backgroundPath, 0d, 0d, true, true, true);
         Editor.MainWindow.Diagram.Kind = MediaKind.Next;
         commandHandler.AddPanel(CommandId.None, previewLeft, previewTop, previewWidth, previewHeight, mirrorPreview, true);
-        textSize = (System.Drawing.SizeF)MeasureText(80, false, MediaKind.Nothing, textAngle, false);
+        textSize = MeasureText(80, false, MediaKind.Nothing, textAngle, false);
         posY = screenHeight - textSize.Height * 2f;
         element = commandHandler.AddStroke(CommandId.Title, 80, false, string.Empty, defaultLeft, posY, (double)textSize.Width, (double)textSize.Height, (double)textAngle, 4, false, MediaKind.Nothing);
-        textSize = (System.Drawing.SizeF)MeasureString(countdownSeconds.ToString(), textAngle, false);
+        textSize = MeasureString(countdownSeconds.ToString(), textAngle, false);
         element = commandHandler.AddArrow(CommandId.Decoration, countdownSeconds, previewLeft + previewWidth - textSize.Width, previewTop, (double)textSize.Width, (double)textSize.Height, (double)textAngle);
         element.SetFontSize(18);
-        textSize = (System.Drawing.SizeF)MeasureText(54, true, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(54, true, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 54, true, string.Empty, defaultLeft, screenHeight - textSize.Height, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         AddLanguageButtons();
         FinishScreen(true, false, true, false, 150);
@@ -290,11 +290,11 @@ public static partial class BoothScreens {
         Editor.MainWindow.Diagram.Kind = MediaKind.Next;
         commandHandler.AddPanel(CommandId.None, screenWidth / 4d - previewWidth / 2d, previewTop, previewWidth, previewHeight, mirrorPreview, true);
         commandHandler.AddCaption(CommandId.SecondPreview, screenWidth * 3d / 4d - previewWidth / 2d, previewTop, previewWidth, previewHeight, string.Empty, mirrorPreview);
-        textSize = (System.Drawing.SizeF)MeasureText(143, false, MediaKind.Nothing, textAngle, false);
+        textSize = MeasureText(143, false, MediaKind.Nothing, textAngle, false);
         posY = defaultTop;
         commandHandler.AddStroke(CommandId.Title, 143, false, string.Empty, centeredLeft, posY, (double)textSize.Width, (double)textSize.Height, (double)textAngle, 4, false, MediaKind.Nothing);
-        textSize = (System.Drawing.SizeF)MeasureString(countdownSeconds.ToString(), textAngle, false);
-        textSize = (System.Drawing.SizeF)MeasureText(54, true, MediaKind.Nothing, 0, true);
+        textSize = MeasureString(countdownSeconds.ToString(), textAngle, false);
+        textSize = MeasureText(54, true, MediaKind.Nothing, 0, true);
         commandHandler.AddStroke(CommandId.Title, 54, true, string.Empty, defaultLeft, screenHeight - textSize.Height, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         AddLanguageButtons();
         FinishScreen(true, false, true, false, 150);
@@ -309,12 +309,12 @@ public static partial class BoothScreens {
         Editor.MainWindow.Diagram.SetFlashEnabled(true);
         Editor.MainWindow.Diagram.SetBackgroundImage(imageFolder + StringResolver.LookupString(1204571950));
         if (ChoiceForm.CurrentState == AppMode.Portrait) {
-            textSize = (System.Drawing.SizeF)MeasureString(StringResolver.LookupString(1204581028), textAngle, false);
+            textSize = MeasureString(StringResolver.LookupString(1204581028), textAngle, false);
             commandHandler.AddListBox(new System.Collections.Generic.List<string>(){StringResolver.LookupString(1204571967), StringResolver.LookupString(1204571915), StringResolver.LookupString(1204571926)}, 135d, 240d, 810d, 1440d, true, 0, 1d, 4d);
             commandHandler.AddPanel(CommandId.None, photoLeft, -photoHeight - 50d, photoWidth, photoHeight, mirrorPreview, true);
         } else {
             commandHandler.AddPanel(CommandId.None, photoLeft, photoTop, photoWidth, photoHeight, mirrorPreview, true);
-            textSize = (System.Drawing.SizeF)MeasureText(135, false, MediaKind.Nothing, textAngle, false);
+            textSize = MeasureText(135, false, MediaKind.Nothing, textAngle, false);
             posY = screenHeight / 2d;
             commandHandler.AddStroke(CommandId.None, 135, false, string.Empty, defaultLeft, posY, (double)textSize.Width, (double)textSize.Height, (double)textAngle, 4, false, MediaKind.Nothing);
         }
@@ -325,7 +325,7 @@ public static partial class BoothScreens {
         ShowNavigationScreen();
         ProgressSplash.ProgressValue = 72;
         commandHandler.ShowItem(StringResolver.LookupString(1204576457), AnimationKind.None, ViewState.Normal, backgroundPath, 300d, 0d, true, true, true);
-        textSize = (System.Drawing.SizeF)MeasureText(77, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(77, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Decoration, 77, false, string.Empty, 100d, 50d, (double)textSize.Width, (double)textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.AddText(CommandId.CommentInput, 100d, (double)(50f + textSize.Height), screenWidth - 200d, 300d, inputStyle, 0, 0, 999);
         commandHandler.AddStroke(CommandId.NameLabel, 75, false, string.Empty, 100d, (double)(350f + textSize.Height), (double)textSize.Width, (double)textSize.Height, 0d, 3, false, MediaKind.Nothing);
@@ -340,21 +340,21 @@ public static partial class BoothScreens {
         commandHandler.ShowItem(StringResolver.LookupString(1204576384), AnimationKind.None, ViewState.LiveCamera, backgroundPath, 0d, 0d, true, true, true);
         Editor.MainWindow.Diagram.Kind = MediaKind.Next;
         commandHandler.AddPanel(CommandId.QuestionGroup, previewLeft, previewTop, previewWidth, previewHeight, mirrorPreview, true);
-        textSize = (System.Drawing.SizeF)MeasureText(80, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(80, false, MediaKind.Nothing, 0, false);
         element = commandHandler.AddStroke(CommandId.QuestionGroup, 80, false, string.Empty, previewLeft, previewTop + previewHeight - textSize.Height, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
-        textSize = (System.Drawing.SizeF)MeasureString(countdownSeconds.ToString(), textAngle, false);
+        textSize = MeasureString(countdownSeconds.ToString(), textAngle, false);
         element = commandHandler.AddArrow(CommandId.QuestionGroup, countdownSeconds, previewLeft + previewWidth - textSize.Width, previewTop, (double)textSize.Width, (double)textSize.Height, (double)textAngle);
         element.SetFontSize(18);
-        textSize = (System.Drawing.SizeF)MeasureText(42, true, MediaKind.Nothing, 0, false);
-        textSize = (System.Drawing.SizeF)MeasureString(StringResolver.LookupString(1204572001), 0, false);
+        textSize = MeasureText(42, true, MediaKind.Nothing, 0, false);
+        textSize = MeasureString(StringResolver.LookupString(1204572001), 0, false);
         posX = 40d;
         posY = defaultTop + textSize.Height;
         itemWidth = screenWidth - 80d;
         itemHeight = screenHeight - defaultTop - textSize.Height * 2f;
         commandHandler.AddStroke(CommandId.QuestionCaption, -3, false, string.Empty, posX, posY, itemWidth, itemHeight, 0d, 4, false, MediaKind.Nothing);
-        textSize = (System.Drawing.SizeF)MeasureText(54, true, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(54, true, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.QuestionGroup, 54, true, string.Empty, defaultLeft, screenHeight - textSize.Height, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
-        textSize = (System.Drawing.SizeF)MeasureText(109, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(109, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.AnswerGroup, 109, false, string.Empty, 100d, 50d, (double)textSize.Width, (double)textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.AddText(CommandId.AnswerInput, 100d, (double)(50f + textSize.Height), screenWidth - 200d, 300d, inputStyle, 0, 0, 999);
         AddActionButton(screenCenterX + 170d, -2d, MediaKind.OK, 66, CommandId.Default, CommandId.AnswerGroup);
@@ -396,7 +396,7 @@ public static partial class BoothScreens {
         commandHandler.ShowItem(StringResolver.LookupString(1204576476), AnimationKind.None, ViewState.Playback, backgroundPath, 0d, 60d, true, true, true);
         element = commandHandler.AddCaption(CommandId.PlaybackView, previewLeft, previewTop, previewWidth, previewHeight, string.Empty, mirrorPreview);
         element.LayerIndex = 1;
-        textSize = (System.Drawing.SizeF)MeasureText(81, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(81, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 81, false, string.Empty, defaultLeft, defaultTop, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         AddActionButton(screenCenterX - 250d, -2d, MediaKind.Redo, 71, CommandId.Default, CommandId.Caption);
         AddActionButton(screenCenterX + 170d, -1d, MediaKind.Keep, 72, CommandId.Default, CommandId.Caption);
@@ -411,7 +411,7 @@ public static partial class BoothScreens {
         if (ChoiceForm.CurrentState == AppMode.Portrait) {
             commandHandler.AddListBox(new System.Collections.Generic.List<string>(){StringResolver.LookupString(1204571968), StringResolver.LookupString(1204571980), StringResolver.LookupString(1204571991)}, 140d, 760d, 800d, 800d, true, 0, 1d, 4d);
         } else {
-            textSize = (System.Drawing.SizeF)MeasureText(82, false, MediaKind.Nothing, 0, false);
+            textSize = MeasureText(82, false, MediaKind.Nothing, 0, false);
             commandHandler.AddStroke(CommandId.PreviewLabel, 82, false, string.Empty, centeredLeft, 20f * scaleFactor + photoHeight + textSize.Height, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         }
         if (ChoiceForm.CurrentState != AppMode.Portrait) {
@@ -436,7 +436,7 @@ public static partial class BoothScreens {
         Editor.MainWindow.Diagram.TimeoutEnabled = false;
         FinishScreen(true, false, true, false, 150);
         commandHandler.ShowItem(StringResolver.LookupString(1204576318), AnimationKind.None, ViewState.Normal, backgroundPath, 4d, 60d, true, true, true);
-        textSize = (System.Drawing.SizeF)MeasureText(83, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(83, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 83, false, string.Empty, 100d, 100d, (double)textSize.Width, (double)textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.AddText(CommandId.MessageText, 100d, (double)(100f + textSize.Height * 2f), screenWidth - 200d, 400d, inputStyle, 0, 0, 1);
         AddActionButton(screenCenterX - 250d, -2d, MediaKind.Redo, 71, CommandId.Default, CommandId.Caption);
@@ -449,7 +449,7 @@ public static partial class BoothScreens {
         commandHandler.AddText(CommandId.DrawingBox, previewLeft, previewTop, previewWidth, previewHeight, inputStyle, 0, 0, 1);
         element = commandHandler.AddCaption(CommandId.PlaybackView, previewLeft, previewTop, previewWidth, previewHeight, string.Empty, mirrorPreview);
         element.LayerIndex = 1;
-        textSize = (System.Drawing.SizeF)MeasureText(108, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(108, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 108, false, string.Empty, defaultLeft, defaultTop, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         AddActionButton(screenCenterX - 250d, -2d, MediaKind.Redo, 71, CommandId.Default, CommandId.Caption);
         AddActionButton(screenCenterX + 170d, -1d, MediaKind.Keep, 72, CommandId.Default, CommandId.Caption);
@@ -460,7 +460,7 @@ public static partial class BoothScreens {
         commandHandler.ShowItem(StringResolver.LookupString(1204576355), AnimationKind.None, ViewState.Playback, backgroundPath, 0d, 60d, true, true, true);
         element = commandHandler.AddCaption(CommandId.PlaybackView, previewLeft, previewTop, previewWidth, previewHeight, string.Empty, mirrorPreview);
         element.LayerIndex = 1;
-        textSize = (System.Drawing.SizeF)MeasureText(151, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(151, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 151, false, string.Empty, defaultLeft, defaultTop, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         AddActionButton(screenCenterX - 250d, -2d, MediaKind.Redo, 71, CommandId.Default, CommandId.Caption);
         AddActionButton(screenCenterX + 170d, -1d, MediaKind.Keep, 72, CommandId.Default, CommandId.Caption);
@@ -472,26 +472,26 @@ public static partial class BoothScreens {
         if (ChoiceForm.CurrentState == AppMode.Portrait) {
             commandHandler.AddListBox(new System.Collections.Generic.List<string>(){StringResolver.LookupString(1204571810), StringResolver.LookupString(1204571824), StringResolver.LookupString(1204571838)}, 140d, 400d, 800d, 800d, true, 0, 1d, 4d);
         } else {
-            textSize = (System.Drawing.SizeF)MeasureText(91, false, MediaKind.Nothing, textAngle, false);
+            textSize = MeasureText(91, false, MediaKind.Nothing, textAngle, false);
             commandHandler.AddStroke(CommandId.Title, 91, false, string.Empty, centeredLeft, screenHeight / 3d, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         }
-        textSize = (System.Drawing.SizeF)MeasureText(96, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(96, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.ConfirmLabel, 96, false, string.Empty, centeredLeft, screenHeight / 3d + textSize.Height * 2f, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         AddActionButton(screenCenterX - 250d, -2d, MediaKind.No, 67, CommandId.Default, CommandId.Caption);
         AddActionButton(screenCenterX + 170d, -1d, MediaKind.Yes, 68, CommandId.Default, CommandId.Caption);
         FinishScreen(true, false, true, false, 150);
         commandHandler.ShowItem(StringResolver.LookupString(1204578074), AnimationKind.Fade, ViewState.Hidden, backgroundPath, 0d, 0d, true, true, true);
         commandHandler.AddLabelText(CommandId.None, imageFolder + StringResolver.LookupString(1204571788), (screenWidth - 200d) / 2d, (screenHeight - 400d) / 2d, 200d, 200d, false, 0);
-        textSize = (System.Drawing.SizeF)MeasureText(84, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(84, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 84, false, string.Empty, centeredLeft, screenHeight / 2d + 150d, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
         ProgressSplash.ProgressValue = 90;
         commandHandler.ShowItem(StringResolver.LookupString(1204578149), AnimationKind.Fade, ViewState.Normal, backgroundPath, 3d, 0d, true, true, true);
-        textSize = (System.Drawing.SizeF)MeasureText(85, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(85, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 85, false, string.Empty, 40d, 40d, screenWidth - 80d, screenHeight - 80d, 0d, 4, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
         commandHandler.ShowItem(StringResolver.LookupString(1204578161), AnimationKind.Fade, ViewState.Hidden, backgroundPath, 0d, 0d, true, true, true);
-        textSize = (System.Drawing.SizeF)MeasureText(137, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(137, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 137, false, string.Empty, centeredLeft, screenHeight / 2d, (double)textSize.Width, (double)textSize.Height, 0d, 4, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
         commandHandler.ShowItem(StringResolver.LookupString(1204564441), AnimationKind.None, ViewState.Normal, backgroundPath, 60d, 0d, true, true, true);
@@ -545,7 +545,7 @@ public static partial class BoothScreens {
         Editor.MainWindow.Diagram.TimeoutEnabled = true;
         FinishScreen(true, false, true, false, 150);
         commandHandler.ShowItem(StringResolver.LookupString(1204578281), AnimationKind.Slide, ViewState.Normal, backgroundPath, 300d, 0d, true, true, true);
-        textSize = (System.Drawing.SizeF)MeasureText(142, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(142, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.EmailLabel, 142, false, string.Empty, screenCenterX - 350d, (double)(30f + textSize.Height * 4f), 700d, (double)textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.AddText(CommandId.EmailInput, screenCenterX - 350d, (double)(30f + textSize.Height * 5f), 700d, (double)textSize.Height, inputStyle, 0, 0, 1);
         AddActionButton(screenCenterX + 170d, -2d, MediaKind.SendMail, 188, CommandId.Default, CommandId.Caption);
@@ -629,19 +629,19 @@ public static partial class BoothScreens {
         ShowCopiesScreen();
         commandHandler.ShowItem(StringResolver.LookupString(1204578112), AnimationKind.Fade, ViewState.Normal, backgroundPath, 60d, 0d, true, true, true);
         commandHandler.MoveToScreen(ModeListIndex, false);
-        textSize = (System.Drawing.SizeF)MeasureString(busyText, 0, false);
+        textSize = MeasureString(busyText, 0, false);
         commandHandler.AddStroke(CommandId.None, -1, false, busyText, 50d, 50d, (double)textSize.Width, (double)textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
         commandHandler.ShowItem(StringResolver.LookupString(1204578126), AnimationKind.Fade, ViewState.Hidden, backgroundPath, 0d, 0d, true, true, true);
         commandHandler.MoveToScreen(ModeListIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
-        textSize = (System.Drawing.SizeF)MeasureText(119, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(119, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 119, false, string.Empty, 140d, (double)(50f + (80f - textSize.Height) / 2f), (double)textSize.Width, (double)textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
         commandHandler.ShowItem(StringResolver.LookupString(1204577958), AnimationKind.Fade, ViewState.Hidden, backgroundPath, 0d, 0d, true, true, true);
         commandHandler.MoveToScreen(ModeListIndex, false);
         commandHandler.AddLabelText(CommandId.None, cameraIconPath, 50d, 50d, 80d, 80d, false, 0);
-        textSize = (System.Drawing.SizeF)MeasureText(163, false, MediaKind.Nothing, 0, false);
+        textSize = MeasureText(163, false, MediaKind.Nothing, 0, false);
         commandHandler.AddStroke(CommandId.Title, 163, false, string.Empty, 140d, (double)(50f + (80f - textSize.Height) / 2f), (double)textSize.Width, (double)textSize.Height, 0d, 3, false, MediaKind.Nothing);
         commandHandler.ResetHistory();
         ShowSingleCameraPrompt();
