@@ -15,7 +15,7 @@ public static class StructExtensions
 	
 	public static uint ByteCount(this MemoryRange range)
 	{
-		return (uint)(range.Length * range.ElementSize);
+		return range.Length * range.ElementSize;
 	}
 	public static unsafe string AnsiName(this NameBuffer buffer)
 	{

@@ -151,7 +151,7 @@ public sealed class ThumbnailCell
 	}
 	public void SetText (string text)
 	{
-		this.label.Content=(object) text;
+		this.label.Content=text;
 	}
 	public string GetTag ()
 	{
@@ -159,7 +159,7 @@ public sealed class ThumbnailCell
 	}
 	public void SetTag (string tag)
 	{
-		this.frame.Tag = (object) tag;
+		this.frame.Tag = tag;
 	}
 	private void OnFrameMouseLeave (object sender, MouseEventArgs e)
 	{

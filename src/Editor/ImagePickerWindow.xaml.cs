@@ -194,7 +194,7 @@ namespace Editor
             if (ItemNames.Count > thumbnailCount)
             {
                 ElementExtensions.Show(PageScrollBar);
-                PageScrollBar.Maximum = (((int)(ItemNames.Count / thumbnailCount)) * thumbnailCount);
+                PageScrollBar.Maximum = ((ItemNames.Count / thumbnailCount) * thumbnailCount);
             }
             else
             {
@@ -491,7 +491,7 @@ namespace Editor
                 x1.SetStretch(Stretch.Uniform);
                 ThumbnailCanvas.Children.Add(x1);
                 ThumbnailImages.Add(x1);
-                ElementExtensions.SetBounds(x1, leftMargin + ((i % columns) * (thumbWidth + 5)), 20 + ((int)(i / columns) * (thumbHeight + 5)), thumbWidth, thumbHeight);
+                ElementExtensions.SetBounds(x1, leftMargin + ((i % columns) * (thumbWidth + 5)), 20 + ((i / columns) * (thumbHeight + 5)), thumbWidth, thumbHeight);
                 ElementExtensions.SetBounds(r, ElementExtensions.GetLeft(x1) - 3, ElementExtensions.GetTop(x1) - 3, x1.Width + 6, x1.Height + 6);
 
                 if (overlays)
@@ -501,7 +501,7 @@ namespace Editor
                     z1.IsHitTestVisible = false;
                     ThumbnailCanvas.Children.Add(z1);
                     ThumbnailOverlays.Add(z1);
-                    z1.SetPlacement(leftMargin + ((i % columns) * (thumbWidth + 5)) + 5, 20 + ((int)(i / columns) * (thumbHeight + 5)) + (thumbHeight - (thumbWidth / 3)) - 5, (thumbWidth / 3), (thumbWidth / 3), 1, 0);
+                    z1.SetPlacement(leftMargin + ((i % columns) * (thumbWidth + 5)) + 5, 20 + ((i / columns) * (thumbHeight + 5)) + (thumbHeight - (thumbWidth / 3)) - 5, (thumbWidth / 3), (thumbWidth / 3), 1, 0);
 
                     System.Windows.Controls.TextBlock txt = new System.Windows.Controls.TextBlock();
                     txt.Text = ThemeManager.GetLocalizedString(1008);
@@ -511,7 +511,7 @@ namespace Editor
                     txt.IsHitTestVisible = false;
                     ThumbnailCanvas.Children.Add(txt);
                     CaptionBlocks.Add(txt);
-                    ElementExtensions.SetBounds(txt, leftMargin + ((i % columns) * (thumbWidth + 5)), 20 + ((int)(i / columns) * (thumbHeight + 5)), thumbWidth, thumbHeight);
+                    ElementExtensions.SetBounds(txt, leftMargin + ((i % columns) * (thumbWidth + 5)), 20 + ((i / columns) * (thumbHeight + 5)), thumbWidth, thumbHeight);
                 }
             }
             PageScrollBar.Minimum = 0;
