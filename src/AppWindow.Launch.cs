@@ -1,14 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
-using System.Threading;
 using System.Runtime.InteropServices;
-using System.Diagnostics;
-using System.IO;
 
 public sealed partial class AppWindow : Form
 {

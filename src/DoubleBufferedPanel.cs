@@ -1,11 +1,3 @@
-using System;
-using System.IO;
-using System.Text;
-using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Input;
-using System.Windows.Media;
-
 public sealed class DoubleBufferedPanel : System.Windows.Forms.Panel
 {
     public DoubleBufferedPanel()

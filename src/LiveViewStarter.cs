@@ -1,10 +1,5 @@
 using System;
-using System.ComponentModel;
-using System.Diagnostics;
-using System.Drawing;
-using System.IO;
 using System.Runtime.InteropServices;
-using System.Windows.Forms;
 
 #pragma warning disable
 internal sealed class LiveViewStarter : CommandAction
