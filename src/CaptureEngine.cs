@@ -381,7 +381,7 @@ public static class CaptureEngine {
         if (useMask == true) {
             maskPixel = (byte*)(void*)maskData.Scan0;
         }
-        if (DimPercent > 0) {
+        if (DimPercent > 0 && dimData != null) {
             dimPixel = (byte*)(void*)dimData.Scan0;
         }
         for (row = 0; (row < height); row++) {
@@ -405,7 +405,7 @@ public static class CaptureEngine {
                             pixel[1] = overlay[1];
                             pixel[2] = overlay[2];
                             matchMap[mapIndex] = 1;
-                        } else if (DimPercent > 0) {
+                        } else if (DimPercent > 0 && dimData != null) {
                             dr = dimPixel[2] - pixel[2];
                             dg = dimPixel[1] - pixel[1];
                             db = (*dimPixel) - (*pixel);
@@ -438,7 +438,7 @@ public static class CaptureEngine {
                                 matchMap[mapIndex] = 1;
                             }
                             inKey = true;
-                        } else if (DimPercent > 0) {
+                        } else if (DimPercent > 0 && dimData != null) {
                             dr = dimPixel[2] - pixel[2];
                             dg = dimPixel[1] - pixel[1];
                             db = (*dimPixel) - (*pixel);
@@ -650,7 +650,7 @@ public static class CaptureEngine {
                 if (useMask == true) {
                     maskPixel = (byte*)(void*)maskData.Scan0;
                 }
-                if (DimPercent > 0) {
+                if (DimPercent > 0 && dimData != null) {
                     try {
                         dimPixel = (byte*)(void*)dimData.Scan0;
                     } catch (System.Exception ex) {
@@ -681,7 +681,7 @@ public static class CaptureEngine {
                                 if (((dr * dr) + (dg * dg) + (db * db)) < ColorTolerance) {
                                     frameWords[pixelIndex] = overlayWords[pixelIndex];
                                     matchMap[mapIndex] = 1;
-                                } else if (DimPercent > 0) {
+                                } else if (DimPercent > 0 && dimData != null) {
                                     try {
                                         dr = dimPixel[2] - pixel[2];
                                         dg = dimPixel[1] - pixel[1];
@@ -712,7 +712,7 @@ public static class CaptureEngine {
                                         matchMap[mapIndex] = 1;
                                     }
                                     inKey = true;
-                                } else if (DimPercent > 0) {
+                                } else if (DimPercent > 0 && dimData != null) {
                                     try {
                                         dr = dimPixel[2] - pixel[2];
                                         dg = dimPixel[1] - pixel[1];

@@ -16,11 +16,12 @@ internal static class VideoThumbnails
 		};
 		mediaPlayer.Open(new Uri(path));
 		mediaPlayer.Pause();
+		DateTime giveUp = DateTime.Now.AddSeconds(10.0);
 		do
 		{
 			Thread.Sleep(10);
 		}
-		while (mediaPlayer.NaturalVideoWidth == 0);
+		while (mediaPlayer.NaturalVideoWidth == 0 && DateTime.Now < giveUp);
 		width = mediaPlayer.NaturalVideoWidth;
 		height = mediaPlayer.NaturalVideoHeight;
 		mediaPlayer.Close();
@@ -35,13 +36,15 @@ internal static class VideoThumbnails
 		};
 		mediaPlayer.Open(new Uri(path));
 		mediaPlayer.Pause();
+		DateTime giveUp = DateTime.Now.AddSeconds(10.0);
 		do
 		{
 			Thread.Sleep(10);
 		}
-		while (mediaPlayer.NaturalVideoWidth == 0);
+		while (mediaPlayer.NaturalVideoWidth == 0 && DateTime.Now < giveUp);
 		Thread.Sleep(250);
 		mediaPlayer.Position = TimeSpan.FromSeconds(seconds);
+		Thread.Sleep(250);
 		int width = mediaPlayer.NaturalVideoWidth;
 		int height = mediaPlayer.NaturalVideoHeight;
 		if (width == 0)

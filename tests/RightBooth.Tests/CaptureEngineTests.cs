@@ -23,20 +23,27 @@ public class CaptureEngineTests
         Assert.True(CaptureEngine.TryMatchTemplate(DisplayTarget.Current, true, width, height, 0, 0));
         CaptureEngine.PrepareOverlay(DisplayTarget.Current, SaveFilled(folder + "background.bmp", width, height, Color.Blue), width, height, false);
 
-        using (Bitmap frame = new Bitmap(width, height, PixelFormat.Format24bppRgb))
+        // then dimming switched on for this camera (as the calibration window's other settings reload it) while no
+        // dimmed background was made: the frame is keyed without it
+        foreach (int dim in new[] { 0, 5 })
         {
-            using (Graphics graphics = Graphics.FromImage(frame))
+            BoothScreens.KeyDimPercents[0] = dim;
+            CaptureEngine.LoadSettings(0);
+            using (Bitmap frame = new Bitmap(width, height, PixelFormat.Format24bppRgb))
             {
-                graphics.Clear(Color.FromArgb(10, 190, 10));
-                graphics.FillRectangle(Brushes.Red, 16, 12, 24, 24);
-            }
-            BitmapData data = frame.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadWrite, frame.PixelFormat);
-            CaptureEngine.ApplyBlend(data.Scan0, width, height);
-            frame.UnlockBits(data);
+                using (Graphics graphics = Graphics.FromImage(frame))
+                {
+                    graphics.Clear(Color.FromArgb(10, 190, 10));
+                    graphics.FillRectangle(Brushes.Red, 16, 12, 24, 24);
+                }
+                BitmapData data = frame.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadWrite, frame.PixelFormat);
+                CaptureEngine.ApplyBlend(data.Scan0, width, height);
+                frame.UnlockBits(data);
 
-            Assert.Equal(Color.Blue.ToArgb(), frame.GetPixel(2, 2).ToArgb());
-            Assert.Equal(Color.Blue.ToArgb(), frame.GetPixel(60, 44).ToArgb());
-            Assert.Equal(Color.Red.ToArgb(), frame.GetPixel(28, 24).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), frame.GetPixel(2, 2).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), frame.GetPixel(60, 44).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), frame.GetPixel(28, 24).ToArgb());
+            }
         }
         Directory.Delete(folder, true);
     }
